@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum ChatMsgType
+{
+    Txt,
+    Btn,
+    Icon,
+    Root,
+}

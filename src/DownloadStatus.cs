@@ -1,0 +1,6 @@
+public enum DownloadStatus
+{
+	Ready = 0,
+	Download = 1,
+	Completed = 2,
+}

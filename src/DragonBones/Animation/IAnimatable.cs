@@ -1,0 +1,7 @@
+namespace DragonBones.Animation
+{
+    public interface IAnimatable
+    {
+        void AdvanceTime(float passedTime);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace Game2D
+{
+    public delegate void ActorClickEvent(Actor actor);
+}

@@ -1,0 +1,7 @@
+namespace Game2D
+{
+    public enum FightFontType
+    {
+        Blood = 0,
+    }
+}

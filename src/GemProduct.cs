@@ -1,0 +1,8 @@
+/// <summary>
+/// Pairs a shop id with a store product id string.
+/// </summary>
+public class GemProduct
+{
+    public int id;
+    public string productID;
+}

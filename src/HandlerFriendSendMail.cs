@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void HandlerFriendSendMail(long id, string name);

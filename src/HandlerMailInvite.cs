@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void HandlerMailInvite(long id, bool status);

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void HandlerPartnerInvite(long id, bool status);

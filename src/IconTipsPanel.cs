@@ -1,0 +1,46 @@
+using rpc;
+using UnityEngine;
+
+public class IconTipsPanel : ViewPanel
+{
+	public RewardData Icon;
+
+	public UILabel Describe;
+
+	public UILabel Name;
+
+	public static void ShowPanel(int type, int id, int num = 1)
+	{
+		IconTipsPanel iconTipsPanel = UIManager.Instance.ShowPanel(ePanelType.IconTipsPanel, 0f) as IconTipsPanel;
+		iconTipsPanel.init(type, id, num);
+	}
+
+	public static int GetCurrencyItemId(CurrencyType type)
+	{
+		int num = (int)type;
+		// Currency ids map to item ids by a fixed offset: enum value 3 gives 60100303.
+		return num + 60100300;
+	}
+
+	private void init(int type, int id, int num)
+	{
+		this.Icon.SetData(type, id, num);
+		// The tooltip always hides the count, whatever num is.
+		this.Icon.Num.gameObject.SetActive(false);
+		int num2 = id;
+		// Type 2 means id holds a CurrencyType rather than an item id, so it is turned into the
+		// currency's item id.
+		if (type == 2)
+		{
+			num2 = IconTipsPanel.GetCurrencyItemId((CurrencyType)id);
+		}
+		ItemBase itemData = ItemFactory.Instance.GetItemData(num2);
+		this.Describe.text = Language.Lang(itemData.TipsId, new object[0]);
+		this.Name.text = Language.Lang(itemData.m_NameId, new object[0]);
+	}
+
+	public void OnClick_Close()
+	{
+		UIManager.Instance.ClosePanel(ePanelType.IconTipsPanel, 0f);
+	}
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void ItemClickedHandler(ItemBase ib, ePositionType posType, ePositionType sidePosType, GameObject uiItem);

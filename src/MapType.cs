@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum MapType
+{
+	City,
+	Dungeon,
+	Arena
+}

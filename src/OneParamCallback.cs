@@ -1,0 +1,1 @@
+public delegate void OneParamCallback<T>(T param);

@@ -1,0 +1,7 @@
+public enum PartnerGroup
+{
+	PTG_MainRole	= 0,
+	PTG_New			= 1,
+	PTG_InFormation	= 2,
+	PTG_No			= 3,
+}

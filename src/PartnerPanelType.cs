@@ -1,0 +1,5 @@
+public enum PartnerPanelType
+{
+    PT_Normal			= 0,
+	PT_Endless			= 1,
+}

@@ -1,0 +1,17 @@
+using System;
+using System.ComponentModel;
+
+namespace ProtoBuf
+{
+	/// <summary>
+	/// Marks a method to run before an instance is deserialized; once per method, not inherited.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = false, Inherited = false)]
+	[ImmutableObject(true)]
+	public sealed class ProtoBeforeDeserializationAttribute : Attribute
+	{
+		public ProtoBeforeDeserializationAttribute()
+		{
+		}
+	}
+}

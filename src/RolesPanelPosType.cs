@@ -1,0 +1,8 @@
+public enum RolesPanelPosType
+{
+	UNKnow,
+	Main,
+	Colleague,
+    Battle,
+	ActiveBattlepanel,
+}

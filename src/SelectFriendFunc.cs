@@ -1,0 +1,3 @@
+using rpc;
+
+public delegate bool SelectFriendFunc(PlayerFriendInfo friend);

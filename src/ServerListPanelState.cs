@@ -1,0 +1,5 @@
+public enum ServerListPanelState
+{
+	InitServerItem,
+	ChangeServerItem
+}

@@ -1,0 +1,5 @@
+public struct StarStoneValueCost
+{
+	public int nValue;
+	public int nCost;
+}

@@ -1,0 +1,6 @@
+public struct StrengthenData 
+{
+	public int Quality;
+	public float StrengthenTime;
+	public float StrengthenTimeCapacity;
+}

@@ -1,0 +1,6 @@
+public struct TaskNotify
+{
+	public int mTaskID;
+	public bool taskCompleted;
+	public string mMessage;
+}

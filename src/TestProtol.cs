@@ -1,0 +1,4 @@
+public static class TestProtol 
+{
+	public static LuaStringBuffer data = null;
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+
+public delegate void SkillItem_Clicked(UISkill us);
+
+public class UISkill : MonoBehaviour
+{
+	public UISprite icon;
+	public UISprite border;
+	
+	public UIBtnPressed btnPressed;
+	
+	public SkillItem_Clicked handler;
+
+	public Skill skill;
+	
+	private string iconNormal;
+	private string iconPressed;
+	
+	void Start()
+	{
+		// Read back from the button, so the names agree with Init whether Start runs before or
+		// after it.
+		iconNormal = btnPressed.background.spriteName;
+		iconPressed = btnPressed.pressName;
+		border.gameObject.SetActive(false);
+	}
+	
+	public void Init(Skill skill)
+	{
+		this.skill = skill;
+		iconNormal = this.skill.iconNormal;
+		iconPressed = this.skill.iconPress;
+		btnPressed.background.spriteName = iconNormal;
+		btnPressed.OldName = iconNormal;
+		btnPressed.pressName = iconPressed;
+	}
+	
+	public void Item_Clicked()
+	{
+		if (handler != null)
+			handler(this);
+	}
+	
+	public bool Active
+	{
+		set
+		{
+			// While active, the pressed sprite becomes the resting look (OldName) and the border
+			// shows; false restores the normal sprite.
+			if (value)
+			{
+				btnPressed.background.spriteName = iconPressed;
+				btnPressed.OldName = iconPressed;
+				border.gameObject.SetActive(true);
+			}
+			else
+			{
+				btnPressed.background.spriteName = iconNormal;
+				btnPressed.OldName = iconNormal;
+				border.gameObject.SetActive(false);
+			}
+		}
+	}
+}

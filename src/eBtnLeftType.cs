@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum eBtnLeftType
+{
+	Strengthen = 0,
+	Place = 1,
+}

@@ -1,0 +1,6 @@
+public enum eGoBattleType
+{
+    All			= 0,
+    AidFriend	= 1,
+    AidPartner	= 2,
+}

@@ -1,0 +1,8 @@
+public enum  eGuideTriggerType
+{
+	None = 0,
+	AcceptTask,
+	EnterDungeon,
+	FinishDungeon,
+	FinishArena,
+}

@@ -1,0 +1,5 @@
+public enum eMaterialType
+{
+	PartnerFragment = 1,
+    ExpMedicine		= 2
+}

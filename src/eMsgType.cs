@@ -1,0 +1,5 @@
+public enum eMsgType
+{
+	MsgPop	= 0,
+	MsgBox	= 1,
+}

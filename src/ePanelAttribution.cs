@@ -1,0 +1,9 @@
+public enum ePanelAttribution
+{
+	PermanentUI = 0,
+	LoginUI,
+	GameUI,
+	CommonUI,
+	BattleUI,
+	WorldMapUI,
+}

@@ -1,0 +1,5 @@
+public enum eRolesInfoPanelType
+{
+	SingleRole		= 0,
+	MultipleRole	= 1,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum eSellType
+{
+	Gold = 1,
+	Gem = 2,
+}

@@ -1,0 +1,3 @@
+using rpc;
+
+public delegate void goBattlePanelCallBack(PlayerFriendInfo friend);

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public struct sFunction
+{
+    public eFunctionType functionType;
+    public int functionValue;
+}

@@ -1,0 +1,5 @@
+public struct sRange
+{
+    public float min;
+    public float max;
+}

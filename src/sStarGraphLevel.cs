@@ -1,0 +1,5 @@
+public struct sStarGraphLevel
+{
+    public int starGraph;
+    public int starLevel;
+}
