@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 using CydaVik;
 using rpc;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using rpc;
 using System;
-using Protocol;
 using CydaVik;
 
 public class ActivityActivateCard :Activity

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using rpc;
-using Phantom;
 using CydaVik;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using CydaVik;
-using Phantom;
 using rpc;
 using System.Runtime.CompilerServices;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using rpc;
-using SGameRpc;
 using CydaVik;
 using System.Timers;
 using System;

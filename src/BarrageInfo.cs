@@ -1,4 +1,3 @@
-using NALCache;
 using UnityEngine;
 
 /// <summary>

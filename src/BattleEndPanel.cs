@@ -1,7 +1,5 @@
 using UnityEngine;
 using Game2D;
-using Game2D.Magic;
-using CEvent;
 
 /// <summary>
 /// Result overlay shown after a fight; one instance serves plain battles, infinite mode and

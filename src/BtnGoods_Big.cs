@@ -1,4 +1,3 @@
-using Engine;
 using rpc;
 using System;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SGameRpc;
 using rpc;
 
 public class CashCowAttackTimes : MonoBehaviour

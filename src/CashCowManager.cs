@@ -4,7 +4,6 @@ using Game2D;
 using Object = System.Object;
 using Random = UnityEngine.Random;
 
-using NALCache;
 using CydaVik;
 using rpc;
 using System.Linq;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Game2D;
 
 using rpc;
-using GameUtils;
 using CydaVik;
 
 /// <summary>

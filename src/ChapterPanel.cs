@@ -1,11 +1,8 @@
-using GameUtils;
 using rpc;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Game2D;
-using FastBuf;
-using Network;
 using CydaVik;
 
 public class ChapterPanel : ViewPanel

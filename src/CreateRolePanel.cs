@@ -1,7 +1,5 @@
 using UnityEngine;
 using Game2D;
-using Pandora;
-using GameTable.Common;
 using System.Collections.Generic;
 using rpc;
 using System.Linq;

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System;
 using rpc;
-using Ntfy;
 using UnityEngine;
-using LHTools.MoMo;
 using System.Timers;
 
 public class GameClient

@@ -1,17 +1,12 @@
 using System;
 using System.Text;
 using System.IO;
-using Assets.Scripts.Plot;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using SyviZo;
 using CydaVik;
-using SyviZo.Evt;
-using MyPhoto;
-using net.sf.microlog.core;
-using net.sf.microlog.core.appender;
 
 public class InitGame : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using rpc;
-using Mail;
 using CydaVik;
 using UnityEngine;
 

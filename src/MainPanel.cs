@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Game2D;
 using SyviZo;
-using Snowman_Data_Config;
 using UnityEngine;
 
 public class MainPanel : ViewPanel

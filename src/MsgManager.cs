@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mail;
 
 /// <summary>
 /// 所属项目: 新api的对战风暴项目

@@ -1,4 +1,3 @@
-using LibDB_Account;
 using rpc;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Data.Logic;
 
 /// <summary>
 /// 物理音樂管理類

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using rpc;
-using Mail;
 
 /// <summary>
 /// 所属项目: 新api的对战风暴项目

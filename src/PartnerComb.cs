@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameData;
 using rpc;
 using UnityEngine.UI;
 using SyviZo;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Lang_Def;
 using CityInfo = CitySceneTable.RowData;
 
 /// <summary>

@@ -1,8 +1,5 @@
 using UnityEngine;
-using Holoville.HOTween.Plugins.Core;
-using Lang_Def;
 using CityInfo = CitySceneTable.RowData;
-using LC.NetLibrary;
 using rpc;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using CydaVik;
 using SyviZo;
-using ByteBuffer;
 using rpc;
 
 /// <summary>

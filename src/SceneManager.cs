@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Game2D;
-using ResourceBuffer;
 using System.Collections.Generic;
 
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using Game2D;
 using rpc;
 using System.Collections.Generic;
-using Table;
 
 /// <summary>
 /// Test harness. Buttons load config, spawn one hero and four rivals, then push sing and release

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Process;
 
 
 public class SkillPanel : ViewPanel

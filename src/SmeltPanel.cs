@@ -1,5 +1,3 @@
-using DataSetting;
-using SPACE;
 using UnityEngine;
 
 /// <summary>

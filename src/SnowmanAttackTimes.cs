@@ -1,4 +1,3 @@
-using SPACE;
 using System;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Module.Log;
 using rpc;
 using UnityEngine;
 using System;

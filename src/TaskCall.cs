@@ -1,7 +1,6 @@
 using UnityEngine;
 using CydaVik;
 using rpc;
-using Module.Log;
 
 
 public class TaskCall

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RPGConst;
 using CydaVik;
 using rpc;
 using UnityEngine;

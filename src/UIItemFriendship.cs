@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Pathfinding;
 
 /// <summary>
 /// One row of the friends list, filled either from a society partner or from a friend record; the

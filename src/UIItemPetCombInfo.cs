@@ -1,6 +1,4 @@
 using UnityEngine;
-using Common;
-using Redpoint;
 
 /// <summary>
 /// Card panel for a main role or a companion: duty and job icons, coloured level and name, quality,

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Common;
-using Redpoint;
 
 /// <summary>
 /// Selectable tile for a companion or a material item in the combine screen; a tap reports to the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LH.XmlUI;
 using System.Collections.Generic;
 using CydaVik;
 

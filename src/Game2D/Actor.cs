@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using ObjectPools;
 using System.Collections.Generic;
 using DragonBones;
 using DragonBones.Animation;

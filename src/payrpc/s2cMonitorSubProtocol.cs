@@ -1,5 +1,4 @@
 using ProtoBuf;
-using MeshCollections;
 namespace payrpc
 {
 	/// <summary>

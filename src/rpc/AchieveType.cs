@@ -1,5 +1,4 @@
 using ProtoBuf;
-using MeshCollections;
 namespace rpc
 {
 	/// <summary>
