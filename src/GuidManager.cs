@@ -1016,7 +1016,7 @@ public class GuidManager
 		finger.transform.position = pos;
 		
 		finger.transform.localScale = new Vector3(1.5f, 1.5f, 1f);
-		finger.GetComponentEnsured<UIPanel>().depth = depth + FINGER_DEPTH_OFFSET;
+		Util.GetComponentEnsured<UIPanel>(finger).depth = depth + FINGER_DEPTH_OFFSET;
 		
 		MyTools.ChangeLayer(finger, parent.layer, false);
 	}
@@ -1031,7 +1031,7 @@ public class GuidManager
 		finger.transform.position = beginPos;
 		finger.transform.localScale = new Vector3(1.5f, 1.5f, 1f);
 		
-		finger.GetComponentEnsured<UIPanel>().depth = depth + FINGER_DEPTH_OFFSET;
+		Util.GetComponentEnsured<UIPanel>(finger).depth = depth + FINGER_DEPTH_OFFSET;
 		
 		MyTools.ChangeLayer(finger, parent.layer, false);
 		
@@ -1069,7 +1069,7 @@ public class GuidManager
 		textBubble.transform.localScale = Vector3.one;
 		textBubble.transform.localRotation = Quaternion.Euler(0, 0, 0);//不随物体旋转
 		
-		textBubble.GetComponentEnsured<UIPanel>().depth = depth + TEXT_DEPTH_OFFSET;
+		Util.GetComponentEnsured<UIPanel>(textBubble).depth = depth + TEXT_DEPTH_OFFSET;
 		
 		textBubble.GetComponentInChildren<UILabel>().text = text;
 	}
@@ -1148,7 +1148,7 @@ public class GuidManager
 		blackBg.transform.localPosition = p;
 		
 		
-		blackBg.GetComponentEnsured<UIPanel>().depth = depth + BLACK_BG_DEPTH_OFFSET;
+		Util.GetComponentEnsured<UIPanel>(blackBg).depth = depth + BLACK_BG_DEPTH_OFFSET;
 	}
 	
 	private void RemoveBlackBg()
@@ -1191,7 +1191,7 @@ public class GuidManager
 	
 	private void SetHighlight(GameObject go, int depth)
 	{
-		highLightPanel = go.GetComponentEnsured<UIPanel>();
+		highLightPanel = Util.GetComponentEnsured<UIPanel>(go);
 		highLightPanel.depth = depth + HIGHLIGHT_DEPTH_OFFSET;
 		
 		TryTrigger(go);

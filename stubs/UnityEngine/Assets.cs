@@ -1,0 +1,232 @@
+// Stand-in for the Unity engine: WWW, Resources, AssetBundle and TextAsset reading plain files; a view file makes a placeholder prefab.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		internal byte[] data;
+		public string text { get { return Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }
+		public byte[] bytes { get { return data; } }
+	}
+
+	/// <summary>file:// reads the file (a ?query ignored); http:// is fetched from 127.0.0.1 only.</summary>
+	public class WWW : IDisposable
+	{
+		static readonly HttpClient http = new HttpClient();
+		public readonly string url;
+		byte[] m_bytes;
+		string m_error;
+		Task task;
+		public ThreadPriority threadPriority = ThreadPriority.Normal;
+
+		public WWW(string url)
+		{
+			this.url = url;
+			if (url.StartsWith("file://"))
+			{
+				string path = Uri.UnescapeDataString(url.Substring(7).Split('?')[0]);
+				if (Directory.Exists(path)) m_bytes = new byte[0];
+				else if (File.Exists(path)) m_bytes = File.ReadAllBytes(path);
+				else m_error = "Couldn't open file " + path;
+				return;
+			}
+			Uri uri;
+			if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || (uri.Host != "127.0.0.1" && uri.Host != "localhost"))
+			{
+				m_error = "Couldn't resolve host name";
+				return;
+			}
+			task = Fetch(uri);
+		}
+		async Task Fetch(Uri uri)
+		{
+			try
+			{
+				using (HttpResponseMessage r = await http.GetAsync(uri))
+				{
+					byte[] b = await r.Content.ReadAsByteArrayAsync();
+					if (r.IsSuccessStatusCode) m_bytes = b; else m_error = (int)r.StatusCode + " " + r.ReasonPhrase;
+				}
+			}
+			catch (Exception e) { m_error = e.Message; }
+		}
+		public bool isDone { get { return task == null || task.IsCompleted; } }
+		public float progress { get { return isDone ? 1f : 0f; } }
+		public string error { get { return isDone ? m_error : null; } }
+		public byte[] bytes { get { return isDone && m_bytes != null ? m_bytes : new byte[0]; } }
+		public int size { get { return bytes.Length; } }
+		public string text { get { return Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); } }
+		public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
+		public AssetBundle assetBundle
+		{
+			get
+			{
+				if (!isDone || m_error != null) return null;
+				string path = url.StartsWith("file://") ? Uri.UnescapeDataString(url.Substring(7).Split('?')[0]) : null;
+				return path != null && Directory.Exists(path) ? new AssetBundle(path) : AssetBundle.CreateFromMemoryImmediate(bytes);
+			}
+		}
+		public void Dispose() { }
+		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
+		public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
+	}
+
+	/// <summary>A bundle is a folder, or a zip of one, holding its assets as Resources holds them.</summary>
+	public class AssetBundle : Object
+	{
+		readonly Dictionary<string, Func<byte[]>> files = new Dictionary<string, Func<byte[]>>(StringComparer.OrdinalIgnoreCase);
+		readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		readonly bool byFileName;
+
+		internal AssetBundle(string folder, bool byFileName = true)
+		{
+			this.byFileName = byFileName;
+			if (Directory.Exists(folder))
+				foreach (string f in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
+				{
+					string file = f;
+					files[Path.GetRelativePath(folder, f).Replace('\\', '/')] = () => File.ReadAllBytes(file);
+				}
+		}
+		AssetBundle(ZipArchive zip)
+		{
+			byFileName = true;
+			foreach (ZipArchiveEntry e in zip.Entries)
+			{
+				ZipArchiveEntry entry = e;
+				files[e.FullName] = () => { using (var s = new MemoryStream()) { entry.Open().CopyTo(s); return s.ToArray(); } };
+			}
+		}
+		public static AssetBundle CreateFromMemoryImmediate(byte[] binary)
+		{
+			try { return new AssetBundle(new ZipArchive(new MemoryStream(binary))); }
+			catch (InvalidDataException) { Debug.LogError("The asset bundle can't be loaded: not a bundle"); return null; }
+		}
+		public static AssetBundle CreateFromFile(string path) { return File.Exists(path) ? CreateFromMemoryImmediate(File.ReadAllBytes(path)) : null; }
+
+		string Find(string name)
+		{
+			name = name.Replace('\\', '/');
+			foreach (string f in files.Keys)
+			{
+				string noExt = f.Substring(0, f.Length - Path.GetExtension(f).Length);
+				if (string.Equals(f, name, StringComparison.OrdinalIgnoreCase) || string.Equals(noExt, name, StringComparison.OrdinalIgnoreCase)
+					|| (byFileName && string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)))
+					return f;
+			}
+			return null;
+		}
+		public bool Contains(string name) { return Find(name) != null; }
+		public Object Load(string name) { return Load(name, typeof(Object)); }
+		public T Load<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
+		public Object Load(string name, Type type)
+		{
+			type = type ?? typeof(Object);
+			string file = Find(name);
+			bool component = typeof(Component).IsAssignableFrom(type);
+			bool plain = type != typeof(Object) && type != typeof(GameObject) && type != typeof(TextAsset) && !component;
+			if (file == null) return plain ? Placeholder.Blank(type, Path.GetFileName(name)) : null;
+			bool view = file.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase);
+			string key = file + "|" + (view ? "view" : type.FullName);
+			Object o;
+			if (!loaded.TryGetValue(key, out o))
+			{
+				string assetName = Path.GetFileNameWithoutExtension(file);
+				byte[] data = files[file]();
+				if (view) o = Placeholder.View(assetName, Encoding.UTF8.GetString(data));
+				else if (plain) { o = Placeholder.Blank(type, assetName); if (o is Texture2D) ((Texture2D)o).LoadImage(data); }
+				else o = new TextAsset { name = assetName, data = data };
+				loaded[key] = o;
+			}
+			if (view && component) return ((GameObject)o).GetComponent(type);
+			return view && plain ? null : o;
+		}
+		public Object[] LoadAll(string path, Type type)
+		{
+			var l = new List<Object>();
+			string prefix = path.Length == 0 ? "" : path.TrimEnd('/') + "/";
+			foreach (string f in new List<string>(files.Keys))
+				if (f.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && f.IndexOf('/', prefix.Length) < 0)
+				{
+					Object o = Load(f, type);
+					if (o != null && type.IsInstanceOfType(o)) l.Add(o);
+				}
+			return l.ToArray();
+		}
+		public Object[] LoadAll() { return LoadAll("", typeof(Object)); }
+		public Object mainAsset { get { return null; } }
+		public void Unload(bool unloadAllLoadedObjects) { loaded.Clear(); }
+	}
+
+	public static class Resources
+	{
+		static AssetBundle folder;
+		static AssetBundle Folder { get { return folder ?? (folder = new AssetBundle(Path.Combine(Application.dataPath, "Resources"), false)); } }
+		public static Object Load(string path) { return Folder.Load(path, typeof(Object)); }
+		public static Object Load(string path, Type type) { return Folder.Load(path, type); }
+		public static T Load<T>(string path) where T : Object { return (T)Folder.Load(path, typeof(T)); }
+		public static Object[] LoadAll(string path) { return Folder.LoadAll(path, typeof(Object)); }
+		public static Object[] LoadAll(string path, Type type) { return Folder.LoadAll(path, type); }
+		/// <summary>Editor only: a player gets null.</summary>
+		public static T LoadAssetAtPath<T>(string path) where T : Object { return null; }
+		public static Object LoadAssetAtPath(string path, Type type) { return null; }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+		public static void UnloadAsset(Object asset) { }
+	}
+
+	/// <summary>
+	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
+	/// "child/path: Type Type" for a child's components; "Type.field = N" for the length of an array field.
+	/// </summary>
+	static class Placeholder
+	{
+		internal static Object Blank(Type type, string name)
+		{
+			Object o = (Object)Activator.CreateInstance(type, true);
+			o.name = name;
+			return o;
+		}
+		internal static GameObject View(string name, string text)
+		{
+			GameObject root = new GameObject(name, true);
+			root.placeholder = true;
+			foreach (string raw in text.Split('\n'))
+			{
+				string line = raw.Trim();
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				int colon = line.IndexOf(':'), eq = line.IndexOf('=');
+				if (colon > 0)
+				{
+					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
+					foreach (string t in line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries))
+						Add(child, t);
+				}
+				else if (eq > 0)
+				{
+					string[] tf = line.Substring(0, eq).Trim().Split('.');
+					Component c = Add(root, tf[0]);
+					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+					if (f == null || !f.FieldType.IsArray) { Debug.LogWarning(name + ": no array field " + line); continue; }
+					Array a = Array.CreateInstance(f.FieldType.GetElementType(), int.Parse(line.Substring(eq + 1).Trim()));
+					for (int i = 0; i < a.Length; i++) a.SetValue(Engine.Blank(root, a.GetType().GetElementType(), tf[1] + i), i);
+					f.SetValue(c, a);
+				}
+				else Add(root, line);
+			}
+			return root;
+		}
+		static Component Add(GameObject go, string typeName)
+		{
+			Type t = Engine.FindType(typeName);
+			return t == null ? null : go.GetComponent(t) ?? go.AddComponent(t);
+		}
+	}
+}
