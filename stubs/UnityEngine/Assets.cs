@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using System.Web;
 
 namespace UnityEngine
 {
@@ -77,6 +78,8 @@ namespace UnityEngine
 		public void Dispose() { }
 		public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
 		public static string UnEscapeURL(string s) { return WebUtility.UrlDecode(s); }
+		public static string EscapeURL(string s, Encoding e) { return HttpUtility.UrlEncode(s, e); }
+		public static string UnEscapeURL(string s, Encoding e) { return HttpUtility.UrlDecode(s, e); }
 	}
 
 	/// <summary>A bundle is a folder, or a zip of one, holding its assets as Resources holds them.</summary>

@@ -153,6 +153,8 @@ namespace UnityEngine
 		// ---- life of objects and components
 		internal static Component Attach(GameObject go, Component c)
 		{
+			foreach (RequireComponent r in c.GetType().GetCustomAttributes(typeof(RequireComponent), true))
+				foreach (Type t in r.types) if (go.GetComponent(t) == null && Concrete(t)) go.AddComponent(t);
 			c.m_go = go;
 			go.components.Add(c);
 			if (go.placeholder) Fill(c);
