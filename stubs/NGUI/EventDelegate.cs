@@ -1,0 +1,62 @@
+// Replaces NGUI's EventDelegate: a callback kept in a list and run by Execute.
+using System.Collections.Generic;
+
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	Callback mCallback;
+	public bool oneShot = false;
+
+	public EventDelegate (Callback call) { mCallback = call; }
+
+	public bool Execute ()
+	{
+		if (mCallback == null) return false;
+		mCallback();
+		return true;
+	}
+
+	public override bool Equals (object obj)
+	{
+		if (obj is EventDelegate del) return del.mCallback == mCallback;
+		if (obj is Callback call) return call == mCallback;
+		return false;
+	}
+
+	public override int GetHashCode () { return mCallback != null ? mCallback.GetHashCode() : 0; }
+
+	/// <summary>
+	/// Runs every delegate of the list; one-shot delegates are removed after their call.
+	/// </summary>
+	public static void Execute (List<EventDelegate> list)
+	{
+		if (list == null) return;
+		// A handler may change the list; the delegates present at the start are the ones run.
+		foreach (EventDelegate del in list.ToArray())
+		{
+			if (del == null) continue;
+			del.Execute();
+			if (del.oneShot) list.Remove(del);
+		}
+	}
+
+	public static void Set (List<EventDelegate> list, Callback callback)
+	{
+		if (list == null) return;
+		list.Clear();
+		list.Add(new EventDelegate(callback));
+	}
+
+	public static EventDelegate Add (List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
+
+	public static EventDelegate Add (List<EventDelegate> list, Callback callback, bool oneShot)
+	{
+		if (list == null) return null;
+		foreach (EventDelegate d in list) if (d != null && d.Equals(callback)) return d;
+		EventDelegate del = new EventDelegate(callback);
+		del.oneShot = oneShot;
+		list.Add(del);
+		return del;
+	}
+}
