@@ -10,6 +10,8 @@ public class UICamera : MonoBehaviour
 {
 	public static Camera currentCamera;
 	public static GameObject selectedObject;
+	static GameObject mLastClick;
+	static float mLastClickTime;
 
 	void Awake () { if (currentCamera == null) currentCamera = GetComponent<Camera>(); }
 
@@ -45,13 +47,17 @@ public class UICamera : MonoBehaviour
 		Notify(go, "OnPress", pressed);
 	}
 
-	/// <summary>A touch that goes down and up on go without moving.</summary>
+	/// <summary>A touch that goes down and up on go without moving; a second one within 0.25 s is also a double click.</summary>
 	public static void Click (GameObject go)
 	{
 		if (!CanTouch(go)) return;
 		Press(go, true);
 		Press(go, false);
 		Notify(go, "OnClick", null);
+		bool twice = mLastClick == go && Time.time - mLastClickTime < 0.25f;
+		if (twice) Notify(go, "OnDoubleClick", null);
+		mLastClick = twice ? null : go;
+		mLastClickTime = Time.time;
 	}
 
 	/// <summary>A touch that goes down on go, moves by delta (screen pixels) and goes up.</summary>
