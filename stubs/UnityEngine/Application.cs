@@ -84,7 +84,9 @@ namespace UnityEngine
 		{
 			string text = message == null ? "Null" : message.ToString();
 			(type == LogType.Log ? Console.Out : Console.Error).WriteLine(type == LogType.Log ? text : type + ": " + text);
-			if (Application.logCallback != null) Application.logCallback(text, type == LogType.Log ? "" : Environment.StackTrace, type);
+			// as in Unity, the log callback hears the main thread's logs only
+			if (Application.logCallback != null && (Engine.mainThread == null || Engine.mainThread == System.Threading.Thread.CurrentThread))
+				Application.logCallback(text, type == LogType.Log ? "" : Environment.StackTrace, type);
 		}
 		public static void Log(object message) { Write(message, LogType.Log); }
 		public static void Log(object message, Object context) { Write(message, LogType.Log); }

@@ -13,7 +13,7 @@ namespace UnityEngine
 {
 	public class TextAsset : Object
 	{
-		internal byte[] data;
+		internal byte[] data = new byte[0];
 		public string text { get { return Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }
 		public byte[] bytes { get { return data; } }
 	}

@@ -20,6 +20,7 @@ namespace UnityEngine
 		public static bool quit;
 		/// <summary>Called by Application.LoadLevel with the level's name, for the host to build that scene.</summary>
 		public static Action<string> onLoadLevel;
+		internal static System.Threading.Thread mainThread;
 
 		/// <summary>Runs frames of 1/targetFrameRate seconds at real pace for the given time; false once quit.</summary>
 		public static bool Run(float seconds)
@@ -38,6 +39,7 @@ namespace UnityEngine
 		/// <summary>One frame: Start, FixedUpdate, Update, coroutines and Invoke, LateUpdate, end of frame, Destroy.</summary>
 		public static void Frame(float deltaTime)
 		{
+			mainThread = mainThread ?? System.Threading.Thread.CurrentThread;
 			Time.Advance(deltaTime);
 			MonoBehaviour[] list = behaviours.ToArray();
 			foreach (MonoBehaviour b in list)
@@ -205,13 +207,20 @@ namespace UnityEngine
 				}
 			});
 		}
+		static bool IsAsset(Object obj)
+		{
+			GameObject go = obj as GameObject ?? (obj is Component ? ((Component)obj).gameObject : null);
+			if (go == null || !go.asset) return false;
+			Debug.LogError("Destroying assets is not permitted to avoid data loss: " + obj.name);
+			return true;
+		}
 		internal static void Destroy(Object obj, float t)
 		{
-			if (obj) destroys.Add(new KeyValuePair<float, Object>(t > 0f ? Time.time + t : float.MinValue, obj));
+			if (obj && !IsAsset(obj)) destroys.Add(new KeyValuePair<float, Object>(t > 0f ? Time.time + t : float.MinValue, obj));
 		}
-		internal static void DestroyNow(Object obj)
+		internal static void DestroyNow(Object obj, bool allowAssets = false)
 		{
-			if (!obj) return;
+			if (!obj || (!allowAssets && IsAsset(obj))) return;
 			GameObject go = obj as GameObject;
 			Component comp = obj as Component;
 			if (comp is Transform) return;
@@ -250,6 +259,8 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Copy(go.transform, null, map).gameObject;
 			copy.name = go.name + "(Clone)";
+			copy.transform.localPosition = go.transform.position;
+			copy.transform.localRotation = go.transform.rotation;
 			foreach (var p in map) if (p.Key is Component && !(p.Key is Transform)) CopyFields(p.Key, p.Value, map);
 			ChangeTree(copy.transform, () => SetAsset(copy.transform, false));
 			return original is GameObject ? copy : map[original];
@@ -352,7 +363,9 @@ namespace UnityEngine
 		{
 			if (t == typeof(string)) return "";
 			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
-			if (t.IsGenericType || (t.IsClass && !typeof(Object).IsAssignableFrom(t))) return Activator.CreateInstance(t, true);
+			if (t.IsGenericType || (t.IsClass && !typeof(Object).IsAssignableFrom(t)))
+				try { return Activator.CreateInstance(t, true); } catch (MissingMethodException) { return null; }
+			if (!typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject)) return t.IsAbstract ? null : Placeholder.Blank(t, name);
 			if (t != typeof(GameObject) && !Concrete(t)) return null;
 			Transform child = go.transform.children.Find(x => x.gameObject.name == name) ?? MakeChild(go.transform, name);
 			child.gameObject.fillDepth = go.fillDepth + 1;

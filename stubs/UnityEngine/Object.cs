@@ -36,12 +36,9 @@ namespace UnityEngine
 		public static void DestroyObject(Object obj) { Engine.Destroy(obj, 0f); }
 		public static void DestroyObject(Object obj, float t) { Engine.Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Engine.DestroyNow(obj); }
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
-			if (go != null) go.transform.root.gameObject.keep = true;
-		}
+		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Engine.DestroyNow(obj, allowDestroyingAssets); }
+		/// <summary>Nothing to do: LoadLevel only names the level for the host and destroys no object.</summary>
+		public static void DontDestroyOnLoad(Object target) { }
 		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 	}
 
@@ -50,7 +47,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool m_active = true, asset, keep, placeholder;
+		internal bool m_active = true, asset, placeholder;
 		internal int fillDepth;
 		public string tag = "Untagged";
 		public int layer;
@@ -131,6 +128,7 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool found = false;
+			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
 				if (c is MonoBehaviour && !c.destroyed) found |= Engine.Call((MonoBehaviour)c, methodName, value, true);
 			if (!found && options == SendMessageOptions.RequireReceiver)
