@@ -1,30 +1,48 @@
-// Replaces NGUI's EventDelegate: a callback kept in a list and run by Execute.
+// Replaces NGUI's EventDelegate: a callback (or a behaviour's method named in a prefab) kept in a list and run by Execute.
 using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
 
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback mCallback;
+	MonoBehaviour mTarget;
+	string mMethodName;
 	public bool oneShot = false;
 
 	public EventDelegate (Callback call) { mCallback = call; }
 
+	/// <summary>The parameterless method methodName of target, as a prefab's inspector sets it.</summary>
+	public EventDelegate (MonoBehaviour target, string methodName)
+	{
+		mTarget = target;
+		mMethodName = methodName;
+	}
+
 	public bool Execute ()
 	{
-		if (mCallback == null) return false;
-		mCallback();
+		if (mCallback != null)
+		{
+			mCallback();
+			return true;
+		}
+		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
+		MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
+		if (m == null) return false;
+		m.Invoke(mTarget, null);
 		return true;
 	}
 
 	public override bool Equals (object obj)
 	{
-		if (obj is EventDelegate del) return del.mCallback == mCallback;
+		if (obj is EventDelegate del) return del.mCallback == mCallback && del.mTarget == mTarget && del.mMethodName == mMethodName;
 		if (obj is Callback call) return call == mCallback;
 		return false;
 	}
 
-	public override int GetHashCode () { return mCallback != null ? mCallback.GetHashCode() : 0; }
+	public override int GetHashCode () { return mCallback != null ? mCallback.GetHashCode() : (mMethodName ?? string.Empty).GetHashCode(); }
 
 	/// <summary>
 	/// Runs every delegate of the list; one-shot delegates are removed after their call.
