@@ -55,16 +55,17 @@ public static class NGUITools
 
 	public static bool GetActive (GameObject go) { return go != null && go.activeInHierarchy; }
 
-	/// <summary>The first T on go or on one of its parents.</summary>
+	/// <summary>The first T on go or on one of its parents (none is added to a placeholder).</summary>
 	public static T FindInParents<T> (GameObject go) where T : Component
 	{
-		if (go == null) return null;
-		for (Transform t = go.transform; t != null; t = t.parent)
-		{
-			T comp = t.GetComponent<T>();
-			if (comp != null) return comp;
-		}
-		return null;
+		return go != null ? go.GetComponentInParent<T>() : null;
+	}
+
+	/// <summary>The T that go holds, if any (GetComponent would add one to a placeholder).</summary>
+	public static T Find<T> (GameObject go) where T : Component
+	{
+		T[] all = go.GetComponents<T>();
+		return all.Length > 0 ? all[0] : null;
 	}
 
 	public static void DestroyImmediate (Object obj) { if (obj != null) Object.DestroyImmediate(obj); }

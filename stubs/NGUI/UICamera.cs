@@ -26,7 +26,7 @@ public class UICamera : MonoBehaviour
 	static bool CanTouch (GameObject go)
 	{
 		if (!NGUITools.GetActive(go)) return false;
-		UIButton button = go.GetComponent<UIButton>();
+		UIButton button = NGUITools.Find<UIButton>(go);
 		return button == null || button.isColliderEnabled;
 	}
 
@@ -172,7 +172,7 @@ public class UIButton : UIWidgetContainer
 
 	void SetState (string sprite)
 	{
-		UISprite s = (tweenTarget != null ? tweenTarget : gameObject).GetComponent<UISprite>();
+		UISprite s = NGUITools.Find<UISprite>(tweenTarget != null ? tweenTarget : gameObject);
 		if (s != null && !string.IsNullOrEmpty(sprite)) s.spriteName = sprite;
 	}
 

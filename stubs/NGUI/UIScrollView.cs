@@ -233,12 +233,12 @@ public class SpringPanel : MonoBehaviour
 		Vector3 next = Vector3.Lerp(pos, target, Mathf.Clamp01(strength * Time.deltaTime));
 		if ((next - target).sqrMagnitude < 0.01f) next = target;
 		Vector3 delta = next - pos;
-		UIScrollView view = GetComponent<UIScrollView>();
+		UIScrollView view = NGUITools.Find<UIScrollView>(gameObject);
 		if (view != null) view.MoveRelative(delta);
 		else
 		{
 			transform.localPosition = next;
-			UIPanel panel = GetComponent<UIPanel>();
+			UIPanel panel = NGUITools.Find<UIPanel>(gameObject);
 			if (panel != null) panel.clipOffset -= new Vector2(delta.x, delta.y);
 		}
 		if (next != target) return;
@@ -336,7 +336,7 @@ public class UICenterOnChild : MonoBehaviour
 	{
 		UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
 		if (panel == null || target == null) return;
-		UIScrollView view = panel.GetComponent<UIScrollView>();
+		UIScrollView view = NGUITools.Find<UIScrollView>(panel.gameObject);
 		Vector3 offset = panel.transform.InverseTransformPoint(target.position) - PanelMiddle(panel);
 		if (view != null && !view.canMoveHorizontally) offset.x = 0f;
 		if (view != null && !view.canMoveVertically) offset.y = 0f;

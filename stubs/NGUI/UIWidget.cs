@@ -40,7 +40,7 @@ public class UIWidget : UIRect
 			float a = alpha;
 			for (Transform t = transform; t != null; t = t.parent)
 			{
-				UIPanel p = t.GetComponent<UIPanel>();
+				UIPanel p = NGUITools.Find<UIPanel>(t.gameObject);
 				if (p != null) a *= p.alpha;
 			}
 			return a;
