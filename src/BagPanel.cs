@@ -724,7 +724,7 @@ public class BagPanel : ViewPanel
 			// Material is eligible only if it is not of higher quality than the target, is below
 			// Purple, and is not of higher level than the target; the same test is repeated in
 			// AutoChooes.
-			if (strengthenPanel.equipStrengthen.m_Quality < itemsobjs[i].m_Quality || itemsobjs[i].m_Quality >= eEquipQuality.Purple || strengthenPanel.equipStrengthen.m_CurLevel < ((Equip)itemsobjs[i]).m_CurLevel)
+			if (strengthenPanel.equipStrengthen.m_Quality < itemsobjs[i].m_Quality || itemsobjs[i].m_Quality >= eQuality.S || strengthenPanel.equipStrengthen.m_CurLevel < ((Equip)itemsobjs[i]).m_CurLevel)
 			{
 				continue;
 			}
@@ -804,7 +804,7 @@ public class BagPanel : ViewPanel
 				{
 					break;
 				}
-				if (itemsobjs[j] != null && strengthenPanel.equipStrengthen.m_Quality >= itemsobjs[j].m_Quality && itemsobjs[j].m_Quality < eEquipQuality.Purple && (strengthenPanel.equipStrengthen.m_CurLevel >= ((Equip)itemsobjs[j]).m_CurLevel))
+				if (itemsobjs[j] != null && strengthenPanel.equipStrengthen.m_Quality >= itemsobjs[j].m_Quality && itemsobjs[j].m_Quality < eQuality.S && (strengthenPanel.equipStrengthen.m_CurLevel >= ((Equip)itemsobjs[j]).m_CurLevel))
 				{
 					if (!BeChooseItemIds.Contains(itemsobjs[j].m_GlobalId))
 					{

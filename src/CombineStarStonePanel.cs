@@ -493,7 +493,7 @@ public class CombineStarStonePanel : ViewPanel
             if (Equip.GetStarStoneLevel(equipCombine) < Equip.GetStarStoneLevel(equip)) continue;
             if (equipCombine.m_EquipType != equip.m_EquipType) continue;
             int qu = (int)(equip).m_Quality;
-            if (qu >= (int)eItemQuality.Petrifacation) continue;
+            if (qu >= (int)eQuality.SSS) continue;
 
             if (preData.bMax) continue;
             if (!bag.BeChooseItemIds.Contains(instanceId))
@@ -559,7 +559,7 @@ public class CombineStarStonePanel : ViewPanel
                 if (Equip.GetStarStoneLevel(equipCombine) < Equip.GetStarStoneLevel(equip)) continue;
                 if (equipCombine.m_EquipType != equip.m_EquipType) continue;
                 int qu = (int)(equip).m_Quality;
-                if (qu >= (int)eItemQuality.Petrifacation) continue;
+                if (qu >= (int)eQuality.SSS) continue;
 
                 if (preData.bMax) continue;
                 if (!bag.BeChooseItemIds.Contains(instanceId))

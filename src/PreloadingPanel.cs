@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DataTable;
 
 /// <summary>
 /// Loading screen shown while a battle's role skeletons and skill effects are preloaded. Progress
@@ -113,12 +112,12 @@ public class PreloadingPanel : ViewPanel
 			ids.AddRange (skill.buffReleaseIdArr);
 			for (int j = 0; j != ids.Count; j++)
 			{
-				DataTable.Buff buff = BuffManager.Instance.GetBuffConf(ids[j]);
+				Buff buff = BuffManager.Instance.GetBuffConf(ids[j]);
 				// Unknown buff ids are skipped; their effects are simply not preloaded.
 				if (buff == null)	continue;
 				for (int k = 0; k != buff.m_BuffEffectArr.Count; k++)
 				{
-					DataTable.BuffEffect bd = buff.m_BuffEffectArr[k];
+					BuffEffect bd = buff.m_BuffEffectArr[k];
 					if (effectList.Contains(bd.effectId))	
 						continue;
 					effectList.Add(bd.effectId);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using rpc;
-using DataTable;
 
 /// <summary>
 /// Generic ranking list. Callers supply rows and optional click and close callbacks, and can fill

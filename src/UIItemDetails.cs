@@ -250,7 +250,7 @@ public class UIItemDetails : MonoBehaviour
 		{
 			text = Language.Lang(1560008, ib.m_Quality.ToString(), num + ItemBase.GetSellTypeText(ib.m_CurrencyType_Sell));
 		}
-		if (ib.m_Quality >= eItemQuality.Orange)
+		if (ib.m_Quality >= eQuality.SS)
 		{
 			MsgBox.Show(text, MsgBox.Null, HandlerBatchSellItemConfirm);
 		}

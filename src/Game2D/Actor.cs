@@ -1780,7 +1780,7 @@ namespace Game2D
         {
             Effect effect = null;
             GameObject gameObject = new GameObject("Effect_" + effectData.id);
-            if (effectData.bulletType != BulletType.None)
+            if (effectData.bulletType != EffectBulletType.None)
             {
                 // A bullet effect has no target to fly to without one, so it is not created.
                 if (null == targetActor)

@@ -1,0 +1,7 @@
+/// <summary>
+/// Guide ids that unlock buttons.
+/// </summary>
+public enum EStepType
+{
+	LeftBtn = 1,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Logout reason, the first byte of the logout message.
+/// </summary>
+public enum LogoutResultType
+{
+	LRT_ReLogin = 1,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Steps of the EStepType.LeftBtn guide.
+/// </summary>
+public enum MainBtnTeams
+{
+	AutoBattle = 3,
+}
