@@ -280,7 +280,7 @@ public class ArenaManager
             byte[] data = response.fightRecords[i].msgContent;
 
             MemoryStream stream = new MemoryStream(data);
-            Request info = ProtoBuf.Serializer.Deserialize<Request>(stream);
+            payrpc.Request info = ProtoBuf.Serializer.Deserialize<payrpc.Request>(stream);
             stream.Close();
             MemoryStream msgStream = new MemoryStream(info.serialized_request, 0, info.serialized_request.Length);
 

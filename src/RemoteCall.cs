@@ -59,7 +59,7 @@ public class RemoteCall
 		Debug.Log(recvmsg.func_name);
 		
 		List<object> params_list = new List<object> ();
-		foreach(rpc_script.RemoteCallParam param in recvmsg.param)
+		foreach(rpc.RemoteCallParam param in recvmsg.param)
 		{
 			// Unknown tags, including "N", are dropped, which shifts later arguments into the
 			// wrong slots.

@@ -138,7 +138,7 @@ namespace CydaVik
                 // Skips the 2-byte id. The rest is an rpc.Request whose serialized_request holds
                 // the real message.
                 MemoryStream stream = new MemoryStream(arrRecBuf, 2, arrRecBuf.Length - 2);
-                rpc.Request request = ProtoBuf.Serializer.Deserialize<rpc.Request>(stream);
+                payrpc.Request request = ProtoBuf.Serializer.Deserialize<payrpc.Request>(stream);
                 stream.Close();
 
                 MemoryStream messageDataStream = new MemoryStream(request.serialized_request, 0, request.serialized_request.Length);

@@ -1,0 +1,38 @@
+using ProtoBuf;
+
+namespace rpc
+{
+	[global::System.Serializable, ProtoContract(Name=@"ArenaInfo")]
+	public partial class ArenaInfo : IExtensible
+	{
+		[ProtoMember(1, IsRequired = false, Name=@"guid")]
+		public long guid { get; set; }
+		[ProtoMember(2, IsRequired = false, Name=@"rank")]
+		public int rank { get; set; }
+		[ProtoMember(3, IsRequired = false, Name=@"rankmax")]
+		public int rankmax { get; set; }
+		[ProtoMember(4, IsRequired = false, Name=@"name")]
+		public string name { get; set; }
+		[ProtoMember(5, IsRequired = false, Name=@"level")]
+		public int level { get; set; }
+		[ProtoMember(6, IsRequired = false, Name=@"jobid")]
+		public int jobid { get; set; }
+		[ProtoMember(7, IsRequired = false, Name=@"quality")]
+		public int quality { get; set; }
+		[ProtoMember(8, IsRequired = false, Name=@"strengthen")]
+		public int strengthen { get; set; }
+		[ProtoMember(9, IsRequired = false, Name=@"fightCapacity")]
+		public int fightCapacity { get; set; }
+		[ProtoMember(10, IsRequired = false, Name=@"con_win")]
+		public int con_win { get; set; }
+		[ProtoMember(11, IsRequired = false, Name=@"last_time")]
+		public int last_time { get; set; }
+		[ProtoMember(12, IsRequired = false, Name=@"societyName")]
+		public string societyName { get; set; }
+		[ProtoMember(13, IsRequired = false, Name=@"c_info")]
+		public ClothingInfo c_info { get; set; }
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,12 @@
+using ProtoBuf;
+
+namespace rpc
+{
+	[global::System.Serializable, ProtoContract(Name=@"C2S_LeaveSocietyWar")]
+	public partial class C2S_LeaveSocietyWar : IExtensible
+	{
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

@@ -1,0 +1,14 @@
+using ProtoBuf;
+
+namespace rpc
+{
+	[global::System.Serializable, ProtoContract(Name=@"C2S_SocietyDelElder")]
+	public partial class C2S_SocietyDelElder : IExtensible
+	{
+		[ProtoMember(1, IsRequired = false, Name=@"Guid")]
+		public long Guid { get; set; }
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

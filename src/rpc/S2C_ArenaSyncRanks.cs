@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace rpc
+{
+	[global::System.Serializable, ProtoContract(Name=@"S2C_ArenaSyncRanks")]
+	public partial class S2C_ArenaSyncRanks : IExtensible
+	{
+		[ProtoMember(1, IsRequired = false, Name=@"myRank")]
+		public int myRank { get; set; }
+		[ProtoMember(2, IsRequired = false, Name=@"infos")]
+		public List<ArenaInfo> infos { get; } = new List<ArenaInfo>();
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}

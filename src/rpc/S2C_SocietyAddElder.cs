@@ -1,0 +1,16 @@
+using ProtoBuf;
+
+namespace rpc
+{
+	[global::System.Serializable, ProtoContract(Name=@"S2C_SocietyAddElder")]
+	public partial class S2C_SocietyAddElder : IExtensible
+	{
+		[ProtoMember(1, IsRequired = false, Name=@"mRst")]
+		public int mRst { get; set; }
+		[ProtoMember(2, IsRequired = false, Name=@"mparam1")]
+		public int mparam1 { get; set; }
+		private IExtension extensionObject;
+		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+}
