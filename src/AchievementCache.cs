@@ -225,7 +225,7 @@ public class AchievementCache {
         if (panel != null) {
             // Tab is chosen only while the panel has none yet: the first of daily, weekly or hero
             // with a claimable entry, defaulting to daily.
-            if(panel.mDisplaySpecies == rpc.AchievementSpecies.AMS_UnUse)
+            if(panel.mDisplaySpecies == rpc.AchievementSpecies.AMS_UnKnow)
             {
                 if (DailyCanGot > 0)
                 {

@@ -549,7 +549,7 @@ public class ActivityRotor : Activity
 			this.oneLabel.text = Language.Lang(1570581, new object[0]);
 			// A value of 0 means the first spin is free. The free text is shown, and the activity
 			// status entry is marked as unseen.
-			AccountTaskValue.GetInstance().SetTaskValue(AccountTaskValue.ConfigGroup.ActivityStatus, activityData.id + 1, 0, true);
+			AccountTaskValue.GetInstance().SetTaskValue((int)eTaskValueGroup.LTG_Activity, activityData.id + 1, 0, true);
 		}
 		else
 		{
@@ -603,12 +603,12 @@ public class ActivityRotor : Activity
 			if (AccountTaskValue.GetInstance().GetTaskValue(7, 0) != 0)
 			{
 				data.ShowNewIcon(false);
-				AccountTaskValue.GetInstance().SetTaskValue(AccountTaskValue.ConfigGroup.ActivityStatus, activityData.id + 1, 1, true);
+				AccountTaskValue.GetInstance().SetTaskValue((int)eTaskValueGroup.LTG_Activity, activityData.id + 1, 1, true);
 			}
 			else
 			{
 				data.ShowNewIcon(true);
-				AccountTaskValue.GetInstance().SetTaskValue(AccountTaskValue.ConfigGroup.ActivityStatus, activityData.id + 1, 0, true);
+				AccountTaskValue.GetInstance().SetTaskValue((int)eTaskValueGroup.LTG_Activity, activityData.id + 1, 0, true);
 			}
 		}
 	}

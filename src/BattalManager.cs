@@ -128,7 +128,7 @@ public class BattalManager
 
     private void processBattle(object param)
     {
-        battlePanel.setCountDown();
+        battlePanel.setCountDown(false, 0);
         // Whichever ends first, the show-time limit or the last replayed record, calls
         // finishBattle.
         showTimeTimer = battlePanel.startShowTime(GlobalConfig.Instance.ArenaFightTimeout, finishBattle);

@@ -288,9 +288,9 @@ public class BattleFormationPanel : ViewPanel
                     if (x.mOwnerGuid == Account.instance.mAccountGUID && y.mOwnerGuid != Account.instance.mAccountGUID) return 1;
                     Colleague colleague = ColleagueManager.Instance.GetColleagueById(x.mRoleID);
                     // A hero with no Colleague entry is ranked as White quality.
-                    eQuality x_Quality = colleague == null ? eQuality.White : (eQuality)colleague.Quality;
+                    eQuality x_Quality = colleague == null ? eQuality.C : (eQuality)colleague.Quality;
                     colleague = ColleagueManager.Instance.GetColleagueById(y.mRoleID);
-                    eQuality y_Quality = colleague == null ? eQuality.White : (eQuality)colleague.Quality;
+                    eQuality y_Quality = colleague == null ? eQuality.C : (eQuality)colleague.Quality;
                     // Quality decides first and level breaks ties, both in the chosen direction.
                     if (x_Quality > y_Quality) return sortType == SortType.Quality_Desending ? -1 : 1;
                     if (x_Quality < y_Quality) return sortType == SortType.Quality_Desending ? 1 : -1;
@@ -307,9 +307,9 @@ public class BattleFormationPanel : ViewPanel
                     if (x.mOwnerGuid != Account.instance.mAccountGUID && y.mOwnerGuid == Account.instance.mAccountGUID) return -1;
                     if (x.mOwnerGuid == Account.instance.mAccountGUID && y.mOwnerGuid != Account.instance.mAccountGUID) return 1;
                     Colleague colleague = ColleagueManager.Instance.GetColleagueById(x.mRoleID);
-                    eQuality x_Quality = colleague == null ? eQuality.White : (eQuality)colleague.Quality;
+                    eQuality x_Quality = colleague == null ? eQuality.C : (eQuality)colleague.Quality;
                     colleague = ColleagueManager.Instance.GetColleagueById(y.mRoleID);
-                    eQuality y_Quality = colleague == null ? eQuality.White : (eQuality)colleague.Quality;
+                    eQuality y_Quality = colleague == null ? eQuality.C : (eQuality)colleague.Quality;
                     // Same owner rule as the quality sort, but level decides first and quality
                     // breaks ties.
                     if (x.mLevel > y.mLevel) return sortType == SortType.Level_Desending ? -1 : 1;
@@ -387,7 +387,7 @@ public class BattleFormationPanel : ViewPanel
             uiRole.Leveling.gameObject.SetActive(true);
         }
         Colleague colleague = ColleagueManager.Instance.GetColleagueById(role.mRoleID);
-        eQuality quality = colleague == null ? eQuality.White : (eQuality)colleague.Quality;
+        eQuality quality = colleague == null ? eQuality.C : (eQuality)colleague.Quality;
         uiRole.quality.atlas = uiRole.tmpSprite.atlas;
         if (role.mRoleTye != rpc.ERoleType.ERT_MainRole)
         {

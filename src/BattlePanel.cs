@@ -563,10 +563,10 @@ public class BattlePanel : ViewPanel
 					// set skill
 					for (int i = 0; i < mainSkills.Length; i++)
 					{
-						// Default and passive skills never start a cooldown on the bar: the check
+						// Normal and passive skills never start a cooldown on the bar: the check
 						// is on the cast skill, so such a cast skips every slot.
 						if (mainSkills[i].Skill == null
-							|| skill.type == SkillType.Default
+							|| skill.type == SkillType.Normal
 							|| skill.type == SkillType.Passive)
 						{
 							continue;

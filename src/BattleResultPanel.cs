@@ -194,7 +194,7 @@ public class BattleResultPanel : ViewPanel {
 
 				// Slot 0 uses the main role's job as the data id only when the list was built with
 				// the main role first.
-				int roleId = (int)(containsMainRole && i == 0 ? role.mJob : role.mRoleID);
+				int roleId = containsMainRole && i == 0 ? (int)role.mJob : role.mRoleID;
 				RoleData roleData = RoleCache.instance.GetRoleData(roleId);
 
 				Equip clothEquip = role.GetEquip(eEquipWearPos.Clothing_Cloth);

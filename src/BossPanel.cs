@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Game2D;
 
 /// <summary>
 /// Class:BossPanel客户端请求世界boss
@@ -532,12 +533,12 @@ public class BossPanel : ViewPanel {
                 Util.getChildren(this.Roles[cardIndex].gameObject, "Prompt", 1).gameObject.SetActive(true);
                 BossPanel.CardInfos[cardIndex].type = RoleCardType.Inviting;
             }
-            else if(msg.result == rpc.EInviteTeamResult.EITR_Succeed) {
+            else if(msg.result == rpc.EInviteTeamResult.EITR_Accept) {
                 BossPanel.CardInfos[cardIndex].type = RoleCardType.Existing;
                 Util.getChildren(this.Roles[cardIndex].gameObject, "Prompt", 1).gameObject.SetActive(false);
             }
             else {
-                // Any result other than Pending or Succeed frees the slot first. The specific
+                // Any result other than Pending or Accept frees the slot first. The specific
                 // message is shown afterwards.
                 ClearCard(cardIndex);
                 if(msg.result == rpc.EInviteTeamResult.EITR_Refuse) {

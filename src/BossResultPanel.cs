@@ -179,7 +179,7 @@ public class BossResultPanel : ViewPanel
             Role role = TeamManager.Instance.getRoleByIndex(roleIndexs[i]);
             if (role != null)
             {
-                MonsterManager.MonsterConfig config = MonsterManager.Instance.getMonsterConfigById(role.mRoleTye == rpc.ERoleType.ERT_MainRole ? role.mJob : role.mRoleID);
+                MonsterManager.MonsterConfig config = MonsterManager.Instance.getMonsterConfigById(role.mRoleTye == rpc.ERoleType.ERT_MainRole ? (int)role.mJob : role.mRoleID);
             }
         }
 

@@ -283,7 +283,7 @@ public class CashCowFormation : MonoBehaviour
             // 查看玩家角色
             if (role.mGUID == sccp.guid)
                 return;
-            sccp.Init(roleId, null, false, role.mGUID);
+            sccp.Init(roleId, (rpc.ClothingInfo)null, false, role.mGUID);
             int time = (int)role.getRoleBaseValue(rpc.AttrType.AT_StrengthenTime);
             sccp.SetInfo(role.mLevel, role.mName, time, role.mJob, false);
         }

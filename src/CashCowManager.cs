@@ -262,7 +262,7 @@ public class CashCowManager
     {
         RemoveTimer();
 
-        DungeonManager.instance.Leave(OnLeaveDungeon);
+        DungeonManager.instance.Leave(null, OnLeaveDungeon);
         UIManager.Instance.ClosePanel(ePanelType.BattleResultPanel);
     }
 

@@ -222,11 +222,11 @@ public class ChapterPanel : ViewPanel
         {
             // Award state, applied in this order: already claimed, else claimable. The next check
             // then makes the chapter the player is still in unclaimable.
-            curType = GetAwardResult.GAR_GotIt;
+            curType = GetAwardResult.GAR_Geted;
         }
         else
         {
-            curType = GetAwardResult.GAR_CanGet;
+            curType = GetAwardResult.GAR_Ok;
         }
 
         GameObject lastDungeon = null;

@@ -301,7 +301,7 @@ public class ChatPanel : ViewPanel
             // message component.
             Destroy(c.GetComponent<UIItemMsg>());
             UIItemMsg v = c.AddComponent<UIItemMsg>();
-            v.SetChatMsg(contentList[index], 1210);
+            v.SetChatMsg(contentList[index], 1210, 0, 0, 0);
             MyTools.ChangeLayer(c, gameObject.layer, false);
 
             // Stores the real rendered height plus spacing so later layout passes use it.

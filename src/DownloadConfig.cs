@@ -44,8 +44,8 @@ public class DownloadConfig
     
     public string msg = string.Empty;
     public UpdateState _state = UpdateState.UpdateState_None;
-    public MyDownload.ErrorCode downloadError = MyDownload.ErrorCode.Error_None;
-    public MyCompress.ErrorCode uncompressError = MyCompress.ErrorCode.Error_None;
+    public MyDownload.ErrorCode downloadError = MyDownload.ErrorCode.Error_Null;
+    public MyCompress.ErrorCode uncompressError = MyCompress.ErrorCode.Error_Null;
     public Speeder speeder = new Speeder(); 
 
     private int _tasknum_total = 0;

@@ -19,7 +19,8 @@ public class DunChallengeItem : MonoBehaviour
     public UIButton getButton;
 
     [HideInInspector]
-    public RewardData[] rewardDatas = new RewardData[4];
+    public const int N_REWARD = 4;
+    public RewardData[] rewardDatas = new RewardData[N_REWARD];
     public UILabel[] lables = new UILabel[2];
     public UISprite[] sprites = new UISprite[2];
 

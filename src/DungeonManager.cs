@@ -605,11 +605,11 @@ public class DungeonManager
     /// Builds scene actors from role data. isSelf puts them on the left as player actors, otherwise
     /// on the right as rivals. canOperate turns on their box colliders.
     /// </summary>
-    public void createRoles(List<RoleInfo> roleList, bool isSelf = true, bool canOperate = true)
+    public void createRoles(List<rpc.RoleInfo> roleList, bool isSelf = true, bool canOperate = true)
     {
         for (int i = 0; i < roleList.Count; i++)
         {
-            RoleInfo roleInfo = roleList[i];
+            rpc.RoleInfo roleInfo = roleList[i];
 
             ActorVo vo = new ActorVo();
 
@@ -812,7 +812,7 @@ public class DungeonManager
     {
         Debug.Log("战斗玩家数据接收");
         S2C_DungeonRoles rpc = (S2C_DungeonRoles)o;
-        List<RoleInfo> roleList = rpc.roleinfos;
+        List<global::rpc.RoleInfo> roleList = rpc.roleinfos;
 
         if (BattlePanel.battleType == MapScaleType.Boss)
         {
@@ -830,8 +830,8 @@ public class DungeonManager
 
         if (BattlePanel.battleType == MapScaleType.SocietyAdventure) 
         {
-            List<RoleInfo> self = new List<RoleInfo>();
-            List<RoleInfo> dropPet = new List<RoleInfo>();
+            List<global::rpc.RoleInfo> self = new List<global::rpc.RoleInfo>();
+            List<global::rpc.RoleInfo> dropPet = new List<global::rpc.RoleInfo>();
             // Own roles come first and the others follow, each group keeping its received order.
             for (int i = 0; i < roleList.Count; i++)
             {
@@ -875,7 +875,7 @@ public class DungeonManager
         if(panel == null) { return; }
 
         S2C_DungeonRoles rpc = (S2C_DungeonRoles)o;
-        List<RoleInfo> roleList = rpc.roleinfos;
+        List<global::rpc.RoleInfo> roleList = rpc.roleinfos;
 
         if (BattlePanel.battleType == MapScaleType.Boss)
         {
@@ -893,7 +893,7 @@ public class DungeonManager
             // Only the first own role found is moved to the front.
             for (int i = 0; i < roleList.Count; i++)
             {
-                RoleInfo info = roleList[i];
+                global::rpc.RoleInfo info = roleList[i];
                 if (Account.instance.mPlayer.getRoleByIdx(info.Index) != null ) {
                     roleList.RemoveAt(i);
                     roleList.Insert(0, info);
@@ -1073,7 +1073,7 @@ public class DungeonManager
 
             for (int i = 0; i < rpc.roleinfos.Count; i++)
             {
-                RoleInfo roleInfo = rpc.roleinfos[i];
+                global::rpc.RoleInfo roleInfo = rpc.roleinfos[i];
 
                 ActorVo vo = new ActorVo();
 
@@ -1148,14 +1148,14 @@ public class DungeonManager
         S2C_DungeonAction rpc = (S2C_DungeonAction)o;
         DungeonActionType type = (DungeonActionType)rpc.actionType;
         
-        List<RoleInfo> roleList = new List<RoleInfo>();
+        List<global::rpc.RoleInfo> roleList = new List<global::rpc.RoleInfo>();
 
         // 副本行动
         if (type == DungeonActionType.DAT_Enemy)
         {
             for (int i = 0; i < rpc.roleinfos.Count; i++)
             {
-                RoleInfo roleInfo = rpc.roleinfos[i];
+                global::rpc.RoleInfo roleInfo = rpc.roleinfos[i];
 
                 ActorVo vo = new ActorVo();
 
@@ -1265,8 +1265,8 @@ public class DungeonManager
     {
         S2C_RoleInFormation rpc = (S2C_RoleInFormation)o;
         fighter_info info = rpc.role;
-        List<RoleInfo> rpcRoles = new List<RoleInfo>();
-        RoleInfo roleInfo = new RoleInfo();
+        List<global::rpc.RoleInfo> rpcRoles = new List<global::rpc.RoleInfo>();
+        global::rpc.RoleInfo roleInfo = new global::rpc.RoleInfo();
         roleInfo.Index = info.RoleIndex;
         roleInfo.RoleId = info.ID;
         roleInfo.Name = info.Name;

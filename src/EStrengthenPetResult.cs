@@ -1,16 +1,3 @@
-public enum EStrenthenPetResult
-{
-	ESP_Unknown,
-	ESP_Ok,
-	ESP_Fail,
-	ESP_TimeLimit,
-	ESP_IsNotRoleOwner,
-	ESP_RoleIsInvalid,
-	ESP_NotEnoughMoney,
-	ESP_DestTimeLessThanConsume,
-	ESP_NotStrengthenMainRole,
-}
-
 /// <summary>
 /// Tip codes shown before a strengthen request, kept apart from the result codes returned after it.
 /// </summary>

@@ -119,14 +119,14 @@ public class Equip : ItemBase
     }
 
     /// <summary>
-    /// Sums one stat over every slot from MainHand through Orb, skipping filterPos. This relies on
+    /// Sums one stat over every slot from Weapon_Main through Ornaments3, skipping filterPos. This relies on
     /// those slots having consecutive enum values. role must not be null.
     /// </summary>
     float GetRoleOtherItemProperty(Role role, rpc.AttrType type, eEquipWearPos filterPos = eEquipWearPos.None)
     {
         float equipStr = 0;
 
-        for(int pos = (int)eEquipWearPos.MainHand; pos <= (int)eEquipWearPos.Orb; ++pos)
+        for(int pos = (int)eEquipWearPos.Weapon_Main; pos <= (int)eEquipWearPos.Ornaments3; ++pos)
         {
             if(pos == (int)filterPos)
                 continue;
@@ -524,8 +524,8 @@ public class Equip : ItemBase
 
     public static bool IsStartStone(Equip equip)
     {
-        // Relies on the upgrade-stone types being contiguous in the enum, from 0 to 4.
-        if (equip.m_EquipType >= eEquipType.Uprade_Stone_0 && equip.m_EquipType <= eEquipType.Uprade_Stone_4)
+        // Relies on the star stone types being contiguous in the enum.
+        if (equip.m_EquipType >= eEquipType.StartStone_Ice && equip.m_EquipType <= eEquipType.StartStone_Dark)
             return true;
         return false;
     }

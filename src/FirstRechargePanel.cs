@@ -24,7 +24,7 @@ public class FirstRechargePanel : ViewPanel
         {
             RewardData data = reward.GetComponent<RewardData>();
             data.Num.gameObject.SetActive(false);
-            data.SetData(1, ids[index++]);
+            data.SetData(1, ids[index++], 1);
 
         }
     }

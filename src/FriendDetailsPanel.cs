@@ -262,7 +262,7 @@ public class FriendDetailsPanel : ViewPanel
 		{
 			this.goClose.SetActive(true);
 		}
-		else if (type == FriendDtlType.Family && !(bool)args[0])
+		else if (type == FriendDtlType.Society && !(bool)args[0])
 		{
 			if (!(bool)args[5])
 			{

@@ -59,7 +59,7 @@ public class FriendshipPanel : ViewPanel
 	{
 		set
 		{
-			if (value && itemType != eFriendItemType.Friend)
+			if (value && itemType != eFriendItemType.All)
 			{
 				this.newMyFriend.gameObject.SetActive(true);
 			}
@@ -192,7 +192,7 @@ public class FriendshipPanel : ViewPanel
 		this.tableView.UpdateScrollbars(true);
 		this.tableView.verticalScrollBar.value = 0f;
 		this.clipPanelPlugin.needReposition = true;
-		if (itemType == eFriendItemType.Friend)
+		if (itemType == eFriendItemType.All)
 		{
 			GuidManager.Instance.CheckGuide(GuideStepData.eTrigger.UI_Friends_MyFriends, eGuideTriggerType.None);
 		}
@@ -316,7 +316,7 @@ public class FriendshipPanel : ViewPanel
 			{
 				this.listFriend.RemoveAt(0);
 			}
-			if (type == eFriendItemType.Friend && this.listFriend.Count >= GlobalConfig.Instance.MaxFriend)
+			if (type == eFriendItemType.All && this.listFriend.Count >= GlobalConfig.Instance.MaxFriend)
 			{
 				this.listFriend.RemoveAt(0);
 			}
@@ -476,7 +476,7 @@ public class FriendshipPanel : ViewPanel
 		// The tab index maps directly onto eFriendItemType, so the order of goTabs must match the
 		// enum order.
 		this.itemType = (eFriendItemType)component.index;
-		if (this.itemType == eFriendItemType.Friend)
+		if (this.itemType == eFriendItemType.All)
 		{
 			FriendshipPanel.NewMyFriend = false;
 			this.NewMyFriendIcon = false;

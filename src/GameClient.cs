@@ -335,7 +335,7 @@ public class GameClient
         // here.
         if (channel == MsgChannel.MC_Rolling)
         {
-            MarqueePanel.AddText(nme.msg);
+            MarqueePanel.AddText(nme.msg, 1);
         }
     }
 
@@ -1017,8 +1017,8 @@ public class GameClient
                 PartnerPanel partnerpanel = UIManager.Instance.GetPanel(ePanelType.PartnerPanel) as PartnerPanel;
                 PartnerData newdata = new PartnerData();
                 newdata.RoleToPartner(role);
-                // Information true marks the partner as owned, otherwise as recruitable.
-                newdata.m_PState = retProtocol.roleinfo.Information ? PartnerState.PS_Owned : PartnerState.PS_Can_Recruit;
+                // Information true marks the partner as in formation; otherwise setState works the state out.
+                newdata.m_PState = retProtocol.roleinfo.Information ? PartnerState.PTS_InFormation : PartnerState.PTS_Unknown;
                 partnerpanel.FreshPartnerData(newdata);
                 partnerpanel.initPartnelhead();
                 partnerpanel.refreshPartner();
@@ -1618,7 +1618,7 @@ public class GameClient
     public void AddGuideStep(int nGuideId, int nGuideStep)
     {
         C2S_Guide guideProtocol = new C2S_Guide();
-        guideProtocol.guideStep = new GuideData();
+        guideProtocol.guideStep = new rpc.GuideData();
         guideProtocol.guideStep.id = nGuideId;
         guideProtocol.guideStep.step = nGuideStep;
         CydaVik.UnityNetWork.instance.SendRPC<C2S_Guide>(guideProtocol);
@@ -2452,7 +2452,7 @@ public class GameClient
                     MsgPopPanel.PopMsg(Language.Lang(1000000761), 1.0f, true);
                 }
                 break;
-            case (int)EmSocietyResult.Em_Success:
+            case (int)EmSocietyResult.Em_Society_Success:
                 {
                     if (fdp)
                     {
@@ -2483,7 +2483,7 @@ public class GameClient
                     MsgPopPanel.PopMsg(Language.Lang(1000000761), 1.0f, true);
                 }
                 break;
-            case (int)EmSocietyResult.Em_Success:
+            case (int)EmSocietyResult.Em_Society_Success:
                 {
                     if (fdp)
                     {

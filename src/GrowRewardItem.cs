@@ -15,7 +15,8 @@ public class GrowRewardItem : MonoBehaviour
     public int awardType;
 
     [HideInInspector]
-    public RewardData[] rewardDatas = new RewardData[4];
+    public const int N_REWARD = 4;
+    public RewardData[] rewardDatas = new RewardData[N_REWARD];
     [HideInInspector]
     public UILabel[] lables = new UILabel[2];
 

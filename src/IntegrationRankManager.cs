@@ -178,7 +178,7 @@ public class IntegrationRankManager{
 			info.rank = rankInfo.rank + 1;
 			info.secondLine = "LV." + rankInfo.level + " " + rankInfo.name;
 			info.thirdLine = Language.Lang(1000000425) + "  " + rankInfo.score;
-			info.roleInfo = new RoleInfo();
+			info.roleInfo = new rpc.RoleInfo();
 			info.roleInfo.PetQuality = rankInfo.quality;
 			info.roleInfo.RoleId = rankInfo.jobId;
 			

@@ -14,7 +14,7 @@ public class MsgBox
     /// Text comes from Language.Lang with args formatted in; a single OK button is shown with the
     /// default caption.
     /// </summary>
-    static public MsgBox Show(int nId, OneParamCallback<string> ok, params object[] args)
+    static public MsgBox Show(int nId, OneParamCallback<string> ok = null, params object[] args)
     {
         msgBox = new MsgBox(Language.Lang(nId, args), ok);
         return msgBox;
@@ -26,7 +26,7 @@ public class MsgBox
         return msgBox;
     }
 
-    static public MsgBox Show(string text, OneParamCallback<string> ok)
+    static public MsgBox Show(string text, OneParamCallback<string> ok = null)
     {
         msgBox = new MsgBox(text, ok);
         return msgBox;

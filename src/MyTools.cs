@@ -20,7 +20,7 @@ public class MyTools
         return System.Math.Round((decimal)v, digis, System.MidpointRounding.AwayFromZero);
     }
 
-    public static double Fmt(float v, int digis)
+    public static double Fmt(float v, int digis = 2)
     {
         return System.Math.Round((double)v, digis);
     }

@@ -74,8 +74,8 @@ public class NewresultManager
         }
         if (ChoeseBoxStata != null)
         {
-            // Listeners get GAR_Geted in place of GAR_None from this path.
-            if (result == GetAwardResult.GAR_None)
+            // Listeners get GAR_Geted in place of GAR_Unknown from this path.
+            if (result == GetAwardResult.GAR_Unknown)
             {
                 result = GetAwardResult.GAR_Geted;
             }

@@ -9,6 +9,10 @@ public class OZEventManager
     /// </summary>
     public delegate void EventHandler(int id, params object[] args);
 
+    // Names some screens give ids of OZEventType.
+    public static class OZEvent { public const int EVENT_ID_LEVELUP = (int)OZEventType.ET_playerLevelUP; }
+    public static class szEventIDs { public const int kEvent_VipPlatformUpdate = (int)OZEventType.ET_VIP; }
+
     static OZEventManager m_Instance;
     /// <summary>
     /// Each event id maps every handler to its registration args, so a handler can be registered

@@ -1,12 +1,6 @@
 using System;
 using UnityEngine;
 
-public enum PartnerHeadType
-{
-	PHT_Normal,
-	PHT_NoBlood
-}
-
 /// <summary>
 /// A portrait card for one party member; mId is the role index used to look the role up again on
 /// refresh or clothing change.
@@ -137,7 +131,7 @@ public class PartnerHead : MonoBehaviour
 				m_zhinengicon.transform.localPosition = new Vector3(-28f, 60f, 0f);
 				m_quilty.spriteName = ConstantManager.Instance.mQulityIcon[(int)role.getRoleBaseValue(rpc.AttrType.AT_Quality)];
 			}
-			else if (mType == PartnerHeadType.PHT_Normal)
+			else if (mType == PartnerHeadType.PHT_Main)
 			{
 				m_zhinengicon.transform.localPosition = new Vector3(-50f, -76f, 0f);
 				m_Icon.SetActive(value: false);

@@ -3,18 +3,6 @@ using rpc;
 using UnityEngine;
 
 /// <summary>
-/// Declaration order matters: PartnerGroup values are compared numerically when sorting.
-/// </summary>
-public enum PartnerState
-{
-	PTS_InFormation,
-	PTS_InUse,
-	PTS_Master,
-	PTS_New,
-	PTS_NO
-}
-
-/// <summary>
 /// Sorts place lower values first, so the main role leads, then formation members, new ones, and
 /// the rest.
 /// </summary>
@@ -24,88 +12,6 @@ public enum PartnerGroup
 	PTG_InFormation,
 	PTG_New,
 	PTG_No
-}
-
-public class PartnerData
-{
-	public int m_index;
-
-	public int m_ID;
-
-	public int m_job;
-
-	public int m_duty;
-
-	public int m_level;
-
-	public int m_qulity;
-
-	public int m_spirit;
-
-	public int m_force;
-
-	public int m_fate;
-
-	public PartnerState m_PState;
-
-	public PartnerGroup m_PGroup;
-
-	public List<AttributePair> bitattrs = new List<AttributePair>();
-
-	/// <summary>
-	/// Copies the attributes a roster row needs; only strength-type attributes (power, agility,
-	/// intellect) go into bitattrs, which is cleared first so a repeat call does not duplicate
-	/// them.
-	/// </summary>
-	public bool RoleToPartner(Role role)
-	{
-		if (role == null)
-		{
-			return false;
-		}
-		m_ID = role.mRoleID;
-		m_index = role.mIndex;
-		bitattrs.Clear();
-		foreach (KeyValuePair<AttrType, float> item in role.attr_base)
-		{
-			AttributePair attributePair = new AttributePair();
-			if (item.Key == AttrType.AT_Quality)
-			{
-				m_qulity = (int)item.Value;
-			}
-			else if (item.Key == AttrType.AT_Power)
-			{
-				m_spirit = (int)item.Value;
-			}
-			else if (item.Key == AttrType.AT_Agile)
-			{
-				m_force = (int)item.Value;
-			}
-			else if (item.Key == AttrType.AT_Intellect)
-			{
-				m_fate = (int)item.Value;
-			}
-			else if (item.Key == AttrType.AT_Job)
-			{
-				m_job = (int)item.Value;
-			}
-			else if (item.Key == AttrType.AT_Duty)
-			{
-				m_duty = (int)item.Value;
-			}
-			else if (item.Key == AttrType.AT_Level)
-			{
-				m_level = (int)item.Value;
-			}
-			if (item.Key == AttrType.AT_Agile || item.Key == AttrType.AT_Intellect || item.Key == AttrType.AT_Power)
-			{
-				attributePair.type = (int)item.Key;
-				attributePair.value = (int)item.Value;
-				bitattrs.Add(attributePair);
-			}
-		}
-		return true;
-	}
 }
 
 /// <summary>

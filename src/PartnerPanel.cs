@@ -278,7 +278,7 @@ public class PartnerPanel : ViewPanel {
 
         PartnerComb panel = UIManager.Instance.GetPanel(ePanelType.Panel_PartnerComb) as PartnerComb;
 
-        if (GameClient.instance.mPartnerType == PartnerType.Handbook)
+        if (GameClient.instance.mPartnerType == PartnerType.Combine)
         {
             if (panel != null && panel.hasHid == false)
             {

@@ -148,10 +148,10 @@ public class PartnerShow : ViewPanel
 		PartnerPanel partnerPanel = UIManager.Instance.GetPanel(ePanelType.PartnerPanel) as PartnerPanel;
 		if (partnerPanel != null)
 		{
-			if (GameClient.instance.mPartnerType == PartnerType.Normal)
+			if (GameClient.instance.mPartnerType == PartnerType.Combine)
 			{
 				partnerPanel.CenterObj(GameClient.instance.m_selectRoleIdx);
-				partnerPanel.setTP(isfoward: true);
+				partnerPanel.setTP(show: true);
 			}
 			if (GameClient.instance.mPartnerType == PartnerType.Strengthen)
 			{
@@ -175,7 +175,7 @@ public class PartnerShow : ViewPanel
 					partnerPanel.CenterObj(GameClient.instance.m_selectRoleIdx);
 				}
 				// Assumes the merge panel exists whenever the party panel is in strengthen mode.
-				panel.Tweens(isfoward: true);
+				panel.Tweens(show: true);
 				panel.Partnerhead1.NewDate(PartnerHeadType.PHT_NoBlood);
 				panel.initLabel();
 				PartnerComb.canBtn = true;

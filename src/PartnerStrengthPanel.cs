@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using rpc;
 
 
 public class PartnerStrengthPanel : ViewPanel
@@ -962,7 +963,7 @@ public class PartnerStrengthPanel : ViewPanel
 		}
 
 		// Reopens the panel that was hidden when this one opened.
-		if (showPanel != ePanelType.Unknown)
+		if (showPanel != ePanelType.UnknownPanel)
 		{
 			UIManager.Instance.SetPanelActive(showPanel, true);
 		}

@@ -235,7 +235,7 @@ public class PartnerUpgradePanel : ViewPanel
             {
                 if (this.isMainRole)
                 {
-                    data2 = PlayerDataManager.Instance.GetPlayerData(this.quality, i, (int) this.BeUpgradeRole.mJob);
+                    data2 = PlayerDataManager.Instance.GetPlayerData(this.quality, i, this.BeUpgradeRole.mJob);
                     if ((data2.levelExperience - this.preUpgradeData.curExp) <= num2)
                     {
                         this.preUpgradeData.addLevel++;
@@ -319,7 +319,7 @@ public class PartnerUpgradePanel : ViewPanel
     {
         if (this.isMainRole)
         {
-            this.beUpgradeRoleMaxLevel = PlayerDataManager.Instance.GetPlayerMaxLevel(this.quality, (int) this.BeUpgradeRole.mJob);
+            this.beUpgradeRoleMaxLevel = PlayerDataManager.Instance.GetPlayerMaxLevel(this.quality, this.BeUpgradeRole.mJob);
             this.Label_FreeExp.gameObject.SetActive(true);
         }
         else
@@ -382,7 +382,7 @@ public class PartnerUpgradePanel : ViewPanel
     {
         this.bUpgradeing = false;
         UIManager.Instance.ClosePanel(ePanelType.PartnerUpgradePanel, 0f);
-        if (this.showPanel != ePanelType.Unknown)
+        if (this.showPanel != ePanelType.UnknownPanel)
         {
             UIManager.Instance.SetPanelActive(this.showPanel, true);
         }

@@ -698,7 +698,7 @@ public class PetCombinePanel : ViewPanel
 				{
 					Skill skill = new Skill();
 					skill.Copy(this.NewSkill(current));
-					if (skill.type != SkillType.None)
+					if (skill.type != SkillType.Normal)
 					{
 						this.newSkill.SetActive(true);
 						this.iconskill.mainTexture = (ResourceManager.Instance.LoadSync("Texture/" + skill.iconNormal) as Texture);

@@ -104,7 +104,7 @@ public class Player
     /// Returns false when the info is null or its index is unknown; it never adds a role. On
     /// success it refreshes the experience display on any open main or battle panel.
     /// </summary>
-    public bool updateRole(RoleInfo roleInfo)
+    public bool updateRole(rpc.RoleInfo roleInfo)
     {
         if (roleInfo != null)
         {

@@ -322,8 +322,8 @@ public class PrizePanel : ViewPanel
 				var tempAchieve2 = AchievementCache.instance.GroupDatas[tempAchieve1.m_AchieveGroup][subid];
 				if(localPrizeDict.ContainsKey(tempAchieve2.m_AchieveID))
 				{
-					var content = contents[achievement1.m_AchieveID];
-					var tempData		= content.GetComponent<StorageData>();
+					var content1 = contents[achievement1.m_AchieveID];
+					var tempData		= content1.GetComponent<StorageData>();
 					var btn			= tempData.getRewardBtn.GetComponent<UIEventTrigger>();
 					btn.onClick.Clear();
 					btn.onClick.Add(new EventDelegate(delegate(){

@@ -11,7 +11,7 @@ public class RankPanel : ViewPanel
 {
 	public class RankInfo
 	{
-		public RoleInfo roleInfo;
+		public rpc.RoleInfo roleInfo;
 		public int rank;
 		public string firstLine;
 		public string secondLine;

@@ -866,7 +866,7 @@ public class Role
         for (int i = 0; i < equips.Count; i++)
         {
             C2S_MoveItem c2s = new C2S_MoveItem();
-            c2s.room_src = mRoleTye != ERoleType.ERT_MainRole ? RoomType.RoomType_Pet : RoomType.RoomType_Role;
+            c2s.room_src = mRoleTye != ERoleType.ERT_MainRole ? RoomType.RoomType_PetEquip : RoomType.RoomType_Equip;
             c2s.room_tar = RoomType.RoomType_Bag;
             c2s.owner_id_src = mIndex;
             c2s.pos_src = (int)equips[i].m_CurWearPos;
@@ -902,7 +902,7 @@ public class Role
         for (int i = 0; i < equips.Count; i++)
         {
             C2S_MoveItem c2s = new C2S_MoveItem();
-            c2s.room_src = mRoleTye != ERoleType.ERT_MainRole ? RoomType.RoomType_Pet : RoomType.RoomType_Role;
+            c2s.room_src = mRoleTye != ERoleType.ERT_MainRole ? RoomType.RoomType_PetEquip : RoomType.RoomType_Equip;
             c2s.room_tar = RoomType.RoomType_Bag;
             c2s.owner_id_src = mIndex;
             c2s.pos_src = (int)equips[i].m_CurWearPos;
@@ -1245,13 +1245,13 @@ public class Role
     /// <summary>
     /// Attributes and look are set before the skill lists are filled.
     /// </summary>
-    public Role(RoleInfo msg)
+    public Role(rpc.RoleInfo msg)
     {
         initRole(msg);
         initSkills(msg);
     }
 
-    public void initRole(RoleInfo msg)
+    public void initRole(rpc.RoleInfo msg)
     {
         mIndex = msg.Index;
         mRoleID = msg.RoleId;
@@ -1301,7 +1301,7 @@ public class Role
 
     }
 
-    private void initSkills(RoleInfo msg)
+    private void initSkills(rpc.RoleInfo msg)
     {
 
         for (int i = 0; i < msg.ActiveSkills.Count; i++)

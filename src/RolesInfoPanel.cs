@@ -378,7 +378,7 @@ public class RolesInfoPanel : ViewPanel
 	private void SetRoleAvatar(GameObject go, Role role)
 	{
 		Equip equiptClothes = role.GetEquip(eEquipWearPos.Clothing_Cloth);
-		go.transform.FindChild("Bg").GetComponent<UISprite>().color = Role.GetRoleQuality(equiptClothes != null ? equiptClothes.m_Quality : eQuality.Blue);
+		go.transform.FindChild("Bg").GetComponent<UISprite>().color = Role.GetRoleQuality(equiptClothes != null ? equiptClothes.m_Quality : eQuality.A);
 		
 		bool isRole = (role.mRoleTye == ERoleType.ERT_MainRole || role.mRoleTye == ERoleType.ERT_Unknown);
 		string avatarName = RoleCache.instance.GetRoleData((int)(isRole ? role.mJob : (ERoleJob)role.mRoleID)).avatorName;
@@ -432,7 +432,7 @@ public class RolesInfoPanel : ViewPanel
 	{
 		MyTools.ClearItems(this.tsfRoleInfo);
 		Vector3 pos = new Vector3(-278, 362, +0);
-		RoleInfoPanel rip = RoleManager.Show(this.tsfRoleInfo, pos, curRole)._RoleInfo;
+		RoleInfo rip = RoleManager.Show(this.tsfRoleInfo, pos, curRole)._RoleInfo;
 		rip.m_SelectNotifyHandler = SelectNotify;
 	}
 	
@@ -617,7 +617,7 @@ public class RolesInfoPanel : ViewPanel
 		txtProfession.text = "[FFFF00]" + Language.Lang(Convert.ToInt32(data.jobName)) + "[-]";
 		
 		txtWeapon.transform.parent.GetComponent<UILabel>().text = Language.Lang(1570685);//"武器类型"
-		txtWeapon.text = "[FFFF00]" + Equip.GetEquipTypeName(data.mainWeaponType) + "+" + Equip.GetEquipTypeName(data.fuWeaponType) + "[-]";
+		txtWeapon.text = "[FFFF00]" + Equip.GetEquipTypeName((eEquipType)data.mainWeaponType) + "+" + Equip.GetEquipTypeName((eEquipType)data.fuWeaponType) + "[-]";
 
 		txtMaxUpgrade.transform.parent.GetComponent<UILabel>().text = Language.Lang(1570409);//"强化上限"
 		txtMaxUpgrade.text = "[FFFF00]" + data.strengthenLimit + "[-]";

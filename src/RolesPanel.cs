@@ -742,7 +742,7 @@ public class RolesPanel : ViewPanel
 	public void LoadRoleSkill(Role role)
 	{
 		// Only companions and unknown-type roles reload skills here; the main hero is skipped.
-		if (role.mRoleTye == ERoleType.ERT_Pet || role.mRoleTye == ERoleType.ERT_UNKNOW)
+		if (role.mRoleTye == ERoleType.ERT_Pet || role.mRoleTye == ERoleType.ERT_Unknown)
 		{
 			foreach (UIRole uIRole in this.dictUIRole)
 			{

@@ -184,7 +184,7 @@ public class Roleview : UnityEngine.MonoBehaviour {
 		Colleague col = ColleagueManager.Instance.GetColleagueById(role.mRoleID);
 		// A pet with no colleague record counts as white quality, the same default the sort
 		// callbacks use.
-		eQuality quality = col == null ? eQuality.White : col.Quality;		
+		eQuality quality = col == null ? eQuality.C : col.Quality;		
 		uiRole.quality.atlas = uiRole.tmpSprite.atlas;
 		uiRole.quality.MakePixelPerfect();
 		uiRole.box.MakePixelPerfect();
@@ -268,9 +268,9 @@ public class Roleview : UnityEngine.MonoBehaviour {
 		int xLv = x.mLevel;
 		int yLv = y.mLevel;
 		Colleague xRes = ColleagueManager.Instance.GetColleagueById(x.mRoleID);
-		eQuality xQ = xRes == null ? eQuality.White : xRes.Quality;
+		eQuality xQ = xRes == null ? eQuality.C : xRes.Quality;
 		Colleague yRes = ColleagueManager.Instance.GetColleagueById(y.mRoleID);
-		eQuality yQ = yRes == null ? eQuality.White : yRes.Quality;
+		eQuality yQ = yRes == null ? eQuality.C : yRes.Quality;
 
 		if (xLv > yLv)
 		{
@@ -298,9 +298,9 @@ public class Roleview : UnityEngine.MonoBehaviour {
 		int xLv = x.mLevel;
 		int yLv = y.mLevel;
 		Colleague xRes = ColleagueManager.Instance.GetColleagueById(x.mRoleID);
-		eQuality xQ = xRes == null ? eQuality.White : xRes.Quality;
+		eQuality xQ = xRes == null ? eQuality.C : xRes.Quality;
 		Colleague yRes = ColleagueManager.Instance.GetColleagueById(y.mRoleID);
-		eQuality yQ = yRes == null ? eQuality.White : yRes.Quality;
+		eQuality yQ = yRes == null ? eQuality.C : yRes.Quality;
 
 		if (xQ > yQ)
 		{

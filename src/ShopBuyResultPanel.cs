@@ -83,7 +83,7 @@ public class ShopBuyResultPanel : ViewPanel
 		if (item.m_ItemType == eItemType.Equip)
 		{
 			Equip equip = item as Equip;
-			if (equip.m_EquipType >= eEquipType.Jewelry_1 && equip.m_EquipType <= eEquipType.Jewelry_3)
+			if (equip.m_EquipType == eEquipType.Ornaments)
 			{
 				titleLB.text = Equip.GetEquipTypeName(equip.m_EquipType) + " " + Language.Lang(equip.m_NameId);
 			}

@@ -187,7 +187,7 @@ public class ShopPanel : ViewPanel
 
     private void RefreshPage()
     {
-        if (curShopType == Goods.SubShopType.None)
+        if (curShopType == Goods.SubShopType.Main)
             return;
         if (!gridPageNum.activeSelf)
             return;
@@ -721,7 +721,7 @@ public class ShopPanel : ViewPanel
     {
         partnerAndEquip_3rdPage.gameObject.SetActive(false);
         scrollView.gameObject.SetActive(true);
-        if (curShopType != Goods.SubShopType.None)
+        if (curShopType != Goods.SubShopType.Main)
         {
             gridPageNum.SetActive(true);
         }

@@ -213,7 +213,7 @@ public class SkillEditor : MonoBehaviour {
 				// the 100000000 hp every actor starts with.
 				FightBuffEffect fightEffect = new FightBuffEffect();
 				fightEffect.Damage = new FightDamage();
-				fightEffect.Damage.DamageType = skillVo.isCure ? EBuffDamageType.EBDT_HpRecover : EBuffDamageType.EBDT_NormalDamage;
+				fightEffect.Damage.DamageType = skillVo.isCure ? EBuffDamageType.EBDT_Cure : EBuffDamageType.EBDT_Damage;
 				fightEffect.Damage.Value = 88;
 				fightEffect.Damage.TargetValue = 100000000;
 				ftarget.BuffEffect.Add(fightEffect);

@@ -664,7 +664,7 @@ public class SkillPanel : ViewPanel
         {
             rpc.operated_skill_info info = new rpc.operated_skill_info();
             info.SkillID = oldSkill.id;
-            info.OperateType = isLearn ? rpc.ESkillOperateType.Type_Learn : rpc.ESkillOperateType.Type_Upgrade;
+            info.OperateType = isLearn ? rpc.ESkillOperateType.ESOT_Add : rpc.ESkillOperateType.ESOT_Upgrade;
 
             if (activeNormal[i] != null && activeNormal[i].id == oldSkill.id)
             {

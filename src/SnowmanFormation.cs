@@ -266,7 +266,7 @@ public class SnowmanFormation : MonoBehaviour
 		else
 		{
 			if (role.mGUID == sccp.guid) return;
-			sccp.Init(roleId, null, false, role.mGUID);
+			sccp.Init(roleId, (rpc.ClothingInfo)null, false, role.mGUID);
 			int strengthenTime = (int)role.getRoleBaseValue(rpc.AttrType.AT_StrengthenTime);
 			sccp.SetInfo(role.mLevel, role.mName, strengthenTime, role.mJob, false);
 		}

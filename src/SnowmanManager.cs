@@ -266,7 +266,7 @@ public class SnowmanManager {
     public void Quit () {
         RemoveTimer ();
         // OnLeaveDungeon runs once leaving completes and then returns to the main panel.
-        DungeonManager.instance.Leave (OnLeaveDungeon);
+        DungeonManager.instance.Leave (null, OnLeaveDungeon);
         UIManager.Instance.ClosePanel (ePanelType.BattleResultPanel, 0f);
     }
 

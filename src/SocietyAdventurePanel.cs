@@ -177,7 +177,7 @@ public class SocietyAdventurePanel : ViewPanel
             if (info1 != null)
             {
                 Roles[i].SetInfo(info1.level, info1.roleName, info1.roleJob, info1.strengthenTime, (eQuality)info1.quality, false);
-                Roles[i].SetModeinfo(info1.roleID, null, false);
+                Roles[i].SetModeinfo(info1.roleID, (ClothingInfo)null, false);
 
                 state = Language.Lang(1570648);
                 stateColor = new Color(1f, 234f / 255, 204f / 255);

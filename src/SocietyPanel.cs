@@ -382,7 +382,7 @@ public class SocietyPanel : ViewPanel
 		// The chairman's marquee loops with no pause; everyone else waits 30 between passes.
 		Announcement.Interval = isChairman ? 0 : 30;
 		Announcement.clear();
-		Announcement.addText(SocietyInfo.Board);
+		Announcement.addText(SocietyInfo.Board, -1);
 		Announcement.setPlayCallback(showAnnouncement);
 
 		//RequestBtn

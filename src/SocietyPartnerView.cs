@@ -238,7 +238,7 @@ public class SocietyPartnerView : MonoBehaviour
         Colleague col = ColleagueManager.Instance.GetColleagueById(role.mRoleID);
         // A role with no Colleague row is treated as White quality. The main role shows no quality
         // icon.
-        eQuality quality = col != null ? col.Quality : eQuality.White;
+        eQuality quality = col != null ? col.Quality : eQuality.C;
         uiRole.quality.atlas = uiRole.tmpSprite.atlas;
         if (role.mRoleTye != rpc.ERoleType.ERT_MainRole)
         {
@@ -321,9 +321,9 @@ public class SocietyPartnerView : MonoBehaviour
         int xLevel = x.mLevel;
         int yLevel = y.mLevel;
         Colleague col = ColleagueManager.Instance.GetColleagueById(x.mRoleID);
-        eQuality xQuality = col != null ? col.Quality : eQuality.White;
+        eQuality xQuality = col != null ? col.Quality : eQuality.C;
         col = ColleagueManager.Instance.GetColleagueById(y.mRoleID);
-        eQuality yQuality = col != null ? col.Quality : eQuality.White;
+        eQuality yQuality = col != null ? col.Quality : eQuality.C;
         if (xLevel > yLevel)
         {
             return sortType != SortType.Level_Desending ? 1 : -1;
@@ -354,9 +354,9 @@ public class SocietyPartnerView : MonoBehaviour
         int xLevel = x.mLevel;
         int yLevel = y.mLevel;
         Colleague col = ColleagueManager.Instance.GetColleagueById(x.mRoleID);
-        eQuality xQuality = col != null ? col.Quality : eQuality.White;
+        eQuality xQuality = col != null ? col.Quality : eQuality.C;
         col = ColleagueManager.Instance.GetColleagueById(y.mRoleID);
-        eQuality yQuality = col != null ? col.Quality : eQuality.White;
+        eQuality yQuality = col != null ? col.Quality : eQuality.C;
         if (xQuality > yQuality)
         {
             return sortType != SortType.Quality_Desending ? 1 : -1;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 //下载提示组件，用于实时定位下载速度  
-class Speeder {  
+public class Speeder {  
 	double lastRecordTime;  
 	double lastRecordSize;  
 	float interval;

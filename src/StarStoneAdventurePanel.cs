@@ -113,7 +113,7 @@ public class StarStoneAdventurePanel : ViewPanel
         MainPanel main = UIManager.Instance.GetPanel(ePanelType.MainPanel) as MainPanel;
         if (main != null)
         {
-            main.rp.SetRolesInfo();
+            main.rp.SetRolesInfo(null);
         }
         // Reset so the next OpenPanel call with no arguments does not keep this back target.
         backPanelType = ePanelType.UnknownPanel;

@@ -1,5 +1,15 @@
 public class TaskData
 {
+	// Task value keys (group, id) the snowman activity reads.
+	public static class eCategoryType { public const int SNOWMAN = 19; }
+	public static class eValueId
+	{
+		public const int SNOWMAN_NEW = SnowmanManager.Snowman_Rule_New_Flag_Task_Id;
+		public const int SNOWMAN_ATTACK_TIMES = SnowmanManager.Snowman_Attack_Times_Task_Id;
+		public const int SNOWMAN_FINAL_AWARDS = SnowmanManager.Snowman_Now_Is_Best_Period_New_Flag_Task_Id;
+		public const int SNOWMAN_ACTIVITY_OPEN = SnowmanManager.Snowman_Status;
+	}
+
 	public int taskId;//任务ID
 	public int nameId;//任务名Txt编号
 	public int descId;//描述Txt编号

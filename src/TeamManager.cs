@@ -10,7 +10,7 @@ using rpc;
 public class TeamManager
 {
     private static TeamManager sInstance;
-    private List<RoleInfo> leftRoleInfos;
+    private List<rpc.RoleInfo> leftRoleInfos;
     public List<Role> leftRoles = new List<Role>(); 
     private TeamManager()
     {
@@ -31,7 +31,7 @@ public class TeamManager
     /// Rebuilds leftRoles from the given list. The list itself is kept, not copied, so removeRole
     /// later removes entries from the caller's list as well.
     /// </summary>
-    public void InitRoles(List<RoleInfo> roleInfoList)
+    public void InitRoles(List<rpc.RoleInfo> roleInfoList)
     {
         leftRoles.Clear();
         leftRoleInfos = roleInfoList;

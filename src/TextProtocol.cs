@@ -14,7 +14,7 @@ public class TextProtocol
         mOffset = 0;
 
         // The message name is always the first field and is encoded as a str.
-        mData[mOffset] = (byte)TextProtocolDataType.str;
+        mData[mOffset] = (byte)TextProtocolDataType.TPDT_String;
         mOffset += sizeof(byte);
 
         byte[] strBytes = System.Text.Encoding.UTF8.GetBytes(name);
@@ -32,7 +32,7 @@ public class TextProtocol
     /// </summary>
     public void push(int value)
     {
-        mData[mOffset] = (byte)TextProtocolDataType.integer;
+        mData[mOffset] = (byte)TextProtocolDataType.TPDT_Integer;
         mOffset += sizeof(byte);
         System.Array.Copy(System.BitConverter.GetBytes(value), 0, mData, mOffset, sizeof(int));
         mOffset += sizeof(int);
@@ -43,7 +43,7 @@ public class TextProtocol
     /// </summary>
     public void push(float value)
     {
-        mData[mOffset] = (byte)TextProtocolDataType.flt;
+        mData[mOffset] = (byte)TextProtocolDataType.TPDT_Float;
         mOffset += sizeof(byte);
         System.Array.Copy(System.BitConverter.GetBytes(value), 0, mData, mOffset, sizeof(float));
         mOffset += sizeof(float);
@@ -54,7 +54,7 @@ public class TextProtocol
     /// </summary>
     public void push(string value)
     {
-        mData[mOffset] = (byte)TextProtocolDataType.str;
+        mData[mOffset] = (byte)TextProtocolDataType.TPDT_String;
         mOffset += sizeof(byte);
         byte[] strBytes = System.Text.Encoding.UTF8.GetBytes(value);
         System.Array.Copy(System.BitConverter.GetBytes(strBytes.Length), 0, mData, mOffset, sizeof(int));

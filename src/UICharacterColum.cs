@@ -1,14 +1,5 @@
 using UnityEngine;
 
-public enum CreateRoleState
-{
-    CRS_Creating = 0x0, //创建人物
-    CRS_ToCreate = 0x1, //继续创建
-    CRS_Completed = 0x2, //已创建
-    CRS_NotCreate = 0x3, //未创建
-    CRS_UnLock = 0x4,    //未解锁
-}
-
 /// <summary>
 /// One slot on the character-selection screen; each Display/Update method sets both the per-slot
 /// state and the shared static State, so State reflects whichever slot was drawn last.

@@ -50,7 +50,7 @@ public class UICount : ViewPanel
         }
     }
 
-    public static void Show(Transform tsfParent, UICountType[] arrShowType)
+    public static void Show(Transform tsfParent, params UICountType[] arrShowType)
     {
         GameObject obj = UIManager.Instance.LoadSync(ePanelAttribution.GameUI,"NewUI/GameUI/ElementsForUI/", "Account");
         UICount ua = obj.GetComponent<UICount>();
@@ -70,8 +70,8 @@ public class UICount : ViewPanel
         //显示需要显示的控件
         for (int i = 0; i < arrShowType.Length; ++i)
         {
-            // Indexes goItems by the raw enum value, while the text setters use value minus 1.
-            GameObject goItem = ua.goItems[(int)arrShowType[i]];
+            // Like the text setters, indexes goItems by the enum value minus 1.
+            GameObject goItem = ua.goItems[(int)arrShowType[i] - 1];
             // Entries go leftwards in the order given: the first at x 0, the second at x -160.
             goItem.transform.localPosition = new Vector3(i * -DISTANCE, 0f, 0f);
             goItem.transform.localScale = Vector3.one;
@@ -147,7 +147,7 @@ public class UICount : ViewPanel
     private void SetFriendShip(int value, int max)
     {
         // max is not shown for this counter.
-        txts[(int)UICountType.FriendShip - 1].text = value + "";
+        txts[(int)UICountType.Friendship - 1].text = value + "";
     }
 
     private void SetGem(int value)

@@ -2,14 +2,14 @@ using System;
 
 public enum UICountType
 {
-    Gem				= 0,
-    Gold			= 1,
-    Honor			= 2,
-	Ticket			= 3,
-	Action			= 4,
-	Friendship		= 5,
-	Sweep			= 6,
-	Medal			= 7,
-	StarChen		= 8,
-	StarDebris		= 9,
+    Gem				= 1,
+    Gold			= 2,
+    Honor			= 3,
+	Ticket			= 4,
+	Action			= 5,
+	Friendship		= 6,
+	Sweep			= 7,
+	Medal			= 8,
+	StarChen		= 9,
+	StarDebris		= 10,
 }

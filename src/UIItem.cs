@@ -73,7 +73,7 @@ public class UIItem : MonoBehaviour
         float sideProperty = 0.0f;
         for (int i = 0; i < properties.Length; ++i)
         {
-            float value = equip.GetProperty(properties[i]);
+            float value = equip.GetProperty(properties[i], null);
             if (value > sideProperty)
             {
                 sideProperty = value;

@@ -213,7 +213,7 @@ public class UIItemDetails : MonoBehaviour
 		}
 		else
 		{
-			MsgBox.Show(text, Util.ConstructOneParamCallback(HandlerBatchSellItem, ib), Language.Lang(1560004), HandlerSellItem, Language.Lang(1560005), MsgBox.Null);
+			MsgBox.Show(text, Util.ConstructOneParamCallback<ItemBase, string>(HandlerBatchSellItem, ib), Language.Lang(1560004), HandlerSellItem, Language.Lang(1560005), MsgBox.Null);
 		}
 	}
 
@@ -357,7 +357,7 @@ public class UIItemDetails : MonoBehaviour
 		}
 		C2S_MoveItem moveItem = new C2S_MoveItem();
 		moveItem.room_src = RoomType.RoomType_Bag;
-		moveItem.room_tar = ((curRole.mRoleTye != ERoleType.ERT_MainRole) ? RoomType.RoomType_OtherRoleBody : RoomType.RoomType_HeroBody);
+		moveItem.room_tar = ((curRole.mRoleTye != ERoleType.ERT_MainRole) ? RoomType.RoomType_PetEquip : RoomType.RoomType_Equip);
 		moveItem.owner_id_tar = curRole.mIndex;
 		moveItem.pos_src = 0;
 		moveItem.pos_tar = (int)wearPos;
@@ -391,7 +391,7 @@ public class UIItemDetails : MonoBehaviour
 			{
 				rolesInfoPanel.SetTab(2);
 			}
-			else if (equip.m_EquipType >= eEquipType.Ornaments && equip.m_EquipType <= eEquipType.Weapons_Sword)
+			else if (equip.m_EquipType >= eEquipType.Clothing_Weapons && equip.m_EquipType <= eEquipType.Clothing_Cloak)
 			{
 				rolesInfoPanel.SetTab(1);
 			}
@@ -455,7 +455,7 @@ public class UIItemDetails : MonoBehaviour
 				return;
 			}
 			C2S_MoveItem moveItem = new C2S_MoveItem();
-			moveItem.room_src = ((curRole.mRoleTye != ERoleType.ERT_MainRole) ? RoomType.RoomType_OtherRoleBody : RoomType.RoomType_HeroBody);
+			moveItem.room_src = ((curRole.mRoleTye != ERoleType.ERT_MainRole) ? RoomType.RoomType_PetEquip : RoomType.RoomType_Equip);
 			moveItem.room_tar = RoomType.RoomType_Bag;
 			moveItem.owner_id_src = curRole.mIndex;
 			moveItem.pos_src = (int)((Equip)ib).m_CurWearPos;

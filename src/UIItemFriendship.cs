@@ -340,7 +340,7 @@ public class UIItemFriendship : MonoBehaviour
 
     public void SetBtnInfo(rpc.PlayerFriendInfo friend)
     {
-        if ((int)itemType == (int)eFriendItemType.Friendship)
+        if ((int)itemType == (int)eFriendItemType.All)
         {
             btnAid.SetActive(false);
             btnReceive.SetActive(false);

@@ -40,7 +40,7 @@ public class UIItemMsg : MonoBehaviour
     private int btnHeightAdd = 6;
     List<rpc.S2C_SendChat> listChatMsg = new List<rpc.S2C_SendChat>();
     private IconChat VipiconId;
-    private IconChat coietyfistId = new IconChat("UI_Gild_war_icon_coin", 35, 40);
+    private IconChat coietyfistId = new IconChat("UI_Gild_war_icon_coin", 35, 40, string.Empty);
     /// <summary>
     /// Entry point: resets the cursor to offsetLeft and lays out one chat message. maxLine of zero
     /// or less means no line limit. The message is cloned first, because layout later rewrites msg
@@ -302,7 +302,7 @@ public class UIItemMsg : MonoBehaviour
         int infoType = -1;
         if (cmsg.ex_type == 1)
         {
-            if (cmsg.from == rpc.MsgFromType.MSG_Default)
+            if (cmsg.from == rpc.MsgFromType.MSG_BOSS)
             {
                 if (cmsg.ex_quality == 4 || cmsg.ex_quality==5)
                     infoType = 1520018;
@@ -324,7 +324,7 @@ public class UIItemMsg : MonoBehaviour
         }
         else if (cmsg.ex_type == 2)
         {
-            if (cmsg.from == rpc.MsgFromType.MSG_Default)
+            if (cmsg.from == rpc.MsgFromType.MSG_BOSS)
             {
 
                 if (cmsg.ex_quality == 4 || cmsg.ex_quality == 5)
@@ -483,7 +483,7 @@ public class UIItemMsg : MonoBehaviour
 
     private void CreateShow(rpc.S2C_SendChat cmsg, ChatMsgType type)
     {
-        IconChat iconTemp = new IconChat("UI_common_scroll", 40, 40);
+        IconChat iconTemp = new IconChat("UI_common_scroll", 40, 40, string.Empty);
         CreateShow(cmsg, type, iconTemp);
     }
 

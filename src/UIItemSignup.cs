@@ -86,9 +86,9 @@ public class UIItemSignup : MonoBehaviour
     {
         if (signupState == SignupStateEnum.CanCheck)
         {
-            // Item types from Item to Rune inclusive go to the bag. A full bag shows a warning,
+            // Item types from Material to Equip inclusive go to the bag. A full bag shows a warning,
             // but the player can still continue.
-            if (_signupData.ItemData.m_ItemType >= eItemType.Item && _signupData.ItemData.m_ItemType <= eItemType.Rune
+            if (_signupData.ItemData.m_ItemType >= eItemType.Material && _signupData.ItemData.m_ItemType <= eItemType.Equip
                 && BagManager.Instance.SortItemList.Count >= BagManager.Instance.CellCount)
             {
                 MsgBox.Show(1570431, MsgBox.Null, Delegate_ContinueSignIn);
@@ -164,7 +164,7 @@ public class UIItemSignup : MonoBehaviour
 
     private void Delegate_GotoBagPanel(string result)
     {
-        RolesInfoPanel panel = RolesInfoPanel.Show(eRolesInfoPanelType.MultipleRole,
+        RolesInfoPanel.Show(eRolesInfoPanelType.MultipleRole,
             Account.instance.mPlayer.getMainRole(),
             ePanelType.SignupPanel,
             0);

@@ -1691,7 +1691,7 @@ public class Util
         eLanguageType ltype = InitGame.instance.LanguageType;
         switch(ltype)
         {
-            case eLanguageType.English:
+            case eLanguageType.en:
                 if(label.spacingX != 0)
                     label.spacingX = 0;
                 break;

@@ -236,7 +236,7 @@ public class WorldBossFormation : MonoBehaviour {
 			if (role.mGUID == sccp.guid) {
 				return;
 			}
-			sccp.Init(rid,null,false,role.mGUID);
+			sccp.Init(rid,(rpc.ClothingInfo)null,false,role.mGUID);
 			int st = (int)role.getRoleBaseValue(rpc.AttrType.AT_StrengthenTime);
 			sccp.SetInfo(role.mLevel, role.mName, st, role.mJob, false);
 		}

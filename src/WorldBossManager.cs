@@ -325,7 +325,7 @@ public class WorldBossManager
 	public void Quit()
 	{
 		RemoveTimer();
-		DungeonManager.instance.Leave(OnLeaveDungeon);
+		DungeonManager.instance.Leave(null, OnLeaveDungeon);
 
 		UIManager.Instance.ClosePanel(ePanelType.BattleResultPanel);
 	}

@@ -472,7 +472,7 @@ public class Plot : MonoBehaviour
         param = reviseString(param);
         string[] data = param.Split(SEPARATOR.ToCharArray());
         string name = data[0];
-        Direction direction = data[1] == "left" ? Direction.TO_LEFT : Direction.TO_RIGHT;
+        Direction direction = data[1] == "left" ? Direction.Left : Direction.Right;
 
         Actor actor = getActor(name);
         if (actor != null)
@@ -614,7 +614,7 @@ public class Plot : MonoBehaviour
 				
 				FightBuffEffect fightBuff = new FightBuffEffect();
 				fightBuff.Damage = new FightDamage();
-                fightBuff.Damage.DamageType = skillVo.isCure ? EBuffDamageType.ResultTypeCure : EBuffDamageType.ResultTypeHpDamage;
+                fightBuff.Damage.DamageType = skillVo.isCure ? EBuffDamageType.EBDT_Cure : EBuffDamageType.EBDT_Damage;
 				fightBuff.Damage.TargetValue = 1;
 				target.BuffEffect.Add(fightBuff);
 				
@@ -796,7 +796,7 @@ public class Plot : MonoBehaviour
         string content = Language.Lang(int.Parse(data[0]));
         float time = data[1] == DEFAULT ? 0 : float.Parse(data[1]);
         float waitTime = data[2] == DEFAULT ? 0.1f : float.Parse(data[2]);
-        Actor.BubbleType bubble = (Actor.BubbleType)(data[3] == DEFAULT ? (int)Actor.BubbleType.TALK : int.Parse(data[3]));
+        Actor.BubbleType bubble = (Actor.BubbleType)(data[3] == DEFAULT ? (int)Actor.BubbleType.Normal_W : int.Parse(data[3]));
         if (shieldingPanel != null)
         {
             shieldingPanel.showTextBubble(true, content, time, waitTime, bubble);

@@ -335,7 +335,7 @@ namespace Game2D
                             SetBlood(null); break;
                     }
                     ShowFightFont(effect.Damage);
-                    if (effect.Damage.DamageType == EBuffDamageType.EBDT_Normal || effect.Damage.DamageType == EBuffDamageType.EBDT_Critical)
+                    if (effect.Damage.DamageType == EBuffDamageType.EBDT_Damage || effect.Damage.DamageType == EBuffDamageType.EBDT_Critical)
                     {
                         bBeaten = true;
                     }
@@ -1018,7 +1018,7 @@ namespace Game2D
                             tempActor.preHpList.RemoveAt(0);
                             tempActor.SetBlood(this);
                         }
-                        if (target.BuffEffect[j].Damage.DamageType == EBuffDamageType.EBDT_Normal || target.BuffEffect[j].Damage.DamageType == EBuffDamageType.EBDT_Critical)
+                        if (target.BuffEffect[j].Damage.DamageType == EBuffDamageType.EBDT_Damage || target.BuffEffect[j].Damage.DamageType == EBuffDamageType.EBDT_Critical)
                         {
                             bBeaten = true;
                         }

@@ -27,7 +27,7 @@ namespace Game2D
 
         public Scene scene;
 
-        public List<RoleInfo> readyList = new List<RoleInfo>();
+        public List<rpc.RoleInfo> readyList = new List<rpc.RoleInfo>();
         
         public int playerActorId = 0;
 
