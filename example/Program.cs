@@ -1,0 +1,169 @@
+// The host's part, a stand-in for Unity's player and the game's first scene: it builds the scene's root objects with
+// their inspector settings, runs the engine stand-in's frame loop and turns typed lines into the player's input.
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	static readonly Queue<string> lines = new Queue<string>();
+	static float waitUntil;
+
+	public static void Main()
+	{
+		Console.OutputEncoding = Encoding.UTF8;
+		BuildScene();
+		Thread reader = new Thread(() =>
+		{
+			string line;
+			while ((line = Console.ReadLine()) != null)
+				lock (lines) lines.Enqueue(line);
+			lock (lines) lines.Enqueue("quit");
+		});
+		reader.IsBackground = true;
+		reader.Start();
+		Player.Run(BetweenFrames);
+	}
+
+	/// <summary>The scene as the inspector keeps it; each object is filled in while inactive, then woken.</summary>
+	static void BuildScene()
+	{
+		GameObject bgm = new GameObject("BGM Player");
+		bgm.AddComponent<AudioSource>();
+
+		GameObject uiRoot = Inactive("UIRoot");
+		uiRoot.AddComponent<UIRoot>();
+		GameObject uiCameraGo = Child(uiRoot, "UICamera");
+		Camera uiCamera = uiCameraGo.AddComponent<Camera>();
+		uiCameraGo.AddComponent<UICamera>();
+		GameObject anchor = Child(uiCameraGo, "UIRootAnchor");
+		UIBehaviour ui = uiRoot.AddComponent<UIBehaviour>();
+		ui.uiRoot = anchor;
+		ui.uiCamera = uiCamera;
+		GameObject waiting = Child(anchor, "InternetWaitingPanel");
+		waiting.SetActive(false);
+		uiRoot.SetActive(true);
+
+		GameObject scene = Inactive("Scene");
+		scene.AddComponent<Game2D.Scene>();
+		GameObject sceneCamera = Child(scene, "SceneCamera");
+		sceneCamera.AddComponent<Camera>();
+		Game2D.View view = sceneCamera.AddComponent<Game2D.View>();
+		view.pixelPerfectResolution = new Vector2(1280, 720);
+		scene.SetActive(true);
+
+		GameObject init = Inactive("InitGame");
+		init.AddComponent<LuaScriptBehaviour>();
+		InitGame game = init.AddComponent<InitGame>();
+		game.mUIRLT = ResourceLoadType.RLT_Resources;	// the UI comes from Resources/, no asset bundles are shipped
+		game.isAllPackage = true;
+		game.ShowOP = false;							// the opening film is art only
+		game.touchEffectCamera = uiCamera;
+		game.internetWaitingPanel = waiting;
+		init.SetActive(true);
+	}
+
+	static GameObject Inactive(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	/// <summary>Runs between two frames: one command, unless a wait is still running. False ends the loop.</summary>
+	static bool BetweenFrames()
+	{
+		if (Time.time < waitUntil)
+			return true;
+		string line;
+		lock (lines)
+		{
+			if (lines.Count == 0)
+				return true;
+			line = lines.Dequeue().Trim();
+		}
+		string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+			return true;
+		try
+		{
+			switch (words[0])
+			{
+				case "quit":
+					return false;
+				case "wait":
+					waitUntil = Time.time + float.Parse(words[1]);
+					break;
+				case "show":
+					Show();
+					break;
+				case "click":
+					UICamera.Click(Find(words[1]));
+					break;
+				case "type":
+					Find(words[1]).GetComponent<UIInput>().value = words.Length > 2 ? words[2] : string.Empty;
+					break;
+				default:
+					Console.WriteLine("commands: click <path> | type <path> <text> | show | wait <seconds> | quit");
+					break;
+			}
+		}
+		catch (Exception e)
+		{
+			Console.WriteLine(line + ": " + e.Message);
+		}
+		return true;
+	}
+
+	/// <summary>A path starts at an open panel (or any active object) by name and goes down through its children.</summary>
+	static GameObject Find(string path)
+	{
+		int slash = path.IndexOf('/');
+		GameObject top = GameObject.Find(slash < 0 ? path : path.Substring(0, slash));
+		Transform t = top == null || slash < 0 ? top?.transform : top.transform.Find(path.Substring(slash + 1));
+		if (t == null)
+			throw new ArgumentException("no object " + path);
+		return t.gameObject;
+	}
+
+	static void Show()
+	{
+		Transform anchor = UIManager.Instance.uiRoot.transform;
+		for (int i = 0; i < anchor.childCount; i++)
+		{
+			Transform panel = anchor.GetChild(i);
+			if (!panel.gameObject.activeInHierarchy || panel.GetComponent<ViewPanel>() == null)
+				continue;
+			Console.WriteLine("[" + panel.name + "]");
+			Print(panel, panel.name);
+		}
+	}
+
+	static void Print(Transform t, string path)
+	{
+		UIInput input = t.GetComponent<UIInput>();
+		UIToggle toggle = t.GetComponent<UIToggle>();
+		UILabel label = t.GetComponent<UILabel>();
+		if (input != null)
+			Console.WriteLine("  " + path + " = [" + input.value + "]");
+		else if (toggle != null)
+			Console.WriteLine("  " + path + " = " + (toggle.value ? "[x]" : "[ ]"));
+		else if (label != null && !string.IsNullOrEmpty(label.text))
+			Console.WriteLine("  " + path + ": " + label.text);
+		for (int i = 0; i < t.childCount; i++)
+		{
+			Transform child = t.GetChild(i);
+			if (child.gameObject.activeSelf)
+				Print(child, path + "/" + child.name);
+		}
+	}
+}
