@@ -57,7 +57,7 @@ public class PartnerUpgradePanel : ViewPanel
         {
             packet.pet_globalid = this.BeUpgradeRole.mIndex;
         }
-        FeedItemInfo item = null;
+        FeedItem item = null;
         bool flag = false;
         // Merges the chosen items by item id so each id is sent once with a count; each entry in
         // the dictionary adds one to that count.
@@ -78,7 +78,7 @@ public class PartnerUpgradePanel : ViewPanel
                 }
                 if (!flag)
                 {
-                    item = new FeedItemInfo();
+                    item = new FeedItem();
                     item.item_id = current.itemID;
                     item.item_num++;
                     packet.items.Add(item);
