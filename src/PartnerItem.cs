@@ -1,5 +1,4 @@
 using UnityEngine;
-using CityInfo = CitySceneTable.RowData;
 
 /// <summary>
 /// One companion slot in the list. partnerState decides what a click does, and the three countdown

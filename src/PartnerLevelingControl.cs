@@ -1,5 +1,4 @@
 using UnityEngine;
-using CityInfo = CitySceneTable.RowData;
 using rpc;
 
 /// <summary>
