@@ -154,7 +154,7 @@ public class WorldBossAttackTimes : MonoBehaviour
 
     void OnHandleS2C(int group, int id, int value)
     {
-        if(group == (int)rpc.eDailyType.WorldBoss)
+        if(group == (int)eDailyType.WorldBoss)
         {
             if(id == (int)eWorldBossDaily.Attack_Times_Num)
             {

@@ -10,7 +10,7 @@ namespace CydaVik
     /// Queues received messages and dispatches them by kind: text protocol, remote script calls,
     /// protobuf RPCs by method name, and binary handlers by S2CProtocol id.
     /// </summary>
-    public class ProtocolEvent
+    public partial class ProtocolEvent
     {
         private delegate void ProtocolHandler(ByteArray bytes);
         public delegate void TextProtocolHandler(string name, List<TextProtocolData> dataList);

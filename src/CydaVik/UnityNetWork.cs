@@ -6,7 +6,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Net.Sockets;
 
 using RetCode = System.Int16;
-using RequestParameters = CydaVik.NetData;
+using RequestParameters = NetData;
 
 namespace CydaVik
 {
