@@ -1,4 +1,3 @@
-using lhyq;
 using CydaVik;
 using rpc;
 using System.Collections.Generic;
@@ -83,7 +82,7 @@ public class SnowmanManager {
 
     // 请求检测信息 
     public void RequestCheckData(){
-        if ( lhyq.Account.instance.mPlayer.getMainRole().mLevel < minLevel) {
+        if ( Account.instance.mPlayer.getMainRole().mLevel < minLevel) {
             return ;
         }
         // Only one check request is in flight at a time; OnSnowmanCheckData sets the flag back

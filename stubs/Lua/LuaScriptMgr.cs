@@ -2,7 +2,9 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Reflection;
 using LuaInterface;
+using UnityEngine;
 
 public class LuaScriptMgr
 {
@@ -11,6 +13,21 @@ public class LuaScriptMgr
 	static readonly System.Collections.Generic.List<KeraLua.LuaFunction> registered = new System.Collections.Generic.List<KeraLua.LuaFunction>();
 
 	public NLua.Lua lua = new NLua.Lua();
+	/// <summary>Where scripts would come from when IsUseBundle() is true.</summary>
+	public AssetBundle scriptAsset;
+
+	/// <summary>Does the generated binder's work: each wrapper class of the build (UtilWrap, ...) hands Lua its library, DelegateFactory its delegate types.</summary>
+	public LuaScriptMgr()
+	{
+		foreach (Type type in typeof(LuaScriptMgr).Assembly.GetTypes())
+		{
+			MethodInfo register = type.Name.EndsWith("Wrap") || type.Name == "DelegateFactory" ? type.GetMethod("Register", new Type[] { typeof(IntPtr) }) : null;
+			if (register != null)
+			{
+				register.Invoke(null, new object[] { lua.State.Handle });
+			}
+		}
+	}
 
 	public static LuaScriptMgr Instance
 	{
@@ -35,16 +52,23 @@ public class LuaScriptMgr
 		return lua.DoString(chunk, chunkName);
 	}
 
+	/// <summary>Runs lua/NAME.lua from the script folder.</summary>
+	public object[] DoFile(string fileName)
+	{
+		string path = LuaUtil.inPakPath + "/lua/" + fileName + (fileName.EndsWith(".lua") ? "" : ".lua");
+		return lua.DoString(File.ReadAllText(path), fileName);
+	}
+
 	public T CallFunction<T>(string name, params object[] args)
 	{
 		object[] results = Call(lua.GetFunction(name), args);
 		return results != null && results.Length > 0 ? Convert<T>(results[0]) : default(T);
 	}
 
-	/// <summary>Calls tableName.funcName(args); a table without that function is left alone.</summary>
+	/// <summary>Calls tableName.funcName(args); nothing happens where no such table or function is.</summary>
 	public object[] CallTableFunction(string tableName, string funcName, params object[] args)
 	{
-		NLua.LuaTable table = lua.GetTable(tableName);
+		NLua.LuaTable table = tableName == null ? null : lua.GetTable(tableName);
 		return Call(table == null ? null : table[funcName] as NLua.LuaFunction, args);
 	}
 
@@ -247,6 +271,20 @@ public class LuaMethod
 /// <summary>A property handed to Lua by a wrapper; the wrappers here hand none.</summary>
 public class LuaField
 {
+}
+
+public static class LuaUtil
+{
+	/// <summary>The folder whose lua/ subfolder holds the scripts shipped with the game.</summary>
+	public static string inPakPath = Application.streamingAssetsPath;
+}
+
+public static class Debugger
+{
+	public static void LogError(string format, params object[] args)
+	{
+		Debug.LogError(string.Format(format, args));
+	}
 }
 
 /// <summary>A Lua string kept as raw bytes.</summary>
