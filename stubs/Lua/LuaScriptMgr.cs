@@ -220,6 +220,16 @@ public class LuaScriptMgr
 		return GetVarObject(L, index);
 	}
 
+	public static Vector3 GetVector3(IntPtr L, int index)
+	{
+		return (Vector3)GetVarObject(L, index);
+	}
+
+	public static Color GetColor(IntPtr L, int index)
+	{
+		return (Color)GetVarObject(L, index);
+	}
+
 	public static Type GetTypeObject(IntPtr L, int index)
 	{
 		return (Type)GetVarObject(L, index);
