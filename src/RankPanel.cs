@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using rpc;
-using DataTable;
 
 /// <summary>
 /// Generic ranking list. Callers supply rows and optional click and close callbacks, and can fill
@@ -11,7 +10,7 @@ public class RankPanel : ViewPanel
 {
 	public class RankInfo
 	{
-		public RoleInfo roleInfo;
+		public rpc.RoleInfo roleInfo;
 		public int rank;
 		public string firstLine;
 		public string secondLine;
