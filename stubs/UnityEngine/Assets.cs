@@ -184,7 +184,7 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components; "Type.field = N" for the length of an array field.
+	/// "child/path: Type Type" for a child's components; "Type.field = N" for the length of an array or list field.
 	/// </summary>
 	static class Placeholder
 	{
@@ -214,9 +214,12 @@ namespace UnityEngine
 					string[] tf = line.Substring(0, eq).Trim().Split('.');
 					Component c = Add(root, tf[0]);
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-					if (f == null || !f.FieldType.IsArray) { Debug.LogWarning(name + ": no array field " + line); continue; }
-					Array a = Array.CreateInstance(f.FieldType.GetElementType(), int.Parse(line.Substring(eq + 1).Trim()));
-					for (int i = 0; i < a.Length; i++) a.SetValue(Engine.Blank(root, a.GetType().GetElementType(), tf[1] + i), i);
+					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
+					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
+					int n = int.Parse(line.Substring(eq + 1).Trim());
+					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
+					for (int i = 0; i < n; i++) { object v = Engine.Blank(root, et, tf[1] + i); if (list) a.Add(v); else a[i] = v; }
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
