@@ -285,7 +285,7 @@ public class BossResultPanel : ViewPanel
     void setSite(int roleInd, int rewardIdx)
     {
         Role role = TeamManager.Instance.getRoleByIndex(roleInd);
-        string head1 =  RoleCache.instance.GetRoleData(role.mRoleTye == rpc.ERoleType.ERT_MainRole ? role.mJob : role.mRoleID).avatorName;
+        string head1 =  RoleCache.instance.GetRoleData(role.mRoleTye == rpc.ERoleType.ERT_MainRole ? (int)role.mJob : role.mRoleID).avatorName;
         
         //heed
         Equip clothing = role.GetEquip(eEquipWearPos.Clothing_Cloth);

@@ -240,7 +240,7 @@ public class SocietyMember : MonoBehaviour
                     {
                         SocietyPanel.TexDict[id] = www.texture;
                         avatar.mainTexture = SocietyPanel.TexDict[id];
-                    }));
+                    }, null));
                 }
             }
         }

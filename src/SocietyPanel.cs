@@ -532,7 +532,7 @@ public class SocietyPanel : ViewPanel
 					StartCoroutine(MyTools.GetTexture(json["smallPhotoURLs"][0].Value, (WWW www, UITexture texture) =>
 					{
 						setMoMoAvatarWithTag(id, www, tableView);
-					}));
+					}, null));
 				}
 			}
 		}
