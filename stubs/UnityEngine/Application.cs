@@ -46,7 +46,8 @@ namespace UnityEngine
 		public static int targetFrameRate = 30;
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static string loadedLevelName = "";
-		public static void LoadLevel(string name) { loadedLevelName = name; if (Engine.onLoadLevel != null) Engine.onLoadLevel(name); }
+		/// <summary>As in Unity the level loads at the end of the frame: the host's onLoadLevel builds it.</summary>
+		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static void LoadLevelAdditive(string name) { LoadLevel(name); }
 		public static void Quit()
 		{

@@ -18,9 +18,10 @@ namespace UnityEngine
 
 		/// <summary>Set by Application.Quit: the host stops running frames.</summary>
 		public static bool quit;
-		/// <summary>Called by Application.LoadLevel with the level's name, for the host to build that scene.</summary>
+		/// <summary>Called at the end of the frame in which Application.LoadLevel named a level: the host builds it.</summary>
 		public static Action<string> onLoadLevel;
 		internal static System.Threading.Thread mainThread;
+		internal static string pendingLevel;
 
 		/// <summary>Runs frames of 1/targetFrameRate seconds at real pace for the given time; false once quit.</summary>
 		public static bool Run(float seconds)
@@ -58,6 +59,12 @@ namespace UnityEngine
 			Resume(2);
 			foreach (var d in destroys.ToArray())
 				if (d.Key <= Time.time) { destroys.Remove(d); DestroyNow(d.Value); }
+			if (pendingLevel != null)
+			{
+				Application.loadedLevelName = pendingLevel;
+				pendingLevel = null;
+				if (onLoadLevel != null) onLoadLevel(Application.loadedLevelName);
+			}
 			Input.EndFrame();
 		}
 
