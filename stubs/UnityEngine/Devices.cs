@@ -68,7 +68,9 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material, sharedMaterial;
+		Material m_material;
+		public Material material { get { return m_material ?? (m_material = new Material()); } set { m_material = value; } }
+		public Material sharedMaterial { get { return material; } set { m_material = value; } }
 		public Material[] materials = new Material[0], sharedMaterials = new Material[0];
 		public int sortingOrder;
 		public string sortingLayerName = "Default";

@@ -390,7 +390,7 @@ namespace UnityEngine
 				found = a.GetType(name, false);
 				if (found == null)
 					try { found = Array.Find(a.GetTypes(), t => t.Name == name && typeof(Component).IsAssignableFrom(t)); }
-					catch (ReflectionTypeLoadException) { }
+					catch (Exception) { }
 				if (found != null) break;
 			}
 			if (found == null) Debug.LogWarning("No component type named " + name);
