@@ -178,12 +178,19 @@ namespace UnityEngine
 		static void Activated(MonoBehaviour b)
 		{
 			if (!b.awoken) { b.awoken = true; Call(b, "Awake", null, false); }
-			if (b.enabled && !b.destroyed && b.gameObject.live) Call(b, "OnEnable", null, false);
+			if (b.enabled && !b.destroyed && b.gameObject.live) Enabled(b, true);
 		}
 		static void Deactivated(MonoBehaviour b)
 		{
-			if (b.enabled && b.awoken) Call(b, "OnDisable", null, false);
+			Enabled(b, false);
 			coroutines.ForEach(c => { if (c.owner == b) c.done = true; });
+		}
+		/// <summary>OnEnable and OnDisable, each once per change.</summary>
+		internal static void Enabled(Behaviour b, bool on)
+		{
+			if (b.onEnableCalled == on || !(b is MonoBehaviour)) return;
+			b.onEnableCalled = on;
+			Call((MonoBehaviour)b, on ? "OnEnable" : "OnDisable", null, false);
 		}
 		static void Walk(Transform t, Action<GameObject> f) { f(t.gameObject); foreach (Transform c in t.children.ToArray()) Walk(c, f); }
 		/// <summary>Makes a change to a tree and then tells the behaviours whose object came alive or went out.</summary>
@@ -394,7 +401,8 @@ namespace UnityEngine
 				if (found != null) break;
 			}
 			if (found == null) Debug.LogWarning("No component type named " + name);
-			return types[name] = found;
+			else types[name] = found;
+			return found;
 		}
 		internal static string PathOf(Transform t) { return t.m_parent == null ? "/" + t.gameObject.name : PathOf(t.m_parent) + "/" + t.gameObject.name; }
 	}

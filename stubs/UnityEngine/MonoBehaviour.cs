@@ -8,7 +8,7 @@ namespace UnityEngine
 	public class Behaviour : Component
 	{
 		internal bool m_enabled = true;
-		internal bool awoken;
+		internal bool awoken, onEnableCalled;
 		public bool enabled
 		{
 			get { return m_enabled; }
@@ -16,7 +16,7 @@ namespace UnityEngine
 			{
 				if (m_enabled == value) return;
 				m_enabled = value;
-				if (m_go != null && m_go.live && awoken) Engine.Call(this as MonoBehaviour, value ? "OnEnable" : "OnDisable", null, false);
+				if (m_go != null && m_go.live && awoken) Engine.Enabled(this, value);
 			}
 		}
 		public bool isActiveAndEnabled { get { return m_enabled && m_go != null && m_go.live; } }
