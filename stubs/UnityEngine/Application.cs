@@ -52,7 +52,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			if (Engine.quit) return;
-			foreach (MonoBehaviour b in Engine.behaviours.ToArray()) if (b.awoken) Engine.Call(b, "OnApplicationQuit", null, false);
+			foreach (MonoBehaviour b in Engine.behaviours.ToArray()) if (b.awoken) Engine.Call(b, "OnApplicationQuit", null);
 			PlayerPrefs.Save();
 			Engine.quit = true;
 		}

@@ -44,8 +44,8 @@ namespace UnityEngine
 			Time.Advance(deltaTime);
 			MonoBehaviour[] list = behaviours.ToArray();
 			foreach (MonoBehaviour b in list)
-				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null, false); }
-			Each(list, "FixedUpdate");
+				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
+			if (Time.deltaTime > 0f) Each(list, "FixedUpdate");
 			Resume(0);
 			Each(list, "Update");
 			Resume(1);
@@ -53,7 +53,7 @@ namespace UnityEngine
 			{
 				if (!invokes.Contains(i) || Time.time < i.due) continue;
 				if (i.owner.destroyed || i.rate <= 0f) invokes.Remove(i); else i.due += i.rate;
-				if (!i.owner.destroyed) Call(i.owner, i.method, null, false);
+				if (!i.owner.destroyed) Call(i.owner, i.method, null);
 			}
 			Each(list, "LateUpdate");
 			Resume(2);
@@ -70,7 +70,7 @@ namespace UnityEngine
 
 		static void Each(MonoBehaviour[] list, string method)
 		{
-			foreach (MonoBehaviour b in list) if (b.started && b.isActiveAndEnabled) Call(b, method, null, false);
+			foreach (MonoBehaviour b in list) if (b.started && b.isActiveAndEnabled) Call(b, method, null);
 		}
 
 		// ---- messages by reflection, private ones too, as Unity finds them
@@ -98,7 +98,7 @@ namespace UnityEngine
 			return m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { arg });
 		}
 		/// <summary>Calls a message if the behaviour has it; an IEnumerator result runs as a coroutine.</summary>
-		internal static bool Call(MonoBehaviour b, string name, object arg, bool message)
+		internal static bool Call(MonoBehaviour b, string name, object arg)
 		{
 			if (b == null || Methods(b.GetType(), name).Length == 0) return false;
 			try
@@ -177,7 +177,7 @@ namespace UnityEngine
 		}
 		static void Activated(MonoBehaviour b)
 		{
-			if (!b.awoken) { b.awoken = true; Call(b, "Awake", null, false); }
+			if (!b.awoken) { b.awoken = true; Call(b, "Awake", null); }
 			if (b.enabled && !b.destroyed && b.gameObject.live) Enabled(b, true);
 		}
 		static void Deactivated(MonoBehaviour b)
@@ -190,7 +190,7 @@ namespace UnityEngine
 		{
 			if (b.onEnableCalled == on || !(b is MonoBehaviour)) return;
 			b.onEnableCalled = on;
-			Call((MonoBehaviour)b, on ? "OnEnable" : "OnDisable", null, false);
+			Call((MonoBehaviour)b, on ? "OnEnable" : "OnDisable", null);
 		}
 		static void Walk(Transform t, Action<GameObject> f) { f(t.gameObject); foreach (Transform c in t.children.ToArray()) Walk(c, f); }
 		/// <summary>Makes a change to a tree and then tells the behaviours whose object came alive or went out.</summary>
@@ -258,7 +258,7 @@ namespace UnityEngine
 			if (b != null)
 			{
 				if (b.gameObject.live) Deactivated(b);
-				if (b.awoken) Call(b, "OnDestroy", null, false);
+				if (b.awoken) Call(b, "OnDestroy", null);
 				behaviours.Remove(b);
 				invokes.RemoveAll(i => i.owner == b);
 			}

@@ -19,7 +19,7 @@ namespace UnityEngine
 				if (m_go != null && m_go.live && awoken) Engine.Enabled(this, value);
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_enabled && m_go != null && m_go.live; } }
+		public bool isActiveAndEnabled { get { return m_enabled && !destroyed && m_go != null && m_go.live; } }
 	}
 
 	public class MonoBehaviour : Behaviour

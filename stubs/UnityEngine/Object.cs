@@ -130,13 +130,13 @@ namespace UnityEngine
 			bool found = false;
 			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed) found |= Engine.Call((MonoBehaviour)c, methodName, value, true);
+				if (c is MonoBehaviour && !c.destroyed) found |= Engine.Call((MonoBehaviour)c, methodName, value);
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
-			foreach (MonoBehaviour b in GetComponentsInChildren<MonoBehaviour>()) Engine.Call(b, methodName, value, true);
+			foreach (MonoBehaviour b in GetComponentsInChildren<MonoBehaviour>()) Engine.Call(b, methodName, value);
 		}
 
 		public static GameObject Find(string name)
