@@ -3,7 +3,10 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Runs frames of the engine stand-in, whose scene and clock are shared: tests that run frames join this collection.
+    // The engine stand-in's scene and clock are shared: tests that run frames join this collection, which runs alone.
+    [CollectionDefinition("Engine", DisableParallelization = true)]
+    public class EngineCollection { }
+
     [Collection("Engine")]
     public class EngineTests
     {
