@@ -9,13 +9,15 @@ using UnityEngine;
 public class ShopManager
 {
 	/// <summary>
-	/// First top-up bonus of a gem goods; rateIndex is its task id in group 6.
+	/// Bonus gems of a gem goods, the first time (rateIndex is its task id in group 6) and after.
 	/// </summary>
 	public class sFirstRechage
 	{
 		public int rateIndex;
 		public int firstRechargeNum;
 		public int firstRechageTotalNum;
+		public int normalRechargeNum;
+		public int normalRechageTotalNum;
 	}
 
 	private static ShopManager m_Instance;
@@ -126,7 +128,8 @@ public class ShopManager
 	}
 
 	/// <summary>
-	/// Columns: goodsId, rateIndex, firstRechargeNum, firstRechageTotalNum.
+	/// Columns: goodsId, rateIndex, firstRechargeNum, firstRechageTotalNum, normalRechargeNum,
+	/// normalRechageTotalNum.
 	/// </summary>
 	public void ParseRechageRate(string tData)
 	{
@@ -136,6 +139,8 @@ public class ShopManager
 			r.rateIndex = int.Parse(c[1]);
 			r.firstRechargeNum = int.Parse(c[2]);
 			r.firstRechageTotalNum = int.Parse(c[3]);
+			r.normalRechargeNum = int.Parse(c[4]);
+			r.normalRechageTotalNum = int.Parse(c[5]);
 			m_FirstRecharge[int.Parse(c[0])] = r;
 		}
 	}
