@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
@@ -19,6 +20,22 @@ namespace Game.Tests
             act(go);
 
             Assert.Same(go, mgr.lua["Picked"]);
+        }
+
+        [Fact]
+        public void LuaAgentHandsItsPartsToTheScriptTablesInitThenAwake()
+        {
+            var mgr = LuaScriptMgr.Instance;
+            mgr.DoString("AgentPage = {} function AgentPage.Init(t) AgentPage.owner = t[0]; AgentPage.log = 'Init ' .. t[1][1].name .. ' ' .. #t[2] end function AgentPage.Awake() AgentPage.log = AgentPage.log .. ', Awake' end", "AgentPage.lua");
+            var agent = new GameObject("page").AddComponent<LuaAgent>();
+            agent.className = "AgentPage";
+            agent.gameobjs = new List<GameObject> { new GameObject("title") };
+            agent.buttons = new List<UIButton>();
+
+            agent.Awake();
+
+            Assert.Equal("Init title 0, Awake", mgr.lua["AgentPage.log"]);
+            Assert.Same(agent, mgr.lua["AgentPage.owner"]);
         }
     }
 }
