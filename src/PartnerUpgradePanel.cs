@@ -57,7 +57,7 @@ public class PartnerUpgradePanel : ViewPanel
         {
             packet.pet_globalid = this.BeUpgradeRole.mIndex;
         }
-        FeedItemInfo item = null;
+        FeedItem item = null;
         bool flag = false;
         // Merges the chosen items by item id so each id is sent once with a count; each entry in
         // the dictionary adds one to that count.
@@ -78,7 +78,7 @@ public class PartnerUpgradePanel : ViewPanel
                 }
                 if (!flag)
                 {
-                    item = new FeedItemInfo();
+                    item = new FeedItem();
                     item.item_id = current.itemID;
                     item.item_num++;
                     packet.items.Add(item);
@@ -235,7 +235,7 @@ public class PartnerUpgradePanel : ViewPanel
             {
                 if (this.isMainRole)
                 {
-                    data2 = PlayerDataManager.Instance.GetPlayerData(this.quality, i, (int) this.BeUpgradeRole.mJob);
+                    data2 = PlayerDataManager.Instance.GetPlayerData(this.quality, i, this.BeUpgradeRole.mJob);
                     if ((data2.levelExperience - this.preUpgradeData.curExp) <= num2)
                     {
                         this.preUpgradeData.addLevel++;
@@ -319,7 +319,7 @@ public class PartnerUpgradePanel : ViewPanel
     {
         if (this.isMainRole)
         {
-            this.beUpgradeRoleMaxLevel = PlayerDataManager.Instance.GetPlayerMaxLevel(this.quality, (int) this.BeUpgradeRole.mJob);
+            this.beUpgradeRoleMaxLevel = PlayerDataManager.Instance.GetPlayerMaxLevel(this.quality, this.BeUpgradeRole.mJob);
             this.Label_FreeExp.gameObject.SetActive(true);
         }
         else
@@ -382,7 +382,7 @@ public class PartnerUpgradePanel : ViewPanel
     {
         this.bUpgradeing = false;
         UIManager.Instance.ClosePanel(ePanelType.PartnerUpgradePanel, 0f);
-        if (this.showPanel != ePanelType.Unknown)
+        if (this.showPanel != ePanelType.UnknownPanel)
         {
             UIManager.Instance.SetPanelActive(this.showPanel, true);
         }
