@@ -53,6 +53,7 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.S2C_SweepDungeon>(o => DungeonManager.instance.OnProtocol_S2C_SweepDungeon(o));
 			AddProtoBufHandler<rpc.S2C_DungeonMonsters>(o => DungeonManager.instance.OnProtocol_S2C_DungeonMonsters(o));
 			AddProtoBufHandler<rpc.S2C_CancelDungeon>(o => DungeonManager.instance.OnProtocol_S2C_CancelDungeon(o));
+			AddProtoBufHandler<rpc.S2C_Formation>(o => DungeonManager.instance.OnProtocol_S2C_Formation(o));
 			AddProtoBufHandler<rpc.S2C_CurDungeonInfo>(o => DungeonManager.instance.OnCurDungeonInfo(o));
 			AddProtoBufHandler<rpc.S2C_DungeonRoles>(o => DungeonManager.instance.OnDungeonRoles(o));
 			AddProtoBufHandler<rpc.S2C_DungeonAction>(o => DungeonManager.instance.OnDungeonAction(o));
