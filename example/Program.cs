@@ -14,6 +14,7 @@ public static class Program
 	public static void Main()
 	{
 		Console.OutputEncoding = Encoding.UTF8;
+		Engine.onLoadLevel = LoadLevel;
 		BuildScene();
 		Thread reader = new Thread(() =>
 		{
@@ -24,15 +25,13 @@ public static class Program
 		});
 		reader.IsBackground = true;
 		reader.Start();
-		Player.Run(BetweenFrames);
+		while (Engine.Run(1f / Application.targetFrameRate) && BetweenFrames()) { }
+		Application.Quit();
 	}
 
-	/// <summary>The scene as the inspector keeps it; each object is filled in while inactive, then woken.</summary>
+	/// <summary>The first scene as the inspector keeps it; each object is filled in while inactive, then woken.</summary>
 	static void BuildScene()
 	{
-		GameObject bgm = new GameObject("BGM Player");
-		bgm.AddComponent<AudioSource>();
-
 		GameObject uiRoot = Inactive("UIRoot");
 		uiRoot.AddComponent<UIRoot>();
 		GameObject uiCameraGo = Child(uiRoot, "UICamera");
@@ -42,17 +41,10 @@ public static class Program
 		UIBehaviour ui = uiRoot.AddComponent<UIBehaviour>();
 		ui.uiRoot = anchor;
 		ui.uiCamera = uiCamera;
+		anchor.AddComponent<UIStretch>();
 		GameObject waiting = Child(anchor, "InternetWaitingPanel");
 		waiting.SetActive(false);
 		uiRoot.SetActive(true);
-
-		GameObject scene = Inactive("Scene");
-		scene.AddComponent<Game2D.Scene>();
-		GameObject sceneCamera = Child(scene, "SceneCamera");
-		sceneCamera.AddComponent<Camera>();
-		Game2D.View view = sceneCamera.AddComponent<Game2D.View>();
-		view.pixelPerfectResolution = new Vector2(1280, 720);
-		scene.SetActive(true);
 
 		GameObject init = Inactive("InitGame");
 		init.AddComponent<LuaScriptBehaviour>();
@@ -63,6 +55,19 @@ public static class Program
 		game.touchEffectCamera = uiCamera;
 		game.internetWaitingPanel = waiting;
 		init.SetActive(true);
+	}
+
+	/// <summary>The level "Scene" that InitGame loads: the map's scene with its camera, and the music player.</summary>
+	static void LoadLevel(string name)
+	{
+		GameObject bgm = new GameObject("BGM Player");
+		bgm.AddComponent<AudioSource>();
+		GameObject scene = Inactive("Scene");
+		scene.AddComponent<Game2D.Scene>();
+		GameObject sceneCamera = Child(scene, "SceneCamera");
+		sceneCamera.AddComponent<Camera>();
+		sceneCamera.AddComponent<Game2D.View>();
+		scene.SetActive(true);
 	}
 
 	static GameObject Inactive(string name)
@@ -124,15 +129,13 @@ public static class Program
 		return true;
 	}
 
-	/// <summary>A path starts at an open panel (or any active object) by name and goes down through its children.</summary>
+	/// <summary>An object path as show prints it: an open panel's name and its children's down to the object.</summary>
 	static GameObject Find(string path)
 	{
-		int slash = path.IndexOf('/');
-		GameObject top = GameObject.Find(slash < 0 ? path : path.Substring(0, slash));
-		Transform t = top == null || slash < 0 ? top?.transform : top.transform.Find(path.Substring(slash + 1));
-		if (t == null)
+		GameObject go = GameObject.Find(path);
+		if (go == null)
 			throw new ArgumentException("no object " + path);
-		return t.gameObject;
+		return go;
 	}
 
 	static void Show()
