@@ -1,0 +1,194 @@
+// Stand-in for the game's server: the accounts and their roles, kept in memory while the server runs.
+using System.Collections.Generic;
+using System.Text;
+using rpc;
+
+namespace GameServer
+{
+	public class ServerRole
+	{
+		public long guid;
+		public string name;
+		public ERoleJob job;
+		public int level = 1;
+
+		public LoginRetRoleInfo LoginInfo()
+		{
+			LoginRetRoleInfo info = new LoginRetRoleInfo();
+			info.guid = guid;
+			info.name = name;
+			info.job = job;
+			info.level = level;
+			info.c_info = new ClothingInfo();
+			return info;
+		}
+
+		/// <summary>
+		/// The main role is the account's role index 0, in the formation.
+		/// </summary>
+		public RoleInfo Info()
+		{
+			RoleInfo info = new RoleInfo();
+			info.Index = 0;
+			info.GUID = guid;
+			info.Name = name;
+			info.RoleType = ERoleType.ERT_MainRole;
+			info.RoleJob = job;
+			info.Level = level;
+			info.Information = true;
+			info.c_info = new ClothingInfo();
+			return info;
+		}
+	}
+
+	public class ServerAccount
+	{
+		/// <summary>
+		/// Role slots a new account has open; GameClient.OnLogin shows them out of at most 5.
+		/// </summary>
+		public const int CreateRoleNum = 5;
+		const int BagNum = 40;
+		/// <summary>
+		/// The new player's main chapter: the first chapter id of the client's Config/level chapter table.
+		/// </summary>
+		const int FirstChapter = 110001;
+
+		static Dictionary<string, ServerAccount> accounts = new Dictionary<string, ServerAccount>();
+		static long lastGuid = 0;
+
+		public string name;
+		public int index;
+		public long guid;
+		public long sessionId;
+		public List<ServerRole> roles = new List<ServerRole>();
+		public ServerRole current;
+
+		/// <summary>
+		/// Finds the account by name, or opens a new one.
+		/// </summary>
+		public static ServerAccount Login(string name)
+		{
+			lock (accounts)
+			{
+				ServerAccount account;
+				if (!accounts.TryGetValue(name, out account))
+				{
+					account = new ServerAccount();
+					account.name = name;
+					account.index = accounts.Count + 1;
+					account.guid = ++lastGuid;
+					accounts[name] = account;
+				}
+				account.sessionId = ++lastGuid;
+				return account;
+			}
+		}
+
+		public static ServerAccount FindBySession(long sessionId)
+		{
+			lock (accounts)
+			{
+				foreach (ServerAccount account in accounts.Values)
+				{
+					if (account.sessionId == sessionId)
+					{
+						return account;
+					}
+				}
+				return null;
+			}
+		}
+
+		public static ECreteRoleResult CreateRole(ServerAccount account, string name, ERoleJob job, out ServerRole role)
+		{
+			role = null;
+			lock (accounts)
+			{
+				if (account == null || (job != ERoleJob.ERJ_Frigate && job != ERoleJob.ERJ_Assault && job != ERoleJob.ERJ_Sniper && job != ERoleJob.ERJ_Ghost && job != ERoleJob.ERJ_Oracle))
+				{
+					return ECreteRoleResult.ECR_Invalid;
+				}
+				// The reply carries the name in a 64-byte field.
+				if (string.IsNullOrEmpty(name) || Encoding.UTF8.GetByteCount(name) > 64)
+				{
+					return ECreteRoleResult.ECR_LentghInvalid;
+				}
+				foreach (ServerAccount each in accounts.Values)
+				{
+					if (each.roles.Exists(r => r.name == name))
+					{
+						return ECreteRoleResult.ECR_NameIsExist;
+					}
+				}
+				if (account.roles.Count >= CreateRoleNum)
+				{
+					return ECreteRoleResult.ECR_NumLimit;
+				}
+				role = new ServerRole();
+				role.guid = ++lastGuid;
+				role.name = name;
+				role.job = job;
+				account.roles.Add(role);
+				return ECreteRoleResult.ECR_Ok;
+			}
+		}
+
+		public static bool DeleteRole(ServerAccount account, long guid)
+		{
+			lock (accounts)
+			{
+				return account != null && account.roles.RemoveAll(r => r.guid == guid) > 0;
+			}
+		}
+
+		public S2C_Login LoginReply()
+		{
+			S2C_Login reply = new S2C_Login();
+			reply.result = LoginResult.LoginOk;
+			reply.userID = guid.ToString();
+			reply.createrolenum = CreateRoleNum;
+			// No guide is started (S2C_Guide is never sent), so the role list shows every role.
+			reply.guideover = true;
+			reply.protoData = new AccountProtoDB();
+			lock (accounts)
+			{
+				foreach (ServerRole role in roles)
+				{
+					reply.loginroleinfo.Add(role.LoginInfo());
+				}
+			}
+			return reply;
+		}
+
+		/// <summary>
+		/// Account.Parse reads this; Account.setPlayer keeps the player only when both carry the same Index.
+		/// </summary>
+		public AccountInfo Info()
+		{
+			AccountInfo info = new AccountInfo();
+			info.Index = index;
+			info.accountName = name;
+			info.AccountGUID = guid;
+			info.PlayerGUID = current.guid;
+			info.MainRoleName = current.name;
+			info.Job = current.job;
+			info.Level = current.level;
+			info.BagNum = BagNum;
+			info.DepotNum = BagNum;
+			info.VipInfo = new AccountVipInfo();
+			return info;
+		}
+
+		public AccountDetailInfo DetailInfo()
+		{
+			AccountDetailInfo info = new AccountDetailInfo();
+			info.Index = index;
+			info.MainRoleName = current.name;
+			info.roleinfo.Add(current.Info());
+			info.worldmapInfo = new WorldMapInfo();
+			info.worldmapInfo.chapter_main = new ChapterInfo();
+			info.worldmapInfo.chapter_main.chapter_id = FirstChapter;
+			return info;
+		}
+	}
+}
