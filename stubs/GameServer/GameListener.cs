@@ -50,13 +50,13 @@ namespace GameServer
 	{
 		Stream stream;
 		ServerAccount account;
-		Dictionary<string, Action<object>> handlers;
+		Dictionary<string, Action<byte[]>> handlers;
 
 		public GameSession(TcpClient client)
 		{
 			stream = client.GetStream();
 			// request -> the handler that sends the reply the client's handler reads
-			handlers = new Dictionary<string, Action<object>>();
+			handlers = new Dictionary<string, Action<byte[]>>();
 			On<C2S_DirectLogin>(DirectLogin);
 			On<C2S_CreatePlayer>(CreatePlayer);
 			On<C2S_DeletePlayer>(DeletePlayer);
@@ -67,13 +67,13 @@ namespace GameServer
 			On<C2S_CashCowCheckData>(request => Send(new S2C_CashCowCheckData()));
 			On<C2S_SnowmanCheckData>(request => Send(new S2C_SnowmanCheckData()));
 			On<C2S_LoginBySessionId>(LoginBySessionId);
-			On<C2S_BackLogined>(request => account.current = null);
+			On<C2S_BackLogined>(request => { if (account != null) account.current = null; });
 			On<C2S_Logout>(request => account = null);
 		}
 
 		void On<T>(Action<T> handler)
 		{
-			handlers[typeof(T).FullName] = request => handler((T)request);
+			handlers[typeof(T).FullName] = data => handler(ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(data)));
 		}
 
 		public void Run()
@@ -86,8 +86,9 @@ namespace GameServer
 					Receive(frame);
 				}
 			}
-			catch (IOException)
+			catch (Exception e)
 			{
+				Console.WriteLine("session closed: " + e.Message);
 			}
 			stream.Close();
 		}
@@ -106,11 +107,10 @@ namespace GameServer
 			{
 				// UnityNetWork.SendRPC: payrpc.Request{method = the message's full type name, serialized_request}
 				payrpc.Request request = ProtoBuf.Serializer.Deserialize<payrpc.Request>(new MemoryStream(frame, 2, frame.Length - 2));
-				Action<object> handler;
+				Action<byte[]> handler;
 				if (handlers.TryGetValue(request.method, out handler))
 				{
-					Type type = typeof(C2S_DirectLogin).Assembly.GetType(request.method);
-					handler(ProtoBuf.Meta.RuntimeTypeModel.Default.Deserialize(new MemoryStream(request.serialized_request), null, type));
+					handler(request.serialized_request);
 				}
 				else
 				{
@@ -124,7 +124,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Protocol.ReceiveProtocol: S2C_ProtoBufMsg, then rpc.Request{method = full type name, serialized_request}.
+		/// Protocol.ReceiveProtocol: S2C_ProtoBufMsg, then payrpc.Request{method = full type name, serialized_request}.
 		/// </summary>
 		void Send(object message)
 		{
@@ -274,11 +274,8 @@ namespace GameServer
 
 		public static void Write(Stream stream, byte[] message)
 		{
-			lock (stream)
-			{
-				stream.Write(BitConverter.GetBytes((ushort)message.Length), 0, 2);
-				stream.Write(message, 0, message.Length);
-			}
+			stream.Write(BitConverter.GetBytes((ushort)message.Length), 0, 2);
+			stream.Write(message, 0, message.Length);
 		}
 	}
 }
