@@ -33,7 +33,6 @@ public static class Program
 	public static void BuildScene()
 	{
 		GameObject uiRoot = Inactive("UIRoot");
-		uiRoot.AddComponent<UIRoot>();
 		GameObject uiCameraGo = Child(uiRoot, "UICamera");
 		Camera uiCamera = uiCameraGo.AddComponent<Camera>();
 		uiCameraGo.AddComponent<UICamera>();
