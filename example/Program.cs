@@ -30,10 +30,9 @@ public static class Program
 	}
 
 	/// <summary>The first scene as the inspector keeps it; each object is filled in while inactive, then woken.</summary>
-	static void BuildScene()
+	public static void BuildScene()
 	{
 		GameObject uiRoot = Inactive("UIRoot");
-		uiRoot.AddComponent<UIRoot>();
 		GameObject uiCameraGo = Child(uiRoot, "UICamera");
 		Camera uiCamera = uiCameraGo.AddComponent<Camera>();
 		uiCameraGo.AddComponent<UICamera>();
@@ -115,7 +114,7 @@ public static class Program
 					UICamera.Click(Find(words[1]));
 					break;
 				case "type":
-					Find(words[1]).GetComponent<UIInput>().value = words.Length > 2 ? words[2] : string.Empty;
+					UICamera.Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
 					break;
 				default:
 					Console.WriteLine("commands: click <path> | type <path> <text> | show | wait <seconds> | quit");
