@@ -26,9 +26,9 @@ namespace GameServer
 		/// <summary>
 		/// The main role is the account's role index 0, in the formation.
 		/// </summary>
-		public RoleInfo Info()
+		public rpc.RoleInfo Info()
 		{
-			RoleInfo info = new RoleInfo();
+			rpc.RoleInfo info = new rpc.RoleInfo();
 			info.Index = 0;
 			info.GUID = guid;
 			info.Name = name;
