@@ -47,7 +47,7 @@ namespace CydaVik
 			CloseSocket();
 			m_eNetState = eNetState.net_none;
 			m_bStartConnecting = true;
-			Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+			Socket socket = new Socket(SocketType.Stream, ProtocolType.Tcp);
 			socket.NoDelay = true;
 			m_Socket = socket;
 			try

@@ -74,6 +74,7 @@ namespace Game.Tests
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
 			NConnect connect = new NConnect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+			InitState before = Global.initState;
 			List<byte[]> received = new List<byte[]>();
 			connect.m_NetEvent += (src, e) => { lock (received) received.Add(e.Buffer); };
 			connect.StartConnect();
@@ -104,6 +105,7 @@ namespace Game.Tests
 			}
 			connect.CloseConnect();
 			listener.Stop();
+			Global.initState = before;
 		}
 	}
 }
