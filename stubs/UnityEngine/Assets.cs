@@ -128,6 +128,15 @@ namespace UnityEngine
 			return null;
 		}
 		public bool Contains(string name) { return Find(name) != null; }
+		static Type KindOf(string file)
+		{
+			switch (Path.GetExtension(file).ToLowerInvariant())
+			{
+				case ".png": case ".jpg": case ".tga": return typeof(Texture2D);
+				case ".mp3": case ".ogg": case ".wav": return typeof(AudioClip);
+				default: return typeof(TextAsset);
+			}
+		}
 		public Object Load(string name) { return Load(name, typeof(Object)); }
 		public T Load<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
 		public Object Load(string name, Type type)
@@ -138,6 +147,7 @@ namespace UnityEngine
 			bool plain = type != typeof(Object) && type != typeof(GameObject) && type != typeof(TextAsset) && !component;
 			if (file == null) return plain ? Placeholder.Blank(type, Path.GetFileName(name)) : null;
 			bool view = file.EndsWith(".prefab", StringComparison.OrdinalIgnoreCase);
+			if (!view && type == typeof(Object)) type = KindOf(file);
 			string key = file + "|" + (view ? "view" : type.FullName);
 			Object o;
 			if (!loaded.TryGetValue(key, out o))
@@ -145,8 +155,8 @@ namespace UnityEngine
 				string assetName = Path.GetFileNameWithoutExtension(file);
 				byte[] data = files[file]();
 				if (view) o = Placeholder.View(assetName, Encoding.UTF8.GetString(data));
-				else if (plain) { o = Placeholder.Blank(type, assetName); if (o is Texture2D) ((Texture2D)o).LoadImage(data); }
-				else o = new TextAsset { name = assetName, data = data };
+				else if (type == typeof(TextAsset)) o = new TextAsset { name = assetName, data = data };
+				else if (!component && type != typeof(GameObject)) { o = Placeholder.Blank(type, assetName); if (o is Texture2D) ((Texture2D)o).LoadImage(data); }
 				loaded[key] = o;
 			}
 			if (view && component) return ((GameObject)o).GetComponent(type);
@@ -159,7 +169,9 @@ namespace UnityEngine
 			foreach (string f in new List<string>(files.Keys))
 				if (f.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) && f.IndexOf('/', prefix.Length) < 0)
 				{
-					Object o = Load(f, type);
+					Object o = Load(f, typeof(Object));
+					if (o is GameObject && typeof(Component).IsAssignableFrom(type))
+						o = Array.Find(((GameObject)o).GetComponents<Component>(), c => type.IsInstanceOfType(c));
 					if (o != null && type.IsInstanceOfType(o)) l.Add(o);
 				}
 			return l.ToArray();
