@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using Game2D;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -17,6 +19,21 @@ namespace Game.Tests
 			OZEventManager.Instance.notify((int)OZEvent.CLOTH, "vo");
 			OZEventManager.Instance.unregister((int)OZEvent.CLOTH);
 			Assert.Equal(new[] { 104, -104 }, heard);
+		}
+
+		[Fact]
+		public void FightFontGivenBeforeStartIsDrawnWhenItStarts()
+		{
+			// BattlePanel.ShowBloodFont adds the item and sets its data in one go, before Start runs.
+			UIManager.Instance.uiCamera = new GameObject("UICamera").AddComponent<Camera>();
+			var go = new GameObject("FightFont");
+			var label = go.AddComponent<UILabel>();
+			var item = go.AddComponent<FightFontItem>();
+			item.data = new FightFontVo { damage = 120.7f, damagetype = FightDamageType.FDT_Cure };
+			Assert.NotEqual("120", label.text);
+			Engine.Frame(0.02f);
+			Assert.Equal("120", label.text);
+			Assert.Equal(Color.green, label.color);
 		}
 	}
 }
