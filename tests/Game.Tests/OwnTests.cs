@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Game2D;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,21 @@ namespace Game.Tests
 			Engine.Frame(0.02f);
 			Assert.Equal("120", label.text);
 			Assert.Equal(Color.green, label.color);
+		}
+
+		[Fact]
+		public void PartnerRosterLeadsWithMainRoleThenFormationThenNewPartners()
+		{
+			var roster = new PartnerList();
+			var groups = new[] { PartnerGroup.PTG_No, PartnerGroup.PTG_New, PartnerGroup.PTG_InFormation, PartnerGroup.PTG_MainRole };
+			for (int i = 0; i < groups.Length; i++)
+			{
+				roster.AddPartner(new PartnerData { m_ID = i + 1, m_PGroup = groups[i] });
+			}
+			roster.LevelAscSort();
+			Assert.Equal(new[] { 4, 3, 2, 1 }, roster.getPartnerData().Select(p => p.m_ID));
+			// The id-to-row map the partner screen centres by follows the new order.
+			Assert.Equal(1, GameClient.instance.m_RoleIdx[3]);
 		}
 	}
 }
