@@ -61,7 +61,7 @@ public class LuaScriptMgr
 
 	public T CallFunction<T>(string name, params object[] args)
 	{
-		object[] results = Call(lua.GetFunction(name), args);
+		object[] results = Call(lua[name] as NLua.LuaFunction, args);
 		return results != null && results.Length > 0 ? Convert<T>(results[0]) : default(T);
 	}
 
