@@ -18,9 +18,10 @@ namespace UnityEngine
 
 		/// <summary>Set by Application.Quit: the host stops running frames.</summary>
 		public static bool quit;
-		/// <summary>Called by Application.LoadLevel with the level's name, for the host to build that scene.</summary>
+		/// <summary>Called at the end of the frame in which Application.LoadLevel named a level: the host builds it.</summary>
 		public static Action<string> onLoadLevel;
 		internal static System.Threading.Thread mainThread;
+		internal static string pendingLevel;
 
 		/// <summary>Runs frames of 1/targetFrameRate seconds at real pace for the given time; false once quit.</summary>
 		public static bool Run(float seconds)
@@ -43,8 +44,8 @@ namespace UnityEngine
 			Time.Advance(deltaTime);
 			MonoBehaviour[] list = behaviours.ToArray();
 			foreach (MonoBehaviour b in list)
-				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null, false); }
-			Each(list, "FixedUpdate");
+				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
+			if (Time.deltaTime > 0f) Each(list, "FixedUpdate");
 			Resume(0);
 			Each(list, "Update");
 			Resume(1);
@@ -52,18 +53,24 @@ namespace UnityEngine
 			{
 				if (!invokes.Contains(i) || Time.time < i.due) continue;
 				if (i.owner.destroyed || i.rate <= 0f) invokes.Remove(i); else i.due += i.rate;
-				if (!i.owner.destroyed) Call(i.owner, i.method, null, false);
+				if (!i.owner.destroyed) Call(i.owner, i.method, null);
 			}
 			Each(list, "LateUpdate");
 			Resume(2);
 			foreach (var d in destroys.ToArray())
 				if (d.Key <= Time.time) { destroys.Remove(d); DestroyNow(d.Value); }
+			if (pendingLevel != null)
+			{
+				Application.loadedLevelName = pendingLevel;
+				pendingLevel = null;
+				if (onLoadLevel != null) onLoadLevel(Application.loadedLevelName);
+			}
 			Input.EndFrame();
 		}
 
 		static void Each(MonoBehaviour[] list, string method)
 		{
-			foreach (MonoBehaviour b in list) if (b.started && b.isActiveAndEnabled) Call(b, method, null, false);
+			foreach (MonoBehaviour b in list) if (b.started && b.isActiveAndEnabled) Call(b, method, null);
 		}
 
 		// ---- messages by reflection, private ones too, as Unity finds them
@@ -91,7 +98,7 @@ namespace UnityEngine
 			return m.Invoke(b, m.GetParameters().Length == 0 ? null : new object[] { arg });
 		}
 		/// <summary>Calls a message if the behaviour has it; an IEnumerator result runs as a coroutine.</summary>
-		internal static bool Call(MonoBehaviour b, string name, object arg, bool message)
+		internal static bool Call(MonoBehaviour b, string name, object arg)
 		{
 			if (b == null || Methods(b.GetType(), name).Length == 0) return false;
 			try
@@ -170,13 +177,20 @@ namespace UnityEngine
 		}
 		static void Activated(MonoBehaviour b)
 		{
-			if (!b.awoken) { b.awoken = true; Call(b, "Awake", null, false); }
-			if (b.enabled && !b.destroyed && b.gameObject.live) Call(b, "OnEnable", null, false);
+			if (!b.awoken) { b.awoken = true; Call(b, "Awake", null); }
+			if (b.enabled && !b.destroyed && b.gameObject.live) Enabled(b, true);
 		}
 		static void Deactivated(MonoBehaviour b)
 		{
-			if (b.enabled && b.awoken) Call(b, "OnDisable", null, false);
+			Enabled(b, false);
 			coroutines.ForEach(c => { if (c.owner == b) c.done = true; });
+		}
+		/// <summary>OnEnable and OnDisable, each once per change.</summary>
+		internal static void Enabled(Behaviour b, bool on)
+		{
+			if (b.onEnableCalled == on || !(b is MonoBehaviour)) return;
+			b.onEnableCalled = on;
+			Call((MonoBehaviour)b, on ? "OnEnable" : "OnDisable", null);
 		}
 		static void Walk(Transform t, Action<GameObject> f) { f(t.gameObject); foreach (Transform c in t.children.ToArray()) Walk(c, f); }
 		/// <summary>Makes a change to a tree and then tells the behaviours whose object came alive or went out.</summary>
@@ -244,7 +258,7 @@ namespace UnityEngine
 			if (b != null)
 			{
 				if (b.gameObject.live) Deactivated(b);
-				if (b.awoken) Call(b, "OnDestroy", null, false);
+				if (b.awoken) Call(b, "OnDestroy", null);
 				behaviours.Remove(b);
 				invokes.RemoveAll(i => i.owner == b);
 			}
@@ -383,11 +397,12 @@ namespace UnityEngine
 				found = a.GetType(name, false);
 				if (found == null)
 					try { found = Array.Find(a.GetTypes(), t => t.Name == name && typeof(Component).IsAssignableFrom(t)); }
-					catch (ReflectionTypeLoadException) { }
+					catch (Exception) { }
 				if (found != null) break;
 			}
 			if (found == null) Debug.LogWarning("No component type named " + name);
-			return types[name] = found;
+			else types[name] = found;
+			return found;
 		}
 		internal static string PathOf(Transform t) { return t.m_parent == null ? "/" + t.gameObject.name : PathOf(t.m_parent) + "/" + t.gameObject.name; }
 	}
