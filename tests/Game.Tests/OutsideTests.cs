@@ -41,5 +41,32 @@ namespace Game.Tests
             Assert.Same(agent, mgr.lua["AgentPage.owner"]);
             UnityEngine.Object.DestroyImmediate(agent.gameObject);
         }
+
+        [Fact]
+        public void AnActorsBeatenAnimationEndsAndTheActorGoesBackToIdle()
+        {
+            string skeleton = "{'name':'hero','frameRate':10,'armature':[{'name':'hero','bone':[{'name':'root'}],'skin':[{'slot':[{'name':'Body','parent':'root','display':[{'name':'body'}]}]}],"
+                + "'animation':[{'name':'Idle','duration':10},{'name':'Beaten','duration':5}]}]}";
+            var factory = new DragonBones.Factorys.UnityFactory();
+            factory.AddSkeletonData(DragonBones.Objects.ObjectDataParser.ParseSkeletonData((Dictionary<string, object>)Json.Deserialize(new System.IO.StringReader(skeleton.Replace('\'', '"')))), null);
+            factory.AddTextureAtlas(new DragonBones.Textures.TextureAtlas(new Texture(), new DragonBones.Objects.AtlasData { Name = "hero" }), null);
+            var go = new GameObject("hero");
+            var parts = go.AddComponent<Game2D.ActorBehaviour>();
+            parts.clothes = new GameObject("clothes");
+            parts.dummy = new GameObject("dummy");
+            var hero = go.AddComponent<Game2D.Actor>();
+            hero.actor = new Game2D.ActorVo { roleType = rpc.ERoleType.ERT_Monster, bAddBoxCollider = false };
+            Engine.Frame(0.05f);
+            hero.SetArmature(factory.BuildArmature("hero", null, "hero", null, null));
+
+            hero.Play("Beaten", 1, -1);
+            for (int i = 0; i < 4; i++) DragonBones.Animation.WorldClock.Clock.AdvanceTime(0.1f);
+            Assert.Equal("Beaten", hero.action);
+            DragonBones.Animation.WorldClock.Clock.AdvanceTime(0.1f);
+
+            Assert.Equal("Idle", hero.action);
+            Assert.True(hero.IsPlaying);
+            UnityEngine.Object.DestroyImmediate(go);
+        }
     }
 }
