@@ -13,7 +13,7 @@ public static class Json
 		}
 	}
 
-	public static object ToObject(JsonElement e)
+	static object ToObject(JsonElement e)
 	{
 		switch (e.ValueKind)
 		{

@@ -1,7 +1,6 @@
 // Stand-in for uLua's LuaInterface.LuaTable, LuaFunction and LuaDLL: handles on NLua's tables and functions, and the Lua stack calls the wrappers make.
 using System;
 using System.Collections.Generic;
-using NLua;
 
 namespace LuaInterface
 {

@@ -297,8 +297,7 @@ public static class Debugger
 	}
 }
 
-/// <summary>A Lua string kept as raw bytes.</summary>
+/// <summary>A Lua string kept as raw bytes; the game only declares a field of this type.</summary>
 public class LuaStringBuffer
 {
-	public byte[] buffer;
 }
