@@ -26,6 +26,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LuaScriptBehaviourRunsTheShippedPreloadThenForbidsNewGlobals()
+        {
+            var lua = new GameObject("lua").AddComponent<LuaScriptBehaviour>();
+            lua.StartCoroutine(lua.startLoadLuaFile(true));
+            for (int i = 0; i < 10 && !lua.finished; i++) Engine.Frame(0.05f);
+
+            Assert.True(lua.finished);
+            Assert.Throws<NLua.Exceptions.LuaScriptException>(() => LuaScriptMgr.Instance.DoString("undeclared = 1", "late.lua"));
+            UnityEngine.Object.DestroyImmediate(lua.gameObject);
+        }
+
+        [Fact]
+        public void ScriptsCallUtilThroughUtilWrap()
+        {
+            var results = LuaScriptMgr.Instance.DoString("return Util.isNumber('12'), Util.isNumber('x'), #Util.Split('a,b,c', ',')", "util.lua");
+
+            Assert.Equal(new object[] { true, false, 3L }, results);
+        }
+
+        [Fact]
         public void LuaAgentHandsItsPartsToTheScriptTablesInitThenAwake()
         {
             var mgr = LuaScriptMgr.Instance;
