@@ -1,6 +1,7 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
-using System.Net.Sockets;
+using System.Threading;
 using CydaVik;
 using Xunit;
 
@@ -33,16 +34,20 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The client's side: frames as CydaVik.NConnect cuts them (2-byte little-endian length, then the message),
-		/// requests packed as UnityNetWork.SendRPC does, replies read as Protocol.ReceiveProtocol does.
+		/// The client's connection (NConnect); requests packed as UnityNetWork.SendRPC does, replies read as
+		/// Protocol.ReceiveProtocol does.
 		/// </summary>
 		class Client
 		{
-			NetworkStream stream;
+			NConnect connect;
+			BlockingCollection<byte[]> received = new BlockingCollection<byte[]>();
 
 			public Client(int port)
 			{
-				stream = new TcpClient("127.0.0.1", port).GetStream();
+				connect = new NConnect("127.0.0.1", port);
+				connect.m_NetEvent += (src, e) => received.Add(e.Buffer);
+				connect.StartConnect();
+				Assert.True(SpinWait.SpinUntil(() => connect.CurNetState == eNetState.net_working, 5000));
 			}
 
 			public void Send<T>(T message)
@@ -53,9 +58,7 @@ namespace Game.Tests
 				ProtoBuf.Serializer.Serialize(request, new payrpc.Request { method = message.ToString(), serialized_request = inner.ToArray() });
 				NetData data = NetData.NewNetData(C2SProtocol.C2S_ProtoBufMsg);
 				data.PutBytes(request.ToArray());
-				byte[] frame = data.Pack().GetAvailableData();
-				stream.Write(BitConverter.GetBytes((ushort)frame.Length));
-				stream.Write(frame);
+				connect.SendToServer(data.Pack().GetAvailableData());
 			}
 
 			public T Receive<T>()
@@ -77,10 +80,8 @@ namespace Game.Tests
 
 			byte[] Next(S2CProtocol id)
 			{
-				var length = new byte[2];
-				stream.ReadExactly(length);
-				var data = new byte[BitConverter.ToUInt16(length)];
-				stream.ReadExactly(data);
+				byte[] data;
+				Assert.True(received.TryTake(out data, 5000));
 				Assert.Equal(id, (S2CProtocol)BitConverter.ToInt16(data, 0));
 				return data;
 			}
