@@ -14,7 +14,6 @@ public static class Program
 	public static void Main()
 	{
 		Console.OutputEncoding = Encoding.UTF8;
-		Engine.onLoadLevel = LoadLevel;
 		BuildScene();
 		Thread reader = new Thread(() =>
 		{
@@ -45,8 +44,20 @@ public static class Program
 		waiting.SetActive(false);
 		uiRoot.SetActive(true);
 
+		GameObject bgm = new GameObject("BGM Player");
+		bgm.AddComponent<AudioSource>();
+		GameObject scene = Inactive("Scene");
+		scene.AddComponent<Game2D.Scene>();
+		GameObject sceneCamera = Child(scene, "SceneCamera");
+		sceneCamera.tag = "MainCamera";
+		sceneCamera.AddComponent<Camera>();
+		sceneCamera.AddComponent<Game2D.View>();
+		scene.SetActive(true);
+
 		GameObject init = Inactive("InitGame");
 		init.AddComponent<LuaScriptBehaviour>();
+		init.AddComponent<UpdateGame>();
+		init.AddComponent<SkeletonManager>();
 		InitGame game = init.AddComponent<InitGame>();
 		game.mUIRLT = ResourceLoadType.RLT_Resources;	// the UI comes from Resources/, no asset bundles are shipped
 		game.isAllPackage = true;
@@ -54,19 +65,6 @@ public static class Program
 		game.touchEffectCamera = uiCamera;
 		game.internetWaitingPanel = waiting;
 		init.SetActive(true);
-	}
-
-	/// <summary>The level "Scene" that InitGame loads: the map's scene with its camera, and the music player.</summary>
-	static void LoadLevel(string name)
-	{
-		GameObject bgm = new GameObject("BGM Player");
-		bgm.AddComponent<AudioSource>();
-		GameObject scene = Inactive("Scene");
-		scene.AddComponent<Game2D.Scene>();
-		GameObject sceneCamera = Child(scene, "SceneCamera");
-		sceneCamera.AddComponent<Camera>();
-		sceneCamera.AddComponent<Game2D.View>();
-		scene.SetActive(true);
 	}
 
 	static GameObject Inactive(string name)
@@ -143,24 +141,26 @@ public static class Program
 		for (int i = 0; i < anchor.childCount; i++)
 		{
 			Transform panel = anchor.GetChild(i);
-			if (!panel.gameObject.activeInHierarchy || panel.GetComponent<ViewPanel>() == null)
-				continue;
-			Console.WriteLine("[" + panel.name + "]");
-			Print(panel, panel.name);
+			if (panel.gameObject.activeInHierarchy && Array.Exists(panel.GetComponents<Component>(), c => c is ViewPanel))
+			{
+				Console.WriteLine("[" + panel.name + "]");
+				Print(panel, panel.name);
+			}
 		}
 	}
 
+	/// <summary>The text an object shows; its components are only looked at, as asking a placeholder for one adds it.</summary>
 	static void Print(Transform t, string path)
 	{
-		UIInput input = t.GetComponent<UIInput>();
-		UIToggle toggle = t.GetComponent<UIToggle>();
-		UILabel label = t.GetComponent<UILabel>();
-		if (input != null)
-			Console.WriteLine("  " + path + " = [" + input.value + "]");
-		else if (toggle != null)
-			Console.WriteLine("  " + path + " = " + (toggle.value ? "[x]" : "[ ]"));
-		else if (label != null && !string.IsNullOrEmpty(label.text))
-			Console.WriteLine("  " + path + ": " + label.text);
+		foreach (Component c in t.GetComponents<Component>())
+		{
+			if (c is UIInput)
+				Console.WriteLine("  " + path + " = [" + ((UIInput)c).value + "]");
+			else if (c is UIToggle)
+				Console.WriteLine("  " + path + " = " + (((UIToggle)c).value ? "[x]" : "[ ]"));
+			else if (c is UILabel && !string.IsNullOrEmpty(((UILabel)c).text))
+				Console.WriteLine("  " + path + ": " + ((UILabel)c).text);
+		}
 		for (int i = 0; i < t.childCount; i++)
 		{
 			Transform child = t.GetChild(i);

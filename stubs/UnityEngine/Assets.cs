@@ -187,7 +187,8 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components; "Type.field = N" for the length of an array or list field.
+	/// "child/path: Type Type" for a child's components; "Type.field = N" for the length of an array or list field
+	/// (or "Type.field = a b c" for its elements' names).
 	/// </summary>
 	static class Placeholder
 	{
@@ -220,9 +221,11 @@ namespace UnityEngine
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
-					int n = int.Parse(line.Substring(eq + 1).Trim());
+					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
+					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++) { object v = Engine.Blank(root, et, tf[1] + i); if (list) a.Add(v); else a[i] = v; }
+					for (int i = 0; i < n; i++) { object v = Engine.Blank(root, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
 					f.SetValue(c, a);
 				}
 				else Add(root, line);

@@ -377,6 +377,7 @@ namespace UnityEngine
 		{
 			if (t == typeof(string)) return "";
 			if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
+			if (t.IsValueType) return Activator.CreateInstance(t);
 			if (t.IsGenericType || (t.IsClass && !typeof(Object).IsAssignableFrom(t)))
 				try { return Activator.CreateInstance(t, true); } catch (MissingMethodException) { return null; }
 			if (!typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject)) return t.IsAbstract ? null : Placeholder.Blank(t, name);
