@@ -49,5 +49,50 @@ namespace Game.Tests
             Assert.Equal(-1, file.GetInteger(1, 2, -1));
             Assert.Equal(string.Empty, file.GetString(2, 0, string.Empty));
         }
+
+        [Fact]
+        public void BagKeepsCellsAndCountsStacksByTemplate()
+        {
+            var bag = new BagManager();
+            bag.CellCount = 3;
+            bag.AddItem(new ItemBase { m_GlobalId = 10, m_Id = 500, m_OverlayNumber = 2 });
+            bag.AddItem(new ItemBase { m_GlobalId = 11, m_Id = 600, m_OverlayNumber = 1 });
+            bag.AddItem(new ItemBase { m_GlobalId = 12, m_Id = 500, m_OverlayNumber = 5 });
+            // The server resends a stack under its global id when its count changes: same cell.
+            bag.AddItem(new ItemBase { m_GlobalId = 10, m_Id = 500, m_OverlayNumber = 4 });
+
+            Assert.Equal(new List<int> { 10, 11, 12 }, bag.SortItemList);
+            Assert.Equal(9, bag.GetItemCountByTemplateId(500));
+            Assert.True(bag.IsFull());
+            Assert.True(bag.checkBagLimit(1));
+            Assert.Equal(10, bag.GetSideItem(12).m_GlobalId);
+            Assert.Equal(12, bag.GetSideItem(10, true).m_GlobalId);
+
+            bag.RemoveItem(11, false);
+            Assert.False(bag.checkBagLimit(1));
+            Assert.Null(bag.GetItem(11));
+            bag.ChangeSortType(BagManager.eSortType.ID_Desending);
+            Assert.Equal(new List<int> { 10, 12 }, bag.SortItemList);
+        }
+
+        [Fact]
+        public void ChatKeepsTheLatestMessagesOfEachChannel()
+        {
+            GlobalSetting.Instance.ChatMsgMaxCount = 2;
+            var chat = new ChatMsgManager();
+            for (int i = 0; i < 3; i++)
+                chat.AddChatMsg(new rpc.S2C_SendChat { ct = rpc.ChannelType.CH_World, msg = "w" + i });
+            chat.AddChatMsg(new rpc.S2C_SendChat { ct = rpc.ChannelType.CH_Team, msg = "t" });
+
+            Assert.Equal(new[] { "w1", "w2" }, chat.GetChatMsg(rpc.ChannelType.CH_World).ConvertAll(m => m.msg).ToArray());
+            Assert.Single(chat.GetChatMsg(rpc.ChannelType.CH_Team));
+            Assert.Equal("t", chat.chatmessage.msg);
+            // Sending is closed after a send until the timer opened then has run.
+            GlobalSetting.Instance.ChatMsgSendInterval = 0;
+            chat.canSendMessage = false;
+            Assert.False(chat.canSendMessage);
+            chat.OpenTimer();
+            Assert.True(chat.canSendMessage);
+        }
     }
 }
