@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using QtUtilities;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -9,8 +8,8 @@ namespace Game.Tests
     {
         static string Table(string path)
         {
-            // The built-in resource path GlobalConfigTable.loadConfig takes.
-            return ((TextAsset)Resources.Load(path)).text;
+            // With no downloaded copy, GlobalConfigTable falls back to the built-in resource.
+            return GlobalConfigTable.Instance.loadConfig(path);
         }
 
         [Fact]
@@ -35,6 +34,14 @@ namespace Game.Tests
             Assert.Equal(rpc.ERoleJob.ERJ_Assault, RoleCache.instance.GetRoleData(2).job);
             Assert.Equal("icon_role_2", RoleCache.instance.GetRoleIcon(2));
             Assert.Null(RoleCache.instance.GetRoleIcon(-1));
+        }
+
+        [Fact]
+        public void ShippedGlobalConfReadsThroughTheIniFile()
+        {
+            Assert.Equal(100, GlobalConfig.Instance.maxPetNum);
+            Assert.Equal("{1}{0}", GlobalConfig.Instance.RoleNameFormat);
+            Assert.Contains(10101, GlobalConfig.Instance.NormalMysteriousDungeonIDs);
         }
 
         [Fact]
