@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Linq;
+using Game2D;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -17,6 +20,36 @@ namespace Game.Tests
 			OZEventManager.Instance.notify((int)OZEvent.CLOTH, "vo");
 			OZEventManager.Instance.unregister((int)OZEvent.CLOTH);
 			Assert.Equal(new[] { 104, -104 }, heard);
+		}
+
+		[Fact]
+		public void FightFontGivenBeforeStartIsDrawnWhenItStarts()
+		{
+			// BattlePanel.ShowBloodFont adds the item and sets its data in one go, before Start runs.
+			UIManager.Instance.uiCamera = new GameObject("UICamera").AddComponent<Camera>();
+			var go = new GameObject("FightFont");
+			var label = go.AddComponent<UILabel>();
+			var item = go.AddComponent<FightFontItem>();
+			item.data = new FightFontVo { damage = 120.7f, damagetype = FightDamageType.FDT_Cure };
+			Assert.NotEqual("120", label.text);
+			Engine.Frame(0.02f);
+			Assert.Equal("120", label.text);
+			Assert.Equal(Color.green, label.color);
+		}
+
+		[Fact]
+		public void PartnerRosterLeadsWithMainRoleThenFormationThenNewPartners()
+		{
+			var roster = new PartnerList();
+			var groups = new[] { PartnerGroup.PTG_No, PartnerGroup.PTG_New, PartnerGroup.PTG_InFormation, PartnerGroup.PTG_MainRole };
+			for (int i = 0; i < groups.Length; i++)
+			{
+				roster.AddPartner(new PartnerData { m_ID = i + 1, m_PGroup = groups[i] });
+			}
+			roster.LevelAscSort();
+			Assert.Equal(new[] { 4, 3, 2, 1 }, roster.getPartnerData().Select(p => p.m_ID));
+			// The id-to-row map the partner screen centres by follows the new order.
+			Assert.Equal(1, GameClient.instance.m_RoleIdx[3]);
 		}
 	}
 }
