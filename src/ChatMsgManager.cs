@@ -120,7 +120,8 @@ public class ChatMsgManager
 
 	/// <summary>
 	/// A chat message from the server: stored, and shown at once when the chat panel is on its
-	/// channel, otherwise flagged as new.
+	/// channel (our own message coming back clears the input); otherwise flagged as new, per
+	/// channel for private, team and society chat.
 	/// </summary>
 	public void OnSendChat(object o)
 	{
@@ -128,9 +129,25 @@ public class ChatMsgManager
 		AddChatMsg(msg);
 		ChatPanel panel = UIManager.Instance.GetPanel(ePanelType.ChatPanel) as ChatPanel;
 		if (panel != null && UIManager.Instance.GetPanelActive(ePanelType.ChatPanel) && msg.ct == curChannelType)
+		{
 			panel.PushChatMsg(msg);
-		else
-			newIcon = true;
+			if (msg.guid == Account.instance.mAccountGUID)
+				panel.IsSendSuccess = true;
+			return;
+		}
+		newIcon = true;
+		if (msg.ct == ChannelType.CH_PM)
+			ChatPanel.SHOW_NEWPM = true;
+		else if (msg.ct == ChannelType.CH_Team)
+			ChatPanel.SHOW_NEWTEAM = true;
+		else if (msg.ct == ChannelType.CH_Tong)
+			ChatPanel.SHOW_NEWTONG = true;
+		if (panel != null)
+		{
+			panel.NewPMIcon = ChatPanel.SHOW_NEWPM;
+			panel.NewTeamIcon = ChatPanel.SHOW_NEWTEAM;
+			panel.NewTongIcon = ChatPanel.SHOW_NEWTONG;
+		}
 	}
 
 	/// <summary>
