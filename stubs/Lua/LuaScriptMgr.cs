@@ -61,7 +61,7 @@ public class LuaScriptMgr
 
 	public T CallFunction<T>(string name, params object[] args)
 	{
-		object[] results = Call(lua.GetFunction(name), args);
+		object[] results = Call(lua[name] as NLua.LuaFunction, args);
 		return results != null && results.Length > 0 ? Convert<T>(results[0]) : default(T);
 	}
 
@@ -297,8 +297,7 @@ public static class Debugger
 	}
 }
 
-/// <summary>A Lua string kept as raw bytes.</summary>
+/// <summary>A Lua string kept as raw bytes; the game only declares a field of this type.</summary>
 public class LuaStringBuffer
 {
-	public byte[] buffer;
 }
