@@ -77,11 +77,13 @@ namespace Game.Tests
 			InitState before = Global.initState;
 			List<byte[]> received = new List<byte[]>();
 			connect.m_NetEvent += (src, e) => { lock (received) received.Add(e.Buffer); };
+			Global.initState = InitState.Init_ConnectGameServer;
 			connect.StartConnect();
 			using (Socket server = listener.AcceptSocket())
 			{
 				SpinWait.SpinUntil(() => Global.initState == InitState.Init_ConnectGameServerSuccess, 5000);
 				Assert.Equal(eNetState.net_working, connect.CurNetState);
+				Assert.Equal(InitState.Init_ConnectGameServerSuccess, Global.initState);
 
 				connect.SendToServer(new byte[] { 1, 0, 9, 8, 7 });
 				byte[] got = new byte[7];
