@@ -61,7 +61,6 @@ public static class Program
 		InitGame game = init.AddComponent<InitGame>();
 		game.mUIRLT = ResourceLoadType.RLT_Resources;	// the UI comes from Resources/, no asset bundles are shipped
 		game.isAllPackage = true;
-		game.ShowOP = false;							// the opening film is art only
 		game.touchEffectCamera = uiCamera;
 		game.internetWaitingPanel = waiting;
 		init.SetActive(true);
