@@ -360,7 +360,7 @@ namespace UnityEngine
 			parent.children.Add(go.transform);
 			return go.transform;
 		}
-		/// <summary>Fills the null serialized fields of a placeholder's component: blank children named after the field.</summary>
+		/// <summary>Fills the null serialized fields (and array elements) of a placeholder's component: blank children named after the field.</summary>
 		static void Fill(Component c)
 		{
 			GameObject go = c.gameObject;
@@ -369,6 +369,10 @@ namespace UnityEngine
 			{
 				if (f.DeclaringType.Assembly == engine) continue;
 				object v = f.GetValue(c);
+				Array a = v as Array;
+				if (a != null && !a.GetType().GetElementType().IsValueType)
+					for (int i = 0; i < a.Length; i++)
+						if (a.GetValue(i) == null) a.SetValue(Blank(go, a.GetType().GetElementType(), f.Name + i), i);
 				if (v is Object ? (Object)v : v != null) continue;
 				f.SetValue(c, Blank(go, f.FieldType, f.Name));
 			}
