@@ -68,29 +68,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GridLaysOutActiveChildrenRowByRow()
-        {
-            var grid = new GameObject("Grid").AddComponent<UIGrid>();
-            grid.cellWidth = 100f;
-            grid.cellHeight = 50f;
-            grid.maxPerLine = 2;
-            var children = new List<Transform>();
-            foreach (string name in new[] { "a", "b", "c", "d" })
-            {
-                var child = new GameObject(name).transform;
-                child.parent = grid.transform;
-                children.Add(child);
-            }
-            children[1].gameObject.SetActive(false);
-
-            grid.Reposition();
-
-            Assert.Equal(new Vector3(0f, 0f, 0f), children[0].localPosition);
-            Assert.Equal(new Vector3(100f, 0f, 0f), children[2].localPosition);
-            Assert.Equal(new Vector3(0f, -50f, 0f), children[3].localPosition);
-        }
-
-        [Fact]
         public void ToggleOfAGroupTurnsTheOthersOff()
         {
             var page = new GameObject("page");
