@@ -3,15 +3,17 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	Callback mCallback;
-	MonoBehaviour mTarget;
-	string mMethodName;
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 	public bool oneShot = false;
 
+	public EventDelegate () { }
 	public EventDelegate (Callback call) { mCallback = call; }
 
 	/// <summary>The parameterless method methodName of target, as a prefab's inspector sets it.</summary>

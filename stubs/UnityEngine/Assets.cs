@@ -199,7 +199,8 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components; "Type.field = N" for the length of an array or list field
+	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
+	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
 	/// (or "Type.field = a b c" for its elements' names).
 	/// </summary>
 	static class Placeholder
@@ -222,7 +223,15 @@ namespace UnityEngine
 				if (colon > 0)
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
-					foreach (string t in line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries))
+					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+					if (words.Length == 2 && words[0] == "onClick")
+					{
+						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the root's component
+						Component button = Add(child, "UIButton"), target = Add(root, words[1].Split('.')[0]);
+						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
+						continue;
+					}
+					foreach (string t in words)
 						Add(child, t);
 				}
 				else if (eq > 0)
