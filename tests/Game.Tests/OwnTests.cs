@@ -15,6 +15,7 @@ namespace Game.Tests
 			var heard = new List<int>();
 			OZEventManager.EventHandler handler = (id, args) => heard.Add(id);
 			OZEventManager.EventHandler actor = (id, args) => heard.Add(-id);
+			OZEventManager.Instance.unregister((int)OZEvent.CLOTH);	// listeners an earlier test's actors left
 			OZEventManager.Instance.register(eOZEventNotifyId.CHANGE_CLOTHES, handler);
 			OZEventManager.Instance.register(OZGameEventId.OZGameEvent_ChangeClothes, actor);
 			OZEventManager.Instance.notify((int)OZEvent.CLOTH, "vo");
