@@ -44,9 +44,8 @@ public class OZEventManager
             return;
         }
 
-        // Handlers must not register or unregister on this id during notify, because changing a
-        // Dictionary while enumerating it throws InvalidOperationException.
-        foreach (var pair in _Events[id])
+        // A copy is walked: handlers register and unregister on this id while it runs (UIRole.ShowVip).
+        foreach (var pair in new List<KeyValuePair<EventHandler, object[]>>(_Events[id]))
         {
             // For example, a handler registered with (a, b) and notified with (c) receives (a, b,
             // c).

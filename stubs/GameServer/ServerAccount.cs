@@ -5,12 +5,38 @@ using rpc;
 
 namespace GameServer
 {
-	public class ServerRole
+	/// <summary>
+	/// A player's role and what it owns; each area keeps its own state in a part of this partial class.
+	/// </summary>
+	public partial class ServerRole
 	{
 		public long guid;
 		public string name;
 		public ERoleJob job;
 		public int level = 1;
+		public int exp;
+		/// <summary>
+		/// Money of each kind (CurrencyType), as AccountInfo and the MAT_Currency updates carry it.
+		/// </summary>
+		public Dictionary<CurrencyType, int> money = new Dictionary<CurrencyType, int>();
+		/// <summary>
+		/// The items in every room (bag, depot, equipment, debris), each with its global id.
+		/// </summary>
+		public List<rpc.ItemData> items = new List<rpc.ItemData>();
+		/// <summary>
+		/// The partners: roles of type ERT_Pet with their own index (the main role is index 0).
+		/// </summary>
+		public List<rpc.RoleInfo> partners = new List<rpc.RoleInfo>();
+		/// <summary>
+		/// The last global id given to an item or index to a partner.
+		/// </summary>
+		public int lastId;
+
+		public int Money(CurrencyType type)
+		{
+			int value;
+			return money.TryGetValue(type, out value) ? value : 0;
+		}
 
 		public LoginRetRoleInfo LoginInfo()
 		{
@@ -35,13 +61,14 @@ namespace GameServer
 			info.RoleType = ERoleType.ERT_MainRole;
 			info.RoleJob = job;
 			info.Level = level;
+			info.CurExp = exp;
 			info.Information = true;
 			info.c_info = new ClothingInfo();
 			return info;
 		}
 	}
 
-	public class ServerAccount
+	public partial class ServerAccount
 	{
 		/// <summary>
 		/// Role slots a new account has open; GameClient.OnLogin shows them out of at most 5.
@@ -175,6 +202,17 @@ namespace GameServer
 			info.Level = current.level;
 			info.BagNum = BagNum;
 			info.DepotNum = BagNum;
+			info.Money = current.Money(CurrencyType.CT_Gold);
+			info.GoldMoney = current.Money(CurrencyType.CT_Gem);
+			info.Vitality = current.Money(CurrencyType.CT_Vitality);
+			info.ChallengeTicket = current.Money(CurrencyType.CT_Challenge);
+			info.FriendShip = current.Money(CurrencyType.CT_Friendship);
+			info.HonorPoint = current.Money(CurrencyType.CT_HonorPoint);
+			info.SweepTicket = current.Money(CurrencyType.CT_SweepTicket);
+			info.SocietyScore = current.Money(CurrencyType.CT_SocietyScore);
+			info.SocietyMedal = current.Money(CurrencyType.CT_SocietyMedal);
+			info.StarChen = current.Money(CurrencyType.CT_StarChen);
+			info.StarDebris = current.Money(CurrencyType.CT_StarDebris);
 			info.VipInfo = new AccountVipInfo();
 			return info;
 		}
@@ -185,6 +223,7 @@ namespace GameServer
 			info.Index = index;
 			info.MainRoleName = current.name;
 			info.roleinfo.Add(current.Info());
+			info.roleinfo.AddRange(current.partners);
 			info.worldmapInfo = new WorldMapInfo();
 			info.worldmapInfo.chapter_main = new ChapterInfo();
 			info.worldmapInfo.chapter_main.chapter_id = FirstChapter;

@@ -374,7 +374,9 @@ namespace UnityEngine
 					for (int i = 0; i < a.Length; i++)
 						if (a.GetValue(i) == null) a.SetValue(Blank(go, a.GetType().GetElementType(), f.Name + i), i);
 				if (v is Object ? (Object)v : v != null) continue;
-				f.SetValue(c, Blank(go, f.FieldType, f.Name));
+				// a field of a component type that the object itself holds (an input on its own label) points at it
+				Component own = f.FieldType == typeof(Transform) ? null : Array.Find(go.GetComponents<Component>(), x => x != c && x.GetType() == f.FieldType);
+				f.SetValue(c, own ?? Blank(go, f.FieldType, f.Name));
 			}
 		}
 		internal static object Blank(GameObject go, Type t, string name)

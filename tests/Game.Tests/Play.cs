@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The host's scene with the server stand-in on free loopback ports, shared by the tests of every job (collection "Engine"),
+	/// and the typed input that brings a new role to the main screen.
+	/// </summary>
+	static class Play
+	{
+		public static string configuredServerList;
+		static int roles;
+
+		/// <summary>
+		/// The host's scene, built once, run until InitGame's ClientConfigInit has read Assets/StreamingAssets/ClientConfig.txt;
+		/// then the server list is taken from the server stand-in, started here on free loopback ports.
+		/// </summary>
+		public static void Scene()
+		{
+			if (InitGame.instance != null)
+				return;
+			var game = new GameServer.GameListener(0);
+			game.Start();
+			var free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int http = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			var web = new GameServer.WebFiles(http, game.port, Path.Combine(AppContext.BaseDirectory, "www"));
+			new Thread(web.Run) { IsBackground = true }.Start();
+			Program.BuildScene();
+			Until(() => InitGame.instance.ClientInitStated);
+			configuredServerList = CydaVik.UnityNetWork.instance.ServerListUrl;
+			CydaVik.UnityNetWork.instance.ServerListUrl = "http://127.0.0.1:" + http + "/serverlist.txt";
+		}
+
+		/// <summary>Frames at real pace (the network answers in real time) until done, at most 10 s.</summary>
+		public static void Until(Func<bool> done)
+		{
+			for (int i = 0; i < 300 && !done(); i++)
+				Engine.Run(1f / 30);
+			Assert.True(done());
+		}
+
+		public static GameObject Find(string path)
+		{
+			GameObject go = GameObject.Find(path);
+			Assert.NotNull(go);
+			return go;
+		}
+
+		public static void Click(string path) { UICamera.Click(Find(path)); }
+		public static void Type(string path, string text) { UICamera.Type(Find(path), text); }
+		public static string Text(string path) { return Find(path).GetComponent<UILabel>().text; }
+		public static bool Open(ePanelType panel) { return UIManager.Instance.GetPanelActive(panel); }
+		public static T Panel<T>(ePanelType panel) where T : ViewPanel { return Open(panel) ? (T)UIManager.Instance.GetPanel(panel) : null; }
+		/// <summary>Open, and started: its Start has hooked up the buttons.</summary>
+		public static bool LoginReady() { return Panel<LoginInternalPanel>(ePanelType.LoginInternalPanel)?.m_startEvent.onClick != null; }
+		public static bool RolesReady() { return Panel<CreateRolePanel>(ePanelType.CreateRolePanel)?.StartBtn.onClick != null; }
+
+		/// <summary>The login screen: at the start, or after the settings' log-out from wherever an earlier test left the game (from the role list, after entering).</summary>
+		public static void ToLogin()
+		{
+			Scene();
+			if (RolesReady() && Account.instance.mAllMainRolesInfo.Count > 0)
+			{
+				// the role list: enter with the selected role, whose settings log out
+				Click("CreateRolePanel(Clone)/StartBtn");
+				Until(() => Open(ePanelType.MainPanel));
+			}
+			if (!LoginReady() && Account.instance.mPlayer != null)
+			{
+				if (!Open(ePanelType.SettingPanel))
+					UIManager.Instance.ShowPanel(ePanelType.SettingPanel);
+				Until(() => GameObject.Find("SettingPanel(Clone)/LogOutBtn") != null);
+				Click("SettingPanel(Clone)/LogOutBtn");
+			}
+			Until(LoginReady);
+		}
+
+		/// <summary>
+		/// Logs out of whatever is open (the settings' log-out) and logs in with the account name as the switch-account
+		/// field sets it; a new name is a new account, whose new role (named name and a number) enters the main screen.
+		/// </summary>
+		public static void NewRole(string account)
+		{
+			ToLogin();
+			if (Global.curServerItem == null)
+			{
+				Click("LoginInternalPanel(Clone)/ServerLabel");
+				Until(() => GameObject.Find("SelectServerPanel(Clone)/ServerButtons0(Clone)") != null);
+				Click("SelectServerPanel(Clone)/ServerButtons0(Clone)");
+			}
+			ConfigManager.Instance.Username = account + "_" + Environment.ProcessId + "_" + ++roles;
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(RolesReady);
+			Type("CreateRolePanel(Clone)/m_nameinput", account + roles);
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => Panel<CreateRolePanel>(ePanelType.CreateRolePanel).m_mainCreateState == CreateRoleState.CRS_StartGame);
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer != null);
+		}
+
+		/// <summary>A GM command typed into the GM panel (opened from the main screen when closed); waits for the server's answer line.</summary>
+		public static string Gm(string command)
+		{
+			if (!Open(ePanelType.Panel_GM))
+				UIManager.Instance.ShowPanel(ePanelType.Panel_GM);
+			Until(() => Open(ePanelType.Panel_GM));
+			PanelGM gm = Panel<PanelGM>(ePanelType.Panel_GM);
+			string before = gm.LabelContext.text;
+			Type("Panel_GM(Clone)/LabelInput", command);
+			Click("Panel_GM(Clone)/Submit");
+			Until(() => gm.LabelContext.text != before);
+			Click("Panel_GM(Clone)/Close");
+			return gm.LabelContext.text.Substring(before.Length).Trim();
+		}
+	}
+}
