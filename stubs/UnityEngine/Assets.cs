@@ -200,8 +200,9 @@ namespace UnityEngine
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names).
+	/// wired to a method of the root's component (a UIEventTrigger's or toggle's "onClick"/"onChange" where the child holds one); "Type.field = N" for the length of an array or list field
+	/// (or "Type.field = a b c" for its elements' names), or the value of an enum or number field; "child/path/Type.field = ..."
+	/// for a child's component.
 	/// </summary>
 	static class Placeholder
 	{
@@ -224,11 +225,12 @@ namespace UnityEngine
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (words.Length == 2 && words[0] == "onClick")
+					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange"))
 					{
-						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the root's component
-						Component button = Add(child, "UIButton"), target = Add(root, words[1].Split('.')[0]);
-						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
+						// the inspector's wiring: the child's event list (its UIEventTrigger's or toggle's, else a UIButton's) calls Type.Method on the root's component
+						Component button = Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(words[0])?.FieldType)) ?? Add(child, "UIButton");
+						Component target = Add(root, words[1].Split('.')[0]);
+						((System.Collections.IList)button.GetType().GetField(words[0]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
 						continue;
 					}
 					foreach (string t in words)
@@ -236,17 +238,26 @@ namespace UnityEngine
 				}
 				else if (eq > 0)
 				{
-					string[] tf = line.Substring(0, eq).Trim().Split('.');
-					Component c = Add(root, tf[0]);
+					string left = line.Substring(0, eq).Trim();
+					int slash = left.LastIndexOf('/');
+					GameObject holder = slash < 0 ? root : root.transform.Find(left.Substring(0, slash)).gameObject;
+					string[] tf = left.Substring(slash + 1).Split('.');
+					Component c = Add(holder, tf[0]);
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+					if (f != null && (f.FieldType.IsEnum || f.FieldType.IsPrimitive) && names.Length == 1)
+					{
+						// an inspector value of a plain field: "Type.field = Value"
+						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, names[0]) : Convert.ChangeType(names[0], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						continue;
+					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
-					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++) { object v = Engine.Blank(root, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					for (int i = 0; i < n; i++) { object v = Engine.Blank(holder, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
