@@ -113,8 +113,11 @@ public static class Program
 				case "type":
 					UICamera.Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
 					break;
+				case "swipe":
+					EasyTouch.Swipe((EasyTouch.SwipeDirection)Enum.Parse(typeof(EasyTouch.SwipeDirection), words[1], true));
+					break;
 				default:
-					Console.WriteLine("commands: click <path> | type <path> <text> | show | wait <seconds> | quit");
+					Console.WriteLine("commands: click <path> | type <path> <text> | swipe <up|down|left|right> | show | wait <seconds> | quit");
 					break;
 			}
 		}
@@ -125,10 +128,21 @@ public static class Program
 		return true;
 	}
 
-	/// <summary>An object path as show prints it: an open panel's name and its children's down to the object.</summary>
+	/// <summary>An object path as show prints it: an open panel's name and its children's down to the object; name#n is the n-th of same-named siblings.</summary>
 	static GameObject Find(string path)
 	{
-		GameObject go = GameObject.Find(path);
+		string[] parts = path.Split('/');
+		int i = Array.FindIndex(parts, p => p.Contains("#"));
+		GameObject go = GameObject.Find(i < 0 ? path : string.Join("/", parts, 0, i));
+		for (; i > 0 && i < parts.Length && go != null; i++)
+		{
+			string[] nameAt = parts[i].Split('#');
+			int n = nameAt.Length > 1 ? int.Parse(nameAt[1]) : 0;
+			Transform t = go.transform;
+			go = null;
+			for (int c = 0; c < t.childCount && go == null; c++)
+				if (t.GetChild(c).name == nameAt[0] && n-- == 0) go = t.GetChild(c).gameObject;
+		}
 		if (go == null)
 			throw new ArgumentException("no object " + path);
 		return go;
@@ -151,7 +165,7 @@ public static class Program
 	/// <summary>The text an object shows, and whether it takes clicks; its components are only looked at, as asking a placeholder for one adds it.</summary>
 	static void Print(Transform t, string path)
 	{
-		if (Array.Exists(t.GetComponents<Component>(), c => c is UIButton || c is UIEventListener))
+		if (Array.Exists(t.GetComponents<Component>(), c => c is UIButton || c is UIEventListener || c is UIEventTrigger))
 			Console.WriteLine("  " + path + " (button)");
 		foreach (Component c in t.GetComponents<Component>())
 		{
@@ -165,8 +179,11 @@ public static class Program
 		for (int i = 0; i < t.childCount; i++)
 		{
 			Transform child = t.GetChild(i);
+			int same = 0;
+			for (int j = 0; j < i; j++)
+				if (t.GetChild(j).name == child.name) same++;
 			if (child.gameObject.activeSelf)
-				Print(child, path + "/" + child.name);
+				Print(child, path + "/" + child.name + (same > 0 ? "#" + same : ""));
 		}
 	}
 }
