@@ -23,6 +23,7 @@ namespace Game.Tests
 		public void TypedInputCreatesARoleThatTheSameAccountFindsAfterSwitchingAccount()
 		{
 			ToLogin();
+			ConfigManager.Instance.Username = "start_" + System.Environment.ProcessId;	// a new account, whichever test ran before
 			Click("LoginInternalPanel(Clone)/ServerLabel");
 			Until(() => GameObject.Find("SelectServerPanel(Clone)/ServerButtons0(Clone)") != null);
 			Click("SelectServerPanel(Clone)/ServerButtons0(Clone)");
