@@ -199,9 +199,9 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names).
+	/// "child/path: Type Type" for a child's components ("/" is the root); "child/path: onClick Type.Method" for a button the inspector
+	/// wired to a method of the child's own component of that type, else of the root's; "Type.field = N" for the length of an array or list field
+	/// (or "Type.field = a b c" for its elements' names); "child/path/Type.field = value" for a number, text or enum field.
 	/// </summary>
 	static class Placeholder
 	{
@@ -226,8 +226,9 @@ namespace UnityEngine
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					if (words.Length == 2 && words[0] == "onClick")
 					{
-						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the root's component
-						Component button = Add(child, "UIButton"), target = Add(root, words[1].Split('.')[0]);
+						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the child's own component of that type, else the root's
+						Type own = Engine.FindType(words[1].Split('.')[0]);
+						Component button = Add(child, "UIButton"), target = Array.Find(child.GetComponents<Component>(), x => x.GetType() == own) ?? Add(root, words[1].Split('.')[0]);
 						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
 						continue;
 					}
@@ -236,9 +237,17 @@ namespace UnityEngine
 				}
 				else if (eq > 0)
 				{
-					string[] tf = line.Substring(0, eq).Trim().Split('.');
-					Component c = Add(root, tf[0]);
+					string left = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
+					int slash = left.LastIndexOf('/');
+					string[] tf = left.Substring(slash + 1).Split('.');
+					Component c = Add(slash < 0 ? root : root.transform.Find(left.Substring(0, slash)).gameObject, tf[0]);
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+					// a number, text or enum the inspector set: "path/Type.field = value"
+					if (f != null && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
+					{
+						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						continue;
+					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
