@@ -63,6 +63,7 @@ namespace GameServer
 			info.Level = level;
 			info.CurExp = exp;
 			info.Information = true;
+			info.InformationIdx = mainPosition;
 			info.c_info = new ClothingInfo();
 			return info;
 		}
@@ -75,10 +76,6 @@ namespace GameServer
 		/// </summary>
 		public const int CreateRoleNum = 5;
 		const int BagNum = 40;
-		/// <summary>
-		/// The new player's main chapter: the first chapter id of the client's Config/level chapter table.
-		/// </summary>
-		const int FirstChapter = 110001;
 
 		static Dictionary<string, ServerAccount> accounts = new Dictionary<string, ServerAccount>();
 		static long lastGuid = 0;
@@ -224,9 +221,7 @@ namespace GameServer
 			info.MainRoleName = current.name;
 			info.roleinfo.Add(current.Info());
 			info.roleinfo.AddRange(current.partners);
-			info.worldmapInfo = new WorldMapInfo();
-			info.worldmapInfo.chapter_main = new ChapterInfo();
-			info.worldmapInfo.chapter_main.chapter_id = FirstChapter;
+			info.worldmapInfo = current.World();
 			return info;
 		}
 	}
