@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the world map's progress, the formation, and the dungeon flow (enter, fight, result, leave, sweep).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CydaVik;
 using rpc;
 
@@ -23,6 +24,15 @@ namespace GameServer
 		/// </summary>
 		public int mainPosition;
 		public int reinforcement = -1;
+		/// <summary>
+		/// The dungeon being fought, its waves of monster ids (level table), the wave reached, the roles of both sides,
+		/// and the step the next C2S_DoDungeonAction takes: 0 fight the wave, 1 the next wave or the result, 2 the rewards.
+		/// </summary>
+		public int fighting;
+		public List<int[]> waves;
+		public int wave, step;
+		public List<Fighter> team, foes;
+		public bool won;
 
 		public WorldMapInfo World()
 		{
@@ -33,6 +43,15 @@ namespace GameServer
 			info.mainChapterEnd = mainEnd;
 			return info;
 		}
+	}
+
+	/// <summary>
+	/// One side's role in a fight, with the attack and life of its table row.
+	/// </summary>
+	public class Fighter
+	{
+		public rpc.RoleInfo info;
+		public int attack;
 	}
 
 	public partial class GameSession
@@ -53,6 +72,296 @@ namespace GameServer
 			On<C2S_PetReinforcementOutFormation>(ReinforcementOut);
 			OnRaw(C2SProtocol.C2S_AddPetToFormation, AddPetToFormation);
 			OnRaw(C2SProtocol.C2S_RemovePetFromFormation, RemovePetFromFormation);
+			On<C2S_EnterDungeon>(EnterDungeon);
+			On<C2S_DoDungeonAction>(request => DoDungeonAction());
+			On<C2S_LeaveDungeon>(request => LeaveDungeon());
+			On<C2S_CancelDungeon>(request => { lock (Player) Player.fighting = 0; Send(new S2C_CancelDungeon { result = ECancelDungeon.ECD_Ok }); });
+			On<C2S_SweepDungeon>(SweepDungeon);
+		}
+
+		// ---- the fight, decided plainly from the two sides' table stats; any area's fight goes through Fight
+
+		/// <summary>
+		/// Each turn every living fighter, left side first, hits the first living foe for its attack, until one side has no
+		/// life left (or 50 turns, a loss). Returns the records the client plays (s2c_fight_record, the target's life after
+		/// the hit as its damage's TargetValue) and whether the left side won; the fighters' CurLife is left as it ends.
+		/// </summary>
+		public static List<s2c_fight_record> Fight(List<Fighter> left, List<Fighter> right, out bool won)
+		{
+			List<s2c_fight_record> records = new List<s2c_fight_record>();
+			for (int turn = 0; turn < 50 && left.Exists(f => f.info.CurLife > 0) && right.Exists(f => f.info.CurLife > 0); turn++)
+			{
+				foreach (Fighter attacker in left.Concat(right).ToList())
+				{
+					Fighter target = (left.Contains(attacker) ? right : left).Find(f => f.info.CurLife > 0);
+					if (attacker.info.CurLife <= 0 || target == null)
+						continue;
+					target.info.CurLife = Math.Max(0, target.info.CurLife - Math.Max(1, attacker.attack));
+					FightTarget hit = new FightTarget();
+					hit.RoleIdx = target.info.Index;
+					hit.BuffEffect.Add(new FightBuffEffect { Damage = new FightDamage { DamageType = EBuffDamageType.EBDT_Damage, Value = Math.Max(1, attacker.attack), TargetValue = (int)target.info.CurLife } });
+					s2c_fight_record record = new s2c_fight_record();
+					record.RoleIdx = attacker.info.Index;
+					record.FightState = ERoleFightState.ERFS_Attack;
+					record.UseTime = 500;
+					record.Targets.Add(hit);
+					records.Add(record);
+				}
+			}
+			won = right.TrueForAll(f => f.info.CurLife <= 0);
+			return records;
+		}
+
+		/// <summary>
+		/// A fighter from a table row: the attack the mean of minAttack and maxAttack, full life from maxLife
+		/// (the names the role, pet and monster tables give them, pet columns with their 'm' prefix).
+		/// </summary>
+		static Fighter Fighter(rpc.RoleInfo info, Dictionary<string, string> row, string prefix = "")
+		{
+			Fighter fighter = new Fighter();
+			fighter.info = info;
+			fighter.attack = (Table.Int(row, prefix + "MinAttack") + Table.Int(row, prefix + "MaxAttack") + Table.Int(row, "minAttack") + Table.Int(row, "maxAttack")) / 2;
+			info.MaxLife = info.CurLife = Math.Max(1, Table.Int(row, prefix + "MaxLife") + Table.Int(row, "maxLife"));
+			return fighter;
+		}
+
+		static readonly Dictionary<ERoleJob, string> JobTables = new Dictionary<ERoleJob, string> { { ERoleJob.ERJ_Frigate, "zhanshi" }, { ERoleJob.ERJ_Assault, "cike" }, { ERoleJob.ERJ_Ghost, "fashi" }, { ERoleJob.ERJ_Sniper, "gongshou" }, { ERoleJob.ERJ_Oracle, "mushi" } };
+
+		/// <summary>
+		/// The role's formation as fighters: the main role from its job's table at its level, the partners from pet/pet.
+		/// </summary>
+		List<Fighter> Team()
+		{
+			List<Fighter> team = new List<Fighter>();
+			lock (Player)
+			{
+				rpc.RoleInfo main = Player.Info();
+				team.Add(Fighter(main, Table.Rows("role/" + JobTables[Player.job]).Find(r => Table.Int(r, "level") == Player.level)));
+				foreach (rpc.RoleInfo pet in Player.partners.FindAll(p => p.Information))
+				{
+					team.Add(Fighter(pet, Table.Rows("pet/pet").Find(r => Table.Int(r, "typeID") == pet.RoleId && Table.Int(r, "level") == pet.Level) ?? Table.Find("pet/pet", "typeID", pet.RoleId), "m"));
+				}
+			}
+			return team;
+		}
+
+		/// <summary>
+		/// A wave of monsters (monster/monster ids), shown with their roleId's art, on the positions in their order.
+		/// </summary>
+		static List<Fighter> Monsters(int[] ids)
+		{
+			List<Fighter> foes = new List<Fighter>();
+			for (int i = 0; i < ids.Length; i++)
+			{
+				Dictionary<string, string> row = Table.Find("monster/monster", "id", ids[i]);
+				rpc.RoleInfo info = new rpc.RoleInfo();
+				info.Index = 1000 + i;
+				info.RoleId = Table.Int(row, "roleId");
+				info.Name = Language(Table.Int(row, "nameId"));
+				info.Level = Table.Int(row, "level");
+				info.RoleType = ERoleType.ERT_Monster;
+				info.InformationIdx = i;
+				info.c_info = new ClothingInfo();
+				foes.Add(Fighter(info, row));
+			}
+			return foes;
+		}
+
+		static string Language(int id)
+		{
+			Dictionary<string, string> row = Table.Find("Language", "ID", id);
+			return row != null ? row["zh_CN"] : id.ToString();
+		}
+
+		// ---- the dungeon: enter, each wave's fight, the result and its rewards, leave, sweep
+
+		/// <summary>
+		/// Checks the level and the cost (level table), takes the cost, and sends what OnEnterDungeon, CreatePlayers and
+		/// CreateRival read: the monsters to preload, the raw enter reply (dungeon id, result byte), the team, the first wave.
+		/// </summary>
+		void EnterDungeon(C2S_EnterDungeon request)
+		{
+			Dictionary<string, string> row = Table.Find("level/level", "id", request.dungeonID);
+			EEnterDungeonResult result = EEnterDungeonResult.EEDR_Ok;
+			if (row == null || Player.level < Table.Int(row, "limitLevel") || (request.dungeonID > Player.dungeonId && !Player.stars.ContainsKey(request.dungeonID)))
+				result = EEnterDungeonResult.EEDR_Pre_Dungeon_Not_Pass;
+			else if (!AddMoney((CurrencyType)Table.Int(row, "currencyType"), -Table.Int(row, "needCurrency")))
+				result = EEnterDungeonResult.EEDR_Currency_Not_Enough;
+			List<int[]> waves = new List<int[]>();
+			if (result == EEnterDungeonResult.EEDR_Ok)
+			{
+				foreach (string column in new[] { "wave1", "wave2", "wave3" })
+				{
+					if (row.ContainsKey(column) && row[column] != "0" && row[column].Length > 0)
+						waves.Add(Array.ConvertAll(row[column].Split(','), int.Parse));
+				}
+				S2C_DungeonMonsters monsters = new S2C_DungeonMonsters();
+				monsters.dungeonID = request.dungeonID;
+				foreach (int[] wave in waves)
+					monsters.monsterIDs.AddRange(Monsters(wave).ConvertAll(f => f.info.RoleId));
+				Send(monsters);
+			}
+			ByteArray body = new ByteArray();
+			body.WriteInt(request.dungeonID);
+			body.WriteByte((byte)result);
+			SendRaw(S2CProtocol.S2C_EnterDungeon, body);
+			if (result != EEnterDungeonResult.EEDR_Ok)
+				return;
+			lock (Player)
+			{
+				Player.fighting = request.dungeonID;
+				Player.waves = waves;
+				Player.wave = 0;
+				Player.team = Team();
+			}
+			S2C_DungeonRoles roles = new S2C_DungeonRoles();
+			roles.roleinfos.AddRange(Player.team.ConvertAll(f => f.info));
+			Send(roles);
+			SendWave();
+		}
+
+		void SendWave()
+		{
+			lock (Player)
+			{
+				Player.foes = Monsters(Player.waves[Player.wave]);
+				Player.step = 0;
+			}
+			S2C_DungeonAction action = new S2C_DungeonAction();
+			action.actionType = (int)DungeonActionType.DAT_Enemy;
+			action.param2 = Player.wave + 1;
+			action.param3 = Player.waves.Count;
+			action.roleinfos.AddRange(Player.foes.ConvertAll(f => f.info));
+			Send(action);
+		}
+
+		/// <summary>
+		/// Scene.NextAction asks for the next step: the wave's fight records, then the next wave or the result, then the
+		/// rewards (a won dungeon's stars, experience, gold and a drop of its chapter's showItems, kept for the role).
+		/// </summary>
+		void DoDungeonAction()
+		{
+			if (Player == null || Player.fighting == 0)
+				return;
+			int step = Player.step++;
+			if (step == 0)
+			{
+				bool won;
+				foreach (s2c_fight_record record in Fight(Player.team, Player.foes, out won))
+					Send(record);
+				Player.won = won;
+				Send(new s2c_fight_over());
+			}
+			else if (step == 1 && Player.won && ++Player.wave < Player.waves.Count)
+			{
+				SendWave();
+			}
+			else if (step == 1)
+			{
+				Send(new S2C_DungeonResult { isWin = Player.won });
+			}
+			else
+			{
+				s2c_player_dungeon_rewards_info info = Rewards(Player.fighting, Player.won);
+				Player.fighting = 0;
+				Send(info);
+			}
+			Send(new S2C_DoDungeonAction { EndDungeon = step >= 2 });
+		}
+
+		/// <summary>
+		/// A won dungeon: 3 stars, the next dungeon of the main line opens, experience and gold by its cost, one item of
+		/// its chapter's showItems; each given to the role and listed for the result panel.
+		/// </summary>
+		s2c_player_dungeon_rewards_info Rewards(int dungeonId, bool won)
+		{
+			s2c_player_dungeon_rewards_info info = new s2c_player_dungeon_rewards_info();
+			info.isWin = won;
+			if (!won)
+				return info;
+			Dictionary<string, string> row = Table.Find("level/level", "id", dungeonId);
+			Dictionary<string, string> chapter = Table.Rows("level/level_chapter").Find(c => Array.Exists(c["dungeons"].Split(','), d => d.Split(':')[0] == dungeonId.ToString()));
+			int cost = Table.Int(row, "needCurrency"), gold = cost * 10, exp = cost * 5;
+			AddMoney(CurrencyType.CT_Gold, gold);
+			info.player_rewards.Add(new RewardObject { RewardType = ERewardType.ERewardType_Money, Id = (int)CurrencyType.CT_Gold, Num = gold });
+			string[] drops = chapter != null ? chapter["showItems"].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
+			if (drops.Length > 0)
+			{
+				int item = int.Parse(drops[Player.stars.Count % drops.Length]);
+				GiveItem(item, 1);
+				info.player_rewards.Add(new RewardObject { RewardType = ERewardType.ERewardType_Item, Id = item, Num = 1 });
+			}
+			foreach (Fighter f in Player.team)
+			{
+				info.role_rewards.Add(new RoleRewards { roleIdx = f.info.Index, experience = exp });
+			}
+			lock (Player)
+			{
+				Player.exp += exp;
+				Player.stars[dungeonId] = 3;
+				if (dungeonId == Player.dungeonId && chapter != null)
+				{
+					List<string> ids = new List<string>(Array.ConvertAll(chapter["dungeons"].Split(','), d => d.Split(':')[0]));
+					int next = ids.IndexOf(dungeonId.ToString()) + 1;
+					Dictionary<string, string> following = Table.Find("level/level_chapter", "unlockId", Player.chapterId);
+					if (next < ids.Count)
+						Player.dungeonId = int.Parse(ids[next]);
+					else if (following != null)
+					{
+						Player.chapterId = Table.Int(following, "id");
+						Player.dungeonId = int.Parse(following["dungeons"].Split(',')[0].Split(':')[0]);
+					}
+					else
+						Player.mainEnd = true;
+				}
+			}
+			Notify(EModifiedAttributeType.MAT_RoleExperience, 0, Player.exp);
+			UpdateWorldMapInfo update = new UpdateWorldMapInfo();
+			update.chapter = Player.World().chapter_main;
+			update.mainChapterEnd = Player.mainEnd;
+			Send(update);
+			return info;
+		}
+
+		/// <summary>
+		/// OnLeaveDungeon reads 1 for done.
+		/// </summary>
+		void LeaveDungeon()
+		{
+			lock (Player) Player.fighting = 0;
+			ByteArray body = new ByteArray();
+			body.WriteByte(1);
+			SendRaw(S2CProtocol.S2C_LeaveDungeon, body);
+		}
+
+		/// <summary>
+		/// GlobalConfig's SweepUseTicket (global_conf.txt).
+		/// </summary>
+		const int SweepTickets = 1;
+
+		/// <summary>
+		/// A cleared dungeon's rewards without its fight, for its cost and the sweep tickets.
+		/// </summary>
+		void SweepDungeon(C2S_SweepDungeon request)
+		{
+			S2C_SweepDungeon reply = new S2C_SweepDungeon();
+			Dictionary<string, string> row = Table.Find("level/level", "id", request.dungeonID);
+			if (row == null || !Player.stars.ContainsKey(request.dungeonID))
+				reply.result = ESweepDungeonResult.ESweepDungeon_Unlock;
+			else if (Player.Money(CurrencyType.CT_SweepTicket) < SweepTickets)
+				reply.result = ESweepDungeonResult.ESweepDungeon_NotEnoughSweepTicket;
+			else if (!AddMoney((CurrencyType)Table.Int(row, "currencyType"), -Table.Int(row, "needCurrency")))
+				reply.result = ESweepDungeonResult.ESweepDungeon_NotEnoughVitality;
+			else
+			{
+				AddMoney(CurrencyType.CT_SweepTicket, -SweepTickets);
+				reply.result = ESweepDungeonResult.ESweepDungeon_Ok;
+				lock (Player) Player.team = Team();
+				s2c_player_dungeon_rewards_info info = Rewards(request.dungeonID, true);
+				reply.playerRewards.AddRange(info.player_rewards);
+				reply.roleRewards.AddRange(info.role_rewards);
+			}
+			Send(reply);
 		}
 
 		/// <summary>

@@ -72,5 +72,28 @@ namespace Game.Tests
 			Assert.Equal(0, player.getRoleByIdx(first.mIndex).mFormationIdx);
 			Assert.False(player.getRoleByIdx(twin.mIndex).mInFormation);
 		}
+
+		static GameServer.Fighter Fighter(int index, int attack, int life)
+		{
+			return new GameServer.Fighter { attack = attack, info = new rpc.RoleInfo { Index = index, CurLife = life, MaxLife = life } };
+		}
+
+		[Fact]
+		public void TheFightHitsTheFirstLivingFoeTurnByTurnUntilOneSideIsDown()
+		{
+			var left = new System.Collections.Generic.List<GameServer.Fighter> { Fighter(0, 10, 30) };
+			var right = new System.Collections.Generic.List<GameServer.Fighter> { Fighter(1000, 4, 15), Fighter(1001, 4, 5) };
+			bool won;
+			var records = GameServer.GameSession.Fight(left, right, out won);
+			Assert.True(won);
+			// turn 1: 0 hits 1000 (15 -> 5), both foes hit 0 (30 -> 22); turn 2: 1000 falls, 1001 hits; turn 3: 1001 falls
+			Assert.Equal(new[] { 0, 1000, 1001, 0, 1001, 0 }, records.ConvertAll(r => r.RoleIdx));
+			Assert.Equal(0, records[5].Targets[0].BuffEffect[0].Damage.TargetValue);
+			Assert.Equal(18, left[0].info.CurLife);
+
+			right = new System.Collections.Generic.List<GameServer.Fighter> { Fighter(1000, 100, 1000) };
+			GameServer.GameSession.Fight(left, right, out won);
+			Assert.False(won);
+		}
 	}
 }
