@@ -137,9 +137,14 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
 	}
 
+	/// <summary>Immediate-mode buttons drawn by OnGUI, which the frame loop calls once a frame: a button is pressed in the frame after the host's Press names its text.</summary>
 	public static class GUI
 	{
-		public static bool Button(Rect position, string text) { return false; }
+		static string pressed;
+		internal static string pressing;
+		public static void Press(string text) { pressed = text; }
+		internal static void BeginFrame() { pressing = pressed; pressed = null; }
+		public static bool Button(Rect position, string text) { return text == pressing; }
 		public static void Label(Rect position, string text) { }
 	}
 	public static class Gizmos

@@ -42,6 +42,7 @@ namespace UnityEngine
 		{
 			mainThread = mainThread ?? System.Threading.Thread.CurrentThread;
 			Time.Advance(deltaTime);
+			LoadLevel();	// a level named between frames (in the host's scene building) is there before the first Start
 			MonoBehaviour[] list = behaviours.ToArray();
 			foreach (MonoBehaviour b in list)
 				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
@@ -56,16 +57,22 @@ namespace UnityEngine
 				if (!i.owner.destroyed) Call(i.owner, i.method, null);
 			}
 			Each(list, "LateUpdate");
+			GUI.BeginFrame();
+			Each(list, "OnGUI");
+			GUI.pressing = null;
 			Resume(2);
 			foreach (var d in destroys.ToArray())
 				if (d.Key <= Time.time) { destroys.Remove(d); DestroyNow(d.Value); }
-			if (pendingLevel != null)
-			{
-				Application.loadedLevelName = pendingLevel;
-				pendingLevel = null;
-				if (onLoadLevel != null) onLoadLevel(Application.loadedLevelName);
-			}
+			LoadLevel();
 			Input.EndFrame();
+		}
+
+		static void LoadLevel()
+		{
+			if (pendingLevel == null) return;
+			Application.loadedLevelName = pendingLevel;
+			pendingLevel = null;
+			if (onLoadLevel != null) onLoadLevel(Application.loadedLevelName);
 		}
 
 		static void Each(MonoBehaviour[] list, string method)
