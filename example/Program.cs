@@ -11,10 +11,14 @@ public static class Program
 	static readonly Queue<string> lines = new Queue<string>();
 	static float waitUntil;
 
-	public static void Main()
+	/// <summary>No argument: the game's first scene; "SkillEditor": the game's skill editor scene.</summary>
+	public static void Main(string[] args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
-		BuildScene();
+		if (args.Length == 1 && args[0] == "SkillEditor")
+			BuildSkillEditor();
+		else
+			BuildScene();
 		Thread reader = new Thread(() =>
 		{
 			string line;
@@ -46,13 +50,7 @@ public static class Program
 
 		GameObject bgm = new GameObject("BGM Player");
 		bgm.AddComponent<AudioSource>();
-		GameObject scene = Inactive("Scene");
-		scene.AddComponent<Game2D.Scene>();
-		GameObject sceneCamera = Child(scene, "SceneCamera");
-		sceneCamera.tag = "MainCamera";
-		sceneCamera.AddComponent<Camera>();
-		sceneCamera.AddComponent<Game2D.View>();
-		scene.SetActive(true);
+		SceneLevel();
 
 		GameObject init = Inactive("InitGame");
 		init.AddComponent<LuaScriptBehaviour>();
@@ -64,6 +62,36 @@ public static class Program
 		game.touchEffectCamera = uiCamera;
 		game.internetWaitingPanel = waiting;
 		init.SetActive(true);
+	}
+
+	/// <summary>The level "Scene": the 2D scene and its camera.</summary>
+	static void SceneLevel()
+	{
+		GameObject scene = Inactive("Scene");
+		scene.AddComponent<Game2D.Scene>();
+		GameObject sceneCamera = Child(scene, "SceneCamera");
+		sceneCamera.tag = "MainCamera";
+		sceneCamera.AddComponent<Camera>();
+		sceneCamera.AddComponent<Game2D.View>();
+		scene.SetActive(true);
+	}
+
+	/// <summary>
+	/// The skill editor's scene: the object holding SkillEditor with its inspector values (the warrior of Config/Role.txt
+	/// and its skill of Config/skill/skills.txt), the skeleton loader and the animation clock; its Awake asks for the level "Scene", built here
+	/// when the engine loads it.
+	/// </summary>
+	public static void BuildSkillEditor()
+	{
+		Engine.onLoadLevel = level => { if (level == "Scene") SceneLevel(); };
+		new GameObject("BGM Player").AddComponent<AudioSource>();
+		GameObject editor = Inactive("SkillEditor");
+		editor.AddComponent<UpdateGame>();
+		editor.AddComponent<SkeletonManager>();
+		SkillEditor skillEditor = editor.AddComponent<SkillEditor>();
+		skillEditor.RoleId = 1;
+		skillEditor.SkillId = 101;
+		editor.SetActive(true);
 	}
 
 	static GameObject Inactive(string name)
@@ -113,11 +141,14 @@ public static class Program
 				case "type":
 					UICamera.Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
 					break;
+				case "press":
+					GUI.Press(words.Length > 2 ? words[1] + " " + words[2] : words[1]);
+					break;
 				case "swipe":
 					EasyTouch.Swipe((EasyTouch.SwipeDirection)Enum.Parse(typeof(EasyTouch.SwipeDirection), words[1], true));
 					break;
 				default:
-					Console.WriteLine("commands: click <path> | type <path> <text> | swipe <up|down|left|right> | show | wait <seconds> | quit");
+					Console.WriteLine("commands: click <path> | type <path> <text> | press <button text> | swipe <up|down|left|right> | show | wait <seconds> | quit");
 					break;
 			}
 		}
@@ -150,6 +181,13 @@ public static class Program
 
 	static void Show()
 	{
+		if (SkillEditor.isOpen)
+		{
+			// the editor's scene: its actors, each with the animation it plays and its hit points
+			Console.WriteLine("[Scene]");
+			foreach (Game2D.Actor a in Game2D.SceneController.instance.actors.Values)
+				Console.WriteLine("  " + a.actor.index + " " + a.actor.name + " (" + a.actor.id + "): " + a.action + ", hp " + a.actor.hp + "/" + a.actor.maxHp + ", records " + a.fightRecordList.Count);
+		}
 		Transform anchor = UIManager.Instance.uiRoot.transform;
 		for (int i = 0; i < anchor.childCount; i++)
 		{

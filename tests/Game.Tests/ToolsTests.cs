@@ -1,7 +1,11 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Play;
+using Debug = UnityEngine.Debug;
 
 namespace Game.Tests
 {
@@ -50,6 +54,40 @@ namespace Game.Tests
 			Engine.Run(0.1f);
 			Assert.Empty(Rows());
 			UIManager.Instance.ClosePanel(ePanelType.DebugPanel);
+		}
+
+		/// <summary>The host started with the skill editor's argument, fed typed lines; what it printed.</summary>
+		static string SkillEditorRun(string lines)
+		{
+			var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll") + " SkillEditor")
+			{
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				UseShellExecute = false,
+			};
+			using (Process host = Process.Start(start))
+			{
+				host.StandardInput.Write(lines);
+				host.StandardInput.Close();
+				string output = host.StandardOutput.ReadToEnd();
+				Assert.True(host.WaitForExit(30000));
+				return output;
+			}
+		}
+
+		[Fact]
+		public void TheSkillEditorPlaysItsSkillOnlyAfterLoadingTheHeroAndFourRivals()
+		{
+			string[] shows = SkillEditorRun("wait 0.5\npress 技能吟唱\npress 技能释放\nshow\npress 加载\nwait 0.5\nshow\npress 技能吟唱\nwait 0.3\nshow\n"
+				+ "press 技能释放\nwait 0.4\nshow\nquit\n").Split("[Scene]");
+			Assert.Equal(5, shows.Length);
+			Assert.DoesNotContain("Hero", shows[1]);
+			Assert.Contains("100 Hero (1): Idle", shows[2]);
+			Assert.Equal(4, shows[2].Split("Enemy (1001): Idle").Length - 1);
+			Assert.Contains("100 Hero (1): Skill_01", shows[3]);
+			Assert.Contains("100 Hero (1): Skill_02", shows[4]);
+			Assert.Contains("0 Enemy (1001): Beaten", shows[4]);
+			Assert.Contains("FightFont(Clone): 88", shows[4]);
 		}
 
 		[Fact]
