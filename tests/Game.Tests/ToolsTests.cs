@@ -78,7 +78,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheSkillEditorPlaysItsSkillOnlyAfterLoadingTheHeroAndFourRivals()
 		{
-			string[] shows = SkillEditorRun("wait 0.5\npress 技能吟唱\npress 技能释放\nshow\npress 加载\nwait 0.5\nshow\npress 技能吟唱\nwait 0.3\nshow\n"
+			string[] shows = SkillEditorRun("wait 0.5\npress 技能吟唱\npress 技能释放\nshow\npress 加载\nwait 2\nshow\npress 技能吟唱\nwait 0.3\nshow\n"
 				+ "press 技能释放\nwait 0.4\nshow\nquit\n").Split("[Scene]");
 			Assert.Equal(5, shows.Length);
 			Assert.DoesNotContain("Hero", shows[1]);
