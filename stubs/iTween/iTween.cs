@@ -168,6 +168,6 @@ public class iTween : MonoBehaviour
 		if (string.IsNullOrEmpty(method))
 			return;
 		GameObject target = args[callback + "target"] as GameObject ?? gameObject;
-		target.SendMessage(method, args[callback + "params"]);
+		target.SendMessage(method, args[callback + "params"], SendMessageOptions.DontRequireReceiver);
 	}
 }
