@@ -153,6 +153,7 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.S2C_SocietyScoreRank>(o => IntegrationRankManager.Instance.OnProtocol_S2C_SocietyScoreRank(o));
 			AddProtoBufHandler<rpc.S2C_ActivateStarPoint>(StarZhen.OnRecvActivateStarPoint);
 			AddProtoBufHandler<rpc.S2C_ActivateStarLevel>(StarZhen.OnRecvActivateStarLevel);
+			AddProtoBufHandler<rpc.S2C_AccountTaskValue>(o => AccountTaskValue.GetInstance().HandleS2C(o));
 			AddProtoBufHandler<rpc.S2C_BuyItem>(o => ShopManager.Instance.OnBuyItem(o));
 			AddProtoBufHandler<rpc.S2C_SendChat>(o => ChatMsgManager.Instance.OnSendChat(o));
 			AddProtoBufHandler<rpc.S2C_ActivityHarvestAward>(ActivityManager.OnRecvActivityHarvestAward);

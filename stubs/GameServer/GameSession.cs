@@ -50,6 +50,7 @@ namespace GameServer
 			Gm();
 			Battle();
 			Settings();
+			Stars();
 		}
 
 		void On<T>(Action<T> handler)

@@ -1,0 +1,154 @@
+// Stand-in for the game's server: the star zhen (its star points and star levels, Config/starzhen), kept as the account's
+// task values of group 101 as the client's StarZhen reads them; the star stone adventure (its five boxes,
+// Config/item/starstone/adventure) and the combining of star stones (Config/item/starstone/combine).
+using System;
+using System.Collections.Generic;
+using rpc;
+
+namespace GameServer
+{
+	public partial class ServerAccount
+	{
+		/// <summary>
+		/// The star zhen's activated star levels and star points, by their id in task group 101 (a level's number; a point's
+		/// graph &lt;&lt; 8 | level &lt;&lt; 4 | point).
+		/// </summary>
+		public HashSet<int> starZhen = new HashSet<int>();
+	}
+
+	public partial class ServerRole
+	{
+		/// <summary>
+		/// The star stone adventure's box reached (0..4).
+		/// </summary>
+		public int adventure;
+	}
+
+	public partial class GameSession
+	{
+		/// <summary>
+		/// StarZhen's task group.
+		/// </summary>
+		const int StarZhenGroup = 101;
+
+		void Stars()
+		{
+			On<C2S_ActivateStarPoint>(ActivateStarPoint);
+			On<C2S_ActivateStarLevel>(request => ActivateStarLevel());
+			On<C2S_StarStoneAdventure>(request => Send(Adventure()));
+			On<C2S_StartStarStoneAdventure>(StartAdventure);
+		}
+
+		// ---- the star zhen
+
+		/// <summary>
+		/// The star level whose points are lit now (StarZhen.GetStarLevel): the first not activated, or the last.
+		/// </summary>
+		int StarLevel()
+		{
+			int level = 1;
+			while (account.starZhen.Contains(level) && level < Table.Rows("starzhen/starlevel").Count)
+				level++;
+			return level;
+		}
+
+		/// <summary>
+		/// Takes the three costs of a star row (star chen, star debris, gold); false, and nothing taken, when one is short.
+		/// </summary>
+		bool PayStars(Dictionary<string, string> row)
+		{
+			int chen = Table.Int(row, "activateCost1"), debris = Table.Int(row, "activateCost2"), gold = Table.Int(row, "activateCost3");
+			lock (Player)
+			{
+				if (Player.Money(CurrencyType.CT_StarChen) < chen || Player.Money(CurrencyType.CT_StarDebris) < debris || Player.Money(CurrencyType.CT_Gold) < gold)
+					return false;
+			}
+			AddMoney(CurrencyType.CT_StarChen, -chen);
+			AddMoney(CurrencyType.CT_StarDebris, -debris);
+			AddMoney(CurrencyType.CT_Gold, -gold);
+			return true;
+		}
+
+		/// <summary>
+		/// Keeps an activated level or point and tells AccountTaskValue before the reply that makes the client look at it.
+		/// </summary>
+		void SetStar(int id)
+		{
+			lock (account.starZhen) account.starZhen.Add(id);
+			S2C_AccountTaskValue value = new S2C_AccountTaskValue();
+			value.task = new rpc.TaskValue();
+			value.task.task_id = StarZhenGroup << 16 | id;
+			value.task.task_value = 1;
+			Send(value);
+		}
+
+		/// <summary>
+		/// A star point of the current level, lit in its graph's order (the table's), for its costs.
+		/// </summary>
+		void ActivateStarPoint(C2S_ActivateStarPoint request)
+		{
+			int graph = request.starId >> 8 & 0xf, level = request.starId >> 4 & 0xf;
+			List<Dictionary<string, string>> points = Table.Rows("starzhen/starpoint").FindAll(r => Table.Int(r, "starGraph") == graph && Table.Int(r, "starLevel") == level);
+			Dictionary<string, string> next = points.Find(r => !account.starZhen.Contains(graph << 8 | level << 4 | Table.Int(r, "starPoint")));
+			if (level != StarLevel() || next == null || Table.Int(next, "starPoint") != (request.starId & 0xf) || !PayStars(next))
+				return;
+			SetStar(request.starId);
+			Send(new S2C_ActivateStarPoint { starId = request.starId });
+		}
+
+		/// <summary>
+		/// The current level, once every graph's points of it are lit and a next level exists, for its costs.
+		/// </summary>
+		void ActivateStarLevel()
+		{
+			int level = StarLevel();
+			Dictionary<string, string> row = Table.Find("starzhen/starlevel", "level", level);
+			bool lit = Table.Rows("starzhen/starpoint").TrueForAll(r => Table.Int(r, "starLevel") != level || account.starZhen.Contains(Table.Int(r, "starGraph") << 8 | level << 4 | Table.Int(r, "starPoint")));
+			if (account.starZhen.Contains(level) || Table.Find("starzhen/starlevel", "level", level + 1) == null || !lit || !PayStars(row))
+				return;
+			SetStar(level);
+			Send(new S2C_ActivateStarLevel { starLevel = level });
+		}
+
+		// ---- the star stone adventure
+
+		/// <summary>
+		/// The boxes (level and gold cost of each) and the box reached.
+		/// </summary>
+		S2C_StarStoneAdventure Adventure()
+		{
+			S2C_StarStoneAdventure reply = new S2C_StarStoneAdventure();
+			reply.index = Player.adventure;
+			foreach (Dictionary<string, string> row in Table.Rows("item/starstone/adventure"))
+				reply.item.Add(new StarStoneAdventureData { level = Table.Int(row, "level"), cost = Table.Int(row, "cost") });
+			return reply;
+		}
+
+		/// <summary>
+		/// Each time opens the box reached for its gold: its star stone into the bag and its star chen, then on to the next box
+		/// (after the last, the first). Stops when the gold runs short; none opened at all is the refusal -1.
+		/// </summary>
+		void StartAdventure(C2S_StartStarStoneAdventure request)
+		{
+			S2C_StartStarStoneAdventure reply = new S2C_StartStarStoneAdventure();
+			List<Dictionary<string, string>> boxes = Table.Rows("item/starstone/adventure");
+			for (int i = 0; i < request.times; i++)
+			{
+				Dictionary<string, string> box = boxes[Player.adventure];
+				if (!AddMoney(CurrencyType.CT_Gold, -Table.Int(box, "cost")))
+					break;
+				StarStoneAdventureRst step = new StarStoneAdventureRst();
+				step.ChangeLevel = Table.Int(box, "level");
+				step.items.Add(new AttachmentData { mType = 1, mId = Table.Int(box, "itemId"), mNum = 1 });
+				step.items.Add(new AttachmentData { mType = 2, mId = (int)CurrencyType.CT_StarChen, mNum = Table.Int(box, "starChen") });
+				GiveItem(Table.Int(box, "itemId"), 1);
+				AddMoney(CurrencyType.CT_StarChen, Table.Int(box, "starChen"));
+				lock (Player) Player.adventure = (Player.adventure + 1) % boxes.Count;
+				step.curLevel = Player.adventure;
+				reply.mRst.Add(step);
+			}
+			reply.rst = reply.mRst.Count > 0 ? 0 : -1;
+			Send(reply);
+		}
+	}
+}

@@ -1,0 +1,113 @@
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Play;
+
+namespace Game.Tests
+{
+	[Collection("Engine")]
+	public class StarsTests
+	{
+		const string Graph = "StarZhenPanel(Clone)/StarArea/StarGraphs/StarGraph_";
+
+		static string MsgBoxText()
+		{
+			Until(() => Open(ePanelType.MsgBox));
+			string text = Text("MsgBoxPanel(Clone)/txtSingle");
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => !Open(ePanelType.MsgBox));
+			return text;
+		}
+
+		/// <summary>The cost asked for, confirmed: the box closes, or shows what the confirmed step answered.</summary>
+		static void Confirm()
+		{
+			Until(() => Open(ePanelType.MsgBox));
+			string asked = Text("MsgBoxPanel(Clone)/txtSingle");
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => !Open(ePanelType.MsgBox) || Text("MsgBoxPanel(Clone)/txtSingle") != asked);
+		}
+
+		static void Light(int graph, int point)
+		{
+			Click(Graph + graph + "/Stars/" + point + "/StarFrefab");
+			Confirm();
+		}
+
+		static bool Lit(int graph, int point)
+		{
+			return StarZhen.Instance.IsStarPointActivate(StarZhen.Id2StarIndex(graph << 8 | 1 << 4 | point));
+		}
+
+		[Fact]
+		public void StarZhenLightsThePointsInOrderForTheirCostAndTheLevelAddsItsPercentToTheirAttributes()
+		{
+			NewRole("starzhen");
+			Click("MainPanel(Clone)/StarZhenBtn");
+			Assert.Equal(Language.Lang(1000000915), MsgBoxText());
+			Gm("level 40");
+			Gm("money starchen 110");
+			Gm("money stardebris 10");
+			Gm("money gold 1300");
+			Click("MainPanel(Clone)/StarZhenBtn");
+			Until(() => Open(ePanelType.StarZhenPanel));
+			Click("StarZhenPanel(Clone)/ClickEnter");
+			Until(() => GameObject.Find(Graph + "1/Stars/3/StarFrefab") != null);
+			Assert.Equal("防御 +8\n", Text(Graph + "1/Stars/2/StarFrefab/attributeDscLabel"));
+
+			Click(Graph + "1/Stars/2/StarFrefab");
+			Assert.Equal(Language.Lang(1000000667), Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)"));
+			Light(1, 1);
+			Until(() => Lit(1, 1));
+			Light(1, 2);
+			Until(() => Lit(1, 2));
+			Light(1, 3);
+			Until(() => Lit(1, 3));
+			Assert.Equal(50, Account.instance.mStarChen);
+
+			Click("StarZhenPanel(Clone)/BackSubBtn");
+			Click("StarZhenPanel(Clone)/NextBtn");
+			Click("StarZhenPanel(Clone)/ClickEnter");
+			Until(() => GameObject.Find(Graph + "2/Stars/2/StarFrefab") != null);
+			Light(2, 1);
+			Until(() => Lit(2, 1));
+			// 40 star chen left for the second point's 20, the level's 50 is short
+			Light(2, 2);
+			Until(() => Lit(2, 2));
+			Click("StarZhenPanel(Clone)/BackSubBtn");
+			Until(() => Panel<StarZhenPanel>(ePanelType.StarZhenPanel).ClickUpgradeLevel.activeSelf);
+			Click("StarZhenPanel(Clone)/ClickUpgradeLevel");
+			Confirm();
+			Assert.Equal(Language.Lang(1000000670), MsgBoxText());
+
+			Gm("money starchen 30");
+			Click("StarZhenPanel(Clone)/ClickUpgradeLevel");
+			Confirm();
+			Until(() => Text("StarZhenPanel(Clone)/StarLevelLabel") == Language.Lang(1000001219, 2));
+			Click("StarZhenPanel(Clone)/AttribBtn");
+			// strength 10 + 15 and defense 8 + 6 from the points, each 10% more from level 1; stamina 10
+			Assert.Equal("力量：27.5\n耐力：10\n防御：15.4\n", Text("StarZhenPanel(Clone)/TotalAttribLabel"));
+			Click("StarZhenPanel(Clone)/BackBtn");
+		}
+
+		[Fact]
+		public void StarStoneAdventureOpensTheBoxesForTheirGoldAndKeepsTheStonesInTheBag()
+		{
+			NewRole("adventure");
+			Gm("level 60");
+			Gm("money gold 400");
+			Click("MainPanel(Clone)/StarStoneBtn");
+			Until(() => Open(ePanelType.StarStoneAdventurePanel));
+			Assert.Equal("100", Text("StarStoneAdventurePanel(Clone)/m_value"));
+
+			// ten tries: the first box (100) and the second (200); the third's 300 is more than the 100 left
+			Click("StarStoneAdventurePanel(Clone)/m_BtnAdventure10");
+			Until(() => BagManager.Instance.SortItemList.Count == 2 && Text("StarStoneAdventurePanel(Clone)/m_value") == "300");
+			Assert.Equal(new[] { 51600001, 51700001 }, BagManager.Instance.SortItemList.ConvertAll(id => BagManager.Instance.GetItem(id).m_Id));
+			Assert.Equal(15, Account.instance.mStarChen);
+			Click("StarStoneAdventurePanel(Clone)/m_BtnAdventure1");
+			Assert.Equal(Language.Lang(1000000313), MsgBoxText());
+			Click("StarStoneAdventurePanel(Clone)/BackBtn");
+			Until(() => Open(ePanelType.MainPanel));
+		}
+	}
+}
