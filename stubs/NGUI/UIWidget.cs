@@ -196,7 +196,7 @@ public class UISprite : UIWidget
 	public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
 
 	public UIAtlas atlas;
-	public string spriteName;
+	public string spriteName = "";
 	public Type type = Type.Simple;
 	[SerializeField] float mFillAmount = 1f;
 
