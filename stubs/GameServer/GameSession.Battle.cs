@@ -125,7 +125,7 @@ namespace GameServer
 			return fighter;
 		}
 
-		static readonly Dictionary<ERoleJob, string> JobTables = new Dictionary<ERoleJob, string> { { ERoleJob.ERJ_Frigate, "zhanshi" }, { ERoleJob.ERJ_Assault, "cike" }, { ERoleJob.ERJ_Ghost, "fashi" }, { ERoleJob.ERJ_Sniper, "gongshou" }, { ERoleJob.ERJ_Oracle, "mushi" } };
+		internal static readonly Dictionary<ERoleJob, string> JobTables = new Dictionary<ERoleJob, string> { { ERoleJob.ERJ_Frigate, "zhanshi" }, { ERoleJob.ERJ_Assault, "cike" }, { ERoleJob.ERJ_Ghost, "fashi" }, { ERoleJob.ERJ_Sniper, "gongshou" }, { ERoleJob.ERJ_Oracle, "mushi" } };
 
 		/// <summary>
 		/// The role's formation as fighters: the main role from its job's table at its level, the partners from pet/pet.
@@ -181,6 +181,11 @@ namespace GameServer
 		/// </summary>
 		void EnterDungeon(C2S_EnterDungeon request)
 		{
+			if (Tower(request.dungeonID) != null)
+			{
+				EnterTower(request);
+				return;
+			}
 			Dictionary<string, string> row = Table.Find("level/level", "id", request.dungeonID);
 			EEnterDungeonResult result = EEnterDungeonResult.EEDR_Ok;
 			if (row == null || Player.level < Table.Int(row, "limitLevel") || (request.dungeonID > Player.dungeonId && !Player.stars.ContainsKey(request.dungeonID)))
@@ -195,23 +200,35 @@ namespace GameServer
 					if (row.ContainsKey(column) && row[column] != "0" && row[column].Length > 0)
 						waves.Add(Array.ConvertAll(row[column].Split(','), int.Parse));
 				}
+			}
+			StartDungeon(request.dungeonID, result, waves, 0);
+		}
+
+		/// <summary>
+		/// An entered dungeon's start, from the wave given on: the monsters to preload, the raw enter reply (dungeon id, result
+		/// byte), then for a dungeon entered the team and the first wave.
+		/// </summary>
+		void StartDungeon(int dungeonId, EEnterDungeonResult result, List<int[]> waves, int first)
+		{
+			if (result == EEnterDungeonResult.EEDR_Ok)
+			{
 				S2C_DungeonMonsters monsters = new S2C_DungeonMonsters();
-				monsters.dungeonID = request.dungeonID;
-				foreach (int[] wave in waves)
+				monsters.dungeonID = dungeonId;
+				foreach (int[] wave in waves.GetRange(first, waves.Count - first))
 					monsters.monsterIDs.AddRange(Monsters(wave).ConvertAll(f => f.info.RoleId));
 				Send(monsters);
 			}
 			ByteArray body = new ByteArray();
-			body.WriteInt(request.dungeonID);
+			body.WriteInt(dungeonId);
 			body.WriteByte((byte)result);
 			SendRaw(S2CProtocol.S2C_EnterDungeon, body);
 			if (result != EEnterDungeonResult.EEDR_Ok)
 				return;
 			lock (Player)
 			{
-				Player.fighting = request.dungeonID;
+				Player.fighting = dungeonId;
 				Player.waves = waves;
-				Player.wave = 0;
+				Player.wave = first;
 				Player.team = Team();
 			}
 			S2C_DungeonRoles roles = new S2C_DungeonRoles();
@@ -262,9 +279,12 @@ namespace GameServer
 			}
 			else
 			{
-				s2c_player_dungeon_rewards_info info = Rewards(Player.fighting, Player.won);
+				bool tower = Tower(Player.fighting) != null;
+				s2c_player_dungeon_rewards_info info = tower ? TowerRewards() : Rewards(Player.fighting, Player.won);
 				Player.fighting = 0;
 				Send(info);
+				if (tower)
+					SendTower();
 			}
 			Send(new S2C_DoDungeonAction { EndDungeon = step >= 2 });
 		}

@@ -216,6 +216,8 @@ namespace GameServer
 				reply.accountDetailInfo = account.DetailInfo();
 			}
 			Send(reply);
+			if (reply.isValid)
+				SendTower();
 		}
 
 		void GetRoleDetailInfo(C2S_GetRoleDetailInfo request)

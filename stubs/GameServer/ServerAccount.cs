@@ -60,6 +60,7 @@ namespace GameServer
 			info.Name = name;
 			info.RoleType = ERoleType.ERT_MainRole;
 			info.RoleJob = job;
+			info.RoleDuty = (ERoleDuty)Table.Int(Table.Rows("role/" + GameSession.JobTables[job])[0], "duty");
 			info.Level = level;
 			info.CurExp = exp;
 			info.Information = true;
@@ -222,6 +223,7 @@ namespace GameServer
 			info.roleinfo.Add(current.Info());
 			info.roleinfo.AddRange(current.partners);
 			info.worldmapInfo = current.World();
+			info.ReinforcementPet = current.reinforcement;
 			return info;
 		}
 	}

@@ -41,7 +41,7 @@ namespace Game.Tests
         {
             Assert.Equal(100, GlobalConfig.Instance.maxPetNum);
             Assert.Equal("{1}{0}", GlobalConfig.Instance.RoleNameFormat);
-            Assert.Contains(10101, GlobalConfig.Instance.NormalMysteriousDungeonIDs);
+            Assert.Contains(5001, GlobalConfig.Instance.NormalMysteriousDungeonIDs);
         }
 
         [Fact]

@@ -1,0 +1,132 @@
+// Stand-in for the game's server: the infinite tower (Config/level/level_wujinmigong, each tower's floors of monsters): the best
+// floor of each tower and the skips used, a run's floors fought one by one through the dungeon flow (GameSession.Battle.cs), its rewards.
+using System;
+using System.Collections.Generic;
+using CydaVik;
+using rpc;
+
+namespace GameServer
+{
+	public partial class ServerRole
+	{
+		/// <summary>
+		/// The best floor reached in each tower, and the skips used in each.
+		/// </summary>
+		public Dictionary<int, int> bestFloor = new Dictionary<int, int>(), skips = new Dictionary<int, int>();
+		/// <summary>
+		/// The floor the tower run being fought started from (the floors skipped).
+		/// </summary>
+		public int towerStart;
+	}
+
+	public partial class GameSession
+	{
+		/// <summary>
+		/// The skips each tower allows (S2C_DungeonSkipWaveTimes.maxTimes).
+		/// </summary>
+		const int TowerSkips = 2;
+
+		static Dictionary<string, string> Tower(int dungeonId)
+		{
+			return Table.Find("level/level_wujinmigong", "id", dungeonId);
+		}
+
+		/// <summary>
+		/// A value of Config/global_conf.txt (key=value lines), as GlobalConfig reads it.
+		/// </summary>
+		static int GlobalConf(string key)
+		{
+			string line = Array.Find(System.IO.File.ReadAllLines(System.IO.Path.Combine(UnityEngine.Application.dataPath, "Resources", "Config", "global_conf.txt")), l => l.StartsWith(key + "="));
+			return line != null ? int.Parse(line.Substring(key.Length + 1)) : 0;
+		}
+
+		/// <summary>
+		/// The floors a skip of the tower passes: the best floor down to a whole number of its skip steps (InfinitePanel's count).
+		/// </summary>
+		int SkipFloors(int dungeonId)
+		{
+			string kind = GlobalConf("SpecialMysteriousDungeonID") == dungeonId ? "Special" : "Normal";
+			int step = Math.Max(1, GlobalConf(kind + "MysteriousMinSkipWave")), best;
+			Player.bestFloor.TryGetValue(dungeonId, out best);
+			return best / step * step;
+		}
+
+		/// <summary>
+		/// A tower run: the role's level, then the challenge tickets (the tower's cost, or a skip's); a skip also needs a best
+		/// floor of a whole step and a skip left. The run starts on the floor after those skipped; each floor is a wave.
+		/// </summary>
+		void EnterTower(C2S_EnterDungeon request)
+		{
+			Dictionary<string, string> row = Tower(request.dungeonID);
+			int skip = request.skipWave ? SkipFloors(request.dungeonID) : 0, used;
+			Player.skips.TryGetValue(request.dungeonID, out used);
+			string kind = GlobalConf("SpecialMysteriousDungeonID") == request.dungeonID ? "Special" : "Normal";
+			List<int[]> floors = new List<int[]>(Array.ConvertAll(row["floors"].Split(';'), f => Array.ConvertAll(f.Split(','), int.Parse)));
+			EEnterDungeonResult result = EEnterDungeonResult.EEDR_Ok;
+			if (Player.level < Table.Int(row, "limitLevel"))
+				result = EEnterDungeonResult.EEDR_Role_Level_Limit;
+			else if (request.skipWave && (skip == 0 || skip >= floors.Count || used >= TowerSkips))
+				result = EEnterDungeonResult.EEDR_Condition_Not_Enough;
+			else if (!AddMoney(CurrencyType.CT_Challenge, -(request.skipWave ? GlobalConf(kind + "MysteriousSkipWaveConsume") : Table.Int(row, "needCurrency"))))
+				result = EEnterDungeonResult.EEDR_Currency_Not_Enough;
+			if (result == EEnterDungeonResult.EEDR_Ok && request.skipWave)
+			{
+				lock (Player) Player.skips[request.dungeonID] = used + 1;
+				SendTower();
+			}
+			Player.towerStart = skip;
+			StartDungeon(request.dungeonID, result, floors, skip);
+		}
+
+		/// <summary>
+		/// The run's end: the floors passed (with those skipped), a new best floor kept, gold and one of the tower's showItems for
+		/// each floor won in this run. The best floor goes out after the rewards (SendTower), which the result panel compares with the old.
+		/// </summary>
+		s2c_player_dungeon_rewards_info TowerRewards()
+		{
+			s2c_player_dungeon_rewards_info info = new s2c_player_dungeon_rewards_info();
+			Dictionary<string, string> row = Tower(Player.fighting);
+			info.isWin = Player.won;
+			info.playerWinTimes = Player.won ? Player.waves.Count : Player.wave;
+			string[] drops = row["showItems"].Split(';');
+			int won = info.playerWinTimes - Player.towerStart;
+			if (won > 0)
+			{
+				AddMoney(CurrencyType.CT_Gold, 20 * won);
+				info.player_rewards.Add(new RewardObject { RewardType = ERewardType.ERewardType_Money, Id = (int)CurrencyType.CT_Gold, Num = 20 * won });
+			}
+			for (int floor = 0; floor < won; floor++)
+			{
+				int item = int.Parse(drops[floor % drops.Length]);
+				GiveItem(item, 1);
+				info.player_rewards.Add(new RewardObject { RewardType = ERewardType.ERewardType_Item, Id = item, Num = 1 });
+			}
+			lock (Player)
+			{
+				int best;
+				Player.bestFloor.TryGetValue(Player.fighting, out best);
+				Player.bestFloor[Player.fighting] = Math.Max(best, info.playerWinTimes);
+			}
+			return info;
+		}
+
+		/// <summary>
+		/// On entering the game: the best floor of each tower and the skips used.
+		/// </summary>
+		void SendTower()
+		{
+			S2C_DungeonWinWave best = new S2C_DungeonWinWave();
+			S2C_DungeonSkipWaveTimes skipped = new S2C_DungeonSkipWaveTimes();
+			skipped.maxTimes = TowerSkips;
+			lock (Player)
+			{
+				foreach (KeyValuePair<int, int> pair in Player.bestFloor)
+					best.dungeonWinWave.Add(new DungeonWinWave { dungeonID = pair.Key, winWave = pair.Value });
+				foreach (KeyValuePair<int, int> pair in Player.skips)
+					skipped.dungeonSkipWave.Add(new DungeonSkipWave { dungeonID = pair.Key, times = pair.Value });
+			}
+			Send(best);
+			Send(skipped);
+		}
+	}
+}
