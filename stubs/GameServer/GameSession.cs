@@ -47,6 +47,7 @@ namespace GameServer
 			On<C2S_BackLogined>(request => { if (account != null) account.current = null; });
 			On<C2S_Logout>(request => account = null);
 			Items();
+			Bag();
 			Gm();
 		}
 

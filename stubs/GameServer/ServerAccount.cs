@@ -74,7 +74,6 @@ namespace GameServer
 		/// Role slots a new account has open; GameClient.OnLogin shows them out of at most 5.
 		/// </summary>
 		public const int CreateRoleNum = 5;
-		const int BagNum = 40;
 		/// <summary>
 		/// The new player's main chapter: the first chapter id of the client's Config/level chapter table.
 		/// </summary>
@@ -200,8 +199,10 @@ namespace GameServer
 			info.MainRoleName = current.name;
 			info.Job = current.job;
 			info.Level = current.level;
-			info.BagNum = BagNum;
-			info.DepotNum = BagNum;
+			info.BagNum = current.bagNum;
+			info.DepotNum = current.depotNum;
+			info.EquipClothingNum = current.ornamentNum;
+			info.EquipMedicineNum = current.medicineNum;
 			info.Money = current.Money(CurrencyType.CT_Gold);
 			info.GoldMoney = current.Money(CurrencyType.CT_Gem);
 			info.Vitality = current.Money(CurrencyType.CT_Vitality);

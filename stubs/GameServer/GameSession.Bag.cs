@@ -1,0 +1,173 @@
+// Stand-in for the game's server: the bag and the other rooms: moving items between them (wearing and taking off
+// included), unlocking cells.
+using System;
+using System.Collections.Generic;
+using CydaVik;
+using rpc;
+
+namespace GameServer
+{
+	public partial class ServerRole
+	{
+		/// <summary>
+		/// Cells open in the bag and the depot, ornament and medicine slots open on the main role (AccountInfo's BagNum,
+		/// DepotNum, EquipClothingNum, EquipMedicineNum), from Config/Global.
+		/// </summary>
+		public int bagNum = GameSession.Setting("BagCellInitCount");
+		public int depotNum = GameSession.Setting("StoreHouseCellInitCount");
+		public int ornamentNum = GameSession.Setting("OrnamentsCellInitCount");
+		public int medicineNum = GameSession.Setting("MedicineCellInitCount");
+	}
+
+	public partial class GameSession
+	{
+		/// <summary>
+		/// The bag is full (UIItemDetails shows it when an item would be taken off into a full bag).
+		/// </summary>
+		const int BagFullText = 1500003;
+		/// <summary>
+		/// The depot is full.
+		/// </summary>
+		const int DepotFullText = 1500315;
+
+		void Bag()
+		{
+			On<C2S_MoveItem>(MoveItem);
+			On<C2S_UnlockSpace>(UnlockSpace);
+		}
+
+		/// <summary>
+		/// A value of Config/Global (Name, Value), as GlobalSetting reads it.
+		/// </summary>
+		public static int Setting(string name)
+		{
+			return Table.Int(Table.Find("Global", "Name", name), "Value");
+		}
+
+		/// <summary>
+		/// A message by its Language id, shown by GameClient.OnNotifyMsg.
+		/// </summary>
+		void Tell(int text)
+		{
+			NotifyMsg reply = new NotifyMsg();
+			reply.id = text;
+			Send(reply);
+		}
+
+		int Cells(RoomType room)
+		{
+			return room == RoomType.RoomType_Bag ? Player.bagNum : room == RoomType.RoomType_Depot ? Player.depotNum : int.MaxValue;
+		}
+
+		/// <summary>
+		/// Moves a stack to another room (bag, depot, the main role's equipment, a partner's equipment) or slot. What
+		/// already sits in the target slot of an equipment room goes where the moved item came from. The client hears
+		/// each move as the item's removal from its old room and its arrival in the new one.
+		/// </summary>
+		void MoveItem(C2S_MoveItem request)
+		{
+			List<rpc.ItemData[]> moves = new List<rpc.ItemData[]>();
+			lock (Player)
+			{
+				rpc.ItemData stack = Player.items.Find(item => item.global_id == request.global_id && item.room == (int)request.room_src);
+				if (stack == null || (request.room_tar == request.room_src && request.room_tar != RoomType.RoomType_Equip && request.room_tar != RoomType.RoomType_PetEquip))
+				{
+					return;
+				}
+				int ownerTar = request.room_tar == RoomType.RoomType_PetEquip ? request.owner_id_tar : 0;
+				bool wear = request.room_tar == RoomType.RoomType_Equip || request.room_tar == RoomType.RoomType_PetEquip;
+				rpc.ItemData held = wear ? Player.items.Find(item => item.room == (int)request.room_tar && item.owner_id == ownerTar && item.pos == request.pos_tar && item != stack) : null;
+				if (held == null && request.room_tar != request.room_src && Player.items.FindAll(item => item.room == (int)request.room_tar).Count >= Cells(request.room_tar))
+				{
+					Tell(request.room_tar == RoomType.RoomType_Bag ? BagFullText : DepotFullText);
+					return;
+				}
+				if (held != null)
+				{
+					moves.Add(new[] { held, Moved(held, (RoomType)stack.room, stack.owner_id, stack.room == (int)RoomType.RoomType_Bag ? 0 : stack.pos) });
+				}
+				moves.Insert(0, new[] { stack, Moved(stack, request.room_tar, ownerTar, wear ? request.pos_tar : 0) });
+				foreach (rpc.ItemData[] move in moves)
+				{
+					Player.items[Player.items.IndexOf(move[0])] = move[1];
+				}
+			}
+			foreach (rpc.ItemData[] move in moves)
+			{
+				S2C_RemoveItem removed = new S2C_RemoveItem();
+				removed.room = (RoomType)move[0].room;
+				removed.GlobalId = move[0].global_id;
+				removed.owner_id = move[0].owner_id;
+				Send(removed);
+			}
+			foreach (rpc.ItemData[] move in moves)
+			{
+				S2C_AddItem added = new S2C_AddItem();
+				added.itemdata = move[1];
+				Send(added);
+			}
+		}
+
+		/// <summary>
+		/// The stack as it lies in another room and slot.
+		/// </summary>
+		static rpc.ItemData Moved(rpc.ItemData stack, RoomType room, int owner, int pos)
+		{
+			rpc.ItemData moved = ProtoBuf.Serializer.DeepClone(stack);
+			moved.room = (int)room;
+			moved.owner_id = owner;
+			moved.pos = pos;
+			return moved;
+		}
+
+		/// <summary>
+		/// Opens num more cells of the bag or the depot (for Config/Global's CellUnlockPrice in gems, up to the rooms'
+		/// maximum), or one more ornament (pos 7-9) or medicine (pos 13-15) slot of the main role (OrnamentsCellPrice,
+		/// MedicineCellPrice; at most three each). The new count is told as the client's modified attribute.
+		/// </summary>
+		void UnlockSpace(C2S_UnlockSpace request)
+		{
+			EModifiedAttributeType type;
+			int price, max, now;
+			if (request.room == RoomType.RoomType_Bag || request.room == RoomType.RoomType_Depot)
+			{
+				bool bag = request.room == RoomType.RoomType_Bag;
+				type = bag ? EModifiedAttributeType.MAT_BagNum : EModifiedAttributeType.MAT_DepotNum;
+				price = Setting("CellUnlockPrice");
+				max = Setting(bag ? "BagCellMaxCount" : "StoreHouseCellMaxCount");
+				now = bag ? Player.bagNum : Player.depotNum;
+			}
+			else if (request.room == RoomType.RoomType_Equip && request.pos >= (int)eEquipWearPos.Ornaments1 && request.pos <= (int)eEquipWearPos.Ornaments3)
+			{
+				type = EModifiedAttributeType.MAT_EquipClothingNum;
+				price = Setting("OrnamentsCellPrice");
+				max = 3;
+				now = Player.ornamentNum;
+			}
+			else if (request.room == RoomType.RoomType_Equip && request.pos >= (int)eEquipWearPos.Medicine1 && request.pos <= (int)eEquipWearPos.Medicine3)
+			{
+				type = EModifiedAttributeType.MAT_EquipMedicineNum;
+				price = Setting("MedicineCellPrice");
+				max = 3;
+				now = Player.medicineNum;
+			}
+			else
+			{
+				return;
+			}
+			int value = Math.Min(max, now + Math.Max(1, request.num));
+			if (value == now || !AddMoney(CurrencyType.CT_Gem, -price))
+			{
+				return;
+			}
+			lock (Player)
+			{
+				if (type == EModifiedAttributeType.MAT_BagNum) Player.bagNum = value;
+				else if (type == EModifiedAttributeType.MAT_DepotNum) Player.depotNum = value;
+				else if (type == EModifiedAttributeType.MAT_EquipClothingNum) Player.ornamentNum = value;
+				else Player.medicineNum = value;
+			}
+			Notify(type, 0, value);
+		}
+	}
+}
