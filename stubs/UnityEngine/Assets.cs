@@ -201,7 +201,7 @@ namespace UnityEngine
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
 	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names).
+	/// (or "Type.field = a b c" for its elements' names), or the value of an enum, number, flag or text field.
 	/// </summary>
 	static class Placeholder
 	{
@@ -240,6 +240,13 @@ namespace UnityEngine
 					Component c = Add(root, tf[0]);
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+					string value = line.Substring(eq + 1).Trim();
+					if (f != null && (f.FieldType.IsEnum || f.FieldType.IsPrimitive || f.FieldType == typeof(string)))
+					{
+						// a value the inspector set: an enum by its name, a number, a flag, a text
+						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						continue;
+					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
 					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
