@@ -201,7 +201,8 @@ namespace UnityEngine
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
 	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names), or the value of an enum, number, flag or text field.
+	/// (or "Type.field = a b c" for its elements' names), or the value of an enum, number, flag or text field, or what a
+	/// reference field points at ("null", "." for the root, a child's path).
 	/// </summary>
 	static class Placeholder
 	{
@@ -245,6 +246,17 @@ namespace UnityEngine
 					{
 						// a value the inspector set: an enum by its name, a number, a flag, a text
 						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						continue;
+					}
+					if (f != null && (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)))
+					{
+						// a reference the inspector set: "null" for none, "." for the root's own component, else a child's path;
+						// the blank child made for the field goes
+						Object old = (Object)f.GetValue(c);
+						GameObject target = value == "null" ? null : value == "." ? root : root.transform.Find(value).gameObject;
+						f.SetValue(c, target == null ? null : f.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(f.FieldType));
+						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+						if (blank != null && blank != target && blank.name == tf[1]) root.transform.children.Remove(blank.transform);
 						continue;
 					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
