@@ -201,7 +201,7 @@ namespace UnityEngine
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
 	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names), or the value of an enum, number, flag or text field, or what a
+	/// (or "Type.field = a b c" for its elements' names, "null" for an empty one), or the value of an enum, number, flag or text field, or what a
 	/// reference field points at ("null", "." for the root, a child's path).
 	/// </summary>
 	static class Placeholder
@@ -265,7 +265,13 @@ namespace UnityEngine
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++) { object v = Engine.Blank(root, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					for (int i = 0; i < n; i++) { object v = !count && names[i] == "null" ? null : Engine.Blank(root, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					// the blank children made for the elements the field held before go
+					foreach (object old in f.GetValue(c) as System.Collections.IEnumerable ?? new object[0])
+					{
+						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+						if (blank != null && blank.transform.m_parent == root.transform && blank.name.StartsWith(tf[1]) && !a.Contains(old)) root.transform.children.Remove(blank.transform);
+					}
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
