@@ -21,6 +21,18 @@ namespace Game.Tests
 			return names;
 		}
 
+		/// <summary>Clicks the first cell of the grid that shows the item.</summary>
+		static void ClickCell(GameObject grid, int itemId)
+		{
+			foreach (Transform cell in grid.transform)
+				if (cell.gameObject.activeSelf && cell.GetComponent<UIItem>() != null && cell.GetComponent<UIItem>().ib.m_Id == itemId)
+				{
+					UICamera.Click(cell.gameObject);
+					return;
+				}
+			Assert.Fail("no cell shows " + itemId);
+		}
+
 		static void ClickBox(string button = "tsfBtnOk")
 		{
 			Until(() => Open(ePanelType.MsgBox));
@@ -54,6 +66,36 @@ namespace Game.Tests
 			Click("RolesInfoPanel(Clone)/backpackerBar/item_lock");
 			Assert.Equal(Language.Lang(1500006, 5), Text("MsgBoxPanel(Clone)/txtSingle"));
 			ClickBox("tsfBtnCancel");
+		}
+	
+		[Fact]
+		public void StorageTakesItemsFromTheBagAndAFullBagRefusesThemBack()
+		{
+			NewRole("storage");
+			Gm("item 10101 2");
+			Gm("item 50101 41");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			Click("RolesInfoPanel(Clone)/StorageBtn");
+			Until(() => Open(ePanelType.StoragePanel));
+			StoragePanel storage = Panel<StoragePanel>(ePanelType.StoragePanel);
+			foreach (int item in new[] { 10101, 50101 })
+			{
+				ClickCell(storage.bag.backpackerBar, item);
+				Assert.Equal(Language.Lang(1560010), Text("DetailsPanel(Clone)/ItemDetails(Clone)/btnRight"));
+				Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
+				Until(() => StoreHouseManager.Instance.GetItemByTemplateId(item) != null);
+			}
+			Assert.Equal(new[] { Language.Lang(1400001), Language.Lang(1400005) }, Cells(storage.backpackerBar2));
+			Assert.Equal(40, BagManager.Instance.SortItemList.Count);
+			Assert.Equal(0, BagManager.Instance.GetItemCountByTemplateId(10101));
+
+			ClickCell(storage.backpackerBar2, 10101);
+			Assert.Equal(Language.Lang(1560011), Text("DetailsPanel(Clone)/ItemDetails(Clone)/btnRight"));
+			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
+			Until(() => Open(ePanelType.MsgPopPanel));
+			Assert.Equal(Language.Lang(1500003), Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)"));
+			Assert.Equal(2, StoreHouseManager.Instance.GetItemCountByTemplateId(10101));
 		}
 	}
 }
