@@ -34,6 +34,8 @@ namespace GameServer
 		{
 			On<C2S_MoveItem>(MoveItem);
 			On<C2S_UnlockSpace>(UnlockSpace);
+			On<C2S_SellItem>(SellItem);
+			On<C2S_UseItem>(UseItem);
 		}
 
 		/// <summary>
@@ -168,6 +170,80 @@ namespace GameServer
 				else Player.medicineNum = value;
 			}
 			Notify(type, 0, value);
+		}
+	
+		rpc.ItemData Stack(RoomType room, int globalId)
+		{
+			lock (Player)
+			{
+				return Player.items.Find(item => item.global_id == globalId && item.room == (int)room);
+			}
+		}
+
+		/// <summary>
+		/// Sells a whole stack for its Config/item/Itembase price (sellPrice of sellCurrency each), if canSell.
+		/// </summary>
+		void SellItem(C2S_SellItem request)
+		{
+			rpc.ItemData stack = Stack(request.room, request.GlobalId);
+			Dictionary<string, string> row = stack == null ? null : Table.Find("item/Itembase", "id", stack.item_id);
+			if (Table.Int(row, "canSell") != 1)
+			{
+				return;
+			}
+			int count = stack.num;
+			TakeItem(stack, count);
+			AddMoney((CurrencyType)Table.Int(row, "sellCurrency"), Table.Int(row, "sellPrice") * count);
+		}
+
+		/// <summary>
+		/// Uses one of a stack: its Itembase function names a row of Config/item/item_funlist whose funlist holds
+		/// "type,id,number" (an ERewardType: money of a CurrencyType, an item, a partner) joined by ':'. What it gives is
+		/// listed in S2C_UseItem's produces; an item without a function is refused.
+		/// </summary>
+		void UseItem(C2S_UseItem request)
+		{
+			S2C_UseItem reply = new S2C_UseItem();
+			rpc.ItemData stack = Stack(request.room, request.GlobalId);
+			Dictionary<string, string> use = stack == null ? null : Table.Find("item/item_funlist", "id", Table.Int(Table.Find("item/Itembase", "id", stack.item_id), "function"));
+			reply.ret = stack == null ? ItemUseResult.IUR_ItemNotFound : use == null ? ItemUseResult.IUR_CantUseItem : ItemUseResult.IUR_Successed;
+			if (use != null)
+			{
+				TakeItem(stack, 1);
+				foreach (string each in use["funlist"].Split(':'))
+				{
+					string[] part = each.Split(',');
+					ObjectInfo produce = new ObjectInfo();
+					produce.type = int.Parse(part[0]);
+					produce.id = int.Parse(part[1]);
+					produce.num = int.Parse(part[2]);
+					Give((ERewardType)produce.type, produce.id, produce.num);
+					reply.produces.Add(produce);
+				}
+			}
+			Send(reply);
+		}
+
+		/// <summary>
+		/// A reward: money of a CurrencyType, an item into the bag, or num partners.
+		/// </summary>
+		void Give(ERewardType type, int id, int num)
+		{
+			if (type == ERewardType.ERewardType_Money)
+			{
+				AddMoney((CurrencyType)id, num);
+			}
+			else if (type == ERewardType.ERewardType_Item)
+			{
+				GiveItem(id, num);
+			}
+			else if (type == ERewardType.ERewardType_Pet)
+			{
+				for (int i = 0; i < num; i++)
+				{
+					GivePet(id);
+				}
+			}
 		}
 	}
 }

@@ -33,6 +33,13 @@ namespace Game.Tests
 			Assert.Fail("no cell shows " + itemId);
 		}
 
+		/// <summary>Clicks the item's cell and waits for its details (a replaced card goes at the frame's end).</summary>
+		static void ShowDetails(GameObject grid, int itemId)
+		{
+			ClickCell(grid, itemId);
+			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)")?.GetComponent<UIItemDetails>().ib.m_Id == itemId);
+		}
+
 		static void ClickBox(string button = "tsfBtnOk")
 		{
 			Until(() => Open(ePanelType.MsgBox));
@@ -96,6 +103,55 @@ namespace Game.Tests
 			Until(() => Open(ePanelType.MsgPopPanel));
 			Assert.Equal(Language.Lang(1500003), Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)"));
 			Assert.Equal(2, StoreHouseManager.Instance.GetItemCountByTemplateId(10101));
+		}
+	
+		[Fact]
+		public void ItemDetailsUseAGiftAndAPartnerCardAndSellOneStackOrAllEquipsOfAQuality()
+		{
+			NewRole("details");
+			Gm("item 20115 1");
+			Gm("item 60115 1");
+			Gm("item 10101 5");
+			Gm("item 50101 2");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			GameObject bag = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag.backpackerBar;
+			Until(() => Cells(bag).Count == 5);
+			const string details = "DetailsPanel(Clone)/ItemDetails(Clone)/";
+
+			// the gift's row in item_funlist: two strengthen stones and 100 gold
+			ShowDetails(bag, 20115);
+			Assert.Equal(Language.Lang(1400115), Text(details + "name"));
+			Assert.Equal(Language.Lang(1560019), Text(details + "btnRight"));
+			Click(details + "tsfRight");
+			Until(() => BagManager.Instance.GetItemCountByTemplateId(10101) == 7 && Account.instance.mMoney == 100);
+			Assert.Null(BagManager.Instance.GetItemByTemplateId(20115));
+
+			// a stack sells whole: 7 stones at 10
+			ShowDetails(bag, 10101);
+			Click(details + "tsfCenter");
+			Assert.Equal(Language.Lang(1560007, "[FFFFFF]" + Language.Lang(1400001) + "[-]", "70" + Language.Lang(1610001)), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox();
+			Until(() => Account.instance.mMoney == 170);
+			Assert.Null(BagManager.Instance.GetItemByTemplateId(10101));
+
+			// the batch sale sells every equip of the quality
+			ShowDetails(bag, 50101);
+			Click(details + "tsfCenter");
+			ClickBox("tsfBtnCancel");
+			Until(() => Account.instance.mMoney == 190);
+			Assert.Null(BagManager.Instance.GetItemByTemplateId(50101));
+
+			// near the money's limit the sale warns first
+			Gm("money gold 2099999800");
+			ShowDetails(bag, 60115);
+			Click(details + "tsfCenter");
+			Assert.Equal(Language.Lang(1560006, Language.Lang(1610001), "[125EB4]" + Language.Lang(1400117) + "[-]", Language.Lang(1610001)), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox("tsfBtnCancel");
+			ShowDetails(bag, 60115);
+			Click(details + "tsfRight");
+			Until(() => Account.instance.mPlayer.mRolesByIdx.Count == 2);
+			Assert.Null(BagManager.Instance.GetItemByTemplateId(60115));
 		}
 	}
 }
