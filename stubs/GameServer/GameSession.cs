@@ -49,6 +49,7 @@ namespace GameServer
 			Items();
 			Bag();
 			Gm();
+			Battle();
 		}
 
 		void On<T>(Action<T> handler)

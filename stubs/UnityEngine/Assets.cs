@@ -199,10 +199,10 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names, "null" for an empty one), or the value of an enum, number, flag or text field, or what a
-	/// reference field points at ("null", "." for the root, a child's path).
+	/// "child/path: Type Type" for a child's components ("/" is the root); "child/path: onClick Type.Method" for a button the inspector
+	/// wired to a method of the child's own component of that type, else of the root's; "Type.field = N" for the length of an array or list field
+	/// (or "Type.field = a b c" for its elements' names, "null" for an empty one); "child/path/Type.field = value" for a number, text or enum
+	/// field, or what a reference field points at ("null", "." for the root, a child's path).
 	/// </summary>
 	static class Placeholder
 	{
@@ -227,8 +227,9 @@ namespace UnityEngine
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					if (words.Length == 2 && words[0] == "onClick")
 					{
-						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the root's component
-						Component button = Add(child, "UIButton"), target = Add(root, words[1].Split('.')[0]);
+						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the child's own component of that type, else the root's
+						Type own = Engine.FindType(words[1].Split('.')[0]);
+						Component button = Add(child, "UIButton"), target = Array.Find(child.GetComponents<Component>(), x => x.GetType() == own) ?? Add(root, words[1].Split('.')[0]);
 						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
 						continue;
 					}
@@ -237,17 +238,18 @@ namespace UnityEngine
 				}
 				else if (eq > 0)
 				{
-					string[] tf = line.Substring(0, eq).Trim().Split('.');
-					Component c = Add(root, tf[0]);
+					string left = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
+					int slash = left.LastIndexOf('/');
+					string[] tf = left.Substring(slash + 1).Split('.');
+					Component c = Add(slash < 0 ? root : root.transform.Find(left.Substring(0, slash)).gameObject, tf[0]);
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
-					string value = line.Substring(eq + 1).Trim();
-					if (f != null && (f.FieldType.IsEnum || f.FieldType.IsPrimitive || f.FieldType == typeof(string)))
+					// a number, text or enum the inspector set: "path/Type.field = value"
+					if (f != null && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
 					{
-						// a value the inspector set: an enum by its name, a number, a flag, a text
 						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 						continue;
 					}
+					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
 					if (f != null && (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)))
 					{
 						// a reference the inspector set: "null" for none, "." for the root's own component, else a child's path;
@@ -256,7 +258,7 @@ namespace UnityEngine
 						GameObject target = value == "null" ? null : value == "." ? root : root.transform.Find(value).gameObject;
 						f.SetValue(c, target == null ? null : f.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(f.FieldType));
 						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
-						if (blank != null && blank != target && blank.name == tf[1]) root.transform.children.Remove(blank.transform);
+						if (blank != null && blank != target && blank.name == tf[1]) blank.transform.m_parent.children.Remove(blank.transform);
 						continue;
 					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
