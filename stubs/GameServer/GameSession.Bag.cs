@@ -36,6 +36,7 @@ namespace GameServer
 			On<C2S_UnlockSpace>(UnlockSpace);
 			On<C2S_SellItem>(SellItem);
 			On<C2S_UseItem>(UseItem);
+			On<C2S_StrengthenItem>(StrengthenItem);
 		}
 
 		/// <summary>
@@ -244,6 +245,100 @@ namespace GameServer
 					GivePet(id);
 				}
 			}
+		}
+	
+		/// <summary>
+		/// An equip's base attributes as it is made: Itembase's attackMin, attackMax and defense ranges ("min,max"; -1 for
+		/// none), each at a value within its range; null for an item without them.
+		/// </summary>
+		public static Attributes Attrs(int itemId)
+		{
+			Attributes attrs = new Attributes();
+			Dictionary<string, string> row = Table.Find("item/Itembase", "id", itemId);
+			string[] columns = { "attackMin", "attackMax", "defense" };
+			AttrType[] types = { AttrType.AT_DamageMin, AttrType.AT_DamageMax, AttrType.AT_Defense };
+			for (int i = 0; row != null && i < columns.Length; i++)
+			{
+				string[] range = row[columns[i]].Split(',');
+				if (range.Length == 2)
+				{
+					rpc.Attribute attr = new rpc.Attribute();
+					attr.type = types[i];
+					attr.value = new Random().Next(int.Parse(range[0]), int.Parse(range[1]) + 1);
+					attrs.attr_base.Add(attr);
+				}
+			}
+			return attrs.attr_base.Count > 0 ? attrs : null;
+		}
+
+		/// <summary>
+		/// Feeds bag equips to an equip, by Config/item/strengthen as StrengthenPanel.GetPreData previews it: each material
+		/// gives its quality's strengthPointBase plus inheritRatio of the experience its own levels cost; the experience
+		/// raises levels up to the quality's maxStrengthen, each level's share costing goldConsumeBase x the equip level's
+		/// rate x the level's goldRate in gold. Too little gold refuses it; else the materials go, the gold is paid and
+		/// S2C_StrengthenItem tells the new level and experience.
+		/// </summary>
+		void StrengthenItem(C2S_StrengthenItem request)
+		{
+			int gold = 0, level, exp;
+			rpc.ItemData equip;
+			List<rpc.ItemData> materials;
+			lock (Player)
+			{
+				equip = Player.items.Find(item => item.global_id == request.global_id && item.room == (int)request.room);
+				materials = Player.items.FindAll(item => item.room == (int)RoomType.RoomType_Bag && item != equip && request.global_id_material.Contains(item.global_id));
+			}
+			Dictionary<string, string> row = equip == null ? null : Table.Find("item/Itembase", "id", equip.item_id);
+			Dictionary<string, string> quality = row == null ? null : Table.Find("item/strengthen/strengthen_quality", "quality", row["quality"]);
+			if (quality == null || materials.Count == 0)
+			{
+				return;
+			}
+			int add = 0;
+			foreach (rpc.ItemData material in materials)
+			{
+				Dictionary<string, string> of = Table.Find("item/strengthen/strengthen_quality", "quality", Table.Int(Table.Find("item/Itembase", "id", material.item_id), "quality"));
+				int spent = 0;
+				for (int j = 1; j <= material.level; j++)
+				{
+					spent += Table.Int(of, "exp" + j);
+				}
+				add += Table.Int(of, "strengthPointBase") + (int)(spent * double.Parse(of["inheritRatio"]));
+			}
+			double rate = double.Parse(Table.Find("item/strengthen/strengthen_equiplevel", "level", row["limitLevel"])["rate"]);
+			for (level = equip.level, exp = equip.exp; add > 0 && level < Table.Int(quality, "maxStrengthen"); )
+			{
+				int need = Table.Int(quality, "exp" + (level + 1));
+				int used = Math.Min(add, need - exp);
+				gold += (int)(Table.Int(quality, "goldConsumeBase") * rate * double.Parse(Table.Find("item/strengthen/strengthen_level", "level", level)["goldRate"]) * used / need);
+				add -= used;
+				exp += used;
+				if (exp == need)
+				{
+					level++;
+					exp = 0;
+				}
+			}
+			if (!AddMoney(CurrencyType.CT_Gold, -gold))
+			{
+				return;
+			}
+			foreach (rpc.ItemData material in materials)
+			{
+				TakeItem(material, material.num);
+			}
+			lock (Player)
+			{
+				equip.level = level;
+				equip.exp = exp;
+			}
+			S2C_StrengthenItem reply = new S2C_StrengthenItem();
+			reply.room = request.room;
+			reply.global_id = equip.global_id;
+			reply.owner_id = equip.owner_id;
+			reply.level = level;
+			reply.exp = exp;
+			Send(reply);
 		}
 	}
 }

@@ -78,6 +78,7 @@ namespace GameServer
 						stack.item_id = itemId;
 						stack.room = (int)room;
 						stack.global_id = ++Player.lastId;
+						stack.attrs = Attrs(itemId);
 						Player.items.Add(stack);
 					}
 					int put = Math.Min(count, max - stack.num);

@@ -153,5 +153,42 @@ namespace Game.Tests
 			Until(() => Account.instance.mPlayer.mRolesByIdx.Count == 2);
 			Assert.Null(BagManager.Instance.GetItemByTemplateId(60115));
 		}
+	
+		[Fact]
+		public void StrengtheningFeedsChosenEquipsByTheStrengthenTablesAndTooLittleGoldIsRefused()
+		{
+			NewRole("strengthen");
+			Gm("item 50101 3");
+			Gm("money gold 120");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			GameObject roleBag = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag.backpackerBar;
+			Until(() => Cells(roleBag).Count == 3);
+			ShowDetails(roleBag, 50101);
+			Equip equip = (Equip)GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)").GetComponent<UIItemDetails>().ib;
+			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfLeft");
+			Until(() => Open(ePanelType.StrengthenPanel));
+			StrengthenPanel panel = Panel<StrengthenPanel>(ePanelType.StrengthenPanel);
+			Until(() => Cells(panel.bag.backpackerBar).Count == 2);
+
+			// one quality-2 sword gives 10 points, the first level's 10 cost 100 gold
+			ClickCell(panel.bag.backpackerBar, 50101);
+			Assert.Equal(Language.Lang(1570538, "[1aea32]1[-]"), panel.Label_AddLevel.text);
+			Assert.Equal(Language.Lang(1570535, "[f2d796]100[-]"), panel.needMoney.text);
+			Until(() => panel.Btn_Strength.isEnabled);
+			Click("StrengthenPanel(Clone)/Btn_Strength");
+			Until(() => equip.m_CurLevel == 1 && Account.instance.mMoney == 20);
+			Until(() => Cells(panel.bag.backpackerBar).Count == 1 && panel.Label_AddLevel.text == Language.Lang(1570538, "[1aea32]0[-]"));
+			Assert.Equal(2, BagManager.Instance.SortItemList.Count);
+
+			// the next 10 points are half of level 2's 20: 50 gold, 30 more than the role holds
+			ClickCell(panel.bag.backpackerBar, 50101);
+			Until(() => panel.Btn_Strength.isEnabled);
+			Click("StrengthenPanel(Clone)/Btn_Strength");
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1570295, 30), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox("tsfBtnCancel");
+			Assert.Equal(1, equip.m_CurLevel);
+		}
 	}
 }
