@@ -350,6 +350,25 @@ public class ShopManager
 	}
 
 	/// <summary>
+	/// The server's count of purchases and free claims of goods: each replaces the account's record of its goods; the
+	/// open shop and the main screen's free mark are refreshed.
+	/// </summary>
+	public void OnSyncShopGoodsInfo(object o)
+	{
+		foreach (ShopGoodsInfo info in ((S2C_SyncShopGoodsInfo)o).shopGoodsInfo)
+		{
+			Account.instance.mShopGoodsInfo.RemoveAll(a => a.mShopId == info.mShopId);
+			Account.instance.mShopGoodsInfo.Add(info);
+		}
+		ShopPanel shop = UIManager.Instance.GetPanel(ePanelType.ShopPanel) as ShopPanel;
+		if (shop != null)
+			shop.FlashSub();
+		MainPanel main = UIManager.Instance.GetPanel(ePanelType.MainPanel) as MainPanel;
+		if (main != null)
+			main.CheckShopFree();
+	}
+
+	/// <summary>
 	/// Shows the waiting buy result, or else the VIP upgrade that is waiting.
 	/// </summary>
 	public void ShowBuyResult()

@@ -304,8 +304,8 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.S2C_RecruitResult>(o => TeamManager.Instance.OnRecruitResult(o));
 			AddProtoBufHandler<rpc.S2C_EnterTeam>(o => TeamManager.Instance.OnEnterTeam(o));
 			AddProtoBufHandler<rpc.S2C_SendChat>(o => ChatMsgManager.Instance.OnSendChat(o));
-			AddProtoBufHandler<rpc.S2C_BuyItem>(o => ShopManager.Instance.OnBuyItem(o));
 			AddProtoBufHandler<rpc.S2C_ActivityHarvestAward>(ActivityManager.OnRecvActivityHarvestAward);
+			AddProtoBufHandler<rpc.S2C_SyncShopGoodsInfo>(o => ShopManager.Instance.OnSyncShopGoodsInfo(o));
 		}
 
 		private void AddProtoBufHandler<T>(ProtoBufHandler handler)

@@ -17,6 +17,10 @@ namespace GameServer
 		public int depotNum = GameSession.Setting("StoreHouseCellInitCount");
 		public int ornamentNum = GameSession.Setting("OrnamentsCellInitCount");
 		public int medicineNum = GameSession.Setting("MedicineCellInitCount");
+		/// <summary>
+		/// What the role bought and claimed free of each goods (AccountInfo.shopGoodsInfo, S2C_SyncShopGoodsInfo).
+		/// </summary>
+		public List<ShopGoodsInfo> shop = new List<ShopGoodsInfo>();
 	}
 
 	public partial class GameSession
@@ -37,6 +41,7 @@ namespace GameServer
 			On<C2S_SellItem>(SellItem);
 			On<C2S_UseItem>(UseItem);
 			On<C2S_StrengthenItem>(StrengthenItem);
+			On<C2S_BuyItem>(BuyItem);
 		}
 
 		/// <summary>
@@ -339,6 +344,115 @@ namespace GameServer
 			reply.level = level;
 			reply.exp = exp;
 			Send(reply);
+		}
+	
+		/// <summary>
+		/// Seconds since 1970 in local time, as the client's GlobalManager counts them.
+		/// </summary>
+		static int Now()
+		{
+			return (int)(DateTime.Now - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))).TotalSeconds;
+		}
+
+		/// <summary>
+		/// Buys goods of Config/Shop: free while the goods has free claims left (normalFreeCount, not again before
+		/// freeColdTime has passed), else for currencyNum of its currencyType; refused over limitNum, with too little
+		/// money, or without storeNum free bag cells. An itemId of Itembase gives itemCount of it (a currency item gives
+		/// money); else it names an item_funlist row that is drawn from itemCount times (items, partners). The role's
+		/// record of the goods is synced, then S2C_BuyItem lists what was given.
+		/// </summary>
+		void BuyItem(C2S_BuyItem request)
+		{
+			S2C_BuyItem reply = new S2C_BuyItem();
+			reply.shopid = request.shopid;
+			reply.eActiveType = request.eActiveType;
+			Dictionary<string, string> goods = Table.Find("Shop", "id", request.shopid);
+			ShopGoodsInfo info;
+			lock (Player)
+			{
+				info = Player.shop.Find(each => each.mShopId == request.shopid);
+			}
+			int freeCount = Table.Int(goods, "normalFreeCount"), now = Now();
+			bool free = freeCount > 0 && (info == null || ((Table.Int(goods, "isFreeCountReset") == 0 || info.mShopFreeCount < freeCount) && info.mShopFreeLastTime + Table.Int(goods, "freeColdTime") <= now));
+			int bought = info == null ? 0 : info.mShopBuyCount, used;
+			lock (Player)
+			{
+				used = Player.items.FindAll(item => item.room == (int)RoomType.RoomType_Bag).Count;
+			}
+			reply.err = goods == null ? EShopError.ESE_ShopIdError
+				: Table.Int(goods, "limitNum") > 0 && bought >= Table.Int(goods, "limitNum") ? EShopError.ESE_ShopIdBuyLimit
+				: Table.Int(goods, "storeType") == (int)Goods.eGoodsStoreType.Bag && Player.bagNum - used < Table.Int(goods, "storeNum") ? EShopError.ESE_BagFull
+				: free || AddMoney((CurrencyType)Table.Int(goods, "currencyType"), -(int)double.Parse(goods["currencyNum"])) ? EShopError.ESE_Ok
+				: EShopError.ESE_NotEnoughCurrency;
+			if (reply.err == EShopError.ESE_Ok)
+			{
+				int itemId = Table.Int(goods, "itemId"), count = Table.Int(goods, "itemCount");
+				Dictionary<string, string> pool = Table.Find("item/item_funlist", "id", itemId);
+				if (Table.Find("item/Itembase", "id", itemId) != null || pool == null)
+				{
+					Given(reply, ERewardType.ERewardType_Item, itemId, count);
+				}
+				for (int i = 0; pool == null ? false : i < count; i++)
+				{
+					string[] draws = pool["funlist"].Split(':');
+					string[] part = draws[new Random().Next(draws.Length)].Split(',');
+					Given(reply, (ERewardType)int.Parse(part[0]), int.Parse(part[1]), int.Parse(part[2]));
+				}
+				lock (Player)
+				{
+					if (info == null)
+					{
+						info = new ShopGoodsInfo();
+						info.mShopId = request.shopid;
+						Player.shop.Add(info);
+					}
+					info.mIsNew = false;
+					info.mShopBuyCountTotal++;
+					if (free)
+					{
+						info.mShopFreeCount++;
+						info.mShopFreeLastTime = now;
+					}
+					else
+					{
+						info.mShopBuyCount++;
+						info.mShopBuyLastTime = now;
+					}
+				}
+				S2C_SyncShopGoodsInfo sync = new S2C_SyncShopGoodsInfo();
+				sync.shopGoodsInfo.Add(info);
+				Send(sync);
+			}
+			Send(reply);
+		}
+
+		/// <summary>
+		/// Gives a bought or drawn thing and lists it in the reply: an item (a currency item as its money), a partner.
+		/// </summary>
+		void Given(S2C_BuyItem reply, ERewardType type, int id, int num)
+		{
+			ShopCurrencyInfo given = new ShopCurrencyInfo();
+			given.ItemID = id;
+			given.nNum = num;
+			// ItemFactory's rule: the id's first digit is the item type, the next two its child type (a currency's kind)
+			if (type == ERewardType.ERewardType_Item && id.ToString()[0] - '0' == (int)eItemType.Currency)
+			{
+				given.eType = (CurrencyType)int.Parse(id.ToString().Substring(1, 2));
+				Give(ERewardType.ERewardType_Money, (int)given.eType, num);
+			}
+			else
+			{
+				Give(type, id, num);
+			}
+			if (type == ERewardType.ERewardType_Pet)
+			{
+				reply.roleinfo.Add(id);
+			}
+			else
+			{
+				reply.items.Add(id);
+				reply.currencyinfo.Add(given);
+			}
 		}
 	}
 }

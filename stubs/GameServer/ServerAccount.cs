@@ -212,6 +212,7 @@ namespace GameServer
 			info.StarChen = current.Money(CurrencyType.CT_StarChen);
 			info.StarDebris = current.Money(CurrencyType.CT_StarDebris);
 			info.VipInfo = new AccountVipInfo();
+			info.shopGoodsInfo.AddRange(current.shop);
 			return info;
 		}
 

@@ -190,5 +190,73 @@ namespace Game.Tests
 			ClickBox("tsfBtnCancel");
 			Assert.Equal(1, equip.m_CurLevel);
 		}
+	
+		[Fact]
+		public void TheShopSellsGoodsOfItsSubShopsIntoTheBagAndTooFewGemsAreRefused()
+		{
+			NewRole("shop");
+			Gm("money gold 150");
+			Click("MainPanel(Clone)/MallBtn");
+			Until(() => Open(ePanelType.ShopPanel));
+			Assert.Equal(Goods.SubShopType.PartnerAndEquip, Panel<ShopPanel>(ePanelType.ShopPanel).curShopType);
+
+			Click("ShopPanel(Clone)/Grid_TagBtn/Btn_Medicine");
+			Until(() => GameObject.Find("Btn_Goods_1") != null);
+			Assert.Equal(Language.Lang(1400003), GameObject.Find("Btn_Goods_1").GetComponent<BtnGoods>().name.text);
+			UICamera.Click(GameObject.Find("Btn_Goods_1"));
+			Assert.Equal(Language.Lang(1570106, 100f, Language.Lang(1610001), Language.Lang(1400003)), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox();
+			Until(() => Open(ePanelType.ShopBuyResultPanel));
+			Assert.Equal(5, BagManager.Instance.GetItemCountByTemplateId(30101));
+			Assert.Equal(50, Account.instance.mMoney);
+			Assert.Equal(Language.Lang(1400003), Text("ShopBuyResultPanel(Clone)/titleLB"));
+			Click("ShopBuyResultPanel(Clone)/btn_OK");
+
+			Click("ShopPanel(Clone)/Grid_TagBtn/Btn_Currency");
+			Until(() => GameObject.Find("Btn_Goods_4") != null);
+			UICamera.Click(GameObject.Find("Btn_Goods_4"));
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104));
+			ClickBox("tsfBtnCancel");
+			Assert.Equal(50, Account.instance.mMoney);
+		}
+
+		[Fact]
+		public void TheLotteryDrawsOnceFreeThenTenForGemsAndKeepsWhatItDrew()
+		{
+			NewRole("lottery");
+			Gm("money gem 100");
+			Click("MainPanel(Clone)/CallBtn");
+			Until(() => Open(ePanelType.ShopPanel));
+			int partners = Account.instance.mPlayer.mRolesByIdx.Count;
+
+			// the single draw is free once: its result shows what was drawn, the main screen's free mark goes
+			Click("ShopPanel(Clone)/Guide_BtnGoods_Big_610015");
+			Assert.Equal(Language.Lang(1570805, Language.Lang(1400215)), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox();
+			Until(() => Open(ePanelType.ShopBuyResultPanel));
+			Assert.Equal(100, Account.instance.mGoldMoney);
+			Assert.Equal(Language.Lang(1570583), Text("ShopPanel(Clone)/Guide_BtnGoods_Big_610015/Label_FreeText"));
+			Click("ShopBuyResultPanel(Clone)/btn_OK");
+
+			// ten draws for 90 gems, each an item into the bag or a partner
+			Click("ShopPanel(Clone)/Guide_BtnGoods_Big_610115");
+			ClickBox();
+			Until(() => Open(ePanelType.LotteryPanel));
+			LotteryPanel lottery = Panel<LotteryPanel>(ePanelType.LotteryPanel);
+			Until(() => lottery.GetComponentsInChildren<LotteryItem>().Length == 11);
+			Assert.Equal(10, Account.instance.mGoldMoney);
+			int drawn = BagManager.Instance.GetItemCountByTemplateId(50101) + BagManager.Instance.GetItemCountByTemplateId(50901)
+				+ BagManager.Instance.GetItemCountByTemplateId(10101) / 2 + Account.instance.mPlayer.mRolesByIdx.Count - partners;
+			Assert.Equal(11, drawn);
+			Click("LotteryPanel(Clone)/Btn_OK");
+
+			Click("ShopPanel(Clone)/Guide_BtnGoods_Big_610115");
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104));
+			ClickBox("tsfBtnCancel");
+			Click("ShopPanel(Clone)/Close");
+			Until(() => Open(ePanelType.MainPanel) && !Panel<MainPanel>(ePanelType.MainPanel).shopFreePic.activeSelf);
+		}
 	}
 }
