@@ -478,6 +478,8 @@ public class Account
                 return mHonorPoint;
         case CurrencyType.CT_SocietyScore:
                 return mSocietyScore;
+        case CurrencyType.CT_SocietyMedal:
+                return mSocietyMedal;
         case CurrencyType.CT_Empty1:
             return 0;
         case CurrencyType.CT_RMB:

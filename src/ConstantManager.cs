@@ -214,8 +214,7 @@ public class ConstantManager
 		this.mCurrencyIcon[rpc.CurrencyType.CT_SocietyMedal] = "UI_Gild_war_icon_coin";
         this.mCurrencyIcon[rpc.CurrencyType.CT_StarChen] = "UI_star_icon_xingchen";
         this.mCurrencyIcon[rpc.CurrencyType.CT_StarDebris] = "UI_star_icon_suipian";
-		// Only six currencies have names, while more have icons; a lookup for any other currency
-		// throws.
+		// Fewer currencies have names than icons; a lookup for any other currency throws.
 		this.mCurrencyName = new Dictionary<rpc.CurrencyType, string>();
 		this.mCurrencyName[rpc.CurrencyType.CT_Gold] = Language.Lang(1570156, new object[0]);
 		this.mCurrencyName[rpc.CurrencyType.CT_Gem] = Language.Lang(1570157, new object[0]);
@@ -223,6 +222,7 @@ public class ConstantManager
 		this.mCurrencyName[rpc.CurrencyType.CT_Challenge] = Language.Lang(1570159, new object[0]);
 		this.mCurrencyName[rpc.CurrencyType.CT_Friendship] = Language.Lang(1570160, new object[0]);
 		this.mCurrencyName[rpc.CurrencyType.CT_HonorPoint] = Language.Lang(1570161, new object[0]);
+		this.mCurrencyName[rpc.CurrencyType.CT_SocietyMedal] = Language.Lang(1570915, new object[0]);
 		this.mAchSpeIcon = new Dictionary<rpc.AchievementSpecies, string>();
 		this.mAchSpeIcon[rpc.AchievementSpecies.AMS_UnKnow] = "UI_achievement_list_01";
 		this.mAchSpeIcon[rpc.AchievementSpecies.AMS_Hero] = "UI_achievement_list_G";

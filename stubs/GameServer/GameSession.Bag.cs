@@ -42,6 +42,7 @@ namespace GameServer
 			On<C2S_UseItem>(UseItem);
 			On<C2S_StrengthenItem>(StrengthenItem);
 			On<C2S_BuyItem>(BuyItem);
+			On<C2S_SocietyWarBuy>(SocietyWarBuy);
 		}
 
 		/// <summary>
@@ -453,6 +454,46 @@ namespace GameServer
 				reply.items.Add(id);
 				reply.currencyinfo.Add(given);
 			}
+		}
+	
+		/// <summary>
+		/// The society war's shop (S2C_SocietyWarBuyInfo, sent before the war's SWAT_BuyInfo step opens BattleShopPanel):
+		/// one of each item of the Config/Shop goods of the society sub shop, at its price in its currency (the war's
+		/// medals); the war sets what it gave (gotScore, gotMedal).
+		/// </summary>
+		public static S2C_SocietyWarBuyInfo SocietyWarShop()
+		{
+			S2C_SocietyWarBuyInfo info = new S2C_SocietyWarBuyInfo();
+			foreach (Dictionary<string, string> goods in Table.Rows("Shop").FindAll(row => Table.Int(row, "subShopType") == (int)Goods.SubShopType.Society))
+			{
+				SocietyWarBuyInfo item = new SocietyWarBuyInfo();
+				item.itemID = Table.Int(goods, "itemId");
+				item.currencyType = Table.Int(goods, "currencyType");
+				item.price = (int)double.Parse(goods["currencyNum"]);
+				info.items.Add(item);
+			}
+			return info;
+		}
+
+		/// <summary>
+		/// Buys what BattleShopPanel chose of the war's shop: each item for its price, while the money lasts.
+		/// </summary>
+		void SocietyWarBuy(C2S_SocietyWarBuy request)
+		{
+			S2C_SocietyWarBuy reply = new S2C_SocietyWarBuy();
+			reply.result = SocietyWarBuyResult.SWBR_Ok;
+			List<SocietyWarBuyInfo> offer = SocietyWarShop().items;
+			foreach (int itemId in request.items)
+			{
+				SocietyWarBuyInfo item = offer.Find(each => each.itemID == itemId);
+				if (item == null || !AddMoney((CurrencyType)item.currencyType, -item.price))
+				{
+					reply.result = SocietyWarBuyResult.SWBR_NotEnoughCurrency;
+					continue;
+				}
+				GiveItem(itemId, 1);
+			}
+			Send(reply);
 		}
 	}
 }

@@ -258,5 +258,35 @@ namespace Game.Tests
 			Click("ShopPanel(Clone)/Close");
 			Until(() => Open(ePanelType.MainPanel) && !Panel<MainPanel>(ePanelType.MainPanel).shopFreePic.activeSelf);
 		}
+	
+		/// <summary>
+		/// The war's steps (C2S_SocietyWarDoAction) belong to the society issue: here the client hears the server stand-in's
+		/// shop and the shop step as the war would send them.
+		/// </summary>
+		[Fact]
+		public void TheBattleShopSellsForTheWarsMedalsWhatTheMedalsCover()
+		{
+			NewRole("battleshop");
+			Gm("money societymedal 25");
+			SocietyBattleManager.Instance.ShopSecond = 1;
+			SocietyBattleManager.Instance.OnProtocol_S2C_SocietyWarBuyInfo(GameServer.GameSession.SocietyWarShop());
+			SocietyBattleManager.Instance.OnProtocol_S2C_SocietyWarDoAction(new rpc.S2C_SocietyWarDoAction { type = rpc.SocietyWarActionType.SWAT_BuyInfo });
+			Until(() => Open(ePanelType.BattleShopPanel));
+			List<GameObject> cells = new List<GameObject>();
+			foreach (Transform cell in Find("BattleShopPanel(Clone)").transform)
+				if (cell.name == "GoodCell(Clone)")
+					cells.Add(cell.gameObject);
+			Assert.Equal(new[] { Language.Lang(1400001), Language.Lang(1400003) }, cells.ConvertAll(cell => cell.transform.Find("Label").GetComponent<UILabel>().text));
+
+			UICamera.Click(cells[0]);
+			Assert.Equal(Language.Lang(1000000373, Language.Lang(1400001)), Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)"));
+			UICamera.Click(cells[1]);
+			Until(() => Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)") == Language.Lang(1000000372, ConstantManager.Instance.mCurrencyName[rpc.CurrencyType.CT_SocietyMedal]));
+			// the shop's time up, what was chosen is bought
+			Until(() => BagManager.Instance.GetItemCountByTemplateId(10101) == 1);
+			Until(() => Account.instance.mSocietyMedal == 5);
+			Assert.False(Open(ePanelType.BattleShopPanel));
+			Assert.Equal(0, BagManager.Instance.GetItemCountByTemplateId(30101));
+		}
 	}
 }
