@@ -75,7 +75,6 @@ namespace GameServer
 		/// Role slots a new account has open; GameClient.OnLogin shows them out of at most 5.
 		/// </summary>
 		public const int CreateRoleNum = 5;
-		const int BagNum = 40;
 
 		static Dictionary<string, ServerAccount> accounts = new Dictionary<string, ServerAccount>();
 		static long lastGuid = 0;
@@ -197,8 +196,10 @@ namespace GameServer
 			info.MainRoleName = current.name;
 			info.Job = current.job;
 			info.Level = current.level;
-			info.BagNum = BagNum;
-			info.DepotNum = BagNum;
+			info.BagNum = current.bagNum;
+			info.DepotNum = current.depotNum;
+			info.EquipClothingNum = current.ornamentNum;
+			info.EquipMedicineNum = current.medicineNum;
 			info.Money = current.Money(CurrencyType.CT_Gold);
 			info.GoldMoney = current.Money(CurrencyType.CT_Gem);
 			info.Vitality = current.Money(CurrencyType.CT_Vitality);
@@ -211,6 +212,7 @@ namespace GameServer
 			info.StarChen = current.Money(CurrencyType.CT_StarChen);
 			info.StarDebris = current.Money(CurrencyType.CT_StarDebris);
 			info.VipInfo = new AccountVipInfo();
+			info.shopGoodsInfo.AddRange(current.shop);
 			return info;
 		}
 

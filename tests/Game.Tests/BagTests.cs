@@ -1,0 +1,292 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Play;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The bag, the storage, the item details, strengthening, the shops and the lottery, each from the main screen.
+	/// </summary>
+	[Collection("Engine")]
+	public class BagTests
+	{
+		/// <summary>The names the active item cells of a grid show, in cell order.</summary>
+		static List<string> Cells(GameObject grid)
+		{
+			List<string> names = new List<string>();
+			foreach (Transform cell in grid.transform)
+				if (cell.gameObject.activeSelf && cell.GetComponent<UIItem>() != null)
+					names.Add(cell.GetComponent<UIItem>().textName.text);
+			return names;
+		}
+
+		/// <summary>Clicks the first cell of the grid that shows the item.</summary>
+		static void ClickCell(GameObject grid, int itemId)
+		{
+			foreach (Transform cell in grid.transform)
+				if (cell.gameObject.activeSelf && cell.GetComponent<UIItem>() != null && cell.GetComponent<UIItem>().ib.m_Id == itemId)
+				{
+					UICamera.Click(cell.gameObject);
+					return;
+				}
+			Assert.Fail("no cell shows " + itemId);
+		}
+
+		/// <summary>Clicks the item's cell and waits for its details (a replaced card goes at the frame's end).</summary>
+		static void ShowDetails(GameObject grid, int itemId)
+		{
+			ClickCell(grid, itemId);
+			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)")?.GetComponent<UIItemDetails>().ib.m_Id == itemId);
+		}
+
+		static void ClickBox(string button = "tsfBtnOk")
+		{
+			Until(() => Open(ePanelType.MsgBox));
+			Click("MsgBoxPanel(Clone)/" + button);
+			Until(() => !Open(ePanelType.MsgBox));
+		}
+
+		[Fact]
+		public void TheBagListsSortsAndPagesTheRolesItemsAndUnlocksCellsForGems()
+		{
+			NewRole("bag");
+			Gm("item 10101 5");
+			Gm("item 50101 1");
+			Gm("money gem 15");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			BagPanel bag = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag;
+			Until(() => Cells(bag.backpackerBar).Count == 2);
+			Assert.Equal(new[] { Language.Lang(1400001), Language.Lang(1400005) }, Cells(bag.backpackerBar));
+			Click("RolesInfoPanel(Clone)/SortBtn");
+			Assert.Equal(new[] { Language.Lang(1400005), Language.Lang(1400001) }, Cells(bag.backpackerBar));
+
+			Click("RolesInfoPanel(Clone)/PageNext");
+			Click("RolesInfoPanel(Clone)/PageNext");
+			Assert.Equal("3/6", bag.page.text);
+			Click("RolesInfoPanel(Clone)/backpackerBar/item_lock");
+			Assert.Equal(Language.Lang(1500007, 4, 10), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox();
+			Until(() => BagManager.Instance.CellCount == 44);
+			Assert.Equal(5, Account.instance.mGoldMoney);
+			Click("RolesInfoPanel(Clone)/backpackerBar/item_lock");
+			Assert.Equal(Language.Lang(1500006, 5), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox("tsfBtnCancel");
+		}
+	
+		[Fact]
+		public void StorageTakesItemsFromTheBagAndAFullBagRefusesThemBack()
+		{
+			NewRole("storage");
+			Gm("item 10101 2");
+			Gm("item 50101 41");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			Click("RolesInfoPanel(Clone)/StorageBtn");
+			Until(() => Open(ePanelType.StoragePanel));
+			StoragePanel storage = Panel<StoragePanel>(ePanelType.StoragePanel);
+			foreach (int item in new[] { 10101, 50101 })
+			{
+				ClickCell(storage.bag.backpackerBar, item);
+				Assert.Equal(Language.Lang(1560010), Text("DetailsPanel(Clone)/ItemDetails(Clone)/btnRight"));
+				Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
+				Until(() => StoreHouseManager.Instance.GetItemByTemplateId(item) != null);
+			}
+			Assert.Equal(new[] { Language.Lang(1400001), Language.Lang(1400005) }, Cells(storage.backpackerBar2));
+			Assert.Equal(40, BagManager.Instance.SortItemList.Count);
+			Assert.Equal(0, BagManager.Instance.GetItemCountByTemplateId(10101));
+
+			ClickCell(storage.backpackerBar2, 10101);
+			Assert.Equal(Language.Lang(1560011), Text("DetailsPanel(Clone)/ItemDetails(Clone)/btnRight"));
+			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
+			Until(() => Open(ePanelType.MsgPopPanel));
+			Assert.Equal(Language.Lang(1500003), Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)"));
+			Assert.Equal(2, StoreHouseManager.Instance.GetItemCountByTemplateId(10101));
+		}
+	
+		[Fact]
+		public void ItemDetailsUseAGiftAndAPartnerCardAndSellOneStackOrAllEquipsOfAQuality()
+		{
+			NewRole("details");
+			Gm("item 20115 1");
+			Gm("item 60115 1");
+			Gm("item 10101 5");
+			Gm("item 50101 2");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			GameObject bag = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag.backpackerBar;
+			Until(() => Cells(bag).Count == 5);
+			const string details = "DetailsPanel(Clone)/ItemDetails(Clone)/";
+
+			// the gift's row in item_funlist: two strengthen stones and 100 gold
+			ShowDetails(bag, 20115);
+			Assert.Equal(Language.Lang(1400115), Text(details + "name"));
+			Assert.Equal(Language.Lang(1560019), Text(details + "btnRight"));
+			Click(details + "tsfRight");
+			Until(() => BagManager.Instance.GetItemCountByTemplateId(10101) == 7 && Account.instance.mMoney == 100);
+			Assert.Null(BagManager.Instance.GetItemByTemplateId(20115));
+
+			// a stack sells whole: 7 stones at 10
+			ShowDetails(bag, 10101);
+			Click(details + "tsfCenter");
+			Assert.Equal(Language.Lang(1560007, "[FFFFFF]" + Language.Lang(1400001) + "[-]", "70" + Language.Lang(1610001)), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox();
+			Until(() => Account.instance.mMoney == 170);
+			Assert.Null(BagManager.Instance.GetItemByTemplateId(10101));
+
+			// the batch sale sells every equip of the quality
+			ShowDetails(bag, 50101);
+			Click(details + "tsfCenter");
+			ClickBox("tsfBtnCancel");
+			Until(() => Account.instance.mMoney == 190);
+			Assert.Null(BagManager.Instance.GetItemByTemplateId(50101));
+
+			// near the money's limit the sale warns first
+			Gm("money gold 2099999800");
+			ShowDetails(bag, 60115);
+			Click(details + "tsfCenter");
+			Assert.Equal(Language.Lang(1560006, Language.Lang(1610001), "[125EB4]" + Language.Lang(1400117) + "[-]", Language.Lang(1610001)), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox("tsfBtnCancel");
+			ShowDetails(bag, 60115);
+			Click(details + "tsfRight");
+			Until(() => Account.instance.mPlayer.mRolesByIdx.Count == 2);
+			Assert.Null(BagManager.Instance.GetItemByTemplateId(60115));
+		}
+	
+		[Fact]
+		public void StrengtheningFeedsChosenEquipsByTheStrengthenTablesAndTooLittleGoldIsRefused()
+		{
+			NewRole("strengthen");
+			Gm("item 50101 3");
+			Gm("money gold 120");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			GameObject roleBag = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag.backpackerBar;
+			Until(() => Cells(roleBag).Count == 3);
+			ShowDetails(roleBag, 50101);
+			Equip equip = (Equip)GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)").GetComponent<UIItemDetails>().ib;
+			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfLeft");
+			Until(() => Open(ePanelType.StrengthenPanel));
+			StrengthenPanel panel = Panel<StrengthenPanel>(ePanelType.StrengthenPanel);
+			Until(() => Cells(panel.bag.backpackerBar).Count == 2);
+
+			// one quality-2 sword gives 10 points, the first level's 10 cost 100 gold
+			ClickCell(panel.bag.backpackerBar, 50101);
+			Assert.Equal(Language.Lang(1570538, "[1aea32]1[-]"), panel.Label_AddLevel.text);
+			Assert.Equal(Language.Lang(1570535, "[f2d796]100[-]"), panel.needMoney.text);
+			Until(() => panel.Btn_Strength.isEnabled);
+			Click("StrengthenPanel(Clone)/Btn_Strength");
+			Until(() => equip.m_CurLevel == 1 && Account.instance.mMoney == 20);
+			Until(() => Cells(panel.bag.backpackerBar).Count == 1 && panel.Label_AddLevel.text == Language.Lang(1570538, "[1aea32]0[-]"));
+			Assert.Equal(2, BagManager.Instance.SortItemList.Count);
+
+			// the next 10 points are half of level 2's 20: 50 gold, 30 more than the role holds
+			ClickCell(panel.bag.backpackerBar, 50101);
+			Until(() => panel.Btn_Strength.isEnabled);
+			Click("StrengthenPanel(Clone)/Btn_Strength");
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1570295, 30), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox("tsfBtnCancel");
+			Assert.Equal(1, equip.m_CurLevel);
+		}
+	
+		[Fact]
+		public void TheShopSellsGoodsOfItsSubShopsIntoTheBagAndTooFewGemsAreRefused()
+		{
+			NewRole("shop");
+			Gm("money gold 150");
+			Click("MainPanel(Clone)/MallBtn");
+			Until(() => Open(ePanelType.ShopPanel));
+			Assert.Equal(Goods.SubShopType.PartnerAndEquip, Panel<ShopPanel>(ePanelType.ShopPanel).curShopType);
+
+			Click("ShopPanel(Clone)/Grid_TagBtn/Btn_Medicine");
+			Until(() => GameObject.Find("Btn_Goods_1") != null);
+			Assert.Equal(Language.Lang(1400003), GameObject.Find("Btn_Goods_1").GetComponent<BtnGoods>().name.text);
+			UICamera.Click(GameObject.Find("Btn_Goods_1"));
+			Assert.Equal(Language.Lang(1570106, 100f, Language.Lang(1610001), Language.Lang(1400003)), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox();
+			Until(() => Open(ePanelType.ShopBuyResultPanel));
+			Assert.Equal(5, BagManager.Instance.GetItemCountByTemplateId(30101));
+			Assert.Equal(50, Account.instance.mMoney);
+			Assert.Equal(Language.Lang(1400003), Text("ShopBuyResultPanel(Clone)/titleLB"));
+			Click("ShopBuyResultPanel(Clone)/btn_OK");
+
+			Click("ShopPanel(Clone)/Grid_TagBtn/Btn_Currency");
+			Until(() => GameObject.Find("Btn_Goods_4") != null);
+			UICamera.Click(GameObject.Find("Btn_Goods_4"));
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104));
+			ClickBox("tsfBtnCancel");
+			Assert.Equal(50, Account.instance.mMoney);
+		}
+
+		[Fact]
+		public void TheLotteryDrawsOnceFreeThenTenForGemsAndKeepsWhatItDrew()
+		{
+			NewRole("lottery");
+			Gm("money gem 100");
+			Click("MainPanel(Clone)/CallBtn");
+			Until(() => Open(ePanelType.ShopPanel));
+			int partners = Account.instance.mPlayer.mRolesByIdx.Count;
+
+			// the single draw is free once: its result shows what was drawn, the main screen's free mark goes
+			Click("ShopPanel(Clone)/Guide_BtnGoods_Big_610015");
+			Assert.Equal(Language.Lang(1570805, Language.Lang(1400215)), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox();
+			Until(() => Open(ePanelType.ShopBuyResultPanel));
+			Assert.Equal(100, Account.instance.mGoldMoney);
+			Assert.Equal(Language.Lang(1570583), Text("ShopPanel(Clone)/Guide_BtnGoods_Big_610015/Label_FreeText"));
+			Click("ShopBuyResultPanel(Clone)/btn_OK");
+
+			// ten draws for 90 gems, each an item into the bag or a partner
+			Click("ShopPanel(Clone)/Guide_BtnGoods_Big_610115");
+			ClickBox();
+			Until(() => Open(ePanelType.LotteryPanel));
+			LotteryPanel lottery = Panel<LotteryPanel>(ePanelType.LotteryPanel);
+			Until(() => lottery.GetComponentsInChildren<LotteryItem>().Length == 11);
+			Assert.Equal(10, Account.instance.mGoldMoney);
+			int drawn = BagManager.Instance.GetItemCountByTemplateId(50101) + BagManager.Instance.GetItemCountByTemplateId(50901)
+				+ BagManager.Instance.GetItemCountByTemplateId(10101) / 2 + Account.instance.mPlayer.mRolesByIdx.Count - partners;
+			Assert.Equal(11, drawn);
+			Click("LotteryPanel(Clone)/Btn_OK");
+
+			Click("ShopPanel(Clone)/Guide_BtnGoods_Big_610115");
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104));
+			ClickBox("tsfBtnCancel");
+			Click("ShopPanel(Clone)/Close");
+			Until(() => Open(ePanelType.MainPanel) && !Panel<MainPanel>(ePanelType.MainPanel).shopFreePic.activeSelf);
+		}
+	
+		/// <summary>
+		/// The war's steps (C2S_SocietyWarDoAction) belong to the society issue: here the client hears the server stand-in's
+		/// shop and the shop step as the war would send them.
+		/// </summary>
+		[Fact]
+		public void TheBattleShopSellsForTheWarsMedalsWhatTheMedalsCover()
+		{
+			NewRole("battleshop");
+			Gm("money societymedal 25");
+			SocietyBattleManager.Instance.ShopSecond = 1;
+			SocietyBattleManager.Instance.OnProtocol_S2C_SocietyWarBuyInfo(GameServer.GameSession.SocietyWarShop());
+			SocietyBattleManager.Instance.OnProtocol_S2C_SocietyWarDoAction(new rpc.S2C_SocietyWarDoAction { type = rpc.SocietyWarActionType.SWAT_BuyInfo });
+			Until(() => Open(ePanelType.BattleShopPanel));
+			List<GameObject> cells = new List<GameObject>();
+			foreach (Transform cell in Find("BattleShopPanel(Clone)").transform)
+				if (cell.name == "GoodCell(Clone)")
+					cells.Add(cell.gameObject);
+			Assert.Equal(new[] { Language.Lang(1400001), Language.Lang(1400003) }, cells.ConvertAll(cell => cell.transform.Find("Label").GetComponent<UILabel>().text));
+
+			UICamera.Click(cells[0]);
+			Assert.Equal(Language.Lang(1000000373, Language.Lang(1400001)), Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)"));
+			UICamera.Click(cells[1]);
+			Until(() => Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)") == Language.Lang(1000000372, ConstantManager.Instance.mCurrencyName[rpc.CurrencyType.CT_SocietyMedal]));
+			// the shop's time up, what was chosen is bought
+			Until(() => BagManager.Instance.GetItemCountByTemplateId(10101) == 1);
+			Until(() => Account.instance.mSocietyMedal == 5);
+			Assert.False(Open(ePanelType.BattleShopPanel));
+			Assert.Equal(0, BagManager.Instance.GetItemCountByTemplateId(30101));
+		}
+	}
+}
