@@ -200,8 +200,8 @@ namespace UnityEngine
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names).
+	/// wired to a method of the root's component ("child/path: onChange Type.Method" for a toggle); "Type.field = N" for the length of an array or list field
+	/// (or "Type.field = a b c" for its elements' names; "Type.field = none" leaves a field empty).
 	/// </summary>
 	static class Placeholder
 	{
@@ -214,7 +214,11 @@ namespace UnityEngine
 		internal static GameObject View(string name, string text)
 		{
 			GameObject root = new GameObject(name, true);
+			// the root's own components first, then their fields: a field of a type the root holds points at it (a bag beside its panel)
+			foreach (string raw in text.Split('\n'))
+				if (raw.Trim().Length > 0 && !raw.Trim().StartsWith("#") && raw.IndexOf(':') < 0 && raw.IndexOf('=') < 0) Add(root, raw.Trim());
 			root.placeholder = true;
+			foreach (Component c in root.GetComponents<Component>()) Engine.Fill(c);
 			foreach (string raw in text.Split('\n'))
 			{
 				string line = raw.Trim();
@@ -224,11 +228,11 @@ namespace UnityEngine
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (words.Length == 2 && words[0] == "onClick")
+					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange"))
 					{
-						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the root's component
-						Component button = Add(child, "UIButton"), target = Add(root, words[1].Split('.')[0]);
-						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
+						// the inspector's wiring: the child's UIButton.onClick (UIToggle.onChange) calls Type.Method on the root's component
+						Component button = Add(child, words[0] == "onClick" ? "UIButton" : "UIToggle"), target = Add(root, words[1].Split('.')[0]);
+						((System.Collections.IList)button.GetType().GetField(words[0]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
 						continue;
 					}
 					foreach (string t in words)
@@ -240,6 +244,15 @@ namespace UnityEngine
 					Component c = Add(root, tf[0]);
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+					if (f != null && line.Substring(eq + 1).Trim() == "none")
+					{
+						// a field the inspector left empty: no blank child for it
+						Object blank = f.GetValue(c) as Object;
+						Transform t = blank is GameObject ? ((GameObject)blank).transform : blank is Component ? ((Component)blank).transform : null;
+						if (t != null && t.m_parent != null) t.m_parent.children.Remove(t);
+						f.SetValue(c, null);
+						continue;
+					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
 					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);

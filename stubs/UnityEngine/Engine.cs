@@ -361,7 +361,7 @@ namespace UnityEngine
 			return go.transform;
 		}
 		/// <summary>Fills the null serialized fields (and array elements) of a placeholder's component: blank children named after the field.</summary>
-		static void Fill(Component c)
+		internal static void Fill(Component c)
 		{
 			GameObject go = c.gameObject;
 			if (go.fillDepth >= 3) return;
