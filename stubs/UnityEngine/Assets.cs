@@ -200,8 +200,8 @@ namespace UnityEngine
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the root's component ("child/path: onChange Type.Method" for a toggle); "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names; "Type.field = none" leaves a field empty).
+	/// wired to a method of the root's component ("child/path: onChange Type.Method" for a toggle; "child/path: Type.field = value" for a value); "Type.field = N" for the length of an array or list field, or a value of another field
+	/// (or "Type.field = a b c" for its elements' names; "Type.field = none" leaves a field, or an array's elements, empty).
 	/// </summary>
 	static class Placeholder
 	{
@@ -235,6 +235,14 @@ namespace UnityEngine
 						((System.Collections.IList)button.GetType().GetField(words[0]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
 						continue;
 					}
+					if (words.Length == 3 && words[1] == "=")
+					{
+						// an inspector value of the child's component: "child: Type.field = value"
+						Component target = Add(child, words[0].Split('.')[0]);
+						var field = target.GetType().GetField(words[0].Split('.')[1]);
+						field.SetValue(target, Value(words[2], field.FieldType));
+						continue;
+					}
 					foreach (string t in words)
 						Add(child, t);
 				}
@@ -246,14 +254,20 @@ namespace UnityEngine
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
 					if (f != null && line.Substring(eq + 1).Trim() == "none")
 					{
-						// a field the inspector left empty: no blank child for it
-						Object blank = f.GetValue(c) as Object;
-						Transform t = blank is GameObject ? ((GameObject)blank).transform : blank is Component ? ((Component)blank).transform : null;
-						if (t != null && t.m_parent != null) t.m_parent.children.Remove(t);
-						f.SetValue(c, null);
+						// a field (or the elements of an array) the inspector left empty: no blank child for it
+						Array blanks = f.GetValue(c) as Array ?? new[] { f.GetValue(c) };
+						for (int i = 0; i < blanks.Length; i++)
+						{
+							Object blank = blanks.GetValue(i) as Object;
+							Transform t = blank is GameObject ? ((GameObject)blank).transform : blank is Component ? ((Component)blank).transform : null;
+							if (t != null && t.m_parent != null) t.m_parent.children.Remove(t);
+							blanks.SetValue(null, i);
+						}
+						if (!f.FieldType.IsArray) f.SetValue(c, null);
 						continue;
 					}
-					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
+					if (f != null && !f.FieldType.IsArray && !list) { f.SetValue(c, Value(line.Substring(eq + 1).Trim(), f.FieldType)); continue; }
+					if (f == null) { Debug.LogWarning(name + ": no field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
 					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
@@ -265,6 +279,10 @@ namespace UnityEngine
 				else Add(root, line);
 			}
 			return root;
+		}
+		static object Value(string text, Type type)
+		{
+			return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		static Component Add(GameObject go, string typeName)
 		{
