@@ -149,6 +149,7 @@ namespace GameServer
 			pet.PetQuality = Table.Int(row, "quality");
 			pet.Level = 1;
 			pet.c_info = new ClothingInfo();
+			SetStats(pet);
 			lock (Player)
 			{
 				pet.Index = ++Player.lastId;

@@ -64,6 +64,7 @@ namespace GameServer
 			info.CurExp = exp;
 			info.Information = true;
 			info.c_info = new ClothingInfo();
+			GameSession.SetStats(info);
 			return info;
 		}
 	}
@@ -224,6 +225,8 @@ namespace GameServer
 			info.MainRoleName = current.name;
 			info.roleinfo.Add(current.Info());
 			info.roleinfo.AddRange(current.partners);
+			info.FightCapacity = current.fight = GameSession.FightCapacity(current);
+			info.ReinforcementPet = -1;
 			info.worldmapInfo = new WorldMapInfo();
 			info.worldmapInfo.chapter_main = new ChapterInfo();
 			info.worldmapInfo.chapter_main.chapter_id = FirstChapter;
