@@ -46,6 +46,7 @@ public class PetCache
 				petList.Add(data);
 			}
 			levels[data.level] = data;
+			ColleagueManager.Instance.AddPetRecord(i, data);
 		}
 	}
 

@@ -59,10 +59,12 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Puts count of an item (Config/item/Itembase) into a room: onto a stack of the same item up to its overlayMax, the rest as new stacks.
+		/// Puts count of an item (Config/item/Itembase) into a room (a debris into the debris room): onto a stack of the same item up to its overlayMax, the rest as new stacks.
 		/// </summary>
 		void GiveItem(int itemId, int count, RoomType room = RoomType.RoomType_Bag)
 		{
+			// a partner's debris (the item id's first digit, eItemType.PartnerFragment, as ItemFactory reads it) is kept in its own room
+			room = room == RoomType.RoomType_Bag && itemId.ToString()[0] == '9' ? RoomType.RoomType_Debris : room;
 			int max = Math.Max(1, Table.Int(Table.Find("item/Itembase", "id", itemId), "overlayMax"));
 			while (count > 0)
 			{

@@ -215,6 +215,7 @@ namespace GameServer
 			info.StarChen = current.Money(CurrencyType.CT_StarChen);
 			info.StarDebris = current.Money(CurrencyType.CT_StarDebris);
 			info.VipInfo = new AccountVipInfo();
+			info.MaxPetNum = (int)GameSession.GlobalConf("MaxPetNum");
 			return info;
 		}
 
