@@ -27,7 +27,8 @@ public class PetCache
 
 	/// <summary>
 	/// First line is a header; blank rows are skipped. The pet table has no experience column,
-	/// so each row takes levelExperience from PetUpgrade.
+	/// so each row takes levelExperience from PetUpgrade. A row read for the first time is
+	/// also recorded in the handbook (ColleagueManager).
 	/// </summary>
 	public void Parse(string text)
 	{
@@ -45,8 +46,9 @@ public class PetCache
 				datas[data.typeID] = levels;
 				petList.Add(data);
 			}
+			if (!levels.ContainsKey(data.level))
+				ColleagueManager.Instance.AddPetRecord(i, data);
 			levels[data.level] = data;
-			ColleagueManager.Instance.AddPetRecord(i, data);
 		}
 	}
 

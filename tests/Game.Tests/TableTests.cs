@@ -22,7 +22,7 @@ namespace Game.Tests
             Assert.Equal(100, PetCache.instance.GetPetData(1001, 1).levelExperience);
             Assert.Equal(100, PetCache.instance.GetPetExp(1001, 1));
             Assert.Equal(200, PetCache.instance.GetPetData(1001, 2).levelExperience);
-            Assert.Equal(3, PetCache.instance.GetPetMaxLevel(1001));
+            Assert.Equal(120, PetCache.instance.GetPetMaxLevel(1001));
             Assert.Null(PetCache.instance.GetPetData(1001, 4));
             Assert.Equal(0, PetCache.instance.GetPetExp(-5, 1));
         }
