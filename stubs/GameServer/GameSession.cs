@@ -184,6 +184,10 @@ namespace GameServer
 				account.current = account.roles.Find(r => r.guid == request.playerGUID);
 			}
 			SendAccountInfo(false);
+			if (Player != null)
+			{
+				SendSkills();
+			}
 		}
 
 		/// <summary>
