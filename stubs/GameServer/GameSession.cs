@@ -48,6 +48,8 @@ namespace GameServer
 			On<C2S_Logout>(request => account = null);
 			Items();
 			Gm();
+			Battle();
+			Settings();
 			Roles();
 		}
 

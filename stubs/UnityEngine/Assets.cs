@@ -199,9 +199,12 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the root's component ("child/path: onChange Type.Method" for a toggle; "child/path: Type.field = value" for a value); "Type.field = N" for the length of an array or list field, or a value of another field
-	/// (or "Type.field = a b c" for its elements' names; "Type.field = none" leaves a field, or an array's elements, empty).
+	/// "child/path: Type Type" for a child's components ("/" is the root); "child/path: onClick Type.Method" for a button the inspector
+	/// wired to a method of the child's own component of that type, else of the root's (the list of the child's own UIEventTrigger or
+	/// UIToggle where it holds one, "onChange" for a toggle); "Type.field = N" for the length of an array or list field
+	/// (or "Type.field = a b c" for its elements' names; "Type.field = none" leaves a field, or an array's elements, empty);
+	/// "child/path/Type.field = value" for a number, text or enum field. The root's own components are all added before their
+	/// fields are filled, so a field of a type the root holds points at it (a bag beside its panel).
 	/// </summary>
 	static class Placeholder
 	{
@@ -214,7 +217,6 @@ namespace UnityEngine
 		internal static GameObject View(string name, string text)
 		{
 			GameObject root = new GameObject(name, true);
-			// the root's own components first, then their fields: a field of a type the root holds points at it (a bag beside its panel)
 			foreach (string raw in text.Split('\n'))
 				if (raw.Trim().Length > 0 && !raw.Trim().StartsWith("#") && raw.IndexOf(':') < 0 && raw.IndexOf('=') < 0) Add(root, raw.Trim());
 			root.placeholder = true;
@@ -230,17 +232,12 @@ namespace UnityEngine
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange"))
 					{
-						// the inspector's wiring: the child's UIButton.onClick (UIToggle.onChange) calls Type.Method on the root's component
-						Component button = Add(child, words[0] == "onClick" ? "UIButton" : "UIToggle"), target = Add(root, words[1].Split('.')[0]);
+						// the inspector's wiring: the child's event list (its UIEventTrigger's or toggle's, else a UIButton's) calls Type.Method
+						// on the child's own component of that type, else the root's
+						Type own = Engine.FindType(words[1].Split('.')[0]);
+						Component button = Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(words[0])?.FieldType)) ?? Add(child, "UIButton");
+						Component target = Array.Find(child.GetComponents<Component>(), x => x.GetType() == own) ?? Add(root, words[1].Split('.')[0]);
 						((System.Collections.IList)button.GetType().GetField(words[0]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
-						continue;
-					}
-					if (words.Length == 3 && words[1] == "=")
-					{
-						// an inspector value of the child's component: "child: Type.field = value"
-						Component target = Add(child, words[0].Split('.')[0]);
-						var field = target.GetType().GetField(words[0].Split('.')[1]);
-						field.SetValue(target, Value(words[2], field.FieldType));
 						continue;
 					}
 					foreach (string t in words)
@@ -248,11 +245,19 @@ namespace UnityEngine
 				}
 				else if (eq > 0)
 				{
-					string[] tf = line.Substring(0, eq).Trim().Split('.');
-					Component c = Add(root, tf[0]);
+					string left = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
+					int slash = left.LastIndexOf('/');
+					string[] tf = left.Substring(slash + 1).Split('.');
+					Component c = Add(slash < 0 ? root : root.transform.Find(left.Substring(0, slash)).gameObject, tf[0]);
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+					// a number, text or enum the inspector set: "path/Type.field = value"
+					if (f != null && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
+					{
+						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						continue;
+					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
-					if (f != null && line.Substring(eq + 1).Trim() == "none")
+					if (f != null && value == "none")
 					{
 						// a field (or the elements of an array) the inspector left empty: no blank child for it
 						Array blanks = f.GetValue(c) as Array ?? new[] { f.GetValue(c) };
@@ -266,8 +271,7 @@ namespace UnityEngine
 						if (!f.FieldType.IsArray) f.SetValue(c, null);
 						continue;
 					}
-					if (f != null && !f.FieldType.IsArray && !list) { f.SetValue(c, Value(line.Substring(eq + 1).Trim(), f.FieldType)); continue; }
-					if (f == null) { Debug.LogWarning(name + ": no field " + line); continue; }
+					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
 					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
@@ -279,10 +283,6 @@ namespace UnityEngine
 				else Add(root, line);
 			}
 			return root;
-		}
-		static object Value(string text, Type type)
-		{
-			return type.IsEnum ? Enum.Parse(type, text) : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		static Component Add(GameObject go, string typeName)
 		{
