@@ -51,6 +51,7 @@ namespace GameServer
 			Gm();
 			Battle();
 			Settings();
+			Roles();
 		}
 
 		void On<T>(Action<T> handler)
@@ -186,6 +187,10 @@ namespace GameServer
 				account.current = account.roles.Find(r => r.guid == request.playerGUID);
 			}
 			SendAccountInfo(false);
+			if (Player != null)
+			{
+				SendSkills();
+			}
 		}
 
 		/// <summary>

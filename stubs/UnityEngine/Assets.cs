@@ -203,7 +203,8 @@ namespace UnityEngine
 	/// wired to a method of the child's own component of that type, else of the root's (the list of the child's own UIEventTrigger or
 	/// UIToggle where it holds one, "onChange" for a toggle); "Type.field = N" for the length of an array or list field
 	/// (or "Type.field = a b c" for its elements' names, "null" for an empty one); "child/path/Type.field = value" for a number, text or enum
-	/// field, or what a reference field points at ("null", "." for the root, a child's path).
+	/// field, or what a reference field points at ("null", "." for the root, a child's path). The root's own components are all
+	/// added before their fields are filled, so a field of a type the root holds points at it (a bag beside its panel).
 	/// </summary>
 	static class Placeholder
 	{
@@ -216,7 +217,10 @@ namespace UnityEngine
 		internal static GameObject View(string name, string text)
 		{
 			GameObject root = new GameObject(name, true);
+			foreach (string raw in text.Split('\n'))
+				if (raw.Trim().Length > 0 && !raw.Trim().StartsWith("#") && raw.IndexOf(':') < 0 && raw.IndexOf('=') < 0) Add(root, raw.Trim());
 			root.placeholder = true;
+			foreach (Component c in root.GetComponents<Component>()) Engine.Fill(c);
 			foreach (string raw in text.Split('\n'))
 			{
 				string line = raw.Trim();
