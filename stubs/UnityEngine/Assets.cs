@@ -201,7 +201,8 @@ namespace UnityEngine
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
 	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names).
+	/// (or "Type.field = a b c" for its elements' names); "Type.field = child/path" for a single object field that the
+	/// inspector pointed at another object. "other/path/Type" names the component of another object than the root.
 	/// </summary>
 	static class Placeholder
 	{
@@ -227,8 +228,9 @@ namespace UnityEngine
 					if (words.Length == 2 && words[0] == "onClick")
 					{
 						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the root's component
-						Component button = Add(child, "UIButton"), target = Add(root, words[1].Split('.')[0]);
-						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
+						int dot = words[1].LastIndexOf('.');
+						Component button = Add(child, "UIButton"), target = At(root, words[1].Substring(0, dot));
+						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Substring(dot + 1)));
 						continue;
 					}
 					foreach (string t in words)
@@ -236,22 +238,38 @@ namespace UnityEngine
 				}
 				else if (eq > 0)
 				{
-					string[] tf = line.Substring(0, eq).Trim().Split('.');
-					Component c = Add(root, tf[0]);
+					string lhs = line.Substring(0, eq).Trim();
+					string[] tf = lhs.Substring(lhs.LastIndexOf('/') + 1).Split('.');
+					Component c = At(root, lhs.Substring(0, lhs.LastIndexOf('.')));
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+					if (f != null && names.Length == 1 && (f.FieldType == typeof(GameObject) || Engine.Concrete(f.FieldType)))
+					{
+						// the object the inspector pointed at, in place of the blank child named after the field
+						Component old = f.GetValue(c) as Component; GameObject go = (f.GetValue(c) as GameObject) ?? (old != null ? old.gameObject : null);
+						GameObject at = root.transform.Find(names[0]).gameObject;
+						f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)at : at.GetComponent(f.FieldType));
+						if (go != null && go != at && go.name == tf[1]) Object.DestroyImmediate(go, true);
+						continue;
+					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
-					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++) { object v = Engine.Blank(root, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					for (int i = 0; i < n; i++) { object v = Engine.Blank(c.gameObject, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
 			}
 			return root;
+		}
+		/// <summary>"Type" on the root, or "child/path/Type" on that child.</summary>
+		static Component At(GameObject root, string pathType)
+		{
+			int slash = pathType.LastIndexOf('/');
+			return Add(slash < 0 ? root : root.transform.Find(pathType.Substring(0, slash)).gameObject, pathType.Substring(slash + 1));
 		}
 		static Component Add(GameObject go, string typeName)
 		{
