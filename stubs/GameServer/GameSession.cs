@@ -39,7 +39,6 @@ namespace GameServer
 			On<C2S_CreatePlayer>(CreatePlayer);
 			On<C2S_DeletePlayer>(DeletePlayer);
 			On<C2S_SelectPlayer>(SelectPlayer);
-			On<C2S_FriendSysHaveNew>(request => Send(new S2C_FriendSysHaveNew()));
 			On<C2S_GetRoleDetailInfo>(GetRoleDetailInfo);
 			On<C2S_CashCowCheckData>(request => Send(new S2C_CashCowCheckData()));
 			On<C2S_SnowmanCheckData>(request => Send(new S2C_SnowmanCheckData()));
@@ -48,6 +47,7 @@ namespace GameServer
 			On<C2S_Logout>(request => account = null);
 			Items();
 			Gm();
+			Social();
 		}
 
 		void On<T>(Action<T> handler)

@@ -81,7 +81,10 @@ namespace GameServer
 		const int FirstChapter = 110001;
 
 		static Dictionary<string, ServerAccount> accounts = new Dictionary<string, ServerAccount>();
-		static long lastGuid = 0;
+		/// <summary>
+		/// Guids are large numbers: the client takes a friend below 99999999 for a device, not a player (ChatPanel.OnPMKeyEnter_Submit).
+		/// </summary>
+		static long lastGuid = 100000000;
 
 		public string name;
 		public int index;
