@@ -202,7 +202,8 @@ namespace UnityEngine
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
 	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
 	/// (or "Type.field = a b c" for its elements' names); "Type.field = child/path" for a single object field that the
-	/// inspector pointed at another object. "other/path/Type" names the component of another object than the root.
+	/// inspector pointed at another object, "Type.field = value" for a number, flag, enum or Vector4 it set. "other/path/Type"
+	/// names the component of another object than the root.
 	/// </summary>
 	static class Placeholder
 	{
@@ -251,6 +252,13 @@ namespace UnityEngine
 						GameObject at = root.transform.Find(names[0]).gameObject;
 						f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)at : at.GetComponent(f.FieldType));
 						if (go != null && go != at && go.name == tf[1]) Object.DestroyImmediate(go, true);
+						continue;
+					}
+					float[] vec = f != null && f.FieldType == typeof(Vector4) && names.Length == 4 ? Array.ConvertAll(names, n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)) : null;
+					if (f != null && (vec != null || names.Length == 1 && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string))))
+					{
+						// a value the inspector set (a number, a flag, an enum's name, a Vector4 such as a panel's clip region)
+						f.SetValue(c, vec != null ? new Vector4(vec[0], vec[1], vec[2], vec[3]) : f.FieldType.IsEnum ? Enum.Parse(f.FieldType, names[0]) : Convert.ChangeType(names[0], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 						continue;
 					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
