@@ -82,9 +82,10 @@ namespace GameServer
 
 		static Dictionary<string, ServerAccount> accounts = new Dictionary<string, ServerAccount>();
 		/// <summary>
-		/// Guids are large numbers: the client takes a friend below 99999999 for a device, not a player (ChatPanel.OnPMKeyEnter_Submit).
+		/// Guids are past 32 bits, as the client reads them: a friend below 99999999 is a device, not a player
+		/// (ChatPanel.OnPMKeyEnter_Submit), and a player's mail carries its sender's high 32 bits as a nonzero id (MailContent.SetMailFrom).
 		/// </summary>
-		static long lastGuid = 100000000;
+		static long lastGuid = 1L << 32;
 
 		public string name;
 		public int index;
