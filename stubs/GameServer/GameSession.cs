@@ -47,6 +47,8 @@ namespace GameServer
 			On<C2S_Logout>(request => account = null);
 			Items();
 			Gm();
+			Battle();
+			Settings();
 			Social();
 		}
 

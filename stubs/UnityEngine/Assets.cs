@@ -199,11 +199,11 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names); "Type.field = child/path" for a single object field that the
-	/// inspector pointed at another object, "Type.field = value" for a number, flag, enum or Vector4 it set. "other/path/Type"
-	/// names the component of another object than the root.
+	/// "child/path: Type Type" for a child's components ("/" is the root); "child/path: onClick Type.Method" for a button the inspector
+	/// wired to a method of the child's own component of that type, else of the root's, or of another object's ("other/path/Type.Method")
+	/// (the list of the child's own UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle); "Type.field = N" for the
+	/// length of an array or list field (or "Type.field = a b c" for its elements' names); "child/path/Type.field = value" for a number,
+	/// text, enum or Vector4 field; "child/path/Type.field = other/path" for a single object field that the inspector pointed at another object.
 	/// </summary>
 	static class Placeholder
 	{
@@ -226,12 +226,16 @@ namespace UnityEngine
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (words.Length == 2 && words[0] == "onClick")
+					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange"))
 					{
-						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the root's component
+						// the inspector's wiring: the child's event list (its UIEventTrigger's or toggle's, else a UIButton's) calls Type.Method
+						// on the child's own component of that type, else the root's, or on other/path's Type
 						int dot = words[1].LastIndexOf('.');
-						Component button = Add(child, "UIButton"), target = At(root, words[1].Substring(0, dot));
-						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Substring(dot + 1)));
+						string typePath = words[1].Substring(0, dot);
+						Type own = typePath.Contains("/") ? null : Engine.FindType(typePath);
+						Component button = Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(words[0])?.FieldType)) ?? Add(child, "UIButton");
+						Component target = typePath.Contains("/") ? At(root, typePath) : Array.Find(child.GetComponents<Component>(), x => x.GetType() == own) ?? Add(root, typePath);
+						((System.Collections.IList)button.GetType().GetField(words[0]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Substring(dot + 1)));
 						continue;
 					}
 					foreach (string t in words)
@@ -239,10 +243,16 @@ namespace UnityEngine
 				}
 				else if (eq > 0)
 				{
-					string lhs = line.Substring(0, eq).Trim();
-					string[] tf = lhs.Substring(lhs.LastIndexOf('/') + 1).Split('.');
-					Component c = At(root, lhs.Substring(0, lhs.LastIndexOf('.')));
+					string left = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
+					string[] tf = left.Substring(left.LastIndexOf('/') + 1).Split('.');
+					Component c = At(root, left.Substring(0, left.LastIndexOf('.')));
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+					// a number, text or enum the inspector set: "path/Type.field = value"
+					if (f != null && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
+					{
+						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						continue;
+					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
 					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					if (f != null && names.Length == 1 && (f.FieldType == typeof(GameObject) || Engine.Concrete(f.FieldType)))
@@ -254,11 +264,11 @@ namespace UnityEngine
 						if (go != null && go != at && go.name == tf[1]) Object.DestroyImmediate(go, true);
 						continue;
 					}
-					float[] vec = f != null && f.FieldType == typeof(Vector4) && names.Length == 4 ? Array.ConvertAll(names, n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)) : null;
-					if (f != null && (vec != null || names.Length == 1 && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string))))
+					if (f != null && f.FieldType == typeof(Vector4) && names.Length == 4)
 					{
-						// a value the inspector set (a number, a flag, an enum's name, a Vector4 such as a panel's clip region)
-						f.SetValue(c, vec != null ? new Vector4(vec[0], vec[1], vec[2], vec[3]) : f.FieldType.IsEnum ? Enum.Parse(f.FieldType, names[0]) : Convert.ChangeType(names[0], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						// a Vector4 the inspector set, such as a panel's clip region
+						float[] vec = Array.ConvertAll(names, n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture));
+						f.SetValue(c, new Vector4(vec[0], vec[1], vec[2], vec[3]));
 						continue;
 					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
