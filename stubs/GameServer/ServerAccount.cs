@@ -78,7 +78,11 @@ namespace GameServer
 		public const int CreateRoleNum = 5;
 
 		static Dictionary<string, ServerAccount> accounts = new Dictionary<string, ServerAccount>();
-		static long lastGuid = 0;
+		/// <summary>
+		/// Guids are past 32 bits, as the client reads them: a friend below 99999999 is a device, not a player
+		/// (ChatPanel.OnPMKeyEnter_Submit), and a player's mail carries its sender's high 32 bits as a nonzero id (MailContent.SetMailFrom).
+		/// </summary>
+		static long lastGuid = 1L << 32;
 
 		public string name;
 		public int index;

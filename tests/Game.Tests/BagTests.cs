@@ -231,16 +231,16 @@ namespace Game.Tests
 			int partners = Account.instance.mPlayer.mRolesByIdx.Count;
 
 			// the single draw is free once: its result shows what was drawn, the main screen's free mark goes
-			Click("ShopPanel(Clone)/Guide_BtnGoods_Big_610015");
+			Click("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610015");
 			Assert.Equal(Language.Lang(1570805, Language.Lang(1400215)), Text("MsgBoxPanel(Clone)/txtSingle"));
 			ClickBox();
 			Until(() => Open(ePanelType.ShopBuyResultPanel));
 			Assert.Equal(100, Account.instance.mGoldMoney);
-			Assert.Equal(Language.Lang(1570583), Text("ShopPanel(Clone)/Guide_BtnGoods_Big_610015/Label_FreeText"));
+			Assert.Equal(Language.Lang(1570583), Text("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610015/Label_FreeText"));
 			Click("ShopBuyResultPanel(Clone)/btn_OK");
 
 			// ten draws for 90 gems, each an item into the bag or a partner
-			Click("ShopPanel(Clone)/Guide_BtnGoods_Big_610115");
+			Click("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610115");
 			ClickBox();
 			Until(() => Open(ePanelType.LotteryPanel));
 			LotteryPanel lottery = Panel<LotteryPanel>(ePanelType.LotteryPanel);
@@ -251,7 +251,7 @@ namespace Game.Tests
 			Assert.Equal(11, drawn);
 			Click("LotteryPanel(Clone)/Btn_OK");
 
-			Click("ShopPanel(Clone)/Guide_BtnGoods_Big_610115");
+			Click("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610115");
 			Click("MsgBoxPanel(Clone)/tsfBtnOk");
 			Until(() => Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104));
 			ClickBox("tsfBtnCancel");
