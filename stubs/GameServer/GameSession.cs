@@ -50,6 +50,7 @@ namespace GameServer
 			Bag();
 			Gm();
 			Battle();
+			Settings();
 		}
 
 		void On<T>(Action<T> handler)
