@@ -40,6 +40,16 @@ namespace Game.Tests
 			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)")?.GetComponent<UIItemDetails>().ib.m_Id == itemId);
 		}
 
+		/// <summary>The main screen's role button: the role screen, once its bag shows that many cells.</summary>
+		static BagPanel RoleBag(int cells)
+		{
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			BagPanel bag = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag;
+			Until(() => Cells(bag.backpackerBar).Count == cells);
+			return bag;
+		}
+
 		static void ClickBox(string button = "tsfBtnOk")
 		{
 			Until(() => Open(ePanelType.MsgBox));
@@ -54,10 +64,7 @@ namespace Game.Tests
 			Gm("item 10101 5");
 			Gm("item 50101 1");
 			Gm("money gem 15");
-			Click("MainPanel(Clone)/RoleBtn");
-			Until(() => Open(ePanelType.RolesInfoPanel));
-			BagPanel bag = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag;
-			Until(() => Cells(bag.backpackerBar).Count == 2);
+			BagPanel bag = RoleBag(2);
 			Assert.Equal(new[] { Language.Lang(1400001), Language.Lang(1400005) }, Cells(bag.backpackerBar));
 			Click("RolesInfoPanel(Clone)/SortBtn");
 			Assert.Equal(new[] { Language.Lang(1400005), Language.Lang(1400001) }, Cells(bag.backpackerBar));
@@ -81,8 +88,7 @@ namespace Game.Tests
 			NewRole("storage");
 			Gm("item 10101 2");
 			Gm("item 50101 41");
-			Click("MainPanel(Clone)/RoleBtn");
-			Until(() => Open(ePanelType.RolesInfoPanel));
+			RoleBag(16);
 			Click("RolesInfoPanel(Clone)/StorageBtn");
 			Until(() => Open(ePanelType.StoragePanel));
 			StoragePanel storage = Panel<StoragePanel>(ePanelType.StoragePanel);
@@ -113,10 +119,7 @@ namespace Game.Tests
 			Gm("item 60115 1");
 			Gm("item 10101 5");
 			Gm("item 50101 2");
-			Click("MainPanel(Clone)/RoleBtn");
-			Until(() => Open(ePanelType.RolesInfoPanel));
-			GameObject bag = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag.backpackerBar;
-			Until(() => Cells(bag).Count == 5);
+			GameObject bag = RoleBag(5).backpackerBar;
 			const string details = "DetailsPanel(Clone)/ItemDetails(Clone)/";
 
 			// the gift's row in item_funlist: two strengthen stones and 100 gold
@@ -160,10 +163,7 @@ namespace Game.Tests
 			NewRole("strengthen");
 			Gm("item 50101 3");
 			Gm("money gold 120");
-			Click("MainPanel(Clone)/RoleBtn");
-			Until(() => Open(ePanelType.RolesInfoPanel));
-			GameObject roleBag = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag.backpackerBar;
-			Until(() => Cells(roleBag).Count == 3);
+			GameObject roleBag = RoleBag(3).backpackerBar;
 			ShowDetails(roleBag, 50101);
 			Equip equip = (Equip)GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)").GetComponent<UIItemDetails>().ib;
 			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfLeft");
