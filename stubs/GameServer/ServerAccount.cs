@@ -65,6 +65,7 @@ namespace GameServer
 			info.Information = true;
 			info.InformationIdx = mainPosition;
 			info.c_info = new ClothingInfo();
+			GameSession.SetStats(info);
 			return info;
 		}
 	}
@@ -213,6 +214,7 @@ namespace GameServer
 			info.StarDebris = current.Money(CurrencyType.CT_StarDebris);
 			info.VipInfo = new AccountVipInfo();
 			info.shopGoodsInfo.AddRange(current.shop);
+			info.MaxPetNum = (int)GameSession.GlobalConf("MaxPetNum");
 			return info;
 		}
 
@@ -223,6 +225,8 @@ namespace GameServer
 			info.MainRoleName = current.name;
 			info.roleinfo.Add(current.Info());
 			info.roleinfo.AddRange(current.partners);
+			info.FightCapacity = current.fight = GameSession.FightCapacity(current);
+			info.ReinforcementPet = -1;
 			info.worldmapInfo = current.World();
 			return info;
 		}
