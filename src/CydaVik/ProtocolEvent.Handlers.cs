@@ -137,6 +137,7 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.S2C_CombineDebris>(o => ItemParse.Instance.OnProtocol_S2C_CombineDebris(o));
 			AddProtoBufHandler<rpc.S2C_CombineStarStone>(o => ItemParse.Instance.OnProtocol_S2C_CombineStarStone(o));
 			AddProtoBufHandler<rpc.S2C_FeedExp>(o => ItemParse.Instance.OnProtocol_S2C_FeedExp(o));
+			AddProtoBufHandler<rpc.S2C_AccountTaskValue>(o => AccountTaskValue.GetInstance().HandleS2C(o));
 			AddProtoBufHandler<rpc.S2C_ArenaSyncSelfInfo>(o => ArenaManager.Instance.OnProtocol_s2c_arena_info(o));
 			AddProtoBufHandler<rpc.S2C_ArenaSyncHasNewRecord>(o => ArenaManager.Instance.OnProtocol_s2c_arena_has_new_record(o));
 			AddProtoBufHandler<rpc.S2C_ArenaSyncRecord>(o => ArenaManager.Instance.OnProtocol_s2c_arena_records_info(o));

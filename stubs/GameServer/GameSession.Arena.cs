@@ -1,0 +1,391 @@
+// Stand-in for the game's server: the arena. A ladder of the roles that entered it below the robots of Config/arena/arena_robot,
+// fights decided from the two sides' table stats, the records both sides see and the rank list.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using rpc;
+
+namespace GameServer
+{
+	public partial class ServerRole
+	{
+		public int arenaRankMax, arenaConWin, arenaLastTime;
+		/// <summary>
+		/// Each fight this role fought or was challenged in, newest last; isread once the record list was sent.
+		/// </summary>
+		public List<ArenaRecord> arenaRecords = new List<ArenaRecord>();
+		/// <summary>
+		/// Account task values (Config/accounttaskdef: group in the upper 16 bits, id in the lower), as S2C_AccountTaskValue tells them.
+		/// </summary>
+		public Dictionary<int, int> taskValues = new Dictionary<int, int>();
+	}
+
+	public partial class GameSession
+	{
+		/// <summary>
+		/// The arena ladder, best first: a robot's id (int) or a role. Rank = index + 1.
+		/// </summary>
+		static readonly List<object> ladder = new List<object>();
+		const int ArenaRankPage = 20, RobotGuid = -1000;
+
+		void Arena()
+		{
+			On<C2S_ArenaSyncSelfInfo>(request => Send(new S2C_ArenaSyncSelfInfo { info = ArenaInfo(Player) }));
+			On<C2S_ArenaRandomMatch>(ArenaRandomMatch);
+			On<C2S_ArenaSyncFormations>(ArenaSyncFormations);
+			On<C2S_ArenaFight>(ArenaFight);
+			On<C2S_ArenaSyncHasNewRecord>(request => Send(new S2C_ArenaSyncHasNewRecord { hasNewRecord = Player.arenaRecords.Exists(r => !r.isread) }));
+			On<C2S_ArenaSyncRecord>(ArenaSyncRecord);
+			On<C2S_ArenaSyncRanks>(ArenaSyncRanks);
+		}
+
+		/// <summary>
+		/// The entry's rank, 1 first; a role not yet on the ladder joins it at the bottom.
+		/// </summary>
+		static int ArenaRank(object entry)
+		{
+			lock (ladder)
+			{
+				if (ladder.Count == 0)
+				{
+					Table.Rows("arena/arena_robot").ForEach(row => ladder.Add(Table.Int(row, "id")));
+				}
+				if (!ladder.Contains(entry))
+				{
+					ladder.Add(entry);
+				}
+				int rank = ladder.IndexOf(entry) + 1;
+				ServerRole role = entry as ServerRole;
+				if (role != null && (role.arenaRankMax == 0 || rank < role.arenaRankMax))
+				{
+					role.arenaRankMax = rank;
+				}
+				return rank;
+			}
+		}
+
+		/// <summary>
+		/// A robot's guid is RobotGuid less its id (-1 is FormationPanel's "no such player"), a role's its own guid.
+		/// </summary>
+		static object Ladder(long guid)
+		{
+			lock (ladder)
+			{
+				return ladder.Find(entry => entry is ServerRole ? ((ServerRole)entry).guid == guid : RobotGuid - (int)entry == guid);
+			}
+		}
+
+		/// <summary>
+		/// An entry's partners and win streak; guid -1 when none holds the guid (FormationPanel.DoResponse: no such player).
+		/// </summary>
+		void ArenaSyncFormations(C2S_ArenaSyncFormations request)
+		{
+			object entry = Ladder(request.guid);
+			S2C_ArenaSyncFormations reply = new S2C_ArenaSyncFormations { guid = entry == null ? -1 : request.guid, pets = new PetBaseInfos() };
+			if (entry != null)
+			{
+				reply.con_win = entry is ServerRole ? ((ServerRole)entry).arenaConWin : 0;
+				reply.pets = Pets(entry);
+			}
+			Send(reply);
+		}
+
+		/// <summary>
+		/// A role as the arena shows it; a robot with level -1 and its id as jobid, which ArenaManager.adjustArenaInfo turns into its monster.
+		/// </summary>
+		static ArenaInfo ArenaInfo(object entry)
+		{
+			ArenaInfo info = new ArenaInfo();
+			info.rank = ArenaRank(entry);
+			info.c_info = new ClothingInfo();
+			info.fightCapacity = Power(Fighters(entry));
+			ServerRole role = entry as ServerRole;
+			if (role == null)
+			{
+				info.guid = RobotGuid - (int)entry;
+				info.level = -1;
+				info.jobid = (int)entry;
+				info.name = string.Empty;
+				return info;
+			}
+			info.guid = role.guid;
+			info.rankmax = role.arenaRankMax;
+			info.name = role.name;
+			info.level = role.level;
+			info.jobid = (int)role.job;
+			info.quality = 1;
+			info.con_win = role.arenaConWin;
+			info.last_time = role.arenaLastTime;
+			return info;
+		}
+
+		/// <summary>
+		/// The five nearest entries above the player (those it can climb past), then below it when too few are above.
+		/// </summary>
+		void ArenaRandomMatch(C2S_ArenaRandomMatch request)
+		{
+			int rank = ArenaRank(Player);
+			S2C_ArenaRandomMatch reply = new S2C_ArenaRandomMatch();
+			List<object> others;
+			lock (ladder)
+			{
+				others = ladder.FindAll(entry => entry != Player);
+			}
+			others.Sort((a, b) => Math.Abs(ArenaRank(a) - rank + 0.5).CompareTo(Math.Abs(ArenaRank(b) - rank + 0.5)));
+			others.GetRange(0, Math.Min(5, others.Count)).ForEach(entry => reply.infos.Add(ArenaInfo(entry)));
+			Send(reply);
+		}
+
+		/// <summary>
+		/// The partners that fight beside the main role: a robot's partnerIds as monsters at its level, a role's partners.
+		/// </summary>
+		static PetBaseInfos Pets(object entry)
+		{
+			PetBaseInfos pets = new PetBaseInfos();
+			foreach (rpc.RoleInfo fighter in Fighters(entry))
+			{
+				if (fighter.RoleType != ERoleType.ERT_MainRole)
+				{
+					pets.pets.Add(new PetBaseInfo { roleID = fighter.RoleId, level = fighter.Level });
+				}
+			}
+			return pets;
+		}
+
+		/// <summary>
+		/// One side of a fight: the main role (a robot's own role id from Role/monster) and its partners.
+		/// </summary>
+		static List<rpc.RoleInfo> Fighters(object entry)
+		{
+			List<rpc.RoleInfo> fighters = new List<rpc.RoleInfo>();
+			ServerRole role = entry as ServerRole;
+			if (role != null)
+			{
+				lock (role)
+				{
+					fighters.Add(role.Info());
+					fighters.AddRange(role.partners.GetRange(0, Math.Min(4, role.partners.Count)));
+				}
+				return fighters;
+			}
+			Dictionary<string, string> robot = Table.Find("arena/arena_robot", "id", entry);
+			List<int> ids = new List<int> { Table.Int(robot, "roleId") };
+			Array.ForEach(robot["partnerIds"].Split(','), id => ids.Add(int.Parse(id)));
+			for (int i = 0; i < ids.Count; i++)
+			{
+				Dictionary<string, string> monster = Table.Find("monster/monster", "id", ids[i]);
+				rpc.RoleInfo fighter = new rpc.RoleInfo();
+				fighter.Index = i;
+				fighter.RoleId = ids[i];
+				fighter.RoleType = i == 0 ? ERoleType.ERT_MainRole : ERoleType.ERT_Pet;
+				fighter.RoleJob = (ERoleJob)Table.Int(Table.Find("Role", "id", ids[i]), "job");
+				fighter.Level = Math.Max(1, Table.Int(monster, "level"));
+				fighter.Name = string.Empty;
+				fighter.c_info = new ClothingInfo();
+				fighters.Add(fighter);
+			}
+			return fighters;
+		}
+
+		/// <summary>
+		/// A side's power from its fighters' table rows (role/*.txt by job, pet/pet by id, each at the highest level row not above
+		/// its level): mean attack plus defense plus a tenth of the life, summed. The fight is won by the greater power.
+		/// </summary>
+		static int Power(List<rpc.RoleInfo> fighters)
+		{
+			int power = 0;
+			foreach (rpc.RoleInfo fighter in fighters)
+			{
+				List<Dictionary<string, string>> rows = fighter.RoleType == ERoleType.ERT_MainRole
+					? Table.Rows("role/" + Array.Find(new[] { "zhanshi", "cike", "fashi", "gongshou", "mushi" }, name => Table.Int(Table.Rows("role/" + name)[0], "jobID") == (int)fighter.RoleJob))
+					: Table.Rows("pet/pet").FindAll(row => Table.Int(row, "typeID") == fighter.RoleId);
+				Dictionary<string, string> best = null;
+				foreach (Dictionary<string, string> row in rows ?? new List<Dictionary<string, string>>())
+				{
+					if (best == null || (Table.Int(row, "level") <= fighter.Level && Table.Int(row, "level") > Table.Int(best, "level")))
+					{
+						best = row;
+					}
+				}
+				power += (Table.Int(best, "minAttack") + Table.Int(best, "maxAttack") + Table.Int(best, "mMinAttack") + Table.Int(best, "mMaxAttack")) / 2
+					+ Table.Int(best, "defense") + Table.Int(best, "mDefense") + (Table.Int(best, "maxLife") + Table.Int(best, "mMaxLife")) / 10;
+			}
+			return power;
+		}
+
+		static int Now()
+		{
+			return (int)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds;
+		}
+
+		/// <summary>
+		/// Sets an account task value of the role and tells its client (AccountTaskValue.HandleS2C).
+		/// </summary>
+		void SetTaskValue(int group, int id, int value)
+		{
+			lock (Player)
+			{
+				Player.taskValues[(group << 16) | id] = value;
+			}
+			Send(new S2C_AccountTaskValue { task = new rpc.TaskValue { task_id = (group << 16) | id, task_value = value } });
+		}
+
+		int GetTaskValue(int group, int id)
+		{
+			int value;
+			lock (Player)
+			{
+				return Player.taskValues.TryGetValue((group << 16) | id, out value) ? value : 0;
+			}
+		}
+
+		/// <summary>
+		/// The fight's record as ArenaManager.OnProtocol_s2c_arena_fight_record replays it: the two sides (arena_fighter), then the end.
+		/// </summary>
+		void SendFightRecord(List<rpc.RoleInfo> attacker, List<rpc.RoleInfo> defender)
+		{
+			arena_fighter sides = new arena_fighter();
+			sides.attacker.AddRange(attacker);
+			sides.defender.AddRange(defender);
+			s2c_arena_fight_record reply = new s2c_arena_fight_record();
+			foreach (object message in new object[] { sides, new s2c_fight_over() })
+			{
+				MemoryStream inner = new MemoryStream();
+				ProtoBuf.Serializer.NonGeneric.Serialize(inner, message);
+				payrpc.Request request = new payrpc.Request { method = message.GetType().FullName, serialized_request = inner.ToArray() };
+				MemoryStream data = new MemoryStream();
+				ProtoBuf.Serializer.Serialize(data, request);
+				reply.fightRecords.Add(new fight_record { inteval = (uint)(reply.fightRecords.Count * 1000), msgContent = data.ToArray() });
+			}
+			Send(reply);
+		}
+
+		/// <summary>
+		/// The challenge, refused as ArenaPanel.DoChalleng reads ArenaError: the rival moved, no challenge ticket, no times left
+		/// (task value 1/1 counts them), the cooldown's gems short. Else the ticket is paid, the greater power wins, a winner
+		/// below its rival takes the rival's place, honor is paid, and both sides get the record.
+		/// </summary>
+		void ArenaFight(C2S_ArenaFight request)
+		{
+			S2C_ArenaFight reply = new S2C_ArenaFight();
+			object rival = Ladder(request.guid);
+			int rank = ArenaRank(Player), times = GetTaskValue(1, 1);
+			bool cooling = Player.arenaLastTime + Global("ArenaChallengeInterval") >= Now();
+			if (rival == null || ArenaRank(rival) != request.rank)
+			{
+				reply.ret = (int)ArenaError.ArenaError_OpponentRankChanged;
+			}
+			else if (Player.Money(CurrencyType.CT_Challenge) < Global("ArenaNeedChallengeTicket"))
+			{
+				reply.ret = (int)ArenaError.ArenaError_NotEnoughChallenge;
+			}
+			else if (times >= Global("ArenaChallengeCount"))
+			{
+				reply.ret = (int)ArenaError.ArenaError_NotEnoughTimes;
+			}
+			else if (cooling && !AddMoney(CurrencyType.CT_Gem, -Global("ArenaResetCDGemCount")))
+			{
+				reply.ret = (int)ArenaError.ArenaError_NotEnoughGemToResetCD;
+			}
+			if (reply.ret != 0)
+			{
+				reply.info = ArenaInfo(Player);
+				Send(reply);
+				return;
+			}
+			AddMoney(CurrencyType.CT_Challenge, -Global("ArenaNeedChallengeTicket"));
+			SetTaskValue(1, 1, times + 1);
+			List<rpc.RoleInfo> attacker = Fighters(Player), defender = Fighters(rival);
+			bool win = Power(attacker) > Power(defender);
+			int rivalRank = ArenaRank(rival);
+			if (win && rivalRank < rank)
+			{
+				lock (ladder)
+				{
+					ladder[rivalRank - 1] = Player;
+					ladder[rank - 1] = rival;
+				}
+			}
+			Player.arenaConWin = win ? Player.arenaConWin + 1 : 0;
+			Player.arenaLastTime = Now();
+			reply.ret = (int)(win ? ArenaError.ArenaError_Successed : ArenaError.ArenaError_Failed);
+			reply.honor = Global(win ? "ArenaWinReward" : "ArenaFailReward");
+			AddMoney(CurrencyType.CT_HonorPoint, reply.honor);
+			reply.info = ArenaInfo(Player);
+			ArenaRecord(Player, rival, win, ArenaRank(Player) - rank);
+			ServerRole rivalRole = rival as ServerRole;
+			if (rivalRole != null)
+			{
+				rivalRole.arenaConWin = win ? 0 : rivalRole.arenaConWin;
+				ArenaRecord rivalRecord = ArenaRecord(rivalRole, Player, !win, ArenaRank(rival) - rivalRank);
+				lock (live)
+				{
+					live.FindAll(session => session.Player == rivalRole).ForEach(session => session.Send(new S2C_ArenaRecordNew { record = rivalRecord }));
+				}
+			}
+			SendFightRecord(attacker, defender);
+			Send(reply);
+		}
+
+		/// <summary>
+		/// Keeps the fight in the role's records as seen from its side: the other side, won or lost, its own rank's change.
+		/// </summary>
+		static ArenaRecord ArenaRecord(ServerRole role, object other, bool win, int rankChanged)
+		{
+			ArenaInfo info = ArenaInfo(other);
+			ArenaRecord record = new ArenaRecord();
+			record.targuid = info.guid;
+			record.name = info.name;
+			record.level = info.level;
+			record.jobid = info.jobid;
+			record.quality = info.quality;
+			record.time = Now();
+			record.iswin = win;
+			record.rankchanged = rankChanged;
+			record.con_win = info.con_win;
+			record.c_info = info.c_info;
+			record.pets = Pets(other);
+			lock (role)
+			{
+				role.arenaRecords.Add(record);
+			}
+			return record;
+		}
+
+		void ArenaSyncRecord(C2S_ArenaSyncRecord request)
+		{
+			S2C_ArenaSyncRecord reply = new S2C_ArenaSyncRecord();
+			lock (Player)
+			{
+				reply.records.AddRange(Player.arenaRecords.ConvertAll(record => ProtoBuf.Serializer.DeepClone(record)));
+				Player.arenaRecords.ForEach(record => record.isread = true);
+			}
+			Send(reply);
+		}
+
+		/// <summary>
+		/// A page of the ladder from the asked rank on, and the player's own rank.
+		/// </summary>
+		void ArenaSyncRanks(C2S_ArenaSyncRanks request)
+		{
+			S2C_ArenaSyncRanks reply = new S2C_ArenaSyncRanks();
+			reply.myRank = ArenaRank(Player);
+			List<object> page;
+			lock (ladder)
+			{
+				int from = Math.Max(1, request.rank) - 1;
+				page = from < ladder.Count ? ladder.GetRange(from, Math.Min(ArenaRankPage, ladder.Count - from)) : new List<object>();
+			}
+			page.ForEach(entry => reply.infos.Add(ArenaInfo(entry)));
+			Send(reply);
+		}
+
+		/// <summary>
+		/// A value of Config/Global (GlobalSetting), by name.
+		/// </summary>
+		static int Global(string name)
+		{
+			return Table.Int(Table.Find("Global", "Name", name), "Value");
+		}
+	}
+}
