@@ -200,8 +200,9 @@ namespace UnityEngine
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names).
+	/// wired to a method of the nearest component of that type above it (else the root's); "Type.field = N" for the length of an array or list field
+	/// (or "Type.field = a b c" for its elements' names). The word "inactive" among a child's types saves it inactive, as a
+	/// prefab's hidden child (its behaviours wake when the code first shows it).
 	/// </summary>
 	static class Placeholder
 	{
@@ -226,13 +227,17 @@ namespace UnityEngine
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					if (words.Length == 2 && words[0] == "onClick")
 					{
-						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the root's component
-						Component button = Add(child, "UIButton"), target = Add(root, words[1].Split('.')[0]);
+						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the nearest such component above it (else the root's)
+						string type = words[1].Split('.')[0];
+						GameObject owner = child;
+						while (owner != root && Array.Find(owner.GetComponents<Component>(), x => x.GetType().Name == type) == null) owner = owner.transform.parent.gameObject;
+						Component button = Add(child, "UIButton"), target = Add(owner, type);
 						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
 						continue;
 					}
 					foreach (string t in words)
-						Add(child, t);
+						if (t == "inactive") child.m_active = false;
+						else Add(child, t);
 				}
 				else if (eq > 0)
 				{
