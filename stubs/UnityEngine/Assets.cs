@@ -200,7 +200,8 @@ namespace UnityEngine
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the nearest component of that type above it (else the root's); "Type.field = N" for the length of an array or list field
+	/// wired to a method of the nearest component of that type above it (else the root's), or "child/path: Comp.list Type.Method"
+	/// for another such list of EventDelegate; "child/path: Type.field = ..." sizes a child's component's array; "Type.field = N" for the length of an array or list field
 	/// (or "Type.field = a b c" for its elements' names). The word "inactive" among a child's types saves it inactive, as a
 	/// prefab's hidden child (its behaviours wake when the code first shows it).
 	/// </summary>
@@ -221,18 +222,27 @@ namespace UnityEngine
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				int colon = line.IndexOf(':'), eq = line.IndexOf('=');
-				if (colon > 0)
+				GameObject at = root;
+				if (colon > 0 && (eq < 0 || colon < eq))
 				{
-					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
-					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (words.Length == 2 && words[0] == "onClick")
+					at = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
+					line = line.Substring(colon + 1).Trim();
+					eq = line.IndexOf('=');
+				}
+				if (at != root && eq < 0)
+				{
+					GameObject child = at;
+					string[] words = line.Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+					if (words.Length == 2 && (words[0] == "onClick" || words[0].Contains(".")))
 					{
-						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the nearest such component above it (else the root's)
+						// the inspector's wiring: the child's UIButton.onClick (or Type.list, a list of EventDelegate) calls Type.Method
+						// on the nearest such component above it (else the root's)
 						string type = words[1].Split('.')[0];
+						string[] list = words[0] == "onClick" ? new[] { "UIButton", "onClick" } : words[0].Split('.');
 						GameObject owner = child;
 						while (owner != root && Array.Find(owner.GetComponents<Component>(), x => x.GetType().Name == type) == null) owner = owner.transform.parent.gameObject;
-						Component button = Add(child, "UIButton"), target = Add(owner, type);
-						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
+						Component button = Add(child, list[0]), target = Add(owner, type);
+						((System.Collections.IList)button.GetType().GetField(list[1]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
 						continue;
 					}
 					foreach (string t in words)
@@ -242,7 +252,7 @@ namespace UnityEngine
 				else if (eq > 0)
 				{
 					string[] tf = line.Substring(0, eq).Trim().Split('.');
-					Component c = Add(root, tf[0]);
+					Component c = Add(at, tf[0]);
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
@@ -251,7 +261,7 @@ namespace UnityEngine
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++) { object v = Engine.Blank(root, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					for (int i = 0; i < n; i++) { object v = Engine.Blank(at, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
