@@ -48,7 +48,7 @@ namespace GameServer
 			On<C2S_Logout>(request => account = null);
 			Items();
 			Gm();
-			Arena();
+			Arena(); WorldBoss();
 		}
 
 		void On<T>(Action<T> handler)
