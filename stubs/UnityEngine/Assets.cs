@@ -199,11 +199,12 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the nearest component of that type above it (else the root's), or "child/path: Comp.list Type.Method"
-	/// for another such list of EventDelegate; "child/path: Type.field = ..." sizes a child's component's array; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names). The word "inactive" among a child's types saves it inactive, as a
-	/// prefab's hidden child (its behaviours wake when the code first shows it).
+	/// "child/path: Type Type" for a child's components ("/" is the root; the word "inactive" saves the child hidden, as a prefab's
+	/// hidden child whose behaviours wake when the code first shows it); "child/path: onClick Type.Method" for a button the inspector
+	/// wired to a method of the nearest component of that type at or above the child, else of the root's ("child/path: Comp.list
+	/// Type.Method" adds to another EventDelegate list of the child's component Comp); "Type.field = N" for the length of an array or
+	/// list field (or "Type.field = a b c" for its elements' names; "child/path/Type.field = ..." for a child's component, the elements
+	/// under the child); "child/path/Type.field = value" for a number, text or enum field.
 	/// </summary>
 	static class Placeholder
 	{
@@ -222,21 +223,14 @@ namespace UnityEngine
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				int colon = line.IndexOf(':'), eq = line.IndexOf('=');
-				GameObject at = root;
 				if (colon > 0 && (eq < 0 || colon < eq))
 				{
-					at = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
-					line = line.Substring(colon + 1).Trim();
-					eq = line.IndexOf('=');
-				}
-				if (at != root && eq < 0)
-				{
-					GameObject child = at;
-					string[] words = line.Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
+					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					if (words.Length == 2 && (words[0] == "onClick" || words[0].Contains(".")))
 					{
-						// the inspector's wiring: the child's UIButton.onClick (or Type.list, a list of EventDelegate) calls Type.Method
-						// on the nearest such component above it (else the root's)
+						// the inspector's wiring: the child's UIButton.onClick (or Comp.list, a list of EventDelegate) calls Type.Method
+						// on the nearest such component at or above the child, else the root's
 						string type = words[1].Split('.')[0];
 						string[] list = words[0] == "onClick" ? new[] { "UIButton", "onClick" } : words[0].Split('.');
 						GameObject owner = child;
@@ -251,9 +245,17 @@ namespace UnityEngine
 				}
 				else if (eq > 0)
 				{
-					string[] tf = line.Substring(0, eq).Trim().Split('.');
-					Component c = Add(at, tf[0]);
+					string left = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
+					int slash = left.LastIndexOf('/');
+					string[] tf = left.Substring(slash + 1).Split('.');
+					Component c = Add(slash < 0 ? root : root.transform.Find(left.Substring(0, slash)).gameObject, tf[0]);
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+					// a number, text or enum the inspector set: "path/Type.field = value"
+					if (f != null && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
+					{
+						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						continue;
+					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
@@ -261,7 +263,7 @@ namespace UnityEngine
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++) { object v = Engine.Blank(at, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					for (int i = 0; i < n; i++) { object v = Engine.Blank(c.gameObject, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
