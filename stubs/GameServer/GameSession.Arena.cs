@@ -1,8 +1,9 @@
 // Stand-in for the game's server: the arena. A ladder of the roles that entered it below the robots of Config/arena/arena_robot,
-// fights decided from the two sides' table stats, the records both sides see and the rank list.
+// fights through the battle's Fight (the two sides' table stats), the records both sides see and the rank list.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using rpc;
 
 namespace GameServer
@@ -137,80 +138,40 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The partners that fight beside the main role: a robot's partnerIds as monsters at its level, a role's partners.
+		/// The partners that fight beside the main role: a robot's partner monsters, a role's formation partners.
 		/// </summary>
 		static PetBaseInfos Pets(object entry)
 		{
 			PetBaseInfos pets = new PetBaseInfos();
-			foreach (rpc.RoleInfo fighter in Fighters(entry))
+			foreach (Fighter fighter in Fighters(entry).GetRange(1, Fighters(entry).Count - 1))
 			{
-				if (fighter.RoleType != ERoleType.ERT_MainRole)
-				{
-					pets.pets.Add(new PetBaseInfo { roleID = fighter.RoleId, level = fighter.Level });
-				}
+				pets.pets.Add(new PetBaseInfo { roleID = fighter.info.RoleId, level = fighter.info.Level });
 			}
 			return pets;
 		}
 
 		/// <summary>
-		/// One side of a fight: the main role (a robot's own role id from Role/monster) and its partners.
+		/// One side of a fight: a role's formation, or a robot's own monster (arena_robot roleId) and its partner monsters.
 		/// </summary>
-		static List<rpc.RoleInfo> Fighters(object entry)
+		static List<Fighter> Fighters(object entry)
 		{
-			List<rpc.RoleInfo> fighters = new List<rpc.RoleInfo>();
 			ServerRole role = entry as ServerRole;
 			if (role != null)
 			{
-				lock (role)
-				{
-					fighters.Add(role.Info());
-					fighters.AddRange(role.partners.GetRange(0, Math.Min(4, role.partners.Count)));
-				}
-				return fighters;
+				return Team(role);
 			}
 			Dictionary<string, string> robot = Table.Find("arena/arena_robot", "id", entry);
 			List<int> ids = new List<int> { Table.Int(robot, "roleId") };
 			Array.ForEach(robot["partnerIds"].Split(','), id => ids.Add(int.Parse(id)));
-			for (int i = 0; i < ids.Count; i++)
-			{
-				Dictionary<string, string> monster = Table.Find("monster/monster", "id", ids[i]);
-				rpc.RoleInfo fighter = new rpc.RoleInfo();
-				fighter.Index = i;
-				fighter.RoleId = ids[i];
-				fighter.RoleType = i == 0 ? ERoleType.ERT_MainRole : ERoleType.ERT_Pet;
-				fighter.RoleJob = (ERoleJob)Table.Int(Table.Find("Role", "id", ids[i]), "job");
-				fighter.Level = Math.Max(1, Table.Int(monster, "level"));
-				fighter.Name = string.Empty;
-				fighter.c_info = new ClothingInfo();
-				fighters.Add(fighter);
-			}
-			return fighters;
+			return Monsters(ids.ToArray());
 		}
 
 		/// <summary>
-		/// A side's power from its fighters' table rows (role/*.txt by job, pet/pet by id, each at the highest level row not above
-		/// its level): mean attack plus defense plus a tenth of the life, summed. The fight is won by the greater power.
+		/// A side's fighting capacity as the stand-in counts it: each fighter's attack and a tenth of its life.
 		/// </summary>
-		static int Power(List<rpc.RoleInfo> fighters)
+		static int Power(List<Fighter> side)
 		{
-			int power = 0;
-			foreach (rpc.RoleInfo fighter in fighters)
-			{
-				List<Dictionary<string, string>> rows = fighter.RoleType == ERoleType.ERT_MainRole
-					? Table.Rows("role/" + Array.Find(new[] { "zhanshi", "cike", "fashi", "gongshou", "mushi" }, name => Table.Int(Table.Rows("role/" + name)[0], "jobID") == (int)fighter.RoleJob))
-					: Table.Rows("pet/pet").FindAll(row => Table.Int(row, "typeID") == fighter.RoleId);
-				Dictionary<string, string> best = null;
-				foreach (Dictionary<string, string> row in rows ?? new List<Dictionary<string, string>>())
-				{
-					if (best == null || (Table.Int(row, "level") <= fighter.Level && Table.Int(row, "level") > Table.Int(best, "level")))
-					{
-						best = row;
-					}
-				}
-				power += (Table.Int(best, "minAttack") + Table.Int(best, "maxAttack") + Table.Int(best, "mMinAttack") + Table.Int(best, "mMaxAttack")) / 2
-					+ Table.Int(best, "defense") + Table.Int(best, "mDefense") + (Table.Int(best, "maxLife") + Table.Int(best, "mMaxLife")) / 10;
-			}
-			return power;
+			return side.Sum(fighter => fighter.attack + (int)fighter.info.MaxLife / 10);
 		}
 
 		static int Now()
@@ -240,29 +201,42 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The fight's record as ArenaManager.OnProtocol_s2c_arena_fight_record replays it: the two sides (arena_fighter), then the end.
+		/// Fights the two sides (the right side's roles numbered apart from the left's) and sends the record as
+		/// ArenaManager.OnProtocol_s2c_arena_fight_record replays it: the sides (arena_fighter), each blow half a second
+		/// apart, then the end; true when the left side won.
 		/// </summary>
-		void SendFightRecord(List<rpc.RoleInfo> attacker, List<rpc.RoleInfo> defender)
+		bool FightAndRecord(List<Fighter> left, List<Fighter> right, object end = null)
 		{
 			arena_fighter sides = new arena_fighter();
-			sides.attacker.AddRange(attacker);
-			sides.defender.AddRange(defender);
+			for (int i = 0; i < right.Count; i++)
+			{
+				right[i].info = ProtoBuf.Serializer.DeepClone(right[i].info);
+				right[i].info.Index = 1000 + i;
+			}
+			left.ForEach(fighter => sides.attacker.Add(ProtoBuf.Serializer.DeepClone(fighter.info)));
+			right.ForEach(fighter => sides.defender.Add(ProtoBuf.Serializer.DeepClone(fighter.info)));
+			bool won;
+			List<object> messages = new List<object> { sides };
+			messages.AddRange(Fight(left, right, out won));
+			messages.Add(new s2c_fight_over());
+			messages.Add(end ?? new S2C_DungeonResult { isWin = won });
 			s2c_arena_fight_record reply = new s2c_arena_fight_record();
-			foreach (object message in new object[] { sides, new s2c_fight_over() })
+			foreach (object message in messages)
 			{
 				MemoryStream inner = new MemoryStream();
 				ProtoBuf.Serializer.NonGeneric.Serialize(inner, message);
 				payrpc.Request request = new payrpc.Request { method = message.GetType().FullName, serialized_request = inner.ToArray() };
 				MemoryStream data = new MemoryStream();
 				ProtoBuf.Serializer.Serialize(data, request);
-				reply.fightRecords.Add(new fight_record { inteval = (uint)(reply.fightRecords.Count * 1000), msgContent = data.ToArray() });
+				reply.fightRecords.Add(new fight_record { inteval = (uint)(reply.fightRecords.Count * 500), msgContent = data.ToArray() });
 			}
 			Send(reply);
+			return won;
 		}
 
 		/// <summary>
 		/// The challenge, refused as ArenaPanel.DoChalleng reads ArenaError: the rival moved, no challenge ticket, no times left
-		/// (task value 1/1 counts them), the cooldown's gems short. Else the ticket is paid, the greater power wins, a winner
+		/// (task value 1/1 counts them), the cooldown's gems short. Else the ticket is paid, the fight decides, a winner
 		/// below its rival takes the rival's place, honor is paid, and both sides get the record.
 		/// </summary>
 		void ArenaFight(C2S_ArenaFight request)
@@ -295,8 +269,7 @@ namespace GameServer
 			}
 			AddMoney(CurrencyType.CT_Challenge, -Global("ArenaNeedChallengeTicket"));
 			SetTaskValue(1, 1, times + 1);
-			List<rpc.RoleInfo> attacker = Fighters(Player), defender = Fighters(rival);
-			bool win = Power(attacker) > Power(defender);
+			bool win = FightAndRecord(Team(), Fighters(rival));
 			int rivalRank = ArenaRank(rival);
 			if (win && rivalRank < rank)
 			{
@@ -323,7 +296,6 @@ namespace GameServer
 					live.FindAll(session => session.Player == rivalRole).ForEach(session => session.Send(new S2C_ArenaRecordNew { record = rivalRecord }));
 				}
 			}
-			SendFightRecord(attacker, defender);
 			Send(reply);
 		}
 

@@ -127,17 +127,23 @@ namespace GameServer
 
 		static readonly Dictionary<ERoleJob, string> JobTables = new Dictionary<ERoleJob, string> { { ERoleJob.ERJ_Frigate, "zhanshi" }, { ERoleJob.ERJ_Assault, "cike" }, { ERoleJob.ERJ_Ghost, "fashi" }, { ERoleJob.ERJ_Sniper, "gongshou" }, { ERoleJob.ERJ_Oracle, "mushi" } };
 
-		/// <summary>
-		/// The role's formation as fighters: the main role from its job's table at its level, the partners from pet/pet.
-		/// </summary>
 		List<Fighter> Team()
+		{
+			return Team(Player);
+		}
+
+		/// <summary>
+		/// A role's formation as fighters (or, given guids, the main role and those partners): the main role from its job's
+		/// table at its level, the partners from pet/pet.
+		/// </summary>
+		public static List<Fighter> Team(ServerRole Player, List<long> guids = null)
 		{
 			List<Fighter> team = new List<Fighter>();
 			lock (Player)
 			{
 				rpc.RoleInfo main = Player.Info();
 				team.Add(Fighter(main, Table.Rows("role/" + JobTables[Player.job]).Find(r => Table.Int(r, "level") == Player.level)));
-				foreach (rpc.RoleInfo pet in Player.partners.FindAll(p => p.Information))
+				foreach (rpc.RoleInfo pet in Player.partners.FindAll(p => guids == null ? p.Information : guids.Contains(p.GUID)))
 				{
 					team.Add(Fighter(pet, Table.Rows("pet/pet").Find(r => Table.Int(r, "typeID") == pet.RoleId && Table.Int(r, "level") == pet.Level) ?? Table.Find("pet/pet", "typeID", pet.RoleId), "m"));
 				}

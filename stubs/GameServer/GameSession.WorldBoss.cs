@@ -18,10 +18,10 @@ namespace GameServer
 	public partial class GameSession
 	{
 		/// <summary>
-		/// The server's own world boss settings: the boss (Role/monster id) and its hp, the map and music, five attacks a day
-		/// and an hour to earn one back, the level it opens at (WorldBossManager.minLevel), the damage a point of power deals.
+		/// The server's own world boss settings: the boss (a monster/monster row: its attack and art) and its hp, five attacks a
+		/// day and an hour to earn one back, the level it opens at (WorldBossManager.minLevel).
 		/// </summary>
-		const int WorldBossId = 1002, WorldBossMaxHp = 100000, WorldBossAttackTimes = 5, WorldBossAttackCd = 3600, WorldBossLevel = 40, DamagePerPower = 10;
+		const int WorldBossMonster = 1112, WorldBossMaxHp = 100000, WorldBossAttackTimes = 5, WorldBossAttackCd = 3600, WorldBossLevel = 40;
 		const long WorldBossGuid = -2000;
 		/// <summary>
 		/// The attack-times rewards: attacks needed, title and content (Language ids), gold.
@@ -39,33 +39,13 @@ namespace GameServer
 			On<C2S_WorldBossOpenInfo>(WorldBossOpenInfo);
 			On<C2S_WorldBossBaseInfo>(request => Send(WorldBossBaseInfo()));
 			On<C2S_WorldBossActorShowInfo>(request => Send(WorldBossShowInfo()));
-			On<C2S_WorldBossFightCapacity>(request => Send(new S2C_WorldBossFightCapacity { fightCapacity = Power(Formation(Player.worldBossGuids)) }));
+			On<C2S_WorldBossFightCapacity>(request => Send(new S2C_WorldBossFightCapacity { fightCapacity = Power(Team(Player, Player.worldBossGuids)) }));
 			On<C2S_WorldBossUpdateFormation>(WorldBossUpdateFormation);
 			On<C2S_WorldBossFight>(WorldBossFight);
 			On<C2S_WorldBossRankInfo>(WorldBossRankInfo);
 			On<C2S_WorldBossTimesRewardInfo>(WorldBossTimesRewardInfo);
 			On<C2S_WorldBossGetTimesReward>(WorldBossGetTimesReward);
 			On<C2S_WorldBossRuleInfo>(WorldBossRuleInfo);
-		}
-
-		/// <summary>
-		/// The role's main role and the partners of the guids, in that order (the main role always fights).
-		/// </summary>
-		List<rpc.RoleInfo> Formation(List<long> guids)
-		{
-			List<rpc.RoleInfo> fighters = new List<rpc.RoleInfo> { Player.Info() };
-			lock (Player)
-			{
-				foreach (long guid in guids)
-				{
-					rpc.RoleInfo pet = Player.partners.Find(p => p.GUID == guid);
-					if (pet != null)
-					{
-						fighters.Add(pet);
-					}
-				}
-			}
-			return fighters;
 		}
 
 		void WorldBossOpenInfo(C2S_WorldBossOpenInfo request)
@@ -82,7 +62,7 @@ namespace GameServer
 			}
 			S2C_WorldBossOpenInfo reply = new S2C_WorldBossOpenInfo();
 			reply.roleGuid.AddRange(Player.worldBossGuids);
-			reply.fightCapacity = Power(Formation(Player.worldBossGuids));
+			reply.fightCapacity = Power(Team(Player, Player.worldBossGuids));
 			reply.baseInfo = WorldBossBaseInfo();
 			reply.showInfo = WorldBossShowInfo();
 			reply.map = Table.Find("level/level", "id", 11103001)["mapId"];
@@ -120,7 +100,7 @@ namespace GameServer
 			info.rank = rank.IndexOf(Player);
 			info.bossMaxHp = WorldBossMaxHp;
 			info.nowIsBestPeriod = -1;
-			info.bossTemplateIds.Add(WorldBossId);
+			info.bossTemplateIds.Add(Table.Int(Table.Find("monster/monster", "id", WorldBossMonster), "roleId"));
 			rank.ForEach(role => info.rankGuids.Add(role.accountGuid));
 			return info;
 		}
@@ -147,12 +127,12 @@ namespace GameServer
 			{
 				Player.worldBossGuids = new List<long>(request.guids);
 			}
-			Send(new S2C_WorldBossUpdateFormation { fightCapacity = Power(Formation(Player.worldBossGuids)) });
+			Send(new S2C_WorldBossUpdateFormation { fightCapacity = Power(Team(Player, Player.worldBossGuids)) });
 		}
 
 		/// <summary>
-		/// One attack while times are left (task value 15/100 counts them): the formation deals its power in damage, added to the
-		/// role's damage rank; the fight's record, then the result. A times reward newly in reach marks 15/102 for the main screen.
+		/// One attack while times are left (task value 15/100 counts them): the formation fights the boss at its hp left, the
+		/// damage added to the role's damage rank; the fight's record, then the result (won when the boss falls). A times reward newly in reach marks 15/102 for the main screen.
 		/// </summary>
 		void WorldBossFight(C2S_WorldBossFight request)
 		{
@@ -166,28 +146,26 @@ namespace GameServer
 			{
 				SetTaskValue(15, 102, 1);
 			}
-			List<rpc.RoleInfo> attacker = Formation(Player.worldBossGuids);
-			int hurt = Power(attacker) * DamagePerPower;
-			float hp;
+			Fighter boss = Monsters(new[] { WorldBossMonster })[0];
+			boss.info.GUID = WorldBossGuid;
+			boss.info.RoleType = ERoleType.ERT_BossMonster;
+			boss.info.MaxLife = WorldBossMaxHp;
+			float start;
+			lock (worldBossHurt)
+			{
+				start = boss.info.CurLife = worldBossHp;
+			}
+			bool won = FightAndRecord(Team(Player, Player.worldBossGuids), new List<Fighter> { boss });
+			long hurt = (long)(start - boss.info.CurLife);
 			lock (worldBossHurt)
 			{
 				worldBossHurt[Player] = (worldBossHurt.ContainsKey(Player) ? worldBossHurt[Player] : 0) + hurt;
-				hp = worldBossHp = Math.Max(0, worldBossHp - hurt);
+				worldBossHp = Math.Max(0, worldBossHp - hurt);
 			}
-			rpc.RoleInfo boss = new rpc.RoleInfo();
-			boss.Index = 10;
-			boss.GUID = WorldBossGuid;
-			boss.RoleId = WorldBossId;
-			boss.RoleType = ERoleType.ERT_BossMonster;
-			boss.RoleJob = (ERoleJob)Table.Int(Table.Find("Role", "id", WorldBossId), "job");
-			boss.Name = string.Empty;
-			boss.Level = WorldBossLevel;
-			boss.c_info = new ClothingInfo();
-			SendFightRecord(attacker, new List<rpc.RoleInfo> { boss });
 			S2C_WorldBossPlayFight reply = new S2C_WorldBossPlayFight();
 			reply.bossGuid.Add(WorldBossGuid);
 			reply.bossMaxHp.Add(WorldBossMaxHp);
-			reply.rewardInfos = new s2c_player_dungeon_rewards_info { isWin = hp <= 0 };
+			reply.rewardInfos = new s2c_player_dungeon_rewards_info { isWin = won };
 			Send(reply);
 		}
 
