@@ -41,15 +41,13 @@ namespace GameServer
 			On<C2S_SelectPlayer>(SelectPlayer);
 			On<C2S_FriendSysHaveNew>(request => Send(new S2C_FriendSysHaveNew()));
 			On<C2S_GetRoleDetailInfo>(GetRoleDetailInfo);
-			On<C2S_CashCowCheckData>(request => Send(new S2C_CashCowCheckData()));
-			On<C2S_SnowmanCheckData>(request => Send(new S2C_SnowmanCheckData()));
 			On<C2S_LoginBySessionId>(LoginBySessionId);
 			On<C2S_BackLogined>(request => { if (account != null) account.current = null; });
 			On<C2S_Logout>(request => account = null);
 			Items();
 			Gm();
 			Battle();
-			Arena(); WorldBoss();
+			Arena(); WorldBoss(); CashCow();
 		}
 
 		void On<T>(Action<T> handler)
