@@ -47,6 +47,7 @@ namespace GameServer
 			Items();
 			Gm();
 			Battle();
+			Settings();
 			Arena(); WorldBoss(); CashCow();
 		}
 

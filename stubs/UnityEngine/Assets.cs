@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: WWW, Resources, AssetBundle and TextAsset reading plain files; a view file makes a placeholder prefab.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
@@ -201,10 +202,11 @@ namespace UnityEngine
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components ("/" is the root; the word "inactive" saves the child hidden, as a prefab's
 	/// hidden child whose behaviours wake when the code first shows it); "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the nearest component of that type at or above the child, else of the root's ("child/path: Comp.list
-	/// Type.Method" adds to another EventDelegate list of the child's component Comp); "Type.field = N" for the length of an array or
-	/// list field (or "Type.field = a b c" for its elements' names; "child/path/Type.field = ..." for a child's component, the elements
-	/// under the child); "child/path/Type.field = value" for a number, text or enum field.
+	/// wired to a method of the nearest component of that type at or above the child, else of the root's (the list of the child's own
+	/// UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle; "child/path: Comp.list Type.Method" for another
+	/// EventDelegate list of the child's component Comp); "Type.field = N" for the length of an array or list field (or
+	/// "Type.field = a b c" for its elements' names; "child/path/Type.field = ..." for a child's component, the elements under the
+	/// child); "child/path/Type.field = value" for a number, text or enum field.
 	/// </summary>
 	static class Placeholder
 	{
@@ -227,16 +229,16 @@ namespace UnityEngine
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (words.Length == 2 && (words[0] == "onClick" || words[0].Contains(".")))
+					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange" || words[0].Contains(".")))
 					{
-						// the inspector's wiring: the child's UIButton.onClick (or Comp.list, a list of EventDelegate) calls Type.Method
-						// on the nearest such component at or above the child, else the root's
-						string type = words[1].Split('.')[0];
-						string[] list = words[0] == "onClick" ? new[] { "UIButton", "onClick" } : words[0].Split('.');
+						// the inspector's wiring: the child's event list (Comp.list, or its UIEventTrigger's or toggle's, else a UIButton's)
+						// calls Type.Method on the nearest such component at or above the child, else the root's
+						string type = words[1].Split('.')[0], field = words[0].Split('.').Last();
 						GameObject owner = child;
 						while (owner != root && Array.Find(owner.GetComponents<Component>(), x => x.GetType().Name == type) == null) owner = owner.transform.parent.gameObject;
-						Component button = Add(child, list[0]), target = Add(owner, type);
-						((System.Collections.IList)button.GetType().GetField(list[1]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
+						Component button = words[0].Contains(".") ? Add(child, words[0].Split('.')[0]) : Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(field)?.FieldType)) ?? Add(child, "UIButton");
+						Component target = Add(owner, type);
+						((System.Collections.IList)button.GetType().GetField(field).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
 						continue;
 					}
 					foreach (string t in words)
