@@ -201,12 +201,14 @@ namespace UnityEngine
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components ("/" is the root; the word "inactive" saves the child hidden, as a prefab's
-	/// hidden child whose behaviours wake when the code first shows it); "child/path: onClick Type.Method" for a button the inspector
+	/// hidden child whose behaviours wake when the code first shows it; "name: absent" for a child of the root that the prefab lacks and
+	/// Find must not make, as the code looks it up to add it once); "child/path: onClick Type.Method" for a button the inspector
 	/// wired to a method of the nearest component of that type at or above the child, else of the root's (the list of the child's own
 	/// UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle; "child/path: Comp.list Type.Method" for another
 	/// EventDelegate list of the child's component Comp); "Type.field = N" for the length of an array or list field (or
 	/// "Type.field = a b c" for its elements' names; "child/path/Type.field = ..." for a child's component, the elements under the
-	/// child); "child/path/Type.field = value" for a number, text or enum field.
+	/// child); "child/path/Type.field = value" for a number, text or enum field, "child/path/Type.field = other/path" for an object field
+	/// that points deeper into the prefab.
 	/// </summary>
 	static class Placeholder
 	{
@@ -225,6 +227,12 @@ namespace UnityEngine
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				int colon = line.IndexOf(':'), eq = line.IndexOf('=');
+				if (line.EndsWith(": absent"))
+				{
+					// a child the prefab lacks, that the code looks up to add it once
+					(root.absent = root.absent ?? new List<string>()).Add(line.Substring(0, colon).Trim());
+					continue;
+				}
 				if (colon > 0 && (eq < 0 || colon < eq))
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
@@ -256,6 +264,13 @@ namespace UnityEngine
 					if (f != null && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
 					{
 						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						continue;
+					}
+					// an object the inspector dragged in from deeper in the prefab: "path/Type.field = child/path"
+					if (f != null && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)))
+					{
+						GameObject to = root.transform.Find(value).gameObject;
+						f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)to : to.GetComponent(f.FieldType));
 						continue;
 					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);

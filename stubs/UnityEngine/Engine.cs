@@ -289,7 +289,7 @@ namespace UnityEngine
 		static Transform Copy(Transform src, Transform parent, Dictionary<Object, Object> map)
 		{
 			GameObject s = src.gameObject, go = new GameObject(s.name, true);
-			go.tag = s.tag; go.layer = s.layer; go.m_active = s.m_active; go.placeholder = s.placeholder; go.fillDepth = s.fillDepth;
+			go.tag = s.tag; go.layer = s.layer; go.m_active = s.m_active; go.placeholder = s.placeholder; go.fillDepth = s.fillDepth; go.absent = s.absent;
 			Transform t = go.transform;
 			t.localPosition = src.localPosition; t.localRotation = src.localRotation; t.localScale = src.localScale;
 			map[s] = go; map[src] = t;

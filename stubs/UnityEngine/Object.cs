@@ -49,6 +49,8 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		internal bool m_active = true, asset, placeholder;
 		internal int fillDepth;
+		/// <summary>A placeholder's children that its view says it lacks: Find does not make them (the code looks them up to add them once).</summary>
+		internal List<string> absent;
 		public string tag = "Untagged";
 		public int layer;
 
@@ -267,7 +269,7 @@ namespace UnityEngine
 			{
 				if (part.Length == 0) continue;
 				Transform next = t.children.Find(c => !c.destroyed && c.gameObject.name == part);
-				if (next == null && t.gameObject.placeholder) next = Engine.MakeChild(t, part);
+				if (next == null && t.gameObject.placeholder && (t.gameObject.absent == null || !t.gameObject.absent.Contains(part))) next = Engine.MakeChild(t, part);
 				if (next == null) return null;
 				t = next;
 			}
