@@ -212,6 +212,11 @@ namespace GameServer
 			{
 				right[i].info = ProtoBuf.Serializer.DeepClone(right[i].info);
 				right[i].info.Index = 1000 + i;
+				if (right[i].info.RoleJob == ERoleJob.ERJ_Unknown)
+				{
+					// the battle's role cards show a job: a monster takes its art's (Role table)
+					right[i].info.RoleJob = (ERoleJob)Table.Int(Table.Find("Role", "id", right[i].info.RoleId), "job");
+				}
 			}
 			left.ForEach(fighter => sides.attacker.Add(ProtoBuf.Serializer.DeepClone(fighter.info)));
 			right.ForEach(fighter => sides.defender.Add(ProtoBuf.Serializer.DeepClone(fighter.info)));
