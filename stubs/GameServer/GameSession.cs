@@ -40,8 +40,6 @@ namespace GameServer
 			On<C2S_DeletePlayer>(DeletePlayer);
 			On<C2S_SelectPlayer>(SelectPlayer);
 			On<C2S_GetRoleDetailInfo>(GetRoleDetailInfo);
-			On<C2S_CashCowCheckData>(request => Send(new S2C_CashCowCheckData()));
-			On<C2S_SnowmanCheckData>(request => Send(new S2C_SnowmanCheckData()));
 			On<C2S_LoginBySessionId>(LoginBySessionId);
 			On<C2S_BackLogined>(request => { if (account != null) account.current = null; });
 			On<C2S_Logout>(request => account = null);
@@ -52,11 +50,22 @@ namespace GameServer
 			Settings();
 			Roles();
 			Social();
+			Arena();
+			WorldBoss();
+			CashCow();
 		}
 
 		void On<T>(Action<T> handler)
 		{
 			handlers[typeof(T).FullName] = data => handler(ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(data)));
+		}
+
+		/// <summary>
+		/// Seconds since 1970 in local time, as the client's GlobalManager counts them.
+		/// </summary>
+		static int Now()
+		{
+			return (int)(DateTime.Now - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))).TotalSeconds;
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: WWW, Resources, AssetBundle and TextAsset reading plain files; a view file makes a placeholder prefab.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
@@ -199,13 +200,17 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components ("/" is the root); "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the child's own component of that type, else of the root's, or of another object's ("other/path/Type.Method")
-	/// (the list of the child's own UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle); "Type.field = N" for the
-	/// length of an array or list field (or "Type.field = a b c" for its elements' names, "null" for an empty one);
-	/// "child/path/Type.field = value" for a number, text, enum or Vector4 field, or what a reference field points at ("null", "." for
-	/// the root, a child's path). The root's own components are all added before their fields are filled, so a field of a type the
-	/// root holds points at it (a bag beside its panel).
+	/// "child/path: Type Type" for a child's components ("/" is the root; the word "inactive" saves the child hidden, as a prefab's
+	/// hidden child whose behaviours wake when the code first shows it; "name: absent" for a child of the root that the prefab lacks and
+	/// Find must not make, as the code looks it up to add it once); "child/path: onClick Type.Method" for a button the inspector
+	/// wired to a method of the nearest component of that type at or above the child, else of the root's, or of another object's
+	/// ("other/path/Type.Method") (the list of the child's own UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle;
+	/// "child/path: Comp.list Type.Method" for another EventDelegate list of the child's component Comp); "Type.field = N" for the
+	/// length of an array or list field (or "Type.field = a b c" for its elements' names, "null" for an empty one;
+	/// "child/path/Type.field = ..." for a child's component, the elements under the child); "child/path/Type.field = value" for a
+	/// number, text, enum or Vector4 field, or what a reference field points at ("null", "." for the root, a child's path). The root's
+	/// own components are all added before their fields are filled, so a field of a type the root holds points at it (a bag beside
+	/// its panel).
 	/// </summary>
 	static class Placeholder
 	{
@@ -227,24 +232,32 @@ namespace UnityEngine
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				int colon = line.IndexOf(':'), eq = line.IndexOf('=');
-				if (colon > 0)
+				if (line.EndsWith(": absent"))
+				{
+					// a child the prefab lacks, that the code looks up to add it once
+					(root.absent = root.absent ?? new List<string>()).Add(line.Substring(0, colon).Trim());
+					continue;
+				}
+				if (colon > 0 && (eq < 0 || colon < eq))
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange"))
+					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange" || words[0].Contains(".")))
 					{
-						// the inspector's wiring: the child's event list (its UIEventTrigger's or toggle's, else a UIButton's) calls Type.Method
-						// on the child's own component of that type, else the root's, or on other/path's Type
+						// the inspector's wiring: the child's event list (Comp.list, or its UIEventTrigger's or toggle's, else a UIButton's)
+						// calls Type.Method on the nearest such component at or above the child, else the root's, or on other/path's Type
 						int dot = words[1].LastIndexOf('.');
-						string typePath = words[1].Substring(0, dot);
-						Type own = typePath.Contains("/") ? null : Engine.FindType(typePath);
-						Component button = Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(words[0])?.FieldType)) ?? Add(child, "UIButton");
-						Component target = typePath.Contains("/") ? At(root, typePath) : Array.Find(child.GetComponents<Component>(), x => x.GetType() == own) ?? Add(root, typePath);
-						((System.Collections.IList)button.GetType().GetField(words[0]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Substring(dot + 1)));
+						string type = words[1].Substring(0, dot), field = words[0].Split('.').Last();
+						GameObject owner = child;
+						while (!type.Contains("/") && owner != root && Array.Find(owner.GetComponents<Component>(), x => x.GetType().Name == type) == null) owner = owner.transform.parent.gameObject;
+						Component button = words[0].Contains(".") ? Add(child, words[0].Split('.')[0]) : Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(field)?.FieldType)) ?? Add(child, "UIButton");
+						Component target = type.Contains("/") ? At(root, type) : Add(owner, type);
+						((System.Collections.IList)button.GetType().GetField(field).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Substring(dot + 1)));
 						continue;
 					}
 					foreach (string t in words)
-						Add(child, t);
+						if (t == "inactive") child.m_active = false;
+						else Add(child, t);
 				}
 				else if (eq > 0)
 				{
