@@ -59,10 +59,12 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Puts count of an item (Config/item/Itembase) into a room: onto a stack of the same item up to its overlayMax, the rest as new stacks.
+		/// Puts count of an item (Config/item/Itembase) into a room (a debris into the debris room): onto a stack of the same item up to its overlayMax, the rest as new stacks.
 		/// </summary>
 		void GiveItem(int itemId, int count, RoomType room = RoomType.RoomType_Bag)
 		{
+			// a partner's debris (the item id's first digit, eItemType.PartnerFragment, as ItemFactory reads it) is kept in its own room
+			room = room == RoomType.RoomType_Bag && itemId.ToString()[0] == '9' ? RoomType.RoomType_Debris : room;
 			int max = Math.Max(1, Table.Int(Table.Find("item/Itembase", "id", itemId), "overlayMax"));
 			while (count > 0)
 			{
@@ -78,6 +80,7 @@ namespace GameServer
 						stack.item_id = itemId;
 						stack.room = (int)room;
 						stack.global_id = ++Player.lastId;
+						stack.attrs = Attrs(itemId);
 						Player.items.Add(stack);
 					}
 					int put = Math.Min(count, max - stack.num);
@@ -149,6 +152,7 @@ namespace GameServer
 			pet.PetQuality = Table.Int(row, "quality");
 			pet.Level = 1;
 			pet.c_info = new ClothingInfo();
+			SetStats(pet);
 			lock (Player)
 			{
 				pet.Index = ++Player.lastId;

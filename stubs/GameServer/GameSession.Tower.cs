@@ -32,12 +32,11 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A value of Config/global_conf.txt (key=value lines), as GlobalConfig reads it.
+		/// GlobalConfig's names the special tower's settings with "Special", the others' with "Normal".
 		/// </summary>
-		static int GlobalConf(string key)
+		static string TowerKind(int dungeonId)
 		{
-			string line = Array.Find(System.IO.File.ReadAllLines(System.IO.Path.Combine(UnityEngine.Application.dataPath, "Resources", "Config", "global_conf.txt")), l => l.StartsWith(key + "="));
-			return line != null ? int.Parse(line.Substring(key.Length + 1)) : 0;
+			return (int)GlobalConf("SpecialMysteriousDungeonID") == dungeonId ? "Special" : "Normal";
 		}
 
 		/// <summary>
@@ -45,8 +44,7 @@ namespace GameServer
 		/// </summary>
 		int SkipFloors(int dungeonId)
 		{
-			string kind = GlobalConf("SpecialMysteriousDungeonID") == dungeonId ? "Special" : "Normal";
-			int step = Math.Max(1, GlobalConf(kind + "MysteriousMinSkipWave")), best;
+			int step = Math.Max(1, (int)GlobalConf(TowerKind(dungeonId) + "MysteriousMinSkipWave")), best;
 			Player.bestFloor.TryGetValue(dungeonId, out best);
 			return best / step * step;
 		}
@@ -60,14 +58,13 @@ namespace GameServer
 			Dictionary<string, string> row = Tower(request.dungeonID);
 			int skip = request.skipWave ? SkipFloors(request.dungeonID) : 0, used;
 			Player.skips.TryGetValue(request.dungeonID, out used);
-			string kind = GlobalConf("SpecialMysteriousDungeonID") == request.dungeonID ? "Special" : "Normal";
 			List<int[]> floors = new List<int[]>(Array.ConvertAll(row["floors"].Split(';'), f => Array.ConvertAll(f.Split(','), int.Parse)));
 			EEnterDungeonResult result = EEnterDungeonResult.EEDR_Ok;
 			if (Player.level < Table.Int(row, "limitLevel"))
 				result = EEnterDungeonResult.EEDR_Role_Level_Limit;
 			else if (request.skipWave && (skip == 0 || skip >= floors.Count || used >= TowerSkips))
 				result = EEnterDungeonResult.EEDR_Condition_Not_Enough;
-			else if (!AddMoney(CurrencyType.CT_Challenge, -(request.skipWave ? GlobalConf(kind + "MysteriousSkipWaveConsume") : Table.Int(row, "needCurrency"))))
+			else if (!AddMoney(CurrencyType.CT_Challenge, -(request.skipWave ? (int)GlobalConf(TowerKind(request.dungeonID) + "MysteriousSkipWaveConsume") : Table.Int(row, "needCurrency"))))
 				result = EEnterDungeonResult.EEDR_Currency_Not_Enough;
 			if (result == EEnterDungeonResult.EEDR_Ok && request.skipWave)
 			{

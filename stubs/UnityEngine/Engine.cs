@@ -289,7 +289,7 @@ namespace UnityEngine
 		static Transform Copy(Transform src, Transform parent, Dictionary<Object, Object> map)
 		{
 			GameObject s = src.gameObject, go = new GameObject(s.name, true);
-			go.tag = s.tag; go.layer = s.layer; go.m_active = s.m_active; go.placeholder = s.placeholder; go.fillDepth = s.fillDepth;
+			go.tag = s.tag; go.layer = s.layer; go.m_active = s.m_active; go.placeholder = s.placeholder; go.fillDepth = s.fillDepth; go.absent = s.absent;
 			Transform t = go.transform;
 			t.localPosition = src.localPosition; t.localRotation = src.localRotation; t.localScale = src.localScale;
 			map[s] = go; map[src] = t;
@@ -368,7 +368,7 @@ namespace UnityEngine
 			return go.transform;
 		}
 		/// <summary>Fills the null serialized fields (and array elements) of a placeholder's component: blank children named after the field.</summary>
-		static void Fill(Component c)
+		internal static void Fill(Component c)
 		{
 			GameObject go = c.gameObject;
 			if (go.fillDepth >= 3) return;
@@ -386,15 +386,6 @@ namespace UnityEngine
 				f.SetValue(c, own ?? Blank(go, f.FieldType, f.Name));
 			}
 		}
-		static Transform Descendant(Transform t, string name)
-		{
-			foreach (Transform c in t.children)
-			{
-				Transform found = c.gameObject.name == name ? c : Descendant(c, name);
-				if (found != null) return found;
-			}
-			return null;
-		}
 		internal static object Blank(GameObject go, Type t, string name)
 		{
 			if (t == typeof(string)) return "";
@@ -404,8 +395,7 @@ namespace UnityEngine
 				try { return Activator.CreateInstance(t, true); } catch (MissingMethodException) { return null; }
 			if (!typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject)) return t.IsAbstract ? null : Placeholder.Blank(t, name);
 			if (t != typeof(GameObject) && !Concrete(t)) return null;
-			// a child of that name, else one the view declared deeper (a label under its own group), else a new child
-			Transform child = go.transform.children.Find(x => x.gameObject.name == name) ?? Descendant(go.transform, name) ?? MakeChild(go.transform, name);
+			Transform child = go.transform.children.Find(x => x.gameObject.name == name) ?? MakeChild(go.transform, name);
 			child.gameObject.fillDepth = go.fillDepth + 1;
 			return t == typeof(GameObject) ? (object)child.gameObject : child.gameObject.GetComponent(t);
 		}

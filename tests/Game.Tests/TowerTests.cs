@@ -36,7 +36,7 @@ namespace Game.Tests
 			OpenTower(5001);
 			Assert.Equal("试炼之塔", Text("InfinitePanel(Clone)/TitleMain"));
 			// no best floor yet: a skip needs two floors passed
-			Assert.Equal(Language.Lang(1570732, 2), Text("InfinitePanel(Clone)/JumpDescribe"));
+			Assert.Equal(Language.Lang(1570732, 2), Text("InfinitePanel(Clone)/JumpArea/JumpDescribe"));
 			Assert.False(Panel<InfinitePanel>(ePanelType.InfinitePanel).BtnJump.isEnabled);
 			Click("InfinitePanel(Clone)/BtnBattle");
 			Assert.Equal(Language.Lang(1570089, 1), MsgBoxText("tsfBtnCancel"));
