@@ -37,6 +37,7 @@ namespace GameServer
 			On<C2S_ActivateStarLevel>(request => ActivateStarLevel());
 			On<C2S_StarStoneAdventure>(request => Send(Adventure()));
 			On<C2S_StartStarStoneAdventure>(StartAdventure);
+			On<C2S_CombineStarStone>(CombineStarStone);
 		}
 
 		// ---- the star zhen
@@ -148,6 +149,52 @@ namespace GameServer
 				reply.mRst.Add(step);
 			}
 			reply.rst = reply.mRst.Count > 0 ? 0 : -1;
+			Send(reply);
+		}
+
+		// ---- combining star stones
+
+		/// <summary>
+		/// A star stone takes in the chosen stones of its kind (the item id's type and child digits) and of no higher level: their
+		/// combine values add to its experience, and each cost reached makes it the next level's stone (the next item id), the rest
+		/// kept. The stone of its new level goes out as S2C_AddItem under its global id, then the reply with its experience.
+		/// </summary>
+		void CombineStarStone(C2S_CombineStarStone request)
+		{
+			S2C_CombineStarStone reply = new S2C_CombineStarStone();
+			reply.room = request.room;
+			reply.pos = request.pos;
+			reply.owner_id = request.owner_id;
+			reply.global_id = request.global_id;
+			rpc.ItemData stone;
+			List<rpc.ItemData> materials;
+			lock (Player)
+			{
+				stone = Player.items.Find(item => item.global_id == request.global_id && item.room == (int)request.room);
+				materials = Player.items.FindAll(item => item.room == (int)RoomType.RoomType_Bag && item != stone && request.global_id_material.Contains(item.global_id));
+			}
+			if (stone == null || materials.Count == 0 || materials.Exists(m => m.item_id / 100000 != stone.item_id / 100000 || m.item_id % 100000 > stone.item_id % 100000))
+			{
+				Send(reply);
+				return;
+			}
+			int id = stone.item_id, exp = stone.exp;
+			foreach (rpc.ItemData material in materials)
+			{
+				exp += Table.Int(Table.Find("item/starstone/combine", "id", material.item_id), "value");
+				TakeItem(material, material.num);
+			}
+			for (int cost; (cost = Table.Int(Table.Find("item/starstone/combine", "id", id), "cost")) > 0 && exp >= cost && Table.Find("item/Itembase", "id", id + 1) != null; id++)
+				exp -= cost;
+			lock (Player)
+			{
+				stone.item_id = id;
+				stone.exp = exp;
+			}
+			Send(new S2C_AddItem { itemdata = stone });
+			reply.ok = true;
+			reply.level = stone.level;
+			reply.exp = exp;
 			Send(reply);
 		}
 	}
