@@ -169,6 +169,7 @@ namespace GameServer
 		{
 			Player.level = level;
 			Notify(EModifiedAttributeType.MAT_RoleLevel, 0, level);
+			SendAchievementCount();
 		}
 	}
 }

@@ -48,6 +48,7 @@ namespace GameServer
 			On<C2S_Logout>(request => account = null);
 			Items();
 			Gm();
+			Tasks();
 		}
 
 		void On<T>(Action<T> handler)
@@ -211,8 +212,10 @@ namespace GameServer
 				reply.sessionId = account.sessionId;
 				reply.accountInfo = account.Info();
 				reply.accountDetailInfo = account.DetailInfo();
+				reply.protoData.tasks.AddRange(ServerAccount.TaskValues(account.current.taskValues));
 			}
 			Send(reply);
+			EnterTasks(reLogin);
 		}
 
 		void GetRoleDetailInfo(C2S_GetRoleDetailInfo request)

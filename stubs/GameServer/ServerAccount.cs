@@ -74,7 +74,7 @@ namespace GameServer
 		/// Role slots a new account has open; GameClient.OnLogin shows them out of at most 5.
 		/// </summary>
 		public const int CreateRoleNum = 5;
-		const int BagNum = 40;
+		public const int BagNum = 40;
 		/// <summary>
 		/// The new player's main chapter: the first chapter id of the client's Config/level chapter table.
 		/// </summary>
@@ -177,6 +177,7 @@ namespace GameServer
 			// No guide is started (S2C_Guide is never sent), so the role list shows every role.
 			reply.guideover = true;
 			reply.protoData = new AccountProtoDB();
+			reply.protoData.tasks.AddRange(TaskValues(taskValues));
 			lock (accounts)
 			{
 				foreach (ServerRole role in roles)
@@ -213,7 +214,10 @@ namespace GameServer
 			info.SocietyMedal = current.Money(CurrencyType.CT_SocietyMedal);
 			info.StarChen = current.Money(CurrencyType.CT_StarChen);
 			info.StarDebris = current.Money(CurrencyType.CT_StarDebris);
-			info.VipInfo = new AccountVipInfo();
+			info.VipInfo = current.Vip();
+			info.FirstRecharge = current.firstRecharge;
+			info.CanSignUp = current.CanSignIn;
+			info.AchievementValue = current.achievementPoints;
 			return info;
 		}
 
