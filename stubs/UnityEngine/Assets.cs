@@ -201,7 +201,8 @@ namespace UnityEngine
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
 	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names), or the value of a string, number or enum field; "child/path/Type.field = ..." for a child's component.
+	/// (or "Type.field = a b c" for its elements' names), or the value of a string, number or enum field, or the child a component or object field points at ("Type.field = name");
+	/// "child/path/Type.field = ..." for a child's component.
 	/// </summary>
 	static class Placeholder
 	{
@@ -245,6 +246,12 @@ namespace UnityEngine
 					{
 						string value = line.Substring(eq + 1).Trim();
 						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+						continue;
+					}
+					if (f != null && typeof(Object).IsAssignableFrom(f.FieldType))
+					{
+						// a reference the inspector set to another object of the view: the child of that name
+						f.SetValue(c, Engine.Blank(owner, f.FieldType, line.Substring(eq + 1).Trim()));
 						continue;
 					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
