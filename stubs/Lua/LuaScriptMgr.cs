@@ -19,6 +19,8 @@ public class LuaScriptMgr
 	/// <summary>Does the generated binder's work: each wrapper class of the build (UtilWrap, ...) hands Lua its library, DelegateFactory its delegate types.</summary>
 	public LuaScriptMgr()
 	{
+		// Lua strings are UTF-8, as the scripts are written
+		lua.State.Encoding = System.Text.Encoding.UTF8;
 		foreach (Type type in typeof(LuaScriptMgr).Assembly.GetTypes())
 		{
 			MethodInfo register = type.Name.EndsWith("Wrap") || type.Name == "DelegateFactory" ? type.GetMethod("Register", new Type[] { typeof(IntPtr) }) : null;
