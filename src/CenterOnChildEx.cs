@@ -41,6 +41,12 @@ public class CenterOnChildEx : MonoBehaviour
 		{
 			CenterOn(closest);
 		}
+		// as NGUI's centre-on-child: the end of a drag of the scroll view centres it again
+		UIScrollView scrollView = panel.GetComponent<UIScrollView>();
+		if (scrollView != null)
+		{
+			scrollView.onDragFinished = Recenter;
+		}
 	}
 
 	public void CenterOn(Transform target)

@@ -156,6 +156,7 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.S2C_BuyItem>(o => ShopManager.Instance.OnBuyItem(o));
 			AddProtoBufHandler<rpc.S2C_SendChat>(o => ChatMsgManager.Instance.OnSendChat(o));
 			AddProtoBufHandler<rpc.S2C_ActivityHarvestAward>(ActivityManager.OnRecvActivityHarvestAward);
+			AddProtoBufHandler<rpc.S2C_ActivityList>(o => ActivityListPanel.DoOpenPanel((rpc.S2C_ActivityList)o));
 			AddProtoBufHandler<rpc.S2C_GetActivityTime>(o => AnnouncementActManager.instance.On_S2C_GetActivityTime(o));
 			AddProtoBufHandler<rpc.S2C_WorldBossCheckData>(o => WorldBossManager.instance.OnWorldBossCheckData(o));
 			AddProtoBufHandler<rpc.S2C_WorldBossCantAccess>(o => WorldBossManager.instance.OnWorldBossCantAccess(o));

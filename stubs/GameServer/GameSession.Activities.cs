@@ -1,14 +1,235 @@
-// Stand-in for the game's server: the activity list (Config/activity) and each activity's own requests.
+// Stand-in for the game's server: the activity list (Config/activity/activityConfig, open this week from the server's
+// start) and each activity's own requests, their award tiers kept in Config/activity/activityAward (activityId,
+// awardId, need, code, items), and the Lua activities' remote calls.
 using System;
 using System.Collections.Generic;
+using CydaVik;
 using rpc;
+using rpc_script;
 
 namespace GameServer
 {
+	public partial class ServerRole
+	{
+		/// <summary>
+		/// The awards taken ("activityId:awardId"), the daily welfare's awards by the day taken, the activation codes used.
+		/// </summary>
+		public HashSet<string> activityAwards = new HashSet<string>();
+		public Dictionary<EDayWelfareType, DateTime> welfareTaken = new Dictionary<EDayWelfareType, DateTime>();
+		public HashSet<string> cardsUsed = new HashSet<string>();
+		/// <summary>
+		/// Gems spent (the consume activity) and gems bought today (the daily welfare's pay award).
+		/// </summary>
+		public int gemsSpent;
+		public int gemsBoughtToday;
+		public DateTime boughtDay;
+	}
+
 	public partial class GameSession
 	{
+		/// <summary>
+		/// The activities run from the server's start for a week.
+		/// </summary>
+		static readonly DateTime activitiesStart = DateTime.UtcNow.Date;
+
 		void Activities()
 		{
+			On<C2S_ActivityList>(request =>
+			{
+				S2C_ActivityList reply = new S2C_ActivityList();
+				foreach (Dictionary<string, string> row in Table.Rows("activity/activityConfig"))
+				{
+					ActivityItem item = new ActivityItem();
+					item.Id = Table.Int(row, "id");
+					item.showStartTime = item.configVersion = Seconds(activitiesStart);
+					item.showEndTime = item.endTime = Seconds(activitiesStart.AddDays(7));
+					reply.mActivityItem.Add(item);
+				}
+				Send(reply);
+			});
+			On<C2S_GetActivityTime>(request =>
+			{
+				S2C_GetActivityTime reply = new S2C_GetActivityTime();
+				foreach (Dictionary<string, string> row in Table.Rows("activity/activityConfig"))
+				{
+					ActivityTimeItem item = new ActivityTimeItem();
+					item.id = Table.Int(row, "id");
+					item.StartTime = Seconds(activitiesStart);
+					item.EndTime = Seconds(activitiesStart.AddDays(7));
+					reply.items.Add(item);
+				}
+				Send(reply);
+			});
+			On<C2S_DayWelfareInfo>(request => Send(DayWelfare()));
+			On<C2S_GetDayWelfare>(request =>
+			{
+				DayWelfareAward award = request.WelfareType == EDayWelfareType.EDWT_LoginAward ? DayWelfare().loginAward : DayWelfare().payAward;
+				if (award.status == EGetStatus.EGS_CanGet && GiveRewards(Award(11, (int)request.WelfareType)["items"]) == EGetRewardResult.EGR_Ok)
+				{
+					lock (Player) Player.welfareTaken[request.WelfareType] = DateTime.Today;
+				}
+				Send(DayWelfare());
+			});
+			On<C2S_UseActivateCard>(request =>
+			{
+				S2C_UseActivateCard reply = new S2C_UseActivateCard();
+				Dictionary<string, string> card = Table.Rows("activity/activityAward").Find(row => Table.Int(row, "activityId") == 9 && row["code"] == request.CardId);
+				reply.rst = card == null ? -3 : Player.cardsUsed.Contains(request.CardId) ? -4 : GiveRewards(card["items"]) != EGetRewardResult.EGR_Ok ? -1 : Table.Int(card, "awardId");
+				if (reply.rst > 0)
+				{
+					lock (Player) Player.cardsUsed.Add(request.CardId);
+				}
+				Send(reply);
+			});
+			On<C2S_ActivityTotalRecharge>(request =>
+			{
+				S2C_ActivityTotalRecharge reply = new S2C_ActivityTotalRecharge();
+				reply.m_consumeNum = Player.vipExp;
+				reply.m_award.AddRange(Awards(15, reply.m_consumeNum, reply.m_awardConsume));
+				Send(reply);
+			});
+			On<C2S_ActivityConsume>(request =>
+			{
+				S2C_ActivityConsume reply = new S2C_ActivityConsume();
+				reply.m_consumeNum = Player.gemsSpent;
+				reply.m_award.AddRange(Awards(2, reply.m_consumeNum, reply.m_awardConsume));
+				Send(reply);
+			});
+			On<C2S_ActivityHarvestAward>(request =>
+			{
+				S2C_ActivityHarvestAward reply = new S2C_ActivityHarvestAward();
+				reply.m_Id = request.m_Id;
+				reply.m_awardId = request.m_awardId;
+				int reached = request.m_Id == 15 ? Player.vipExp : request.m_Id == 2 ? Player.gemsSpent : 0;
+				ActivityAward award = Awards(request.m_Id, reached, new List<int>()).Find(a => a.m_awardId == request.m_awardId);
+				reply.m_Rst = award == null ? ActivityRst.EAct_Unknow : award.m_status == 2 ? ActivityRst.EAct_HarvestAward : award.m_status == 0 ? ActivityRst.EAct_UnAct : ActivityRst.EAct_Success;
+				if (reply.m_Rst == ActivityRst.EAct_Success)
+				{
+					if (GiveRewards(Award(request.m_Id, request.m_awardId)["items"]) == EGetRewardResult.EGR_Ok)
+					{
+						lock (Player) Player.activityAwards.Add(request.m_Id + ":" + request.m_awardId);
+					}
+					else
+					{
+						reply.m_Rst = ActivityRst.EAct_Unknow;
+					}
+				}
+				Send(reply);
+			});
+			On<C2S_RemoteScriptCall>(RemoteScriptCall);
+		}
+
+		static int Seconds(DateTime utc)
+		{
+			return (int)(utc - new DateTime(1970, 1, 1)).TotalSeconds;
+		}
+
+		static Dictionary<string, string> Award(int activityId, int awardId)
+		{
+			return Table.Rows("activity/activityAward").Find(row => Table.Int(row, "activityId") == activityId && Table.Int(row, "awardId") == awardId);
+		}
+
+		/// <summary>
+		/// "type,id,count;..." as the messages' attachments.
+		/// </summary>
+		static List<Attachment> Attachments(string items)
+		{
+			List<Attachment> list = new List<Attachment>();
+			foreach (string entry in items.Split(';'))
+			{
+				string[] parts = entry.Split(',');
+				if (parts.Length == 3)
+				{
+					Attachment attachment = new Attachment();
+					attachment.m_type = int.Parse(parts[0]);
+					attachment.m_Id = int.Parse(parts[1]);
+					attachment.m_num = int.Parse(parts[2]);
+					list.Add(attachment);
+				}
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// An activity's award tiers with their status (0 not reached, 1 can take, 2 taken) for what the role reached.
+		/// </summary>
+		List<ActivityAward> Awards(int activityId, int reached, List<int> needs)
+		{
+			List<ActivityAward> list = new List<ActivityAward>();
+			foreach (Dictionary<string, string> row in Table.Rows("activity/activityAward").FindAll(r => Table.Int(r, "activityId") == activityId))
+			{
+				ActivityAward award = new ActivityAward();
+				award.m_awardId = Table.Int(row, "awardId");
+				lock (Player)
+				{
+					award.m_status = Player.activityAwards.Contains(activityId + ":" + award.m_awardId) ? 2 : reached >= Table.Int(row, "need") ? 1 : 0;
+				}
+				award.m_Item.AddRange(Attachments(row["items"]));
+				needs.Add(Table.Int(row, "need"));
+				list.Add(award);
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// The daily welfare (activity 11): the login award once a day, the pay award once a day when today's gems bought
+		/// reach its need.
+		/// </summary>
+		S2C_DayWelfareInfo DayWelfare()
+		{
+			S2C_DayWelfareInfo info = new S2C_DayWelfareInfo();
+			info.loginAward = new DayWelfareAward();
+			info.payAward = new DayWelfareAward();
+			info.loginAward.awards.AddRange(Attachments(Award(11, 1)["items"]));
+			info.payAward.awards.AddRange(Attachments(Award(11, 2)["items"]));
+			info.payAward.payConditionGem = Table.Int(Award(11, 2), "need");
+			lock (Player)
+			{
+				DateTime day;
+				info.loginAward.status = Player.welfareTaken.TryGetValue(EDayWelfareType.EDWT_LoginAward, out day) && day == DateTime.Today ? EGetStatus.EGS_Got : EGetStatus.EGS_CanGet;
+				info.payAward.status = Player.welfareTaken.TryGetValue(EDayWelfareType.EDWT_PayAward, out day) && day == DateTime.Today ? EGetStatus.EGS_Got
+					: Player.boughtDay == DateTime.Today && Player.gemsBoughtToday >= info.payAward.payConditionGem ? EGetStatus.EGS_CanGet : EGetStatus.EGS_NotCondition;
+			}
+			return info;
+		}
+
+		/// <summary>
+		/// A Lua activity's call (RemoteCall.CallServerFunction): "TakeLuaAward"(the activity id, as text) takes that activity's award
+		/// 1 once. The answer calls the client's RemoteCall.TestFunc(the result, 0 done, 1 taken before, 2 refused, and
+		/// the activity's award text).
+		/// </summary>
+		void RemoteScriptCall(C2S_RemoteScriptCall request)
+		{
+			int activityId;
+			if (request.func != "TakeLuaAward" || request.param.Count != 1 || !int.TryParse(request.param[0].str_value, out activityId) || Award(activityId, 1) == null)
+			{
+				Console.WriteLine("no server function " + request.func);
+				return;
+			}
+			string key = activityId + ":1";
+			int result = Player.activityAwards.Contains(key) ? 1 : GiveRewards(Award(activityId, 1)["items"]) == EGetRewardResult.EGR_Ok ? 0 : 2;
+			if (result == 0)
+			{
+				lock (Player) Player.activityAwards.Add(key);
+			}
+			rpc_script.S2C_RemoteScriptCall call = new rpc_script.S2C_RemoteScriptCall();
+			call.class_name = "RemoteCall";
+			call.func_name = "TestFunc";
+			RemoteCallParam first = new RemoteCallParam();
+			first.type_name = "d";
+			first.int_value = result;
+			RemoteCallParam second = new RemoteCallParam();
+			second.type_name = "s";
+			second.str_value = Award(activityId, 1)["items"];
+			call.param.Add(first);
+			call.param.Add(second);
+			// RemoteCall.OnCallClientFunction skips the protocol id and two more bytes before the message: its length here
+			System.IO.MemoryStream body = new System.IO.MemoryStream();
+			ProtoBuf.Serializer.Serialize(body, call);
+			ByteArray data = new ByteArray();
+			data.WriteShort((short)body.Length);
+			data.WriteBytes(body.ToArray());
+			SendRaw(S2CProtocol.S2C_RemoteScriptCallData, data);
 		}
 	}
 }

@@ -53,6 +53,7 @@ namespace GameServer
 					return false;
 				}
 				Player.money[type] = value;
+				Player.gemsSpent -= type == CurrencyType.CT_Gem && amount < 0 ? amount : 0;
 			}
 			Notify(EModifiedAttributeType.MAT_Currency, (int)type, value);
 			return true;

@@ -211,6 +211,8 @@ namespace GameServer
 			{
 				session.Player.vipExp += gems;
 				session.Player.firstRecharge |= 1;
+				session.Player.gemsBoughtToday = (session.Player.boughtDay == DateTime.Today ? session.Player.gemsBoughtToday : 0) + gems;
+				session.Player.boughtDay = DateTime.Today;
 			}
 			session.SendVip();
 			session.SendFirstRecharge();

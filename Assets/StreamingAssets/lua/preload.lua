@@ -1,10 +1,10 @@
--- Read first by LuaScriptBehaviour: the third-party scripts to run, the game's scripts (those after "DoFileBegin") and the bundles to load. The game ships none of them.
+-- Read first by LuaScriptBehaviour: the third-party scripts to run, the game's scripts (those after "DoFileBegin") and the bundles to load.
 function Get3rdScript()
 	return {}
 end
 
 function GetLoadScript()
-	return {"DoFileBegin"}
+	return {"DoFileBegin", "ActivityLuaGift"}
 end
 
 function GetLoadBundle()

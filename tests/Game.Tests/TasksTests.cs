@@ -1,0 +1,237 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Play;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// Tasks, achievements, sign-in, prizes and welfare, VIP, recharge and the activity list, from the main screen
+	/// through the server stand-in.
+	/// </summary>
+	[Collection("Engine")]
+	public class TasksTests : IDisposable
+	{
+		/// <summary>The login screen's account before the test, given back after it: tests that create their role there expect a new account.</summary>
+		readonly string username = ConfigManager.Instance.Username;
+
+		public void Dispose()
+		{
+			ConfigManager.Instance.Username = username;
+		}
+
+		/// <summary>A new role on the main screen, its sign-in (shown at entry) done and closed.</summary>
+		static void Role(string name)
+		{
+			NewRole(name);
+			Until(() => Open(ePanelType.SignupPanel) && !Account.instance.mCanSignup);
+			UIManager.Instance.ClosePanel(ePanelType.SignupPanel);
+		}
+
+		/// <summary>Whether the pop-up messages show this text.</summary>
+		static bool Popped(string text)
+		{
+			GameObject pop = GameObject.Find("MsgPopPanel(Clone)");
+			return pop != null && Array.Exists(pop.GetComponentsInChildren<UILabel>(), label => label.text == text);
+		}
+
+		static int Count(int itemId) { return BagManager.Instance.GetItemCountByTemplateId(itemId); }
+
+		[Fact]
+		public void OpeningTheVipPanelFinishesTheFirstTaskWhoseEndUnlocksAchievementsAndCountsAsATaskDone()
+		{
+			Role("task");
+			Until(() => TaskCall.Instance.task.mTaskID == 1);
+			Assert.False(TaskCall.Instance.checkTaskIsOver(GlobalSetting.Instance.FuncOpen_Achievement));
+
+			Click("MainPanel(Clone)/VipBtn");
+			Until(() => TaskCall.Instance.nowTaskID == 2 && TaskCall.Instance.task.mTaskID == 2 && !TaskCall.Instance.task.taskCompleted);
+			Assert.True(TaskCall.Instance.checkTaskIsOver(GlobalSetting.Instance.FuncOpen_Achievement));
+			// the next task asks for a dungeon: the main screen marks the battle button
+			Assert.True(MainPanel.NewBattleTask);
+			// "finish a task" (10519) is reached, beside the daily login (10119)
+			Until(() => AchievementCall.Instance.CanGotNum == 2);
+			Assert.Equal("2", Text("MainPanel(Clone)/achievementLabel"));
+		}
+
+		[Fact]
+		public void AnAchievementReachedByLevelIsTakenOnceFromThePanelAndCountedOnTheMainScreen()
+		{
+			Role("ach");
+			Until(() => AchievementCall.Instance.CanGotNum == 1);
+			Gm("level 5");
+			Until(() => AchievementCall.Instance.CanGotNum == 2);
+
+			Click("MainPanel(Clone)/AchievementBtn");
+			Until(() => Open(ePanelType.AchievementPanel) && AchievementCache.instance.Achievementdata.Count > 0);
+			Click("AchievementPanel(Clone)/hero");
+			Engine.Run(0.1f);
+			Assert.Equal("成长之路", Text("AchievementPanel(Clone)/AchievementView/ViewCell(Clone)/Original(Clone)/UI_AchieveName"));
+			Assert.Equal("5/5", Text("AchievementPanel(Clone)/AchievementView/ViewCell(Clone)/Original(Clone)/UI_AchieveRate"));
+			Click("AchievementPanel(Clone)/AchievementView/ViewCell(Clone)/Original(Clone)/getRewardBtn");
+			Until(() => Account.instance.mMoney == 500 && Open(ePanelType.AchievementRewardPop));
+			Assert.Equal("成长之路", Text("AchievementRewardpopPanel(Clone)/title"));
+			Until(() => AchievementCall.Instance.CanGotNum == 1 && Account.instance.mAchievementValue == 10);
+
+			// a second take is refused by the server with the code's message, and gives nothing
+			AchievementCall.Instance.GetAchievementReward(10419);
+			Until(() => Popped(Language.Lang(1570976)));
+			Assert.Equal(500, Account.instance.mMoney);
+		}
+
+		[Fact]
+		public void TodaysSignInGivesTheFirstDaysItemAndASecondSignInTheSameDayIsRefused()
+		{
+			NewRole("sign");
+			Until(() => Open(ePanelType.SignupPanel) && Count(50901) == 1);
+			Assert.Contains("1", Text("SignupPanel(Clone)/signupCountLabel"));
+			Assert.Equal(3, SignupPanel.Instance.tsfGrid.childCount);
+
+			SignupProtocolManager.Instance.SignIn(SignupProtocolManager.Instance.SignInMsg.mItemList[1].mId);
+			SignupProtocolManager.Instance.GetSignInItem();
+			Until(() => SignupProtocolManager.Instance.SignInMsg.mItemList.FindAll(item => item.mIsGet).Count == 1 && SignupProtocolManager.Instance.SignInMsg.mDay == 1);
+			Assert.Equal(0, Count(50101));
+		}
+
+		[Fact]
+		public void APrizeReachedByLevelIsRefusedWithTheCodesMessageWhileTheBagIsFull()
+		{
+			Role("prize");
+			Gm("level 3");
+			Click("MainPanel(Clone)/PrizeBtn");
+			Until(() => Open(ePanelType.PrizePanel));
+			Assert.Equal(2, Find("PrizePanel(Clone)/PrizeGrid").transform.childCount);
+			Assert.Equal("冲级奖励", Text("PrizePanel(Clone)/PrizeGrid/prizeCell/UI_AchieveName"));
+			Assert.Equal("3/3", Text("PrizePanel(Clone)/PrizeGrid/prizeCell/UI_AchieveRate"));
+
+			Gm("item 50101 40");
+			Click("PrizePanel(Clone)/PrizeGrid/prizeCell/getRewardBtn");
+			Until(() => Popped(Language.Lang(1570791)));
+			Assert.Equal(0, Account.instance.mMoney);
+		}
+
+		[Fact]
+		public void TheVipPanelRefusesAGiftAboveTheRolesLevelAndGivesItOnceAPaidRechargeReachesIt()
+		{
+			Role("vip");
+			Click("MainPanel(Clone)/VipBtn");
+			Until(() => Open(ePanelType.VipPanel));
+			Assert.Equal("VIP.1", Text("VipPanel(Clone)/Label_Vip"));
+			Assert.Equal("0 / 60", Text("VipPanel(Clone)/Label_VipExp"));
+			Assert.Equal("VIP1可领取", Text("VipPanel(Clone)/Label_GetGift"));
+			Assert.False(Find("VipPanel(Clone)").transform.Find("Btn_GetGift").gameObject.activeSelf);
+			Panel<VipPanel>(ePanelType.VipPanel).OnClick_GetGift();
+
+			Assert.True(GameServer.GameSession.Paid(Order(1019)));
+			Until(() => Account.instance.VipInfo.VipLevel == 1 && Find("VipPanel(Clone)").transform.Find("Btn_GetGift").gameObject.activeSelf);
+			Assert.Equal(0, Account.instance.mMoney);
+			Click("VipPanel(Clone)/Btn_GetGift");
+			Until(() => Account.instance.mMoney == 1000 && Count(10101) == 2);
+			Until(() => Account.instance.VipInfo.VipGiftGetLevel.Contains(1));
+		}
+
+		/// <summary>Buys the recharge goods through the shop's billing path: the order serial the server gave.</summary>
+		static string Order(int goodsId)
+		{
+			string before = ConfigManager.Instance.OrderSerial;
+			ShopManager.Instance.BuyGoods(ShopManager.Instance.GetGoods(goodsId));
+			Until(() => ConfigManager.Instance.OrderSerial != before);
+			return ConfigManager.Instance.OrderSerial;
+		}
+
+		[Fact]
+		public void ARechargeStaysUnpaidUntilTheBillingSaysSoThenTheFirstRechargeGiftIsTakenOnce()
+		{
+			Role("pay");
+			Click("MainPanel(Clone)/Btn_FirstRecharge");
+			Until(() => Open(ePanelType.FirstRechargePanel));
+			Assert.Equal("前往充值", Text("FirstRechargePanel(Clone)/GetGiftBtn/Label_GetGift"));
+
+			string order = Order(1119);
+			Engine.Run(0.5f);
+			Assert.Equal(0, Account.instance.mGoldMoney);
+			Assert.Equal(0, Account.instance.VipInfo.VipLevel);
+
+			// the billing backend stand-in says it was paid, once
+			Assert.True(GameServer.GameSession.Paid(order));
+			Assert.False(GameServer.GameSession.Paid(order));
+			Until(() => Account.instance.mGoldMoney == 300 && Account.instance.VipInfo.VipLevel == 2 && Account.instance.isFirstRecharge == 1);
+			Assert.Equal("领取奖励", Text("FirstRechargePanel(Clone)/GetGiftBtn/Label_GetGift"));
+			Click("FirstRechargePanel(Clone)/GetGiftBtn");
+			Until(() => Account.instance.mGoldMoney == 400 && Account.instance.mMoney == 1000 && Count(10101) == 5);
+			Until(() => GameObject.Find("FirstRechargePanel(Clone)/GetGiftBtn") == null && GameObject.Find("MainPanel(Clone)/Btn_FirstRecharge") == null);
+		}
+
+		[Fact]
+		public void AGoodsWhoseProductTheServerDoesNotSellGetsNoOrderAndTheCodesMessage()
+		{
+			Role("order");
+			IapManager.Instance.Payment(InitGame.instance.iapType, "nosuchproduct", ShopManager.Instance.GetGoods(1019));
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1570848), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+		}
+
+		/// <summary>Drags the list's scroll view so that its index-th activity (from 0) comes to the centre, as a swipe does.</summary>
+		static void Select(int index)
+		{
+			ActivityListPanel list = Panel<ActivityListPanel>(ePanelType.ActivityListPanel);
+			UIScrollView view = list.GetComponent<UIScrollView>();
+			view.Press(true);
+			view.Drag(new Vector2(-list.activityItemGrid.transform.GetChild(index).localPosition.x - list.transform.localPosition.x, 0f));
+			view.Press(false);
+			Engine.Run(0.1f);
+		}
+
+		static GameObject Content(string name)
+		{
+			return GameObject.Find("ActivityListPanel(Clone)/Content/ContentList/" + name);
+		}
+
+		[Fact]
+		public void TheActivityListShowsEachSelectedActivitysContentAndItsAwardsAreTakenOnce()
+		{
+			Role("act");
+			Click("MainPanel(Clone)/ActivityBtn");
+			Until(() => Open(ePanelType.ActivityListPanel) && Content("ActivityDaily") != null);
+			Assert.Equal(8, ActivityManager.activityItemList.Count);
+			Until(() => Text("ActivityListPanel(Clone)/Content/ContentList/ActivityDaily/PrizeButton1/Text") == "领取");
+			Click("ActivityListPanel(Clone)/Content/ContentList/ActivityDaily/PrizeButton1");
+			Until(() => Account.instance.mMoney == 500 && Text("ActivityListPanel(Clone)/Content/ContentList/ActivityDaily/PrizeButton1/Text") == "已领取");
+
+			Select(1);
+			Until(() => Content("ActivityActivateCard") != null && Content("ActivityDaily") == null);
+			Type("ActivityListPanel(Clone)/Content/ContentList/ActivityActivateCard/m_input", "nosuchcode19");
+			Click("ActivityListPanel(Clone)/Content/ContentList/ActivityActivateCard/BG/Sprite");
+			Until(() => Popped(Language.Lang(1571139)));
+			Type("ActivityListPanel(Clone)/Content/ContentList/ActivityActivateCard/m_input", "GIFT19CODE01");
+			Click("ActivityListPanel(Clone)/Content/ContentList/ActivityActivateCard/BG/Sprite");
+			Until(() => Popped(Language.Lang(1571140)) && Account.instance.mGoldMoney == 50);
+
+			Assert.True(GameServer.GameSession.Paid(Order(1019)));
+			Select(2);
+			Until(() => Content("ActivityTotalRecharge") != null && Text("ActivityListPanel(Clone)/Content/ContentList/ActivityTotalRecharge/BG/Top/CurrConsumeValue") == "60");
+			ActivityAwardItem[] awards = Content("ActivityTotalRecharge").GetComponentsInChildren<ActivityAwardItem>();
+			ActivityAwardItem first = Array.Find(awards, award => award.awardId == 1);
+			Assert.Equal("60", first.lables[1].text);
+			UICamera.Click(first.transform.Find("Get").gameObject);
+			Until(() => Account.instance.mMoney == 1500 && first.transform.Find("Get/Label").GetComponent<UILabel>().text == Language.Lang(1570876));
+		}
+
+		[Fact]
+		public void TheLuaActivityAsksTheServerForItsGiftThroughARemoteCallOnce()
+		{
+			Role("lua");
+			Click("MainPanel(Clone)/ActivityBtn");
+			Until(() => Open(ePanelType.ActivityListPanel) && Content("ActivityDaily") != null);
+			Select(4);
+			Until(() => Content("ActivityLuaGift") != null && Account.instance.mMoney == 100 && Count(10101) == 1);
+			Assert.Equal("每日打开本页即可领取礼物", Text("ActivityListPanel(Clone)/Content/ContentList/ActivityLuaGift/Info"));
+			Select(5);
+			Until(() => Content("ActivityFirstCharge") != null);
+			Select(4);
+			Engine.Run(0.5f);
+			Assert.Equal(100, Account.instance.mMoney);
+		}
+	}
+}
