@@ -199,10 +199,11 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names), or the value of a string, number or enum field, or the child a component or object field points at ("Type.field = name");
-	/// "child/path/Type.field = ..." for a child's component.
+	/// "child/path: Type Type" for a child's components ("/" is the root); "child/path: onClick Type.Method" for a button the inspector
+	/// wired to a method of the child's own component of that type, else of the root's (the list of the child's own UIEventTrigger or
+	/// UIToggle where it holds one, "onChange" for a toggle); "Type.field = N" for the length of an array or list field
+	/// (or "Type.field = a b c" for its elements' names); "child/path/Type.field = value" for a number, text or enum field,
+	/// or the child of that name that a component or object field points at.
 	/// </summary>
 	static class Placeholder
 	{
@@ -225,11 +226,14 @@ namespace UnityEngine
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (words.Length == 2 && words[0] == "onClick")
+					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange"))
 					{
-						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the root's component
-						Component button = Add(child, "UIButton"), target = Add(root, words[1].Split('.')[0]);
-						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
+						// the inspector's wiring: the child's event list (its UIEventTrigger's or toggle's, else a UIButton's) calls Type.Method
+						// on the child's own component of that type, else the root's
+						Type own = Engine.FindType(words[1].Split('.')[0]);
+						Component button = Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(words[0])?.FieldType)) ?? Add(child, "UIButton");
+						Component target = Array.Find(child.GetComponents<Component>(), x => x.GetType() == own) ?? Add(root, words[1].Split('.')[0]);
+						((System.Collections.IList)button.GetType().GetField(words[0]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
 						continue;
 					}
 					foreach (string t in words)
@@ -237,21 +241,22 @@ namespace UnityEngine
 				}
 				else if (eq > 0)
 				{
-					string[] tf = line.Substring(0, eq).Trim().Split('.');
-					int slash = tf[0].LastIndexOf('/');
-					GameObject owner = slash < 0 ? root : root.transform.Find(tf[0].Substring(0, slash)).gameObject;
-					Component c = Add(owner, tf[0].Substring(slash + 1));
+					string left = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
+					int slash = left.LastIndexOf('/');
+					string[] tf = left.Substring(slash + 1).Split('.');
+					GameObject owner = slash < 0 ? root : root.transform.Find(left.Substring(0, slash)).gameObject;
+					Component c = Add(owner, tf[0]);
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-					if (f != null && (f.FieldType == typeof(string) || f.FieldType.IsEnum || f.FieldType.IsPrimitive))
+					// a number, text or enum the inspector set: "path/Type.field = value"
+					if (f != null && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
 					{
-						string value = line.Substring(eq + 1).Trim();
 						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 						continue;
 					}
 					if (f != null && typeof(Object).IsAssignableFrom(f.FieldType))
 					{
 						// a reference the inspector set to another object of the view: the child of that name
-						f.SetValue(c, Engine.Blank(owner, f.FieldType, line.Substring(eq + 1).Trim()));
+						f.SetValue(c, Engine.Blank(owner, f.FieldType, value));
 						continue;
 					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
