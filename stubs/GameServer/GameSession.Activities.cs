@@ -23,6 +23,10 @@ namespace GameServer
 		public int gemsSpent;
 		public int gemsBoughtToday;
 		public DateTime boughtDay;
+		/// <summary>
+		/// The rotor's score (one a spin).
+		/// </summary>
+		public int rotorScore;
 	}
 
 	public partial class GameSession
@@ -31,6 +35,12 @@ namespace GameServer
 		/// The activities run from the server's start for a week.
 		/// </summary>
 		static readonly DateTime activitiesStart = DateTime.UtcNow.Date;
+		/// <summary>
+		/// The rotor's shared award pool (spins' gems go into it) and its players, for the rank.
+		/// </summary>
+		static int rotorPool = 2000;
+		static readonly List<ServerRole> rotorPlayers = new List<ServerRole>();
+		static readonly Random random = new Random();
 
 		void Activities()
 		{
@@ -117,6 +127,103 @@ namespace GameServer
 				Send(reply);
 			});
 			On<C2S_RemoteScriptCall>(RemoteScriptCall);
+			On<C2S_ActivityRotorAwardPool>(request => { lock (rotorPlayers) Send(new S2C_ActivityRotorAwardPool { awardPool = rotorPool }); });
+			On<C2S_ActivityRotorMyInfo>(request =>
+			{
+				S2C_ActivityRotorMyInfo reply = new S2C_ActivityRotorMyInfo();
+				reply.myLevel = Table.Int(Table.Rows("activity/activityRotorConfig")[0], "key");
+				reply.myScore = Player.rotorScore;
+				lock (rotorPlayers) reply.myRank = RotorRanks().IndexOf(Player);
+				Send(reply);
+			});
+			On<C2S_ActivityRotorRank>(request =>
+			{
+				S2C_ActivityRotorRank reply = new S2C_ActivityRotorRank();
+				lock (rotorPlayers)
+				{
+					List<ServerRole> ranks = RotorRanks();
+					for (int i = 0; i < ranks.Count; i++)
+					{
+						reply.infos.Add(new ActivityRotorRankInfo { rank = i, name = ranks[i].name, score = ranks[i].rotorScore, jobId = (int)ranks[i].job });
+					}
+				}
+				Send(reply);
+			});
+			On<C2S_ActivityRotorRaffleOne>(request =>
+			{
+				S2C_ActivityRotorRaffleOne reply = new S2C_ActivityRotorRaffleOne();
+				List<int> slots = Raffle(1, Spins() == 0 ? 0 : Table.Int(Table.Rows("activity/activityRotorConfig")[0], "raffleOneGem"));
+				reply.tips = slots == null ? EmActivityRotorTips.ERT_NoMoney : EmActivityRotorTips.ERT_OK;
+				reply.award = slots == null ? 0 : slots[0];
+				Send(reply);
+			});
+			On<C2S_ActivityRotorRaffleTen>(request =>
+			{
+				S2C_ActivityRotorRaffleTen reply = new S2C_ActivityRotorRaffleTen();
+				List<int> slots = Raffle(10, Table.Int(Table.Rows("activity/activityRotorConfig")[0], "raffleTenGem") * 10);
+				reply.tips = slots == null ? EmActivityRotorTips.ERT_NoMoney : EmActivityRotorTips.ERT_OK;
+				foreach (int slot in slots ?? new List<int>())
+				{
+					reply.awards.Add(new S2C_ActivityRotorRaffleOne { tips = EmActivityRotorTips.ERT_OK, award = slot });
+				}
+				Send(reply);
+			});
+		}
+
+		/// <summary>
+		/// The spins the role made: account task value (7, 0), which the client reads (the first spin is free).
+		/// </summary>
+		int Spins()
+		{
+			int spins;
+			lock (account.taskValues) account.taskValues.TryGetValue(7 << 16, out spins);
+			return spins;
+		}
+
+		/// <summary>
+		/// Spins the rotor times for the gems (into the pool): each lands on one of Config/activity/activityRotorAward1's
+		/// slots of the level, whose reward is given; null, and nothing taken, with too few gems.
+		/// </summary>
+		List<int> Raffle(int times, int gems)
+		{
+			if (!AddMoney(CurrencyType.CT_Gem, -gems))
+			{
+				return null;
+			}
+			string level = Table.Rows("activity/activityRotorConfig")[0]["key"];
+			List<Dictionary<string, string>> rewards = Table.Rows("activity/activityRotorAward1").FindAll(row => row["key"] == level);
+			List<int> slots = new List<int>();
+			lock (rotorPlayers)
+			{
+				rotorPool += gems;
+				for (int i = 0; i < times; i++)
+				{
+					slots.Add(random.Next(rewards.Count));
+				}
+				Player.rotorScore += times;
+				if (!rotorPlayers.Contains(Player))
+				{
+					rotorPlayers.Add(Player);
+				}
+			}
+			foreach (int slot in slots)
+			{
+				GiveRewards(rewards[slot]["reward"]);
+			}
+			rpc.TaskValue spins = new rpc.TaskValue { task_id = 7 << 16, task_value = Spins() + times };
+			lock (account.taskValues) account.taskValues[spins.task_id] = spins.task_value;
+			Send(new S2C_AccountTaskValue { task = spins });
+			return slots;
+		}
+
+		/// <summary>
+		/// The rotor's players by score, highest first.
+		/// </summary>
+		static List<ServerRole> RotorRanks()
+		{
+			List<ServerRole> ranks = new List<ServerRole>(rotorPlayers);
+			ranks.Sort((a, b) => b.rotorScore - a.rotorScore);
+			return ranks;
 		}
 
 		static int Seconds(DateTime utc)

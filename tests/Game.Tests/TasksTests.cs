@@ -194,7 +194,7 @@ namespace Game.Tests
 			Role("act");
 			Click("MainPanel(Clone)/ActivityBtn");
 			Until(() => Open(ePanelType.ActivityListPanel) && Content("ActivityDaily") != null);
-			Assert.Equal(8, ActivityManager.activityItemList.Count);
+			Assert.Equal(9, ActivityManager.activityItemList.Count);
 			Until(() => Text("ActivityListPanel(Clone)/Content/ContentList/ActivityDaily/PrizeButton1/Text") == "领取");
 			Click("ActivityListPanel(Clone)/Content/ContentList/ActivityDaily/PrizeButton1");
 			Until(() => Account.instance.mMoney == 500 && Text("ActivityListPanel(Clone)/Content/ContentList/ActivityDaily/PrizeButton1/Text") == "已领取");
@@ -232,6 +232,35 @@ namespace Game.Tests
 			Select(4);
 			Engine.Run(0.5f);
 			Assert.Equal(100, Account.instance.mMoney);
+		}
+
+		[Fact]
+		public void TheRotorsFirstSpinIsFreeThenCostsGemsItsRewardArrivesAndItsSpinsRankTheRole()
+		{
+			Role("rotor");
+			Click("MainPanel(Clone)/ActivityBtn");
+			Until(() => Open(ePanelType.ActivityListPanel) && Content("ActivityDaily") != null);
+			Select(8);
+			Until(() => Content("ActivityRotor") != null && Text("ActivityListPanel(Clone)/Content/ContentList/ActivityRotor/awardPool") != "");
+			ActivityRotor rotor = Content("ActivityRotor").GetComponent<ActivityRotor>();
+			Assert.Equal(Language.Lang(1570581), rotor.oneLabel.text);
+			Assert.Equal(16, rotor.turntableAim.trans.Length);
+
+			UICamera.Click(rotor.one.gameObject);
+			Until(() => rotor.myScore.text == "1" && Open(ePanelType.RewardPopPanel));
+			Assert.Equal("1", rotor.myRank.text);
+			Assert.Equal(Language.Lang(1571203, 20), rotor.oneLabel.text);
+			Assert.Single(Find("RewardpopPanel(Clone)/itemGrid").GetComponentsInChildren<RewardData>());
+			Assert.True(Account.instance.mMoney > 0 || Account.instance.mGoldMoney > 0 || BagManager.Instance.SortItemList.Count > 1);
+
+			// a paid spin with too few gems: the code's own message, and nothing sent
+			int gems = Account.instance.mGoldMoney;
+			UIManager.Instance.ClosePanel(ePanelType.RewardPopPanel);
+			UICamera.Click(rotor.ten.gameObject);
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1570925), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Assert.Equal("1", rotor.myScore.text);
+			Assert.Equal(gems, Account.instance.mGoldMoney);
 		}
 	}
 }
