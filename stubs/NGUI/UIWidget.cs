@@ -26,8 +26,8 @@ public class UIWidget : UIRect
 	[SerializeField] protected int mHeight = 100;
 	[SerializeField] protected int mDepth = 0;
 
-	/// <summary>Nothing is drawn, so no widget has a draw call.</summary>
-	public UIDrawCall drawCall;
+	/// <summary>Nothing is drawn, so no widget has a draw call (not serialized, as in NGUI: a placeholder makes no child for it).</summary>
+	[System.NonSerialized] public UIDrawCall drawCall;
 
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
@@ -195,7 +195,8 @@ public class UISprite : UIWidget
 {
 	public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
 
-	public UIAtlas atlas;
+	/// <summary>An atlas asset, not a part of the sprite: a placeholder's sprite makes no child for it.</summary>
+	[System.NonSerialized] public UIAtlas atlas;
 	public string spriteName;
 	public Type type = Type.Simple;
 	[SerializeField] float mFillAmount = 1f;
