@@ -121,6 +121,14 @@ namespace Game.Tests
 			Assert.Equal("VIP1可领取", Text("VipPanel(Clone)/Label_GetGift"));
 			Assert.False(Find("VipPanel(Clone)").transform.Find("Btn_GetGift").gameObject.activeSelf);
 			Panel<VipPanel>(ePanelType.VipPanel).OnClick_GetGift();
+			// the next level's page shows its own gifts in place of the first's
+			Click("VipPanel(Clone)/NextBtn");
+			Engine.Run(0.1f);
+			Assert.Equal("VIP.2", Text("VipPanel(Clone)/Label_Vip"));
+			Transform gift = Panel<VipPanel>(ePanelType.VipPanel).Sprite_GiftItems[0].transform;
+			Assert.Equal(1, gift.childCount);
+			Assert.Equal("50", gift.GetComponentInChildren<UILabel>().text);
+			Click("VipPanel(Clone)/PreBtn");
 
 			Assert.True(GameServer.GameSession.Paid(Order(1019)));
 			Until(() => Account.instance.VipInfo.VipLevel == 1 && Find("VipPanel(Clone)").transform.Find("Btn_GetGift").gameObject.activeSelf);
