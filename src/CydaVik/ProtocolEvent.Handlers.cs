@@ -157,6 +157,7 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.S2C_BuyItem>(o => ShopManager.Instance.OnBuyItem(o));
 			AddProtoBufHandler<rpc.S2C_SendChat>(o => ChatMsgManager.Instance.OnSendChat(o));
 			AddProtoBufHandler<rpc.S2C_ActivityHarvestAward>(ActivityManager.OnRecvActivityHarvestAward);
+			AddProtoBufHandler<rpc.S2C_ActivityList>(o => ActivityListPanel.DoOpenPanel((rpc.S2C_ActivityList)o));
 			AddProtoBufHandler<rpc.S2C_GetActivityTime>(o => AnnouncementActManager.instance.On_S2C_GetActivityTime(o));
 			AddProtoBufHandler<rpc.S2C_WorldBossCheckData>(o => WorldBossManager.instance.OnWorldBossCheckData(o));
 			AddProtoBufHandler<rpc.S2C_WorldBossCantAccess>(o => WorldBossManager.instance.OnWorldBossCantAccess(o));
@@ -265,6 +266,8 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.S2C_SendNotAcceptTask>(o => TaskCall.Instance.OnNotAcceptTask(o));
 			AddProtoBufHandler<rpc.S2C_AcceptTask>(o => TaskCall.Instance.OnAcceptTask(o));
 			AddProtoBufHandler<rpc.S2C_NotifyTaskCompleted>(o => TaskCall.Instance.OnNotifyTaskCompleted(o));
+			AddProtoBufHandler<rpc.S2C_AccountTaskValue>(o => AccountTaskValue.GetInstance().HandleS2C(o));
+			AddProtoBufHandler<rpc.S2C_PlayerTaskValue>(o => PlayerTaskValue.GetInstance().HandleS2C(o));
 			AddProtoBufHandler<rpc.S2C_UseActivateCard>(ActivityActivateCard.Handle_UseCard);
 			AddProtoBufHandler<rpc.S2C_ActivityConsume>(ActivityConsume.HandleMsg);
 			AddProtoBufHandler<rpc.S2C_SocietyGetSocietyPartner>(o => SocietyPartnerCall.Instance.OnSocietyGetSocietyPartner(o));

@@ -53,6 +53,7 @@ namespace GameServer
 			Arena();
 			WorldBoss();
 			CashCow();
+			Tasks();
 		}
 
 		void On<T>(Action<T> handler)
@@ -228,8 +229,10 @@ namespace GameServer
 				reply.sessionId = account.sessionId;
 				reply.accountInfo = account.Info();
 				reply.accountDetailInfo = account.DetailInfo();
+				reply.protoData.tasks.AddRange(ServerAccount.TaskValues(account.current.taskValues));
 			}
 			Send(reply);
+			EnterTasks(reLogin);
 		}
 
 		void GetRoleDetailInfo(C2S_GetRoleDetailInfo request)
