@@ -15,10 +15,6 @@ namespace GameServer
 		/// Each fight this role fought or was challenged in, newest last; isread once the record list was sent.
 		/// </summary>
 		public List<ArenaRecord> arenaRecords = new List<ArenaRecord>();
-		/// <summary>
-		/// Account task values (Config/accounttaskdef: group in the upper 16 bits, id in the lower), as S2C_AccountTaskValue tells them.
-		/// </summary>
-		public Dictionary<int, int> taskValues = new Dictionary<int, int>();
 	}
 
 	public partial class GameSession
@@ -175,13 +171,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Sets an account task value of the role and tells its client (AccountTaskValue.HandleS2C).
+		/// Sets an account task value (Config/accounttaskdef: group in the upper 16 bits, id in the lower) and tells the client (AccountTaskValue.HandleS2C).
 		/// </summary>
 		void SetTaskValue(int group, int id, int value)
 		{
-			lock (Player)
+			lock (account.taskValues)
 			{
-				Player.taskValues[(group << 16) | id] = value;
+				account.taskValues[(group << 16) | id] = value;
 			}
 			Send(new S2C_AccountTaskValue { task = new rpc.TaskValue { task_id = (group << 16) | id, task_value = value } });
 		}
@@ -189,9 +185,9 @@ namespace GameServer
 		int GetTaskValue(int group, int id)
 		{
 			int value;
-			lock (Player)
+			lock (account.taskValues)
 			{
-				return Player.taskValues.TryGetValue((group << 16) | id, out value) ? value : 0;
+				return account.taskValues.TryGetValue((group << 16) | id, out value) ? value : 0;
 			}
 		}
 

@@ -1,21 +1,13 @@
 // Stand-in for the game's server: the star zhen (its star points and star levels, Config/starzhen), kept as the account's
-// task values of group 101 as the client's StarZhen reads them; the star stone adventure (its five boxes,
-// Config/item/starstone/adventure) and the combining of star stones (Config/item/starstone/combine).
+// task values of group 101 (a level's number; a point's graph << 8 | level << 4 | point) as the client's StarZhen reads them;
+// the star stone adventure (its five boxes, Config/item/starstone/adventure) and the combining of star stones
+// (Config/item/starstone/combine).
 using System;
 using System.Collections.Generic;
 using rpc;
 
 namespace GameServer
 {
-	public partial class ServerAccount
-	{
-		/// <summary>
-		/// The star zhen's activated star levels and star points, by their id in task group 101 (a level's number; a point's
-		/// graph &lt;&lt; 8 | level &lt;&lt; 4 | point).
-		/// </summary>
-		public HashSet<int> starZhen = new HashSet<int>();
-	}
-
 	public partial class ServerRole
 	{
 		/// <summary>
@@ -48,7 +40,7 @@ namespace GameServer
 		int StarLevel()
 		{
 			int level = 1;
-			while (account.starZhen.Contains(level) && level < Table.Rows("starzhen/starlevel").Count)
+			while (Lit(level) && level < Table.Rows("starzhen/starlevel").Count)
 				level++;
 			return level;
 		}
@@ -70,17 +62,9 @@ namespace GameServer
 			return true;
 		}
 
-		/// <summary>
-		/// Keeps an activated level or point and tells AccountTaskValue before the reply that makes the client look at it.
-		/// </summary>
-		void SetStar(int id)
+		bool Lit(int id)
 		{
-			lock (account.starZhen) account.starZhen.Add(id);
-			S2C_AccountTaskValue value = new S2C_AccountTaskValue();
-			value.task = new rpc.TaskValue();
-			value.task.task_id = StarZhenGroup << 16 | id;
-			value.task.task_value = 1;
-			Send(value);
+			return GetTaskValue(StarZhenGroup, id) != 0;
 		}
 
 		/// <summary>
@@ -90,10 +74,11 @@ namespace GameServer
 		{
 			int graph = request.starId >> 8 & 0xf, level = request.starId >> 4 & 0xf;
 			List<Dictionary<string, string>> points = Table.Rows("starzhen/starpoint").FindAll(r => Table.Int(r, "starGraph") == graph && Table.Int(r, "starLevel") == level);
-			Dictionary<string, string> next = points.Find(r => !account.starZhen.Contains(graph << 8 | level << 4 | Table.Int(r, "starPoint")));
+			Dictionary<string, string> next = points.Find(r => !Lit(graph << 8 | level << 4 | Table.Int(r, "starPoint")));
 			if (level != StarLevel() || next == null || Table.Int(next, "starPoint") != (request.starId & 0xf) || !PayStars(next))
 				return;
-			SetStar(request.starId);
+			// the value before the reply that makes the client look at it
+			SetTaskValue(StarZhenGroup, request.starId, 1);
 			Send(new S2C_ActivateStarPoint { starId = request.starId });
 		}
 
@@ -104,10 +89,10 @@ namespace GameServer
 		{
 			int level = StarLevel();
 			Dictionary<string, string> row = Table.Find("starzhen/starlevel", "level", level);
-			bool lit = Table.Rows("starzhen/starpoint").TrueForAll(r => Table.Int(r, "starLevel") != level || account.starZhen.Contains(Table.Int(r, "starGraph") << 8 | level << 4 | Table.Int(r, "starPoint")));
-			if (account.starZhen.Contains(level) || Table.Find("starzhen/starlevel", "level", level + 1) == null || !lit || !PayStars(row))
+			bool lit = Table.Rows("starzhen/starpoint").TrueForAll(r => Table.Int(r, "starLevel") != level || Lit(Table.Int(r, "starGraph") << 8 | level << 4 | Table.Int(r, "starPoint")));
+			if (Lit(level) || Table.Find("starzhen/starlevel", "level", level + 1) == null || !lit || !PayStars(row))
 				return;
-			SetStar(level);
+			SetTaskValue(StarZhenGroup, level, 1);
 			Send(new S2C_ActivateStarLevel { starLevel = level });
 		}
 

@@ -53,6 +53,7 @@ namespace GameServer
 			Arena();
 			WorldBoss();
 			CashCow();
+			Tasks();
 			Stars();
 		}
 
@@ -229,8 +230,10 @@ namespace GameServer
 				reply.sessionId = account.sessionId;
 				reply.accountInfo = account.Info();
 				reply.accountDetailInfo = account.DetailInfo();
+				reply.protoData.tasks.AddRange(ServerAccount.TaskValues(account.current.taskValues));
 			}
 			Send(reply);
+			EnterTasks(reLogin);
 			if (reply.isValid)
 				SendTower();
 		}

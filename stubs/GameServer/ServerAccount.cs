@@ -179,6 +179,7 @@ namespace GameServer
 			// No guide is started (S2C_Guide is never sent), so the role list shows every role.
 			reply.guideover = true;
 			reply.protoData = new AccountProtoDB();
+			reply.protoData.tasks.AddRange(TaskValues(taskValues));
 			lock (accounts)
 			{
 				foreach (ServerRole role in roles)
@@ -217,7 +218,10 @@ namespace GameServer
 			info.SocietyMedal = current.Money(CurrencyType.CT_SocietyMedal);
 			info.StarChen = current.Money(CurrencyType.CT_StarChen);
 			info.StarDebris = current.Money(CurrencyType.CT_StarDebris);
-			info.VipInfo = new AccountVipInfo();
+			info.VipInfo = current.Vip();
+			info.FirstRecharge = current.firstRecharge;
+			info.CanSignUp = current.CanSignIn;
+			info.AchievementValue = current.achievementPoints;
 			info.shopGoodsInfo.AddRange(current.shop);
 			info.MaxPetNum = (int)GameSession.GlobalConf("MaxPetNum");
 			return info;

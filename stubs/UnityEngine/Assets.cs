@@ -296,7 +296,11 @@ namespace UnityEngine
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
+					// the elements the view names are parts of the prefab: filled as fully as the root's own children, however deep
+					int depth = c.gameObject.fillDepth;
+					c.gameObject.fillDepth = root.fillDepth;
 					for (int i = 0; i < n; i++) { object v = !count && names[i] == "null" ? null : Engine.Blank(c.gameObject, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					c.gameObject.fillDepth = depth;
 					// the blank children made for the elements the field held before go
 					foreach (object old in f.GetValue(c) as System.Collections.IEnumerable ?? new object[0])
 					{
