@@ -10,10 +10,13 @@ public static class Program
 {
 	static readonly Queue<string> lines = new Queue<string>();
 	static float waitUntil;
+	/// <summary>InitGame's inspector setting isAllPackage; the start argument --isAllPackage=false turns it off.</summary>
+	public static bool isAllPackage = true;
 
-	public static void Main()
+	public static void Main(string[] args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
+		isAllPackage = Array.IndexOf(args, "--isAllPackage=false") < 0;
 		BuildScene();
 		Thread reader = new Thread(() =>
 		{
@@ -60,7 +63,7 @@ public static class Program
 		init.AddComponent<SkeletonManager>();
 		InitGame game = init.AddComponent<InitGame>();
 		game.mUIRLT = ResourceLoadType.RLT_Resources;	// the UI comes from Resources/, no asset bundles are shipped
-		game.isAllPackage = true;
+		game.isAllPackage = isAllPackage;
 		game.touchEffectCamera = uiCamera;
 		game.internetWaitingPanel = waiting;
 		init.SetActive(true);

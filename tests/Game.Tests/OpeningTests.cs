@@ -1,0 +1,121 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Play;
+
+namespace Game.Tests
+{
+	/// <summary>The jobs at the start: the resource copy and update, the notices, the guide and the plot.</summary>
+	[Collection("Engine")]
+	public class OpeningTests
+	{
+		static string[] configured;
+
+		/// <summary>The update and notice addresses of ClientConfig.txt, pointed at the tests' server stand-in until Configured.</summary>
+		static string Web()
+		{
+			configured = configured ?? new[] { CydaVik.UnityNetWork.instance.UpdateUrl, CydaVik.UnityNetWork.instance.ResAddress, CydaVik.UnityNetWork.instance.AnnouncementUrl };
+			string web = CydaVik.UnityNetWork.instance.ServerListUrl.Replace("serverlist.txt", string.Empty);
+			CydaVik.UnityNetWork.instance.UpdateUrl = web + "version.txt";
+			CydaVik.UnityNetWork.instance.ResAddress = web + "res/";
+			CydaVik.UnityNetWork.instance.AnnouncementUrl = web + "announcement/";
+			return web;
+		}
+
+		static void Configured()
+		{
+			CydaVik.UnityNetWork.instance.UpdateUrl = configured[0];
+			CydaVik.UnityNetWork.instance.ResAddress = configured[1];
+			CydaVik.UnityNetWork.instance.AnnouncementUrl = configured[2];
+		}
+
+		static void CleanResources()
+		{
+			File.Delete(Global.mPath_Asset + Global.mPath_Version);
+			if (Directory.Exists(Global.mPath_Asset + "Config"))
+				Directory.Delete(Global.mPath_Asset + "Config", true);
+		}
+
+		/// <summary>
+		/// The update panel's steps with isAllPackage off, InitGame held still in between so the start goes no further
+		/// than the state each step hands on.
+		/// </summary>
+		static UpdatePanel Updating()
+		{
+			ToLogin();
+			Web();
+			CleanResources();
+			InitGame.instance.enabled = false;
+			InitGame.instance.isAllPackage = false;
+			Global.initState = InitState.None;
+			return UIManager.Instance.ShowPanel(ePanelType.UpdatePanel) as UpdatePanel;
+		}
+
+		static void Updated(string version)
+		{
+			Global.initState = InitState.None;
+			Global.version = version;
+			InitGame.instance.isAllPackage = true;
+			InitGame.instance.enabled = true;
+			UIManager.Instance.ClosePanel(ePanelType.UpdatePanel, 0);
+			CleanResources();
+			Configured();
+		}
+
+		[Fact]
+		public void WithoutTheWholePackageTheStartCopiesThePackedResourcesThenDownloadsTheServersUpdateOnce()
+		{
+			UpdatePanel panel = Updating();
+			string version = Global.version;
+			try
+			{
+				panel.Initial(UpdateType.Copy_Resource);
+				Until(() => Global.initState == InitState.Init_UpdateResource);
+				Assert.Equal("1.0.0", File.ReadAllText(Global.mPath_Asset + Global.mPath_Version));
+				Assert.True(File.Exists(Global.mPath_Asset + "Config/LoginConfig.txt"));
+
+				// InitGame's step: isAllPackage off and bUpdateRes on start the download
+				InitGame.instance.enabled = true;
+				Engine.Run(1f / 30);
+				InitGame.instance.enabled = false;
+				Until(() => Global.initState == InitState.Init_LoadUI);
+				Assert.True(DownloadConfig.instance.totalSize > 0);
+				Assert.Equal("1.0.1", Global.version);
+				Assert.Equal("1.0.1", File.ReadAllText(Global.mPath_Asset + Global.mPath_Version));
+				Assert.Contains("1570280\tMsgPop\t资源版本\n", File.ReadAllText(Global.mPath_Asset + "Config/Language.txt"));
+				Assert.False(File.Exists(Global.mPath_Asset + "res_1.0.1.zip"));
+
+				Global.initState = InitState.None;
+				panel.Initial(UpdateType.Download_Resource);
+				Until(() => Global.initState == InitState.Init_LoadUI);
+				Assert.Equal(0, DownloadConfig.instance.totalSize);
+				Assert.Equal(Language.Lang(1570413), panel.Description.text);
+			}
+			finally
+			{
+				Updated(version);
+			}
+		}
+
+		[Fact]
+		public void AVersionTheServerDoesNotHoldShowsTheDownloadErrorAndOkTriesAgain()
+		{
+			UpdatePanel panel = Updating();
+			string version = Global.version, package = Global.pkgVersion;
+			try
+			{
+				Global.pkgVersion = "1.0.9";
+				panel.Initial(UpdateType.Download_Resource);
+				Until(() => Open(ePanelType.MsgBox));
+				Assert.Equal(Language.Lang(1570451), Text("MsgBoxPanel(Clone)/txtSingle"));
+				Click("MsgBoxPanel(Clone)/tsfBtnOk");
+				Until(() => Global.initState == InitState.Init_UpdateResource);
+			}
+			finally
+			{
+				Global.pkgVersion = package;
+				Updated(version);
+			}
+		}
+	}
+}
