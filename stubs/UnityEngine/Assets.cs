@@ -201,7 +201,8 @@ namespace UnityEngine
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components; "child/path: onClick Type.Method" for a button the inspector
 	/// wired to a method of the root's component; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names).
+	/// (or "Type.field = a b c" for its elements' names); "@TIME Function [text]" for an event of the root's Animation
+	/// clip "Animation", which the events make as long as the last one.
 	/// </summary>
 	static class Placeholder
 	{
@@ -219,6 +220,14 @@ namespace UnityEngine
 			{
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
+				if (line.StartsWith("@"))
+				{
+					string[] ev = line.Substring(1).Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+					Animation animation = root.GetComponent<Animation>() ?? root.AddComponent<Animation>();
+					if (animation.clip == null) { animation.clip = new AnimationClip { name = "Animation" }; animation.AddClip(animation.clip, "Animation"); }
+					animation.clip.AddEvent(new AnimationEvent { time = float.Parse(ev[0], System.Globalization.CultureInfo.InvariantCulture), functionName = ev[1], stringParameter = ev.Length > 2 ? ev[2] : string.Empty });
+					continue;
+				}
 				int colon = line.IndexOf(':'), eq = line.IndexOf('=');
 				if (colon > 0)
 				{

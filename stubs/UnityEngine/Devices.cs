@@ -111,17 +111,39 @@ namespace UnityEngine
 		public void Clear() { }
 	}
 
-	public class AnimationClip : Object { public float length; public WrapMode wrapMode; }
+	public class AnimationEvent { public float time; public string functionName, stringParameter = string.Empty; public float floatParameter; public int intParameter; }
+	public class AnimationClip : Object
+	{
+		public float length; public WrapMode wrapMode;
+		public AnimationEvent[] events = new AnimationEvent[0];
+		/// <summary>The clip lasts at least until its last event.</summary>
+		public void AddEvent(AnimationEvent e)
+		{
+			var l = new List<AnimationEvent>(events) { e };
+			l.Sort((a, b) => a.time.CompareTo(b.time));
+			events = l.ToArray();
+			length = Mathf.Max(length, e.time);
+		}
+	}
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public class AnimationState { public string name; public AnimationClip clip; public float time, speed = 1f, length; public WrapMode wrapMode; public bool enabled; }
-	/// <summary>Clips are kept by name; playing is a flag until Stop (no clip data to run).</summary>
+	[Serializable] public class AnimationState { public string name; public AnimationClip clip; public float time, speed = 1f, length; public WrapMode wrapMode; public bool enabled; }
+	/// <summary>
+	/// Clips are kept by name. The playing state's time runs with the frames (Engine.Frame calls Tick); each event of its
+	/// clip that the time passes calls the function of that name on the object's behaviours, with the parameter its type
+	/// asks for; at the clip's end it stops (a Loop clip starts over). playAutomatically plays the default clip once the
+	/// object is live. Stop rewinds; Play goes on from the state's time.
+	/// </summary>
 	public class Animation : Behaviour, IEnumerable
 	{
+		static readonly List<Animation> all = new List<Animation>();
 		readonly List<AnimationState> states = new List<AnimationState>();
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public WrapMode wrapMode;
 		AnimationState current;
+		bool autoPlayed;
+		float fired = -1f;
+		public Animation() { lock (all) all.Add(this); }
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
 		public void AddClip(AnimationClip clip, string newName)
 		{
@@ -130,11 +152,59 @@ namespace UnityEngine
 		}
 		public bool isPlaying { get { return current != null; } }
 		public bool IsPlaying(string name) { return current != null && current.name == name; }
-		public bool Play() { current = current ?? (states.Count > 0 ? states[0] : null); return current != null; }
-		public bool Play(string name) { current = this[name]; return current != null; }
+		public bool Play() { return Start(current ?? (clip != null ? states.Find(s => s.clip == clip) : null) ?? (states.Count > 0 ? states[0] : null)); }
+		public bool Play(string name) { return Start(this[name]); }
+		bool Start(AnimationState state)
+		{
+			current = state;
+			fired = current != null && current.time > 0f ? current.time : -1f;
+			return current != null;
+		}
 		public void Stop() { if (current != null) current.time = 0f; current = null; }
 		public void Stop(string name) { if (IsPlaying(name)) Stop(); }
 		public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
+
+		internal static void Tick(float deltaTime)
+		{
+			Animation[] list;
+			lock (all) { all.RemoveAll(a => a.destroyed); list = all.ToArray(); }
+			foreach (Animation a in list)
+			{
+				if (a.m_go == null || a.m_go.asset || !a.isActiveAndEnabled) continue;
+				if (!a.autoPlayed && a.playAutomatically && a.clip != null) { a.autoPlayed = true; a.Play(); }
+				if (a.current != null) a.Advance(deltaTime);
+			}
+		}
+		void Advance(float deltaTime)
+		{
+			AnimationState state = current;
+			float to = state.time + deltaTime * state.speed, length = state.clip != null ? state.clip.length : state.length;
+			foreach (AnimationEvent e in state.clip != null ? state.clip.events : new AnimationEvent[0])
+			{
+				if (e.time <= fired || e.time > to) continue;
+				fired = state.time = e.time;
+				Fire(e);
+				if (current != state) return;
+			}
+			state.time = to;
+			if (to < length) return;
+			if ((state.clip != null ? state.clip.wrapMode : wrapMode) == WrapMode.Loop) { state.time = 0f; fired = -1f; }
+			else Stop();
+		}
+		void Fire(AnimationEvent e)
+		{
+			foreach (MonoBehaviour b in gameObject.GetComponents<MonoBehaviour>())
+				foreach (System.Reflection.MethodInfo m in b.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+				{
+					var ps = m.GetParameters();
+					if (m.Name != e.functionName || ps.Length > 1) continue;
+					Type t = ps.Length == 0 ? null : ps[0].ParameterType;
+					object arg = t == typeof(string) ? e.stringParameter : t == typeof(int) ? e.intParameter : t == typeof(float) ? (object)e.floatParameter : e;
+					try { m.Invoke(b, t == null ? null : new[] { arg }); }
+					catch (System.Reflection.TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
+					break;
+				}
+		}
 	}
 
 	public static class GUI

@@ -48,6 +48,7 @@ namespace UnityEngine
 			if (Time.deltaTime > 0f) Each(list, "FixedUpdate");
 			Resume(0);
 			Each(list, "Update");
+			Animation.Tick(Time.deltaTime);
 			Resume(1);
 			foreach (Invocation i in invokes.ToArray())
 			{
