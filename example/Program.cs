@@ -58,7 +58,7 @@ public static class Program
 		scene.SetActive(true);
 
 		GameObject init = Inactive("InitGame");
-		init.AddComponent<LuaScriptBehaviour>();
+		init.AddComponent<LuaScriptBehaviour>().defaultFont = Child(init, "DefaultFont").AddComponent<UIFont>();	// a blank font asset
 		init.AddComponent<UpdateGame>();
 		init.AddComponent<SkeletonManager>();
 		InitGame game = init.AddComponent<InitGame>();

@@ -100,17 +100,17 @@ public  class AnnouncementActManager {
                 DateTime endTime   = GlobalManager.Instance.GetLocalTime(item.EndTime + ad.endTime *60);
                 if(startTime <=  time && time <= endTime)
                 {
-                    if(!_contentDict.ContainsKey(ad.id))
+                    if(!_contentDict.ContainsKey(ad.actId))
                     {
                         string beginTime    = string.Format("{0:yyyy-MM-dd HH:mm}",GlobalManager.Instance.GetLocalTime(item.StartTime));
                         string end          = string.Format("{0:yyyy-MM-dd HH:mm}", GlobalManager.Instance.GetLocalTime(item.EndTime));
-                        _contentDict.Add(ad.id, string.Format(ad.content, beginTime, end));
+                        _contentDict.Add(ad.actId, string.Format(ad.content, beginTime, end));
                         hasNew = true;
                     }
                 }
                 else
                 {
-                    if(_contentDict.ContainsKey(ad.id))
+                    if(_contentDict.ContainsKey(ad.actId))
                     {
                         _contentDict.Remove(item.id);
                     }

@@ -48,6 +48,7 @@ namespace GameServer
 			On<C2S_Logout>(request => account = null);
 			Items();
 			Gm();
+			Opening();
 		}
 
 		void On<T>(Action<T> handler)

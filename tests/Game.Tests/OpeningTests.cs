@@ -117,5 +117,41 @@ namespace Game.Tests
 				Updated(version);
 			}
 		}
+
+		[Fact]
+		public void TheSettingsListTheServersNoticesForThisServerAndTheRunningActivitiesByPriority()
+		{
+			NewRole("notice");
+			Web();
+			try
+			{
+				File.WriteAllText(Global.mPath_Asset + "Notice2.txt", "an older copy");
+				// the minute's check of AnnouncementUpdate: the MD5 list, the changed notices fetched, the activity times asked
+				InitGame.instance.GetComponent<AnnouncementUpdate>().UpdateAnnouncementMd5List();
+				Until(() => AnnouncementPanel.isInitialized && AnnouncementActManager.instance.contentDict.Count == 2);
+				Assert.StartsWith("30###", File.ReadAllText(Global.mPath_Asset + "Notice2.txt"));
+
+				Click("MainPanel(Clone)/SettingsBtn");
+				Until(() => Open(ePanelType.SettingPanel));
+				Click("SettingPanel(Clone)/AnnouncementBtn");
+				Until(() => GameObject.Find("AnnouncementPanel(Clone)/Area/TextCell(Clone)") != null);
+				Transform area = Find("AnnouncementPanel(Clone)/Area").transform;
+				string[] texts = new string[area.childCount];
+				for (int i = 0; i < texts.Length; i++)
+					texts[i] = area.GetChild(i).GetComponent<UILabel>().text;
+				Assert.Equal(4, texts.Length);
+				Assert.Equal("Welcome to the local test server.", texts[0]);
+				Assert.StartsWith("开服活动", texts[1]);
+				Assert.StartsWith("活动公告：限时商店", texts[2]);
+				Assert.StartsWith("活动公告：双倍经验", texts[3]);
+
+				Click("AnnouncementPanel(Clone)/PopWindow/BtnOk");
+				Until(() => !Open(ePanelType.AnnouncementPanel));
+			}
+			finally
+			{
+				Configured();
+			}
+		}
 	}
 }
