@@ -26,6 +26,8 @@ public class UICamera : MonoBehaviour
 	static bool CanTouch (GameObject go)
 	{
 		if (!NGUITools.GetActive(go)) return false;
+		// as Unity's raycast finds no object whose collider is turned off
+		if (System.Array.Exists(go.GetComponents<Component>(), c => c is Collider && !((Collider)c).enabled)) return false;
 		UIButton button = NGUITools.Find<UIButton>(go);
 		return button == null || button.isColliderEnabled;
 	}
