@@ -143,7 +143,7 @@ public static class Program
 		for (int i = 0; i < anchor.childCount; i++)
 		{
 			Transform panel = anchor.GetChild(i);
-			if (panel.gameObject.activeInHierarchy && Array.Exists(panel.GetComponents<Component>(), c => c is ViewPanel))
+			if (panel.gameObject.activeInHierarchy && Array.Exists(panel.GetComponents<Component>(), c => c is ViewPanel || c is UIPanel))
 			{
 				Console.WriteLine("[" + panel.name + "]");
 				Print(panel, panel.name);

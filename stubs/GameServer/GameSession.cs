@@ -215,6 +215,7 @@ namespace GameServer
 				reply.accountDetailInfo = account.DetailInfo();
 			}
 			Send(reply);
+			EnterGuide();
 		}
 
 		void GetRoleDetailInfo(C2S_GetRoleDetailInfo request)

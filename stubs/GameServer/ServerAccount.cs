@@ -171,8 +171,8 @@ namespace GameServer
 			reply.result = LoginResult.LoginOk;
 			reply.userID = guid.ToString();
 			reply.createrolenum = CreateRoleNum;
-			// No guide is started (S2C_Guide is never sent), so the role list shows every role.
-			reply.guideover = true;
+			// Until the guide is over, the role list shows the first role only.
+			reply.guideover = GuideOver();
 			reply.protoData = new AccountProtoDB();
 			lock (accounts)
 			{

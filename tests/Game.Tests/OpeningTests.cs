@@ -153,5 +153,51 @@ namespace Game.Tests
 				Configured();
 			}
 		}
+
+		/// <summary>The task notify that the server sends on entering (the task chain's first task), which starts guide 1.</summary>
+		static void FirstTask()
+		{
+			if (TaskCache.instance.GetTaskData(1) == null)
+				TaskCache.instance.Parse("taskId\n1\t0\t0\t0\t10\t0\t0\t1\t0\t0\t0\t0\t0\t0\t-1\t0\t0");
+			TaskCall.Instance.OnTaskNotify(new rpc.S2C_TaskNotify { mTaskID = 1, message = string.Empty });
+		}
+
+		[Fact]
+		public void ANewAccountsGuideTalksThenLeadsToTheFightButtonAndDoesNotRunAgainOnceDone()
+		{
+			NewRole("guide");
+			Assert.False(Account.instance.mGuideOver);
+			Until(() => InitGame.instance.OpenGuide);
+			FirstTask();
+			Until(() => GameObject.Find("TextBox(Clone)/Text") != null);
+			Assert.Equal(Language.Lang(1572001), Text("TextBox(Clone)/Text"));
+			// the fight button stays locked until the talk is over
+			Click("MainPanel(Clone)/Guide_Home_Btn_Fight");
+			Assert.False(Open(ePanelType.WorldMapPanel));
+			Click("TextBox(Clone)");
+			Assert.Equal(Language.Lang(1572002), Text("TextBox(Clone)/Text"));
+			Click("TextBox(Clone)");
+			Until(() => GameObject.Find("MainPanel(Clone)/Guide_Home_Btn_Fight/Finger(Clone)") != null);
+			Assert.Equal(2, GuidManager.Instance.Step);
+			// the forced step turns the screen's other buttons off
+			Click("MainPanel(Clone)/SettingsBtn");
+			Assert.False(Open(ePanelType.SettingPanel));
+			Click("MainPanel(Clone)/Guide_Home_Btn_Fight");
+			Until(() => Open(ePanelType.WorldMapPanel));
+			Assert.False(GuidManager.Instance.IsGuid);
+			Assert.True(GuidManager.Instance.IsFinished(1));
+
+			Player before = Account.instance.mPlayer;
+			ToLogin();
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(RolesReady);
+			Assert.True(Account.instance.mGuideOver);
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer != before && Account.instance.mPlayer != null);
+			Until(() => GuidManager.Instance.IsFinished(1));
+			FirstTask();
+			Engine.Run(0.2f);
+			Assert.False(GuidManager.Instance.IsGuid);
+		}
 	}
 }
