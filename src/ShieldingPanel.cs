@@ -375,6 +375,7 @@ public class ShieldingPanel : ViewPanel
 		TextBubble.SetActive(flag);
 		UISprite bubbleSprite = Util.getChildren(TextBubble, "Bubble").GetComponent<UISprite>();
 		UILabel textLabel = Util.getChildren(TextBubble, "Text").GetComponent<UILabel>();
+		textLabel.text = text;
 		// bubbleType is cast to an index into bubblePicName, which has four entries, so only enum
 		// values 0 to 3 are valid.
 		bubbleSprite.spriteName = bubblePicName[(int)bubbleType];

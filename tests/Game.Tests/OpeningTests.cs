@@ -199,5 +199,37 @@ namespace Game.Tests
 			Engine.Run(0.2f);
 			Assert.False(GuidManager.Instance.IsGuid);
 		}
+
+		/// <summary>A click on the plot's touch layer, once the plot has stopped for it.</summary>
+		static void Touch()
+		{
+			Until(() => GameObject.Find("ShieldingPanel(Clone)/TouchLayer") != null);
+			Click("ShieldingPanel(Clone)/TouchLayer");
+		}
+
+		[Fact]
+		public void ThePlotPlaysItsDialogueOverTheScreenThatOpenedItAndTypedClicksStepItToItsEnd()
+		{
+			NewRole("plot");
+			bool visible = true, back = false;
+			// as DungeonManager and MainPanel open a plot: the screen to hide, how to hide it, what follows the plot
+			PlotManager.Instance.OpenPlot(1020, ePanelType.MainPanel, flag => visible = flag, () => back = true);
+			const string Bubble = "ShieldingPanel(Clone)/TextBubble/Text";
+			Until(() => GameObject.Find(Bubble) != null);
+			Assert.False(Open(ePanelType.MainPanel));
+			Assert.False(visible);
+			Assert.Equal(Language.Lang(1572010), Text(Bubble));
+			Engine.Run(0.5f);
+			Assert.Equal(Language.Lang(1572010), Text(Bubble));
+			Touch();
+			Until(() => Text(Bubble) == Language.Lang(1572011));
+			Touch();
+			Until(() => GameObject.Find("ShieldingPanel(Clone)/BackgroundText") != null);
+			Assert.Equal(Language.Lang(1572012), Text("ShieldingPanel(Clone)/TextTitle"));
+			Touch();
+			Until(() => back && Open(ePanelType.MainPanel) && !Open(ePanelType.ShieldingPanel));
+			Assert.True(visible);
+			Assert.False(PlotManager.Instance.IsPlaying);
+		}
 	}
 }
