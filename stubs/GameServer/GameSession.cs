@@ -49,6 +49,7 @@ namespace GameServer
 			Items();
 			Gm();
 			Battle();
+			Settings();
 			Opening();
 		}
 

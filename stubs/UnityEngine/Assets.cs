@@ -200,7 +200,8 @@ namespace UnityEngine
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
 	/// "child/path: Type Type" for a child's components ("/" is the root); "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the child's own component of that type, else of the root's; "Type.field = N" for the length of an array or list field
+	/// wired to a method of the child's own component of that type, else of the root's (the list of the child's own UIEventTrigger or
+	/// UIToggle where it holds one, "onChange" for a toggle); "Type.field = N" for the length of an array or list field
 	/// (or "Type.field = a b c" for its elements' names); "child/path/Type.field = value" for a number, text or enum field;
 	/// "@TIME Function [text]" for an event of the root's Animation clip "Animation", which the events make as long as the last one.
 	/// </summary>
@@ -233,12 +234,14 @@ namespace UnityEngine
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (words.Length == 2 && words[0] == "onClick")
+					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange"))
 					{
-						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the child's own component of that type, else the root's
+						// the inspector's wiring: the child's event list (its UIEventTrigger's or toggle's, else a UIButton's) calls Type.Method
+						// on the child's own component of that type, else the root's
 						Type own = Engine.FindType(words[1].Split('.')[0]);
-						Component button = Add(child, "UIButton"), target = Array.Find(child.GetComponents<Component>(), x => x.GetType() == own) ?? Add(root, words[1].Split('.')[0]);
-						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
+						Component button = Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(words[0])?.FieldType)) ?? Add(child, "UIButton");
+						Component target = Array.Find(child.GetComponents<Component>(), x => x.GetType() == own) ?? Add(root, words[1].Split('.')[0]);
+						((System.Collections.IList)button.GetType().GetField(words[0]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
 						continue;
 					}
 					foreach (string t in words)
