@@ -208,18 +208,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ThePlotPlaysItsDialogueOverTheScreenThatOpenedItAndTypedClicksStepItToItsEnd()
+		public void TheFirstDungeonsPlotPlaysItsDialogueOverTheBattleAndTypedClicksStepItToItsEnd()
 		{
 			NewRole("plot");
-			bool visible = true, back = false;
-			// as DungeonManager and MainPanel open a plot: the screen to hide, how to hide it, what follows the plot
-			PlotManager.Instance.OpenPlot(1020, ePanelType.MainPanel, flag => visible = flag, () => back = true);
+			Gm("money vitality 30");
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Chapter1") != null);
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Chapter1");
+			Until(() => Open(ePanelType.ChapterPanel));
+			// level.txt: dungeon 10101's plotInfo 0a:1020 plays plot 1020 once the first wave is loaded
+			Click("ChapterPanel(Clone)/DungeonArea/Guide_Chapter_Dungeon_10101");
 			const string Bubble = "ShieldingPanel(Clone)/TextBubble/Text";
 			Until(() => GameObject.Find(Bubble) != null);
-			Assert.False(Open(ePanelType.MainPanel));
-			Assert.False(visible);
-			Assert.Equal(Language.Lang(1572010), Text(Bubble));
-			Engine.Run(0.5f);
+			Assert.False(Open(ePanelType.BattlePanel));
 			Assert.Equal(Language.Lang(1572010), Text(Bubble));
 			Touch();
 			Until(() => Text(Bubble) == Language.Lang(1572011));
@@ -227,8 +228,7 @@ namespace Game.Tests
 			Until(() => GameObject.Find("ShieldingPanel(Clone)/BackgroundText") != null);
 			Assert.Equal(Language.Lang(1572012), Text("ShieldingPanel(Clone)/TextTitle"));
 			Touch();
-			Until(() => back && Open(ePanelType.MainPanel) && !Open(ePanelType.ShieldingPanel));
-			Assert.True(visible);
+			Until(() => Open(ePanelType.BattlePanel) && !Open(ePanelType.ShieldingPanel));
 			Assert.False(PlotManager.Instance.IsPlaying);
 		}
 	}
