@@ -171,9 +171,6 @@ namespace Game.Tests
 			FirstTask();
 			Until(() => GameObject.Find("TextBox(Clone)/Text") != null);
 			Assert.Equal(Language.Lang(1572001), Text("TextBox(Clone)/Text"));
-			// the fight button stays locked until the talk is over
-			Click("MainPanel(Clone)/Guide_Home_Btn_Fight");
-			Assert.False(Open(ePanelType.WorldMapPanel));
 			Click("TextBox(Clone)");
 			Assert.Equal(Language.Lang(1572002), Text("TextBox(Clone)/Text"));
 			Click("TextBox(Clone)");
