@@ -53,18 +53,23 @@ namespace GameServer
 
 		/// <summary>
 		/// AnnouncementActManager.On_S2C_GetActivityTime reads each activity's id and its start and end time; the activities
-		/// are those of the client's AnnouncementActData table (its actId column).
+		/// are those of the client's activity list (activityConfig's id) and of its notices (AnnouncementActData's actId).
 		/// </summary>
 		static S2C_GetActivityTime ActivityTimes()
 		{
 			S2C_GetActivityTime reply = new S2C_GetActivityTime();
 			HashSet<int> ids = new HashSet<int>();
+			foreach (Dictionary<string, string> row in Table.Rows("activity/activityConfig"))
+			{
+				ids.Add(Table.Int(row, "id"));
+			}
 			foreach (Dictionary<string, string> row in Table.Rows("activity/activityInfo/AnnouncementActData"))
 			{
-				if (ids.Add(Table.Int(row, "actId")))
-				{
-					reply.items.Add(new ActivityTimeItem { id = Table.Int(row, "actId"), StartTime = opened - 86400, EndTime = opened + 6 * 86400 });
-				}
+				ids.Add(Table.Int(row, "actId"));
+			}
+			foreach (int id in ids)
+			{
+				reply.items.Add(new ActivityTimeItem { id = id, StartTime = opened - 86400, EndTime = opened + 6 * 86400 });
 			}
 			return reply;
 		}
