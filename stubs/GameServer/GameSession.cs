@@ -47,9 +47,11 @@ namespace GameServer
 			On<C2S_BackLogined>(request => { if (account != null) account.current = null; });
 			On<C2S_Logout>(request => account = null);
 			Items();
+			Bag();
 			Gm();
 			Battle();
 			Settings();
+			Roles();
 			Opening();
 		}
 
@@ -186,6 +188,10 @@ namespace GameServer
 				account.current = account.roles.Find(r => r.guid == request.playerGUID);
 			}
 			SendAccountInfo(false);
+			if (Player != null)
+			{
+				SendSkills();
+			}
 		}
 
 		/// <summary>
