@@ -57,19 +57,6 @@ namespace GameServer
 				}
 				Send(reply);
 			});
-			On<C2S_GetActivityTime>(request =>
-			{
-				S2C_GetActivityTime reply = new S2C_GetActivityTime();
-				foreach (Dictionary<string, string> row in Table.Rows("activity/activityConfig"))
-				{
-					ActivityTimeItem item = new ActivityTimeItem();
-					item.id = Table.Int(row, "id");
-					item.StartTime = Seconds(activitiesStart);
-					item.EndTime = Seconds(activitiesStart.AddDays(7));
-					reply.items.Add(item);
-				}
-				Send(reply);
-			});
 			On<C2S_DayWelfareInfo>(request => Send(DayWelfare()));
 			On<C2S_GetDayWelfare>(request =>
 			{

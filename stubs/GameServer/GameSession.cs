@@ -54,6 +54,7 @@ namespace GameServer
 			WorldBoss();
 			CashCow();
 			Tasks();
+			Opening();
 		}
 
 		void On<T>(Action<T> handler)
@@ -232,6 +233,7 @@ namespace GameServer
 				reply.protoData.tasks.AddRange(ServerAccount.TaskValues(account.current.taskValues));
 			}
 			Send(reply);
+			EnterGuide();
 			EnterTasks(reLogin);
 		}
 

@@ -24,8 +24,6 @@ namespace Game.Tests
 		static void Role(string name)
 		{
 			NewRole(name);
-			Until(() => Open(ePanelType.SignupPanel) && !Account.instance.mCanSignup);
-			UIManager.Instance.ClosePanel(ePanelType.SignupPanel);
 		}
 
 		/// <summary>Whether the pop-up messages show this text.</summary>
@@ -82,7 +80,7 @@ namespace Game.Tests
 		[Fact]
 		public void TodaysSignInGivesTheFirstDaysItemAndASecondSignInTheSameDayIsRefused()
 		{
-			NewRole("sign");
+			Enter("sign");
 			Until(() => Open(ePanelType.SignupPanel) && Count(50901) == 1);
 			Assert.Contains("1", Text("SignupPanel(Clone)/signupCountLabel"));
 			Assert.Equal(3, SignupPanel.Instance.tsfGrid.childCount);
