@@ -54,6 +54,7 @@ namespace GameServer
 			WorldBoss();
 			CashCow();
 			Tasks();
+			Opening();
 			Stars();
 		}
 
@@ -233,6 +234,7 @@ namespace GameServer
 				reply.protoData.tasks.AddRange(ServerAccount.TaskValues(account.current.taskValues));
 			}
 			Send(reply);
+			EnterGuide();
 			EnterTasks(reLogin);
 			if (reply.isValid)
 				SendTower();

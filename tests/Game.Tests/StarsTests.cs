@@ -89,6 +89,12 @@ namespace Game.Tests
 			Click("StarZhenPanel(Clone)/BackBtn");
 		}
 
+		/// <summary>The star stones in the bag, by item id, in cell order.</summary>
+		static System.Collections.Generic.List<int> Stones()
+		{
+			return BagManager.Instance.SortItemList.ConvertAll(id => BagManager.Instance.GetItem(id)).FindAll(item => item is Equip && Equip.IsStartStone((Equip)item)).ConvertAll(item => item.m_Id);
+		}
+
 		[Fact]
 		public void StarStoneAdventureOpensTheBoxesForTheirGoldAndKeepsTheStonesInTheBag()
 		{
@@ -101,8 +107,8 @@ namespace Game.Tests
 
 			// ten tries: the first box (100) and the second (200); the third's 300 is more than the 100 left
 			Click("StarStoneAdventurePanel(Clone)/m_BtnAdventure10");
-			Until(() => BagManager.Instance.SortItemList.Count == 2 && Text("StarStoneAdventurePanel(Clone)/m_value") == "300");
-			Assert.Equal(new[] { 51600001, 51700001 }, BagManager.Instance.SortItemList.ConvertAll(id => BagManager.Instance.GetItem(id).m_Id));
+			Until(() => Stones().Count == 2 && Text("StarStoneAdventurePanel(Clone)/m_value") == "300");
+			Assert.Equal(new[] { 51600001, 51700001 }, Stones());
 			Assert.Equal(15, Account.instance.mStarChen);
 			Click("StarStoneAdventurePanel(Clone)/m_BtnAdventure1");
 			Assert.Equal(Language.Lang(1000000313), MsgBoxText());
