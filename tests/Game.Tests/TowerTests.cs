@@ -19,10 +19,18 @@ namespace Game.Tests
 			return text;
 		}
 
+		/// <summary>Open, and started: its Start has shown the account bar (and hidden the town's map).</summary>
+		static bool WorldMapReady()
+		{
+			return Panel<WorldMapPanel>(ePanelType.WorldMapPanel)?.accountRoot.childCount > 0;
+		}
+
 		static void OpenTower(int id)
 		{
+			// the town's map is loaded before the world map hides it
+			Until(() => Game2D.SceneController.instance.scene.map != null);
 			Click("MainPanel(Clone)/StartBtn");
-			Until(() => Open(ePanelType.WorldMapPanel));
+			Until(WorldMapReady);
 			Click("WorldMapPanel(Clone)/InfiniteBtn");
 			Until(() => GameObject.Find(Select + id) != null);
 			Click(Select + id);
@@ -48,7 +56,7 @@ namespace Game.Tests
 			Click(Select + "5018");
 			Assert.Equal(Language.Lang(1000000300), MsgBoxText());
 			Click("InfiniteSelectPanel(Clone)/BackBtn");
-			Until(() => Open(ePanelType.WorldMapPanel));
+			Until(WorldMapReady);
 			Click("WorldMapPanel(Clone)/backBtn");
 			Until(() => Open(ePanelType.MainPanel));
 		}
