@@ -127,7 +127,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Today's sign-in takes the next day's row: its item, doubled where a VIP level the role holds lists that day.
+		/// Today's sign-in takes the next day's row: its item (a currency item as its money), doubled where a VIP level the role holds lists that day.
 		/// Another the same day, or a row that is not the next, is refused (mRst 1).
 		/// </summary>
 		void SignIn(C2S_SignIN request)
@@ -142,7 +142,16 @@ namespace GameServer
 				Player.lastSignIn = DateTime.Today;
 				int vip = Player.Vip().VipLevel;
 				bool twice = Table.Rows("vip/vip_reward").Exists(row => Table.Int(row, "level") <= vip && Array.IndexOf(row["signInDoubleDays"].Split(','), next.mDay.ToString()) >= 0);
-				GiveItem(next.mItemId, twice ? 2 : 1);
+				// a currency item (ItemFactory's rule: the first digit is the item type, the next two the currency) gives its money
+				string id = next.mItemId.ToString();
+				if (id[0] - '0' == (int)eItemType.Currency)
+				{
+					AddMoney((CurrencyType)int.Parse(id.Substring(1, 2)), twice ? 2 : 1);
+				}
+				else
+				{
+					GiveItem(next.mItemId, twice ? 2 : 1);
+				}
 				reply.mRst = 0;
 			}
 			Send(reply);

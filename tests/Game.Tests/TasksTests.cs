@@ -83,7 +83,8 @@ namespace Game.Tests
 		public void TodaysSignInGivesTheFirstDaysItemAndASecondSignInTheSameDayIsRefused()
 		{
 			NewRole("sign");
-			Until(() => Open(ePanelType.SignupPanel) && Count(50901) == 1);
+			// the first day's item is honour, a currency item: it arrives as money
+			Until(() => Open(ePanelType.SignupPanel) && Account.instance.mHonorPoint == 1);
 			Assert.Contains("1", Text("SignupPanel(Clone)/signupCountLabel"));
 			Assert.Equal(3, SignupPanel.Instance.tsfGrid.childCount);
 
@@ -259,7 +260,7 @@ namespace Game.Tests
 			Assert.Equal("1", rotor.myRank.text);
 			Assert.Equal(Language.Lang(1571203, 20), rotor.oneLabel.text);
 			Assert.Single(Find("RewardpopPanel(Clone)/itemGrid").GetComponentsInChildren<RewardData>());
-			Assert.True(Account.instance.mMoney > 0 || Account.instance.mGoldMoney > 0 || BagManager.Instance.SortItemList.Count > 1);
+			Assert.True(Account.instance.mMoney > 0 || Account.instance.mGoldMoney > 0 || BagManager.Instance.SortItemList.Count > 0);
 
 			// a paid spin with too few gems: the code's own message, and nothing sent
 			int gems = Account.instance.mGoldMoney;
