@@ -386,15 +386,6 @@ namespace UnityEngine
 				f.SetValue(c, own ?? Blank(go, f.FieldType, f.Name));
 			}
 		}
-		static Transform Descendant(Transform t, string name)
-		{
-			foreach (Transform c in t.children)
-			{
-				Transform found = c.gameObject.name == name ? c : Descendant(c, name);
-				if (found != null) return found;
-			}
-			return null;
-		}
 		internal static object Blank(GameObject go, Type t, string name)
 		{
 			if (t == typeof(string)) return "";
@@ -404,8 +395,7 @@ namespace UnityEngine
 				try { return Activator.CreateInstance(t, true); } catch (MissingMethodException) { return null; }
 			if (!typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject)) return t.IsAbstract ? null : Placeholder.Blank(t, name);
 			if (t != typeof(GameObject) && !Concrete(t)) return null;
-			// a child the view declared deeper (a label inside its button) is bound where no direct child has the name
-			Transform child = go.transform.children.Find(x => x.gameObject.name == name) ?? Descendant(go.transform, name) ?? MakeChild(go.transform, name);
+			Transform child = go.transform.children.Find(x => x.gameObject.name == name) ?? MakeChild(go.transform, name);
 			child.gameObject.fillDepth = go.fillDepth + 1;
 			return t == typeof(GameObject) ? (object)child.gameObject : child.gameObject.GetComponent(t);
 		}
