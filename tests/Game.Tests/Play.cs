@@ -84,10 +84,33 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// A new account's new role on the main screen, past what entering shows a new role first: the day's sign-in (its
+		/// item taken, then closed) and the new account's guide (its lines, then the fight button it leads to, whose world
+		/// map is left again).
+		/// </summary>
+		public static void NewRole(string account)
+		{
+			Enter(account);
+			Until(() => Open(ePanelType.SignupPanel) && !Account.instance.mCanSignup);
+			Click("SignupPanel(Clone)/Close");
+			Until(() => GameObject.Find("TextBox(Clone)") != null);
+			for (int i = 0; i < 300 && GameObject.Find("MainPanel(Clone)/Guide_Home_Btn_Fight/Finger(Clone)") == null; i++)
+			{
+				if (GameObject.Find("TextBox(Clone)") != null)
+					Click("TextBox(Clone)");
+				Engine.Run(1f / 30);
+			}
+			Click("MainPanel(Clone)/Guide_Home_Btn_Fight");
+			Until(() => Open(ePanelType.WorldMapPanel) && !GuidManager.Instance.IsGuid);
+			Click("WorldMapPanel(Clone)/backBtn");
+			Until(() => Open(ePanelType.MainPanel));
+		}
+
+		/// <summary>
 		/// Logs out of whatever is open (the settings' log-out) and logs in with the account name as the switch-account
 		/// field sets it; a new name is a new account, whose new role (named name and a number) enters the main screen.
 		/// </summary>
-		public static void NewRole(string account)
+		public static void Enter(string account)
 		{
 			ToLogin();
 			if (Global.curServerItem == null)

@@ -24,8 +24,6 @@ namespace Game.Tests
 		static void Role(string name)
 		{
 			NewRole(name);
-			Until(() => Open(ePanelType.SignupPanel) && !Account.instance.mCanSignup);
-			UIManager.Instance.ClosePanel(ePanelType.SignupPanel);
 		}
 
 		/// <summary>Whether the pop-up messages show this text.</summary>
@@ -42,11 +40,17 @@ namespace Game.Tests
 		{
 			Role("task");
 			Until(() => TaskCall.Instance.task.mTaskID == 1);
-			Assert.False(TaskCall.Instance.checkTaskIsOver(GlobalSetting.Instance.FuncOpen_Achievement));
+			// the guide locks buttons: achievements wait for task 1, and say so
+			Assert.False(InitGame.instance.CheckBtnUnlock(GlobalSetting.Instance.FuncOpen_Achievement));
+			Click("MainPanel(Clone)/AchievementBtn");
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1570103, "查看VIP特权"), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Assert.False(Open(ePanelType.AchievementPanel));
 
 			Click("MainPanel(Clone)/VipBtn");
 			Until(() => TaskCall.Instance.nowTaskID == 2 && TaskCall.Instance.task.mTaskID == 2 && !TaskCall.Instance.task.taskCompleted);
-			Assert.True(TaskCall.Instance.checkTaskIsOver(GlobalSetting.Instance.FuncOpen_Achievement));
+			Assert.True(InitGame.instance.CheckBtnUnlock(GlobalSetting.Instance.FuncOpen_Achievement));
 			// the next task asks for a dungeon: the main screen marks the battle button
 			Assert.True(MainPanel.NewBattleTask);
 			// "finish a task" (10519) is reached, beside the daily login (10119)
@@ -59,8 +63,12 @@ namespace Game.Tests
 		{
 			Role("ach");
 			Until(() => AchievementCall.Instance.CanGotNum == 1);
-			Gm("level 5");
+			// task 1 (the VIP panel) opens achievements; "finish a task" is reached, then "reach level 5"
+			Click("MainPanel(Clone)/VipBtn");
 			Until(() => AchievementCall.Instance.CanGotNum == 2);
+			UIManager.Instance.ClosePanel(ePanelType.VipPanel);
+			Gm("level 5");
+			Until(() => AchievementCall.Instance.CanGotNum == 3);
 
 			Click("MainPanel(Clone)/AchievementBtn");
 			Until(() => Open(ePanelType.AchievementPanel) && AchievementCache.instance.Achievementdata.Count > 0);
@@ -71,7 +79,7 @@ namespace Game.Tests
 			Click("AchievementPanel(Clone)/AchievementView/ViewCell(Clone)/Original(Clone)/getRewardBtn");
 			Until(() => Account.instance.mMoney == 500 && Open(ePanelType.AchievementRewardPop));
 			Assert.Equal("成长之路", Text("AchievementRewardpopPanel(Clone)/title"));
-			Until(() => AchievementCall.Instance.CanGotNum == 1 && Account.instance.mAchievementValue == 10);
+			Until(() => AchievementCall.Instance.CanGotNum == 2 && Account.instance.mAchievementValue == 10);
 
 			// a second take is refused by the server with the code's message, and gives nothing
 			AchievementCall.Instance.GetAchievementReward(10419);
@@ -82,7 +90,7 @@ namespace Game.Tests
 		[Fact]
 		public void TodaysSignInGivesTheFirstDaysItemAndASecondSignInTheSameDayIsRefused()
 		{
-			NewRole("sign");
+			Enter("sign");
 			// the first day's item is honour, a currency item: it arrives as money
 			Until(() => Open(ePanelType.SignupPanel) && Account.instance.mHonorPoint == 1);
 			Assert.Contains("1", Text("SignupPanel(Clone)/signupCountLabel"));
