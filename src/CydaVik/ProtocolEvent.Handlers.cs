@@ -266,7 +266,6 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.S2C_SendNotAcceptTask>(o => TaskCall.Instance.OnNotAcceptTask(o));
 			AddProtoBufHandler<rpc.S2C_AcceptTask>(o => TaskCall.Instance.OnAcceptTask(o));
 			AddProtoBufHandler<rpc.S2C_NotifyTaskCompleted>(o => TaskCall.Instance.OnNotifyTaskCompleted(o));
-			AddProtoBufHandler<rpc.S2C_AccountTaskValue>(o => AccountTaskValue.GetInstance().HandleS2C(o));
 			AddProtoBufHandler<rpc.S2C_PlayerTaskValue>(o => PlayerTaskValue.GetInstance().HandleS2C(o));
 			AddProtoBufHandler<rpc.S2C_UseActivateCard>(ActivityActivateCard.Handle_UseCard);
 			AddProtoBufHandler<rpc.S2C_ActivityConsume>(ActivityConsume.HandleMsg);
