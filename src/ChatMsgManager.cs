@@ -61,7 +61,7 @@ public class ChatMsgManager
 	}
 
 	/// <summary>
-	/// False after a send until the timer opened by OpenTimer has run SendTimeInterval seconds.
+	/// False after a send until SendTimeInterval seconds have passed since it.
 	/// </summary>
 	public bool canSendMessage
 	{
@@ -78,6 +78,7 @@ public class ChatMsgManager
 		{
 			m_CanSend = value;
 			m_TimerOpen = false;
+			OpenTimer();
 		}
 	}
 

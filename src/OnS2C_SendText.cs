@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 
 public class OnS2C_SendText {
-	public static Action<S2C_SendText> dealMsg;
+	public static Action<S2C_SendText> dealMsg = (Action<S2C_SendText>)MarqueePanel.DealMsg + BarrageManager.DealMsg + WorldBossManager.instance.OnBarrageMsg + ActivityRotor.OnBarrageMsg;
 
    	public static void Handler(object o)
     {

@@ -303,7 +303,6 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.s2c_team_boss_extra_reward>(o => TeamManager.Instance.OnProtocol_s2c_team_boss_extra_reward(o));
 			AddProtoBufHandler<rpc.S2C_RecruitResult>(o => TeamManager.Instance.OnRecruitResult(o));
 			AddProtoBufHandler<rpc.S2C_EnterTeam>(o => TeamManager.Instance.OnEnterTeam(o));
-			AddProtoBufHandler<rpc.S2C_SendChat>(o => ChatMsgManager.Instance.OnSendChat(o));
 			AddProtoBufHandler<rpc.S2C_BuyItem>(o => ShopManager.Instance.OnBuyItem(o));
 			AddProtoBufHandler<rpc.S2C_ActivityHarvestAward>(ActivityManager.OnRecvActivityHarvestAward);
 		}

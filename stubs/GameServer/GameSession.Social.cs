@@ -73,6 +73,11 @@ namespace GameServer
 		/// </summary>
 		const int HelpCd = 86400;
 		const int Recommended = 5;
+		/// <summary>
+		/// Language row of the marquee that greets a role entering the game.
+		/// </summary>
+		const int Welcome = 1571313;
+		bool welcomed;
 		static long lastMail;
 		static readonly string[] SlotFields = { "mAttachmentType", "mAttachmentId", "mAttachmentNum" };
 
@@ -407,7 +412,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The main screen's new marks, asked for when it starts: new friends, applications, the inbox counts, and the
-		/// private chat that came while the player was away.
+		/// private chat that came while the player was away; the first time, a marquee greets the role.
 		/// </summary>
 		void FriendSysHaveNew(C2S_FriendSysHaveNew request)
 		{
@@ -424,6 +429,19 @@ namespace GameServer
 			Send(reply);
 			SendMailCounts(account);
 			chat.ForEach(Send);
+			if (!welcomed && Player != null)
+			{
+				// the system's marquee to every role in the game (MarqueePanel.DealMsg), once a connection
+				welcomed = true;
+				S2C_SendText welcome = new S2C_SendText();
+				welcome.tab = SendTextTabType.STTT_Marquee;
+				welcome.lang_id = Welcome;
+				welcome.name = Player.name;
+				lock (live)
+				{
+					live.FindAll(each => each.Player != null).ForEach(each => each.Send(welcome));
+				}
+			}
 		}
 
 		void GetFriendList(C2S_GetFriendList request)

@@ -1,4 +1,10 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using CydaVik;
+using rpc;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Play;
@@ -74,10 +80,10 @@ namespace Game.Tests
 		}
 
 		/// <summary>The text among the messages that MsgPopPanel shows.</summary>
-		static bool Popped(int id)
+		static bool Popped(int id, params object[] args)
 		{
 			MsgPopPanel pop = Panel<MsgPopPanel>(ePanelType.MsgPopPanel);
-			return pop != null && System.Array.Exists(pop.GetComponentsInChildren<UILabel>(), label => label.text == Language.Lang(id));
+			return pop != null && System.Array.Exists(pop.GetComponentsInChildren<UILabel>(), label => label.text == Language.Lang(id, args));
 		}
 
 		[Fact]
@@ -161,6 +167,170 @@ namespace Game.Tests
 
 			LoginAs(catUser);
 			Until(() => MaillCall.Instance.UnReadNun == 1);
+		}
+
+		/// <summary>
+		/// A second player in the game beside the host's: its own connection to the server stand-in, saying requests as
+		/// the client's SendRPC and NetData write them (what the server sends it is read and dropped).
+		/// </summary>
+		sealed class Peer
+		{
+			readonly Stream stream;
+			public readonly GameServer.ServerAccount account;
+
+			public Peer(string name)
+			{
+				stream = new TcpClient("127.0.0.1", Global.curServerItem.Port).GetStream();
+				new Thread(() => { try { while (GameServer.Frames.Read(stream) != null) { } } catch (IOException) { } }) { IsBackground = true }.Start();
+				string user = name + "_" + Environment.ProcessId;
+				Say(new C2S_DirectLogin { account = user });
+				Say(new C2S_CreatePlayer { playerName = name + Environment.ProcessId, playerJob = ERoleJob.ERJ_Frigate });
+				GameServer.ServerAccount found = null;
+				Until(() => (found = GameServer.ServerAccount.Find(each => each.name == user)) != null);
+				account = found;
+				Say(new C2S_SelectPlayer { playerGUID = account.roles[0].guid });
+				Until(() => account.current != null);
+			}
+
+			public string Name { get { return account.current.name; } }
+
+			public void Say(object message)
+			{
+				MemoryStream inner = new MemoryStream(), frame = new MemoryStream();
+				ProtoBuf.Serializer.NonGeneric.Serialize(inner, message);
+				frame.Write(BitConverter.GetBytes((short)C2SProtocol.C2S_ProtoBufMsg), 0, 2);
+				ProtoBuf.Serializer.Serialize(frame, new payrpc.Request { method = message.GetType().FullName, serialized_request = inner.ToArray() });
+				lock (stream) GameServer.Frames.Write(stream, frame.ToArray());
+			}
+
+			public void Chat(ChannelType channel, long id, string text)
+			{
+				ByteArray body = new ByteArray();
+				body.WriteShort((short)C2SProtocol.C2S_Chat);
+				body.WriteInt((int)channel);
+				body.WriteLong(id);
+				body.WriteUTF(text);
+				body.WriteInt(0);
+				lock (stream) GameServer.Frames.Write(stream, body.GetAvailableData());
+			}
+		}
+
+		/// <summary>The host's role and a peer in the game, friends.</summary>
+		static Peer FriendInTheGame(string name)
+		{
+			Peer peer = new Peer(name);
+			peer.Say(new C2S_ApplyFriend { mFriendGuid = Account.instance.mAccountGUID });
+			Until(() => GameServer.ServerAccount.Find(each => each.guid == Account.instance.mAccountGUID).applicants.Contains(peer.account.guid));
+			FriendCall.Instance.AddFriend(peer.account.guid);
+			Until(() => peer.account.friends.Contains(Account.instance.mAccountGUID));
+			return peer;
+		}
+
+		static ChatPanel OpenChat()
+		{
+			Click("MainPanel(Clone)/message/btnChat");
+			Until(() => Open(ePanelType.ChatPanel) && Panel<ChatPanel>(ePanelType.ChatPanel).goTabs[0].GetComponent<UIEventListener>().onClick != null);
+			return Panel<ChatPanel>(ePanelType.ChatPanel);
+		}
+
+		[Fact]
+		public void WorldAndPrivateChatReachThePlayersOfTheChannelAndOurOwnMessageComingBackClearsTheInput()
+		{
+			NewRole("gus");
+			Peer hal = FriendInTheGame("hal");
+			ChatPanel chat = OpenChat();
+			Click("ChatPanel(Clone)/goTabBgs0/SendBtn");
+			Until(() => Popped(1570825));
+			Type("ChatPanel(Clone)/goTabBgs0/worldInput", "大家好");
+			Click("ChatPanel(Clone)/goTabBgs0/SendBtn");
+			Until(() => chat.worldInput.value == string.Empty);
+			Assert.Equal("大家好", ChatMsgManager.Instance.GetChatMsg(ChannelType.CH_World)[0].msg);
+			Assert.Equal("[ffd727]大家好[-]", Text("ChatPanel(Clone)/tsfGrid/cell(Clone)/ItemMsgTxt(Clone)"));
+			Click("ChatPanel(Clone)/goTabs2");
+			Until(() => Popped(1570547));
+
+			hal.Chat(ChannelType.CH_PM, Account.instance.mAccountGUID, "你好");
+			Until(() => ChatPanel.SHOW_NEWPM);
+			Click("ChatPanel(Clone)/goTabs1");
+			Assert.False(ChatPanel.SHOW_NEWPM);
+			Until(() => Array.Exists(chat.tsfGrid.GetComponentsInChildren<UILabel>(), label => label.text == "[FF81FF]你好[-]"));
+			Click("ChatPanel(Clone)/goTabBgs1/FriendsBtn");
+			Until(() => GameObject.Find("ChatPanel(Clone)/mFriendGrid/FriendItem(Clone)") != null);
+			Click("ChatPanel(Clone)/mFriendGrid/FriendItem(Clone)");
+			Assert.Equal(hal.Name, Text("ChatPanel(Clone)/goTabBgs1/selectFriend"));
+			Type("ChatPanel(Clone)/goTabBgs1/pmInput", "你也好");
+			Click("ChatPanel(Clone)/goTabBgs1/SendBtn");
+			Until(() => Popped(1570023, GlobalSetting.Instance.ChatMsgSendInterval + 1));
+			ChatMsgManager.Instance.canSendMessage = true;
+			Click("ChatPanel(Clone)/goTabBgs1/SendBtn");
+			Until(() => chat.pmInput.value == string.Empty);
+			Assert.Equal(2, ChatMsgManager.Instance.GetChatMsg(ChannelType.CH_PM).Count);
+		}
+
+		[Fact]
+		public void AMessageCanBeSentAgainOnceTheSendIntervalHasPassedSinceTheLastSend()
+		{
+			int interval = GlobalSetting.Instance.ChatMsgSendInterval;
+			GlobalSetting.Instance.ChatMsgSendInterval = 1;
+			try
+			{
+				ChatMsgManager.Instance.canSendMessage = false;
+				Assert.False(ChatMsgManager.Instance.canSendMessage);
+				Thread.Sleep(1100);
+				Assert.True(ChatMsgManager.Instance.canSendMessage);
+			}
+			finally
+			{
+				GlobalSetting.Instance.ChatMsgSendInterval = interval;
+			}
+		}
+
+		[Fact]
+		public void APlayersDetailsOpenFromAFriendRowAndFromAChatSpeakersName()
+		{
+			NewRole("ivy");
+			Peer jon = FriendInTheGame("jon");
+			FriendshipPanel friends = OpenFriends(0);
+			UICamera.Click(Row(friends, jon.Name).iconAvatar.gameObject);
+			Until(() => Open(ePanelType.FriendDetailsPanel));
+			Assert.Equal(jon.Name, Text("FriendDetailsPanel(Clone)/txtName"));
+			Assert.Equal(Language.Lang(1000001011) + "LV1", Text("FriendDetailsPanel(Clone)/txtLevel"));
+			Click("FriendDetailsPanel(Clone)/goClose");
+			Until(() => !Open(ePanelType.FriendDetailsPanel));
+			Click("FriendshipPanel(Clone)/CloseBtn");
+			Until(() => Open(ePanelType.MainPanel));
+
+			OpenChat();
+			jon.Chat(ChannelType.CH_World, 0, "看我");
+			Until(() => GameObject.Find("ChatPanel(Clone)/tsfGrid/cell(Clone)/ItemMsgBtn(Clone)") != null);
+			Click("ChatPanel(Clone)/tsfGrid/cell(Clone)/ItemMsgBtn(Clone)");
+			Click("ChatPanel(Clone)/Siliao/InfoBtn");
+			Until(() => Open(ePanelType.FriendDetailsPanel) && Text("FriendDetailsPanel(Clone)/txtName") == jon.Name);
+			Click("FriendDetailsPanel(Clone)/goClose");
+		}
+
+		[Fact]
+		public void ABarragePaidWithFriendshipPointsCrossesTheScreenAndAMarqueeGreetsTheRoleEnteringTheGame()
+		{
+			// the marquee plays one text after another: those of the roles entered before are dropped
+			Panel<MarqueePanel>(ePanelType.MarqueePanel)?.clear();
+			NewRole("kim");
+			string kim = Account.instance.mPlayer.getMainRole().mName;
+			Until(() => Open(ePanelType.MarqueePanel) && Text("MarqueePanel(Clone)/Text") == Language.Lang(1571313, kim));
+			OpenChat();
+			Click("ChatPanel(Clone)/goTabBgs0/DmBtn");
+			Click("ChatPanel(Clone)/Barragelist/Dm1");
+			Type("ChatPanel(Clone)/goTabBgs0/worldInput", "弹幕");
+			Click("ChatPanel(Clone)/goTabBgs0/SendBtn");
+			Until(() => Popped(1570588));
+			Gm("money friendship 20");
+			Click("ChatPanel(Clone)/goTabBgs0/SendBtn");
+			BarragePanel barrages = Panel<BarragePanel>(ePanelType.BarragePanel);
+			Until(() => Array.Exists(barrages.GetComponentsInChildren<UILabel>(), label => label.text == kim + "：弹幕"));
+			Assert.Equal(10, Account.instance.mFriendShip);
+			for (int i = 0; i < 40; i++)
+				Engine.Frame(0.5f);
+			Assert.Empty(barrages.GetComponentsInChildren<Barrage>());
 		}
 	}
 }

@@ -94,12 +94,6 @@ namespace Game.Tests
             Assert.Equal(new[] { "w1", "w2" }, chat.GetChatMsg(rpc.ChannelType.CH_World).ConvertAll(m => m.msg).ToArray());
             Assert.Single(chat.GetChatMsg(rpc.ChannelType.CH_Team));
             Assert.Equal("t", chat.chatmessage.msg);
-            // Sending is closed after a send until the timer opened then has run.
-            GlobalSetting.Instance.ChatMsgSendInterval = 0;
-            chat.canSendMessage = false;
-            Assert.False(chat.canSendMessage);
-            chat.OpenTimer();
-            Assert.True(chat.canSendMessage);
         }
     }
 }
