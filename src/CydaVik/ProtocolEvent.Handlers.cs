@@ -137,6 +137,7 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.S2C_CombineDebris>(o => ItemParse.Instance.OnProtocol_S2C_CombineDebris(o));
 			AddProtoBufHandler<rpc.S2C_CombineStarStone>(o => ItemParse.Instance.OnProtocol_S2C_CombineStarStone(o));
 			AddProtoBufHandler<rpc.S2C_FeedExp>(o => ItemParse.Instance.OnProtocol_S2C_FeedExp(o));
+			AddProtoBufHandler<rpc.S2C_AccountTaskValue>(o => AccountTaskValue.GetInstance().HandleS2C(o));
 			AddProtoBufHandler<rpc.S2C_ArenaSyncSelfInfo>(o => ArenaManager.Instance.OnProtocol_s2c_arena_info(o));
 			AddProtoBufHandler<rpc.S2C_ArenaSyncHasNewRecord>(o => ArenaManager.Instance.OnProtocol_s2c_arena_has_new_record(o));
 			AddProtoBufHandler<rpc.S2C_ArenaSyncRecord>(o => ArenaManager.Instance.OnProtocol_s2c_arena_records_info(o));
@@ -303,8 +304,8 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.s2c_team_boss_extra_reward>(o => TeamManager.Instance.OnProtocol_s2c_team_boss_extra_reward(o));
 			AddProtoBufHandler<rpc.S2C_RecruitResult>(o => TeamManager.Instance.OnRecruitResult(o));
 			AddProtoBufHandler<rpc.S2C_EnterTeam>(o => TeamManager.Instance.OnEnterTeam(o));
-			AddProtoBufHandler<rpc.S2C_BuyItem>(o => ShopManager.Instance.OnBuyItem(o));
 			AddProtoBufHandler<rpc.S2C_ActivityHarvestAward>(ActivityManager.OnRecvActivityHarvestAward);
+			AddProtoBufHandler<rpc.S2C_SyncShopGoodsInfo>(o => ShopManager.Instance.OnSyncShopGoodsInfo(o));
 		}
 
 		private void AddProtoBufHandler<T>(ProtoBufHandler handler)

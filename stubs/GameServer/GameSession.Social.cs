@@ -118,26 +118,6 @@ namespace GameServer
 			OnRaw(C2SProtocol.C2S_Chat, Chat);
 		}
 
-		static int Now()
-		{
-			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		}
-
-		/// <summary>
-		/// A number of Config/global_conf (its [Main] lines: Key=Value), as GlobalConfig reads it.
-		/// </summary>
-		static int Conf(string key)
-		{
-			foreach (string line in File.ReadAllLines(Path.Combine(UnityEngine.Application.dataPath, "Resources", "Config", "global_conf.txt")))
-			{
-				if (line.StartsWith(key + "="))
-				{
-					return int.Parse(line.Substring(key.Length + 1).Trim());
-				}
-			}
-			return 0;
-		}
-
 		/// <summary>
 		/// The open session of the account's entered role, or null when the player is not in the game.
 		/// </summary>
@@ -171,7 +151,7 @@ namespace GameServer
 		/// </summary>
 		static void Deliver(ServerAccount to, MailData mail)
 		{
-			int max = Conf("MaxMailCountInMem");
+			int max = (int)GlobalConf("MaxMailCountInMem");
 			lock (to)
 			{
 				mail.mGuid = System.Threading.Interlocked.Increment(ref lastMail);
@@ -267,7 +247,7 @@ namespace GameServer
 		{
 			if (slot[0] == (int)MailItemType.MIT_Currency)
 			{
-				if (slot[1] == (int)CurrencyType.CT_Friendship && Player.Money(CurrencyType.CT_Friendship) + slot[2] > Conf("MaxFriendShip"))
+				if (slot[1] == (int)CurrencyType.CT_Friendship && Player.Money(CurrencyType.CT_Friendship) + slot[2] > (int)GlobalConf("MaxFriendShip"))
 				{
 					return MailOptResult.MOR_FriendPointMax;
 				}
@@ -392,7 +372,7 @@ namespace GameServer
 				info.mAssistTime = account.assistedAt.TryGetValue(other.guid, out value) ? value : 0;
 			}
 			info.mHelpCd = HelpCd;
-			info.mAssistCd = Conf("FriendAssistFightCoolDownTime");
+			info.mAssistCd = (int)GlobalConf("FriendAssistFightCoolDownTime");
 			return info;
 		}
 
@@ -452,7 +432,7 @@ namespace GameServer
 				account.newFriend = false;
 			}
 			reply.mFriendList.AddRange(FriendInfos(account.friends));
-			reply.mMaxFriendNum = Conf("MaxFriend");
+			reply.mMaxFriendNum = (int)GlobalConf("MaxFriend");
 			reply.mFriendNum = reply.mFriendList.Count;
 			reply.mOnlineFriendNum = reply.mFriendList.FindAll(friend => friend.mIsOnline > 0).Count;
 			reply.mNowTime = Now();
@@ -497,7 +477,7 @@ namespace GameServer
 		void Apply(ServerAccount to)
 		{
 			S2C_ApplyFriend reply = new S2C_ApplyFriend();
-			int max = Conf("MaxFriend");
+			int max = (int)GlobalConf("MaxFriend");
 			if (to == null)
 				reply.mResult = AddFriendResult.APR_NotExists;
 			else if (to == account)
@@ -515,7 +495,7 @@ namespace GameServer
 				lock (to)
 				{
 					to.applicants.Add(account.guid);
-					if (to.applicants.Count > Conf("MaxFriendApplyNum"))
+					if (to.applicants.Count > (int)GlobalConf("MaxFriendApplyNum"))
 					{
 						to.applicants.RemoveAt(0);
 					}
@@ -552,7 +532,7 @@ namespace GameServer
 		{
 			S2C_AddFriend reply = new S2C_AddFriend();
 			ServerAccount other = ServerAccount.Find(each => each.guid == request.mFriendGuid);
-			int max = Conf("MaxFriend");
+			int max = (int)GlobalConf("MaxFriend");
 			if (other == null || !account.applicants.Contains(other.guid))
 				reply.mResult = AddFriendResult.APR_NotExists;
 			else if (account.friends.Contains(other.guid))
@@ -665,9 +645,9 @@ namespace GameServer
 			{
 				lock (other)
 				{
-					other.helpFrom[account.guid] = Conf("FriendSysGetHelp");
+					other.helpFrom[account.guid] = (int)GlobalConf("FriendSysGetHelp");
 				}
-				AddFriendPoints(other.guid, Conf("FriendSysGiveHelp"));
+				AddFriendPoints(other.guid, (int)GlobalConf("FriendSysGiveHelp"));
 				GameSession session = SessionOf(other);
 				if (session != null)
 				{

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: WWW, Resources, AssetBundle and TextAsset reading plain files; a view file makes a placeholder prefab.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
@@ -199,11 +200,17 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components ("/" is the root); "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the child's own component of that type, else of the root's, or of another object's ("other/path/Type.Method")
-	/// (the list of the child's own UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle); "Type.field = N" for the
-	/// length of an array or list field (or "Type.field = a b c" for its elements' names); "child/path/Type.field = value" for a number,
-	/// text, enum or Vector4 field; "child/path/Type.field = other/path" for a single object field that the inspector pointed at another object.
+	/// "child/path: Type Type" for a child's components ("/" is the root; the word "inactive" saves the child hidden, as a prefab's
+	/// hidden child whose behaviours wake when the code first shows it; "name: absent" for a child of the root that the prefab lacks and
+	/// Find must not make, as the code looks it up to add it once); "child/path: onClick Type.Method" for a button the inspector
+	/// wired to a method of the nearest component of that type at or above the child, else of the root's, or of another object's
+	/// ("other/path/Type.Method") (the list of the child's own UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle;
+	/// "child/path: Comp.list Type.Method" for another EventDelegate list of the child's component Comp); "Type.field = N" for the
+	/// length of an array or list field (or "Type.field = a b c" for its elements' names, "null" for an empty one;
+	/// "child/path/Type.field = ..." for a child's component, the elements under the child); "child/path/Type.field = value" for a
+	/// number, text, enum or Vector4 field, or what a reference field points at ("null", "." for the root, a child's path). The root's
+	/// own components are all added before their fields are filled, so a field of a type the root holds points at it (a bag beside
+	/// its panel).
 	/// </summary>
 	static class Placeholder
 	{
@@ -216,30 +223,41 @@ namespace UnityEngine
 		internal static GameObject View(string name, string text)
 		{
 			GameObject root = new GameObject(name, true);
+			foreach (string raw in text.Split('\n'))
+				if (raw.Trim().Length > 0 && !raw.Trim().StartsWith("#") && raw.IndexOf(':') < 0 && raw.IndexOf('=') < 0) Add(root, raw.Trim());
 			root.placeholder = true;
+			foreach (Component c in root.GetComponents<Component>()) Engine.Fill(c);
 			foreach (string raw in text.Split('\n'))
 			{
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				int colon = line.IndexOf(':'), eq = line.IndexOf('=');
-				if (colon > 0)
+				if (line.EndsWith(": absent"))
+				{
+					// a child the prefab lacks, that the code looks up to add it once
+					(root.absent = root.absent ?? new List<string>()).Add(line.Substring(0, colon).Trim());
+					continue;
+				}
+				if (colon > 0 && (eq < 0 || colon < eq))
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange"))
+					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange" || words[0].Contains(".")))
 					{
-						// the inspector's wiring: the child's event list (its UIEventTrigger's or toggle's, else a UIButton's) calls Type.Method
-						// on the child's own component of that type, else the root's, or on other/path's Type
+						// the inspector's wiring: the child's event list (Comp.list, or its UIEventTrigger's or toggle's, else a UIButton's)
+						// calls Type.Method on the nearest such component at or above the child, else the root's, or on other/path's Type
 						int dot = words[1].LastIndexOf('.');
-						string typePath = words[1].Substring(0, dot);
-						Type own = typePath.Contains("/") ? null : Engine.FindType(typePath);
-						Component button = Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(words[0])?.FieldType)) ?? Add(child, "UIButton");
-						Component target = typePath.Contains("/") ? At(root, typePath) : Array.Find(child.GetComponents<Component>(), x => x.GetType() == own) ?? Add(root, typePath);
-						((System.Collections.IList)button.GetType().GetField(words[0]).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Substring(dot + 1)));
+						string type = words[1].Substring(0, dot), field = words[0].Split('.').Last();
+						GameObject owner = child;
+						while (!type.Contains("/") && owner != root && Array.Find(owner.GetComponents<Component>(), x => x.GetType().Name == type) == null) owner = owner.transform.parent.gameObject;
+						Component button = words[0].Contains(".") ? Add(child, words[0].Split('.')[0]) : Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(field)?.FieldType)) ?? Add(child, "UIButton");
+						Component target = type.Contains("/") ? At(root, type) : Add(owner, type);
+						((System.Collections.IList)button.GetType().GetField(field).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Substring(dot + 1)));
 						continue;
 					}
 					foreach (string t in words)
-						Add(child, t);
+						if (t == "inactive") child.m_active = false;
+						else Add(child, t);
 				}
 				else if (eq > 0)
 				{
@@ -255,13 +273,15 @@ namespace UnityEngine
 					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
 					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (f != null && names.Length == 1 && (f.FieldType == typeof(GameObject) || Engine.Concrete(f.FieldType)))
+					if (f != null && (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)))
 					{
-						// the object the inspector pointed at, in place of the blank child named after the field
-						Component old = f.GetValue(c) as Component; GameObject go = (f.GetValue(c) as GameObject) ?? (old != null ? old.gameObject : null);
-						GameObject at = root.transform.Find(names[0]).gameObject;
-						f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)at : at.GetComponent(f.FieldType));
-						if (go != null && go != at && go.name == tf[1]) Object.DestroyImmediate(go, true);
+						// a reference the inspector set: "null" for none, "." for the root's own component, else a child's path;
+						// the blank child made for the field goes
+						Object old = (Object)f.GetValue(c);
+						GameObject target = value == "null" ? null : value == "." ? root : root.transform.Find(value).gameObject;
+						f.SetValue(c, target == null ? null : f.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(f.FieldType));
+						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+						if (blank != null && blank != target && blank.name == tf[1]) blank.transform.m_parent.children.Remove(blank.transform);
 						continue;
 					}
 					if (f != null && f.FieldType == typeof(Vector4) && names.Length == 4)
@@ -276,7 +296,13 @@ namespace UnityEngine
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++) { object v = Engine.Blank(c.gameObject, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					for (int i = 0; i < n; i++) { object v = !count && names[i] == "null" ? null : Engine.Blank(c.gameObject, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					// the blank children made for the elements the field held before go
+					foreach (object old in f.GetValue(c) as System.Collections.IEnumerable ?? new object[0])
+					{
+						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+						if (blank != null && blank.transform.m_parent == c.transform && blank.name.StartsWith(tf[1]) && !a.Contains(old)) c.transform.children.Remove(blank.transform);
+					}
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
