@@ -241,7 +241,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Gives the role one attachment (an item into the bag, money, or a partner); MOR_FriendPointMax when the
-		/// friendship points would pass MaxFriendShip.
+		/// friendship points would pass MaxFriendShip, MOR_BagFreeNotEnough when the bag can't hold the item.
 		/// </summary>
 		MailOptResult Give(int[] slot)
 		{
@@ -255,6 +255,18 @@ namespace GameServer
 			}
 			else if (slot[0] == (int)MailItemType.MIT_Item)
 			{
+				// the bag's free cells must hold what the item's stacks there leave over
+				int max = Math.Max(1, Table.Int(Table.Find("item/Itembase", "id", slot[1]), "overlayMax")), left = slot[2], free;
+				lock (Player)
+				{
+					List<rpc.ItemData> bag = Player.items.FindAll(item => item.room == (int)RoomType.RoomType_Bag);
+					free = Cells(RoomType.RoomType_Bag) - bag.Count;
+					bag.FindAll(item => item.item_id == slot[1]).ForEach(item => left -= max - item.num);
+				}
+				if ((Math.Max(left, 0) + max - 1) / max > free)
+				{
+					return MailOptResult.MOR_BagFreeNotEnough;
+				}
 				GiveItem(slot[1], slot[2]);
 			}
 			else if (slot[0] == (int)MailItemType.MIT_Pet)
@@ -279,12 +291,17 @@ namespace GameServer
 			for (int i = 1; mail != null && i <= 4; i++)
 			{
 				int[] slot = Slot(mail, i);
-				if ((only == 0 || only == i) && slot[0] != 0 && slot[1] != 0 && slot[2] != 0 && reply.mResult != MailOptResult.MOR_FriendPointMax)
+				if ((only == 0 || only == i) && slot[0] != 0 && slot[1] != 0 && slot[2] != 0)
 				{
-					reply.mResult = Give(slot);
-					if (reply.mResult == MailOptResult.MOR_OK)
+					// what can't be given stays in the mail, and the first refusal is the answer
+					MailOptResult given = Give(slot);
+					if (given == MailOptResult.MOR_OK)
 					{
 						ClearSlot(mail, i);
+					}
+					if (reply.mResult == MailOptResult.MOR_NoReward || reply.mResult == MailOptResult.MOR_OK)
+					{
+						reply.mResult = given;
 					}
 				}
 			}

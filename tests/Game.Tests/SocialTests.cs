@@ -332,5 +332,22 @@ namespace Game.Tests
 				Engine.Frame(0.5f);
 			Assert.Empty(barrages.GetComponentsInChildren<Barrage>());
 		}
+
+		[Fact]
+		public void AnItemAttachmentThatAFullBagCannotHoldStaysInTheMailWithTheCodesMessage()
+		{
+			NewRole("full");
+			Gm("item 50101 " + GlobalSetting.Instance.BagCellInitCount);
+			MaillCall.Instance.SendMail();
+			Until(() => MaillCall.Instance.UnReadNun == 1);
+			Click("MainPanel(Clone)/MailBtn");
+			MailPanel mail = null;
+			Until(() => (mail = Panel<MailPanel>(ePanelType.MailPanel)) != null && mail.mMyMailList.Count == 1);
+			Click("MailPanel(Clone)/GetAllBtn");
+			Until(() => Popped(1570827));
+			Assert.Equal(100, Account.instance.mMoney);
+			Assert.Equal(0, BagManager.Instance.GetItemCountByTemplateId(Item(0)));
+			Assert.False(MailPanel.IsText(mail.mMyMailList[0]));
+		}
 	}
 }
