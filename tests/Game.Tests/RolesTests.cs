@@ -1,0 +1,217 @@
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Play;
+
+namespace Game.Tests
+{
+	[Collection("Engine")]
+	public class RolesTests
+	{
+		const string Info = "RolesInfoPanel(Clone)/";
+		const string Partners = "PartnerPanel(Clone)/";
+
+		static string MsgBoxText()
+		{
+			Until(() => Open(ePanelType.MsgBox));
+			return Text("MsgBoxPanel(Clone)/txtSingle");
+		}
+
+		static void PopMsg(string text)
+		{
+			Until(() => GameObject.Find("MsgPopPanel(Clone)/MsgPopLabel(Clone)") != null && Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)") == text);
+		}
+
+		static void CloseMsgBox(string button = "tsfBtnOk")
+		{
+			Click("MsgBoxPanel(Clone)/" + button);
+			Until(() => !Open(ePanelType.MsgBox));
+		}
+
+		/// <summary>The partner screen from the main screen, on the card of the given partner (its index).</summary>
+		static PartnerPanel OpenPartners(int select)
+		{
+			Click("MainPanel(Clone)/PartnerBtn");
+			// started: the card list's centring reports to the panel
+			Until(() => Open(ePanelType.PartnerPanel) && Panel<PartnerPanel>(ePanelType.PartnerPanel).m_CenterControl.onModified != null);
+			PartnerPanel panel = Panel<PartnerPanel>(ePanelType.PartnerPanel);
+			SelectPartner(select);
+			return panel;
+		}
+
+		/// <summary>A click on the card of the partner (its index).</summary>
+		static void SelectPartner(int select)
+		{
+			UICamera.Click(Panel<PartnerPanel>(ePanelType.PartnerPanel).mGridObj.Find(card => card != null && card.GetComponent<Partnerinfo>().m_PtData.m_ID == select));
+			Assert.Equal(select, GameClient.instance.m_selectRoleIdx);
+		}
+
+		[Fact]
+		public void RoleInfoShowsTheTableStatsTheBagAndTheItemDetailsAndTheMainScreenTakesTheNewFightingCapacity()
+		{
+			NewRole("info");
+			Gm("item 50101");
+			Gm("item 50901");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel) && GameObject.Find(Info + "backpackerBar/Guide_Hero_Item_Sprite_01") != null);
+			// the warrior's level-1 row: attack (25+35)/2 + defense 12 + a tenth of 250 life + four main stats of 11
+			Assert.Equal("111", Text(Info + "tsfRoleInfo/Roleinfo(Clone)/m_fightValue"));
+			Assert.Equal("[070707]23[-]", Text(Info + "tsfRoleInfo/Roleinfo(Clone)/" + Account.instance.mPlayer.mName + "/mDefense1"));
+			Assert.Equal("短剑", Text(Info + "backpackerBar/Guide_Hero_Item_Sprite_00/textName"));
+			Assert.Equal("布衣", Text(Info + "backpackerBar/Guide_Hero_Item_Sprite_01/textName"));
+
+			Click(Info + "btnTabs1");
+			Assert.Equal("UI_slot_qiangi_icon", Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).iconCells[6].spriteName);
+			Click(Info + "btnTabs0");
+			Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_01/btnItem");
+			Until(() => Open(ePanelType.DetailsPanel));
+			Assert.StartsWith("[24D25D]布衣", Text("DetailsPanel(Clone)/ItemDetails(Clone)/name"));
+			// a locked ornament cell wants gems the role lacks
+			Click(Info + "iconCells7/ItemLock(Clone)");
+			Assert.Equal(Language.Lang(1500006, GlobalSetting.Instance.OrnamentsCellPrice), MsgBoxText());
+			CloseMsgBox("tsfBtnCancel");
+
+			Click(Info + "btnBack");
+			Until(() => Open(ePanelType.MainPanel));
+			Assert.Equal("111", Text("MainPanel(Clone)/FightingValue"));
+			Gm("level 2");
+			Until(() => Text("MainPanel(Clone)/FightingValue") == "127");
+		}
+
+		[Fact]
+		public void PartnerListSortsTheOwnedPartnersAndTheHandbookMakesOneFromItsDebris()
+		{
+			NewRole("partners");
+			Gm("addpet 1001");
+			Gm("addpet 1002");
+			Gm("item 90101 5");
+			Gm("money gold 150");
+			PartnerPanel panel = OpenPartners(1);
+			Assert.Equal("伙伴：[00FF00]2/100[-]", Text(Partners + "partnerlabel"));
+			Assert.EndsWith("小狼[-]", Text(Partners + "m_Grid/" + GameClient.instance.m_RoleIdx[1] + "/m_name"));
+
+			Click(Partners + "BtnHandbook");
+			Until(() => Open(ePanelType.ColleaguePanel) && Text("ColleaguePanel(Clone)/txtDebris") == "5/10");
+			Assert.Equal("小狼", Text("ColleaguePanel(Clone)/skillName"));
+			Click("ColleaguePanel(Clone)/btnCombine");
+			Assert.Equal(Language.Lang(1570035), MsgBoxText());
+			CloseMsgBox();
+			Click("ColleaguePanel(Clone)/btnBack");
+			Gm("item 90101 5");
+			Click(Partners + "BtnHandbook");
+			Until(() => Open(ePanelType.ColleaguePanel) && Text("ColleaguePanel(Clone)/txtDebris") == "10/10");
+			Click("ColleaguePanel(Clone)/btnCombine");
+			Assert.Equal(Language.Lang(1570042, "小狼", 100), MsgBoxText());
+			CloseMsgBox();
+			Until(() => Account.instance.mPlayer.mPetNum == 3 && Text("ColleaguePanel(Clone)/txtDebris") == "0/10");
+			Assert.Equal(50, Account.instance.mMoney);
+		}
+
+		[Fact]
+		public void StrengthenConsumesAPartnerForGoldAndUpgradeFeedsPotionsWithinTheMainRolesLevel()
+		{
+			NewRole("strength");
+			Gm("addpet 1001");
+			Gm("addpet 1002");
+			Gm("addpet 1002");
+			Gm("item 10200002 3");
+			Gm("money gold 600");
+			Role target = Account.instance.mPlayer.getRoleByIdx(1);
+			OpenPartners(1);
+			Click(Partners + "btnStrengthen");
+			Until(() => Open(ePanelType.PartnerStrengthPanel) && GameObject.Find("PartnerStrengthPanel(Clone)/tableView/ViewCell(Clone)/Guide_PartnerStrength_Role_1") != null);
+			Click("PartnerStrengthPanel(Clone)/tableView/ViewCell(Clone)/Guide_PartnerStrength_Role_0/box");
+			Click("PartnerStrengthPanel(Clone)/tableView/ViewCell(Clone)/Guide_PartnerStrength_Role_1/box");
+			// two partners of quality 1 give 100 points: one strengthen level, for their sell price
+			Until(() => Text("PartnerStrengthPanel(Clone)/Label_AddLevel") == Language.Lang(1570538, "[1aea32]1[-]"));
+			Click("PartnerStrengthPanel(Clone)/Btn_Strength");
+			Until(() => Account.instance.mPlayer.mPetNum == 1 && target.getRoleBaseValue(rpc.AttrType.AT_StrengthenTime) == 1);
+			Assert.Equal(400, Account.instance.mMoney);
+			Click("PartnerStrengthPanel(Clone)/BtnBack");
+
+			// a partner rises no higher than the main role
+			Click(Partners + "btnUpgrade");
+			PopMsg(Language.Lang(1571033));
+			Assert.False(Open(ePanelType.PartnerUpgradePanel));
+			Gm("level 3");
+			Until(() => Account.instance.mPlayer.getMainRole().mLevel == 3);
+			Click(Partners + "btnUpgrade");
+			Until(() => Open(ePanelType.PartnerUpgradePanel) && GameObject.Find("PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_2") != null);
+			for (int i = 0; i < 3; i++)
+				Click("PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_" + i + "/btnItem");
+			Click("PartnerUpgradePanel(Clone)/BtnUpgrade");
+			// 150 experience: level 2 for 100 of it, the potions gone, 150 gold
+			Until(() => target.mLevel == 2 && target.mCurExperience == 50);
+			Assert.Equal(0, BagManager.Instance.GetItemCountByTemplateId(10200002));
+			Assert.Equal(250, Account.instance.mMoney);
+		}
+
+		[Fact]
+		public void SellRaisesTheMoneyByThePetTableAndSmeltTurnsTheExperienceIntoPotions()
+		{
+			NewRole("sell");
+			Gm("addpet 1001");
+			Gm("addpet 1002");
+			Gm("level 3");
+			Gm("item 10200004 1");
+			Gm("money gold 1000");
+			Until(() => Account.instance.mPlayer.getMainRole().mLevel == 3);
+			OpenPartners(2);
+			Click(Partners + "btnOverSell");
+			Assert.Equal(Language.Lang(1500017, Account.instance.mPlayer.getRoleByIdx(2).mName, "金币", 100), MsgBoxText());
+			CloseMsgBox();
+			Until(() => Account.instance.mPlayer.mPetNum == 1);
+			Assert.Equal(1100, Account.instance.mMoney);
+
+			SelectPartner(1);
+			Click(Partners + "btnSmelt");
+			Assert.Equal(Language.Lang(1571069), MsgBoxText());
+			CloseMsgBox();
+			Role wolf = Account.instance.mPlayer.getRoleByIdx(1);
+			Click(Partners + "btnUpgrade");
+			Until(() => Open(ePanelType.PartnerUpgradePanel) && GameObject.Find("PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_0") != null);
+			Click("PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_0/btnItem");
+			Click("PartnerUpgradePanel(Clone)/BtnUpgrade");
+			Until(() => wolf.mLevel == 3);
+			Click("PartnerUpgradePanel(Clone)/BtnBack");
+			Click(Partners + "btnSmelt");
+			Until(() => Open(ePanelType.SmeltPanel));
+			// (100 + 200 + 200 left) experience, 80% of it: two potions of 200
+			Assert.Equal("X 2", Text("SmeltPanel(Clone)/parent/item/itemNum"));
+			Click("SmeltPanel(Clone)/BtnOk");
+			Until(() => wolf.mLevel == 1 && !Open(ePanelType.SmeltPanel));
+			Until(() => BagManager.Instance.GetItemCountByTemplateId(10200003) == 2);
+		}
+
+		[Fact]
+		public void SkillsAreLearnedAndRaisedByTheTablesSkillPointsAndKeptByTheServer()
+		{
+			NewRole("skill");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			Click(Info + "goBtnSkill");
+			Until(() => Open(ePanelType.SkillPanel) && GameObject.Find("SkillPanel(Clone)/activeSkillBar0/Skill(Clone)") != null);
+			// a new role has no skill points
+			Click("SkillPanel(Clone)/BtnLearn");
+			PopMsg(Language.Lang(1570055));
+			Assert.Equal("0/5", Text("SkillPanel(Clone)/displayskill/level"));
+			Click("SkillPanel(Clone)/BtnReturn");
+			Click(Info + "btnBack");
+			Until(() => Open(ePanelType.MainPanel));
+
+			Gm("level 3");
+			Until(() => Account.instance.mPlayer.mSkillPoint == 2);
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			Click(Info + "goBtnSkill");
+			Until(() => Open(ePanelType.SkillPanel) && GameObject.Find("SkillPanel(Clone)/activeSkillBar0/Skill(Clone)") != null);
+			// learn, then raise to level 2: one point each
+			Click("SkillPanel(Clone)/BtnLearn");
+			Click("SkillPanel(Clone)/BtnLearn");
+			Click("SkillPanel(Clone)/BtnReturn");
+			Assert.Equal(Language.Lang(1570059, 2), MsgBoxText());
+			CloseMsgBox();
+			Until(() => !Open(ePanelType.SkillPanel) && Account.instance.mPlayer.mSkillPoint == 0);
+			Until(() => Account.instance.mPlayer.getMainRole().GetSkill(SkillType.Active, 0).id == 102);
+		}
+	}
+}
