@@ -202,9 +202,9 @@ namespace UnityEngine
 	/// "child/path: Type Type" for a child's components ("/" is the root); "child/path: onClick Type.Method" for a button the inspector
 	/// wired to a method of the child's own component of that type, else of the root's (the list of the child's own UIEventTrigger or
 	/// UIToggle where it holds one, "onChange" for a toggle); "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names; "Type.field = none" leaves a field, or an array's elements, empty);
-	/// "child/path/Type.field = value" for a number, text or enum field. The root's own components are all added before their
-	/// fields are filled, so a field of a type the root holds points at it (a bag beside its panel).
+	/// (or "Type.field = a b c" for its elements' names, "null" for an empty one); "child/path/Type.field = value" for a number, text or enum
+	/// field, or what a reference field points at ("null", "." for the root, a child's path). The root's own components are all
+	/// added before their fields are filled, so a field of a type the root holds points at it (a bag beside its panel).
 	/// </summary>
 	static class Placeholder
 	{
@@ -257,18 +257,15 @@ namespace UnityEngine
 						continue;
 					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
-					if (f != null && value == "none")
+					if (f != null && (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)))
 					{
-						// a field (or the elements of an array) the inspector left empty: no blank child for it
-						Array blanks = f.GetValue(c) as Array ?? new[] { f.GetValue(c) };
-						for (int i = 0; i < blanks.Length; i++)
-						{
-							Object blank = blanks.GetValue(i) as Object;
-							Transform t = blank is GameObject ? ((GameObject)blank).transform : blank is Component ? ((Component)blank).transform : null;
-							if (t != null && t.m_parent != null) t.m_parent.children.Remove(t);
-							blanks.SetValue(null, i);
-						}
-						if (!f.FieldType.IsArray) f.SetValue(c, null);
+						// a reference the inspector set: "null" for none, "." for the root's own component, else a child's path;
+						// the blank child made for the field goes
+						Object old = (Object)f.GetValue(c);
+						GameObject target = value == "null" ? null : value == "." ? root : root.transform.Find(value).gameObject;
+						f.SetValue(c, target == null ? null : f.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(f.FieldType));
+						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+						if (blank != null && blank != target && blank.name == tf[1]) blank.transform.m_parent.children.Remove(blank.transform);
 						continue;
 					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
@@ -277,7 +274,13 @@ namespace UnityEngine
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++) { object v = Engine.Blank(root, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					for (int i = 0; i < n; i++) { object v = !count && names[i] == "null" ? null : Engine.Blank(root, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					// the blank children made for the elements the field held before go
+					foreach (object old in f.GetValue(c) as System.Collections.IEnumerable ?? new object[0])
+					{
+						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+						if (blank != null && blank.transform.m_parent == root.transform && blank.name.StartsWith(tf[1]) && !a.Contains(old)) root.transform.children.Remove(blank.transform);
+					}
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
