@@ -101,6 +101,7 @@ namespace GameServer
 					Player.items[Player.items.IndexOf(move[0])] = move[1];
 				}
 			}
+			EquipChanged(request);
 			foreach (rpc.ItemData[] move in moves)
 			{
 				S2C_RemoveItem removed = new S2C_RemoveItem();

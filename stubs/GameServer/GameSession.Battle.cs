@@ -450,6 +450,7 @@ namespace GameServer
 				}
 			}
 			Send(reply);
+			Fight();
 		}
 
 		/// <summary>
@@ -511,6 +512,7 @@ namespace GameServer
 					pet.InformationIdx = -1;
 				}
 			}
+			Fight();
 			return reply;
 		}
 
@@ -580,6 +582,7 @@ namespace GameServer
 			reply.WriteInt(inIdx);
 			reply.WriteInt(outIdx);
 			SendRaw(S2CProtocol.S2C_AddPetToFormation, reply);
+			Fight();
 		}
 
 		/// <summary>

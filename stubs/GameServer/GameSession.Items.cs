@@ -152,7 +152,7 @@ namespace GameServer
 			pet.PetQuality = Table.Int(row, "quality");
 			pet.Level = 1;
 			pet.c_info = new ClothingInfo();
-			SetStats(pet);
+			SetStats(pet, Player.items);
 			lock (Player)
 			{
 				pet.Index = ++Player.lastId;

@@ -78,7 +78,7 @@ namespace GameServer
 		/// </summary>
 		void SendPet(rpc.RoleInfo pet)
 		{
-			SetStats(pet);
+			SetStats(pet, Player.items);
 			S2C_GetRoleDetailInfo reply = new S2C_GetRoleDetailInfo();
 			reply.roleinfo = pet;
 			reply.Ok = true;
@@ -502,7 +502,7 @@ namespace GameServer
 		/// A role's base attributes from its table row, its quality, duty and strengthen count, and its fighting capacity:
 		/// the mean attack, the defense, a tenth of the life and the four main stats (the plain measure of this stand-in).
 		/// </summary>
-		internal static void SetStats(rpc.RoleInfo role)
+		internal static void SetStats(rpc.RoleInfo role, List<rpc.ItemData> items)
 		{
 			Dictionary<string, string> row = StatRow(role);
 			bool pet = role.RoleType != ERoleType.ERT_MainRole;
@@ -523,6 +523,7 @@ namespace GameServer
 				attr.value = stat.Value;
 				role.attrs.attr_base.Add(attr);
 			}
+			role.attrs.attr_extra.AddRange(Worn(role, items));
 			role.RoleDuty = (ERoleDuty)Table.Int(row, "duty");
 			role.MaxExp = pet ? Table.Int(Table.Find("pet/pet_upgrade", "level", role.Level), "exp") : Table.Int(row, "levelExperience");
 			role.MaxLife = role.CurLife = stats[AttrType.AT_Health];
@@ -530,14 +531,70 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The player's fighting capacity: the main role's and its partners' in the formation.
+		/// A role's extra attributes from what it wears (Config/item/Itembase's attackMin, attackMax, defense and damageSpeed, the lower
+		/// value of a range), each sent even at 0 so that a taken-off item leaves none behind; the fighting capacity they add by the same measure.
+		/// </summary>
+		static List<rpc.Attribute> Worn(rpc.RoleInfo role, List<rpc.ItemData> items)
+		{
+			string[] columns = { "attackMin", "attackMax", "defense", "damageSpeed" };
+			AttrType[] types = { AttrType.AT_DamageMin, AttrType.AT_DamageMax, AttrType.AT_Defense, AttrType.AT_DamageSpeed };
+			float[] sums = new float[columns.Length];
+			bool main = role.RoleType == ERoleType.ERT_MainRole;
+			foreach (rpc.ItemData item in items.FindAll(each => each.room == (int)(main ? RoomType.RoomType_Equip : RoomType.RoomType_PetEquip) && (main || each.owner_id == role.Index)))
+			{
+				Dictionary<string, string> row = Table.Find("item/Itembase", "id", item.item_id);
+				for (int i = 0; i < columns.Length; i++)
+				{
+					float value;
+					if (row != null && float.TryParse(row[columns[i]].Split(',')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out value) && value > 0)
+					{
+						sums[i] += value;
+					}
+				}
+			}
+			List<rpc.Attribute> extra = new List<rpc.Attribute>();
+			for (int i = 0; i <= columns.Length; i++)
+			{
+				rpc.Attribute attr = new rpc.Attribute();
+				attr.type = i < columns.Length ? types[i] : AttrType.AT_FightCapacity;
+				attr.value = i < columns.Length ? sums[i] : (int)((sums[0] + sums[1]) / 2 + sums[2]);
+				extra.Add(attr);
+			}
+			return extra;
+		}
+
+		/// <summary>
+		/// A move to or from a role's equipment: the role's attributes again (S2C_ModifyAttributes) and the fighting capacity, told before the
+		/// item messages so that the screens they refresh show the new values.
+		/// </summary>
+		void EquipChanged(C2S_MoveItem request)
+		{
+			foreach (RoomType room in new[] { request.room_src, request.room_tar })
+			{
+				int owner = room == request.room_src ? request.owner_id_src : request.owner_id_tar;
+				rpc.RoleInfo role = room == RoomType.RoomType_Equip ? Player.Info() : room == RoomType.RoomType_PetEquip ? Pet(owner) : null;
+				if (role != null)
+				{
+					SetStats(role, Player.items);
+					S2C_ModifyAttributes reply = new S2C_ModifyAttributes();
+					reply.nGlobalId = role.Index;
+					reply.attr_base.AddRange(role.attrs.attr_base);
+					reply.attr_extra.AddRange(role.attrs.attr_extra);
+					Send(reply);
+				}
+			}
+			Fight();
+		}
+
+		/// <summary>
+		/// The player's fighting capacity: the main role's and its partners' in the formation, what they wear included.
 		/// </summary>
 		internal static int FightCapacity(ServerRole player)
 		{
 			float sum = 0;
 			foreach (rpc.RoleInfo role in Formation(player))
 			{
-				sum += role.attrs.attr_base.Find(a => a.type == AttrType.AT_FightCapacity).value;
+				sum += role.attrs.attr_base.Find(a => a.type == AttrType.AT_FightCapacity).value + role.attrs.attr_extra.Find(a => a.type == AttrType.AT_FightCapacity).value;
 			}
 			return (int)sum;
 		}

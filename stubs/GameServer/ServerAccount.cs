@@ -65,7 +65,7 @@ namespace GameServer
 			info.Information = true;
 			info.InformationIdx = mainPosition;
 			info.c_info = new ClothingInfo();
-			GameSession.SetStats(info);
+			GameSession.SetStats(info, items);
 			return info;
 		}
 	}
@@ -226,7 +226,7 @@ namespace GameServer
 			info.roleinfo.Add(current.Info());
 			info.roleinfo.AddRange(current.partners);
 			info.FightCapacity = current.fight = GameSession.FightCapacity(current);
-			info.ReinforcementPet = -1;
+			info.ReinforcementPet = current.reinforcement;
 			info.worldmapInfo = current.World();
 			return info;
 		}

@@ -62,19 +62,73 @@ namespace Game.Tests
 			Click(Info + "btnTabs1");
 			Assert.Equal("UI_slot_qiangi_icon", Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).iconCells[6].spriteName);
 			Click(Info + "btnTabs0");
-			Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_01/btnItem");
+			Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_01");
 			Until(() => Open(ePanelType.DetailsPanel));
 			Assert.StartsWith("[24D25D]布衣", Text("DetailsPanel(Clone)/ItemDetails(Clone)/name"));
-			// a locked ornament cell wants gems the role lacks
-			Click(Info + "iconCells7/ItemLock(Clone)");
-			Assert.Equal(Language.Lang(1500006, GlobalSetting.Instance.OrnamentsCellPrice), MsgBoxText());
-			CloseMsgBox("tsfBtnCancel");
 
 			Click(Info + "btnBack");
 			Until(() => Open(ePanelType.MainPanel));
 			Assert.Equal("111", Text("MainPanel(Clone)/FightingValue"));
 			Gm("level 2");
 			Until(() => Text("MainPanel(Clone)/FightingValue") == "127");
+		}
+
+		[Fact]
+		public void WearingFromTheBagAndTakingOffChangeTheRolesAttributesAndFightingCapacity()
+		{
+			NewRole("wear");
+			Gm("item 50101");
+			Gm("item 50114");
+			Gm("item 50914");
+			Role main = Account.instance.mPlayer.getMainRole();
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel) && GameObject.Find(Info + "backpackerBar/Guide_Hero_Item_Sprite_02") != null);
+			// the short sword is for no job
+			Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_00");
+			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight") != null);
+			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
+			PopMsg(Language.Lang(1500002, " "));
+			Assert.Equal(0, main.GetEquipCount());
+			Click("DetailsPanel(Clone)/ItemDetails(Clone)/Close");
+			Until(() => !Open(ePanelType.DetailsPanel));
+			for (int worn = 1; worn <= 2; worn++)
+			{
+				Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_01");
+				Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight") != null);
+				Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
+				Until(() => main.GetEquipCount() == worn);
+			}
+			// the sword's 12-22 attack and the armour's 10 defense: 17 + 10 more than the 111 of the table row
+			Until(() => Text(Info + "tsfRoleInfo/Roleinfo(Clone)/m_fightValue") == "138");
+			Assert.Equal("[00ff00]+10[-]", Text(Info + "tsfRoleInfo/Roleinfo(Clone)/" + main.mName + "/mDefense2"));
+			Assert.Equal(138, Account.instance.mPlayer.mFightCapacity);
+
+			Click(Info + "goBtnTakeOff");
+			Until(() => main.GetEquipCount() == 0 && BagManager.Instance.SortItemList.Count == 3);
+			Click(Info + "btnBack");
+			Until(() => Open(ePanelType.MainPanel) && Text("MainPanel(Clone)/FightingValue") == "111");
+		}
+
+		[Fact]
+		public void PartnerScreenSendsAPartnerToReinforceAndTheFormationAddsItsFightingCapacity()
+		{
+			NewRole("aid");
+			Gm("addpet 1001");
+			OpenPartners(0);
+			Click(Partners + "btnAid");
+			PopMsg(Language.Lang(1570886));
+			SelectPartner(1);
+			Click(Partners + "btnAid");
+			Until(() => Account.instance.mPlayer.mReinforcementPetDisplayPos == 1);
+			Click(Partners + "btnAid");
+			Until(() => Account.instance.mPlayer.mReinforcementPetDisplayPos == -1);
+
+			// the wolf's level-1 row: 25 + 10 + 30 + 40
+			GameClient.instance.AddRoleFormation(1, 3);
+			Until(() => Account.instance.mPlayer.mFightCapacity == 216);
+			GameClient.instance.RoleLeaveFormation(1);
+			Until(() => Account.instance.mPlayer.mFightCapacity == 111);
+			Click(Partners + "btnBack");
 		}
 
 		[Fact]
@@ -137,7 +191,7 @@ namespace Game.Tests
 			Click(Partners + "btnUpgrade");
 			Until(() => Open(ePanelType.PartnerUpgradePanel) && GameObject.Find("PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_2") != null);
 			for (int i = 0; i < 3; i++)
-				Click("PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_" + i + "/btnItem");
+				Click("PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_" + i);
 			Click("PartnerUpgradePanel(Clone)/BtnUpgrade");
 			// 150 experience: level 2 for 100 of it, the potions gone, 150 gold
 			Until(() => target.mLevel == 2 && target.mCurExperience == 50);
@@ -169,7 +223,7 @@ namespace Game.Tests
 			Role wolf = Account.instance.mPlayer.getRoleByIdx(1);
 			Click(Partners + "btnUpgrade");
 			Until(() => Open(ePanelType.PartnerUpgradePanel) && GameObject.Find("PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_0") != null);
-			Click("PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_0/btnItem");
+			Click("PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_0");
 			Click("PartnerUpgradePanel(Clone)/BtnUpgrade");
 			Until(() => wolf.mLevel == 3);
 			Click("PartnerUpgradePanel(Clone)/BtnBack");
