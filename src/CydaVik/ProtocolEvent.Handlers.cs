@@ -266,7 +266,6 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.S2C_SendNotAcceptTask>(o => TaskCall.Instance.OnNotAcceptTask(o));
 			AddProtoBufHandler<rpc.S2C_AcceptTask>(o => TaskCall.Instance.OnAcceptTask(o));
 			AddProtoBufHandler<rpc.S2C_NotifyTaskCompleted>(o => TaskCall.Instance.OnNotifyTaskCompleted(o));
-			AddProtoBufHandler<rpc.S2C_AccountTaskValue>(o => AccountTaskValue.GetInstance().HandleS2C(o));
 			AddProtoBufHandler<rpc.S2C_PlayerTaskValue>(o => PlayerTaskValue.GetInstance().HandleS2C(o));
 			AddProtoBufHandler<rpc.S2C_UseActivateCard>(ActivityActivateCard.Handle_UseCard);
 			AddProtoBufHandler<rpc.S2C_ActivityConsume>(ActivityConsume.HandleMsg);
@@ -307,7 +306,6 @@ namespace CydaVik
 			AddProtoBufHandler<rpc.s2c_team_boss_extra_reward>(o => TeamManager.Instance.OnProtocol_s2c_team_boss_extra_reward(o));
 			AddProtoBufHandler<rpc.S2C_RecruitResult>(o => TeamManager.Instance.OnRecruitResult(o));
 			AddProtoBufHandler<rpc.S2C_EnterTeam>(o => TeamManager.Instance.OnEnterTeam(o));
-			AddProtoBufHandler<rpc.S2C_SendChat>(o => ChatMsgManager.Instance.OnSendChat(o));
 			AddProtoBufHandler<rpc.S2C_ActivityHarvestAward>(ActivityManager.OnRecvActivityHarvestAward);
 			AddProtoBufHandler<rpc.S2C_SyncShopGoodsInfo>(o => ShopManager.Instance.OnSyncShopGoodsInfo(o));
 		}

@@ -476,6 +476,7 @@ namespace GameServer
 				}
 			}
 			Send(reply);
+			Fight();
 		}
 
 		/// <summary>
@@ -537,6 +538,7 @@ namespace GameServer
 					pet.InformationIdx = -1;
 				}
 			}
+			Fight();
 			return reply;
 		}
 
@@ -606,6 +608,7 @@ namespace GameServer
 			reply.WriteInt(inIdx);
 			reply.WriteInt(outIdx);
 			SendRaw(S2CProtocol.S2C_AddPetToFormation, reply);
+			Fight();
 		}
 
 		/// <summary>
