@@ -115,5 +115,61 @@ namespace Game.Tests
 			Click("StarStoneAdventurePanel(Clone)/BackBtn");
 			Until(() => Open(ePanelType.MainPanel));
 		}
+
+		/// <summary>Clicks the first cell of the grid that shows the item.</summary>
+		static void ClickCell(GameObject grid, int itemId)
+		{
+			Until(() => System.Array.Exists(grid.GetComponentsInChildren<UIItem>(), cell => cell.ib != null && cell.ib.m_Id == itemId));
+			UICamera.Click(System.Array.Find(grid.GetComponentsInChildren<UIItem>(), cell => cell.ib != null && cell.ib.m_Id == itemId).gameObject);
+		}
+
+		/// <summary>The role bag's stone clicked, and the button of its details (a replaced card goes at the frame's end).</summary>
+		static void StoneDetails(GameObject roleBag, int itemId, string button)
+		{
+			ClickCell(roleBag, itemId);
+			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)")?.GetComponent<UIItemDetails>().ib.m_Id == itemId);
+			Click("DetailsPanel(Clone)/ItemDetails(Clone)/" + button);
+		}
+
+		[Fact]
+		public void StarStonesOfALevelCombineIntoTheNextAndTheRoleWearsOne()
+		{
+			NewRole("combine");
+			Gm("level 60");
+			Gm("item 51600001 3");
+			Gm("item 51700001 1");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			GameObject roleBag = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag.backpackerBar;
+			StoneDetails(roleBag, 51700001, "tsfLeft");
+			Until(() => Open(ePanelType.CombineStarStonePanel));
+			// no other fire stone to feed it
+			Click("CombineStarStonePanel(Clone)/SelectAllBtn");
+			Assert.Equal(Language.Lang(1000001039), Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)"));
+			Click("CombineStarStonePanel(Clone)/btnBack");
+
+			StoneDetails(roleBag, 51600001, "tsfLeft");
+			Until(() => Open(ePanelType.CombineStarStonePanel));
+			CombineStarStonePanel panel = Panel<CombineStarStonePanel>(ePanelType.CombineStarStonePanel);
+			// a level-1 stone's 10 of the 20 the next level costs
+			ClickCell(panel.bag.backpackerBar, 51600001);
+			Until(() => panel.Btn_Strength.isEnabled);
+			Click("CombineStarStonePanel(Clone)/Btn_Strength");
+			// the fed stone's cell goes once its effect has played
+			Until(() => panel.Label_Process.text == "50.0%" && panel.bag.backpackerBar.GetComponentsInChildren<UIItem>().Length == 1);
+			Click("CombineStarStonePanel(Clone)/SelectAllBtn");
+			Until(() => panel.Btn_Strength.isEnabled);
+			Click("CombineStarStonePanel(Clone)/Btn_Strength");
+			Until(() => Open(ePanelType.ItemShow));
+			Assert.Equal(Language.Lang(1000000310, 2, Language.Lang(1401118)), Text("ItemShow(Clone)/textLB"));
+			Assert.Equal(new[] { 51700001, 51600002 }, Stones());
+			Click("ItemShow(Clone)/btn_OK");
+			Click("CombineStarStonePanel(Clone)/btnBack");
+
+			StoneDetails(roleBag, 51600002, "tsfRight");
+			Until(() => GameObject.Find("RolesInfoPanel(Clone)/iconCells6/Guide_Hero_Cell_16/textName") != null);
+			Assert.Equal(Language.Lang(1401118), Text("RolesInfoPanel(Clone)/iconCells6/Guide_Hero_Cell_16/textName"));
+			Assert.Equal(new[] { 51700001 }, Stones());
+		}
 	}
 }
