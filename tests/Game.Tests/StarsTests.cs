@@ -99,6 +99,8 @@ namespace Game.Tests
 		public void StarStoneAdventureOpensTheBoxesForTheirGoldAndKeepsTheStonesInTheBag()
 		{
 			NewRole("adventure");
+			Click("MainPanel(Clone)/StarStoneBtn");
+			Assert.Equal(Language.Lang(1000000284), MsgBoxText());
 			Gm("level 60");
 			Gm("money gold 400");
 			Click("MainPanel(Clone)/StarStoneBtn");
