@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the world map's progress, the formation, and the dungeon flow (enter, fight, result, leave, sweep).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using CydaVik;
 using rpc;
@@ -33,6 +34,28 @@ namespace GameServer
 		public int wave, step;
 		public List<Fighter> team, foes;
 		public bool won;
+		/// <summary>
+		/// The fight being played live (RunFight), null between fights.
+		/// </summary>
+		public Combat combat;
+
+		static readonly Dictionary<ERoleJob, string> JobTables = new Dictionary<ERoleJob, string> { { ERoleJob.ERJ_Frigate, "zhanshi" }, { ERoleJob.ERJ_Assault, "cike" }, { ERoleJob.ERJ_Ghost, "fashi" }, { ERoleJob.ERJ_Sniper, "gongshou" }, { ERoleJob.ERJ_Oracle, "mushi" } };
+
+		/// <summary>
+		/// The main role's row of its job's table at its level (stats, levelExperience), or null past the table.
+		/// </summary>
+		public Dictionary<string, string> JobRow()
+		{
+			return Table.Rows("role/" + JobTables[job]).Find(r => Table.Int(r, "level") == level);
+		}
+
+		/// <summary>
+		/// The experience the main role's level needs to go up; 0 at the last level of the table.
+		/// </summary>
+		public int MaxExp()
+		{
+			return Table.Int(JobRow(), "levelExperience");
+		}
 
 		public WorldMapInfo World()
 		{
@@ -51,7 +74,64 @@ namespace GameServer
 	public class Fighter
 	{
 		public rpc.RoleInfo info;
-		public int attack;
+		/// <summary>
+		/// The life taken by a hit; the skill it is played with (skill/skills of its job) and that skill's time in ms (Skill.txt).
+		/// </summary>
+		public int attack, skill, useTime = 500;
+	}
+
+	/// <summary>
+	/// A fight as it goes: each turn every living fighter, left side first, hits the first living foe for its attack,
+	/// until one side has no life left (or 50 turns, a loss). The sides may change between hits (healed, joined, moved).
+	/// </summary>
+	public class Combat
+	{
+		public List<Fighter> left, right;
+		public bool won;
+		List<Fighter> turn = new List<Fighter>();
+		int turns;
+
+		public Combat(List<Fighter> left, List<Fighter> right)
+		{
+			this.left = left;
+			this.right = right;
+		}
+
+		/// <summary>
+		/// The next hit as the record the client plays (the target's life after the hit as its damage's TargetValue), or
+		/// null once the fight is over (won set).
+		/// </summary>
+		public s2c_fight_record Next()
+		{
+			while (left.Exists(f => f.info.CurLife > 0) && right.Exists(f => f.info.CurLife > 0))
+			{
+				if (turn.Count == 0)
+				{
+					if (turns++ == 50)
+						break;
+					turn = left.Concat(right).ToList();
+				}
+				Fighter attacker = turn[0];
+				turn.RemoveAt(0);
+				Fighter target = (left.Contains(attacker) ? right : left).Find(f => f.info.CurLife > 0);
+				if (attacker.info.CurLife <= 0 || target == null)
+					continue;
+				int damage = Math.Max(1, attacker.attack);
+				target.info.CurLife = Math.Max(0, target.info.CurLife - damage);
+				FightTarget hit = new FightTarget();
+				hit.RoleIdx = target.info.Index;
+				hit.BuffEffect.Add(new FightBuffEffect { Damage = new FightDamage { DamageType = EBuffDamageType.EBDT_Damage, Value = damage, TargetValue = (int)target.info.CurLife } });
+				s2c_fight_record record = new s2c_fight_record();
+				record.RoleIdx = attacker.info.Index;
+				record.SkillID = attacker.skill;
+				record.FightState = ERoleFightState.ERFS_Attack;
+				record.UseTime = attacker.useTime;
+				record.Targets.Add(hit);
+				return record;
+			}
+			won = right.TrueForAll(f => f.info.CurLife <= 0);
+			return null;
+		}
 	}
 
 	public partial class GameSession
@@ -75,41 +155,58 @@ namespace GameServer
 			On<C2S_EnterDungeon>(EnterDungeon);
 			On<C2S_DoDungeonAction>(request => DoDungeonAction());
 			On<C2S_LeaveDungeon>(request => LeaveDungeon());
-			On<C2S_CancelDungeon>(request => { lock (Player) Player.fighting = 0; Send(new S2C_CancelDungeon { result = ECancelDungeon.ECD_Ok }); });
+			On<C2S_CancelDungeon>(request => { lock (Player) { Player.fighting = 0; Player.combat = null; } Send(new S2C_CancelDungeon { result = ECancelDungeon.ECD_Ok }); });
 			On<C2S_SweepDungeon>(SweepDungeon);
 		}
 
-		// ---- the fight, decided plainly from the two sides' table stats; any area's fight goes through Fight
+		// ---- the fight, decided plainly from the two sides' table stats; any area's fight goes through Fight or RunFight
 
 		/// <summary>
-		/// Each turn every living fighter, left side first, hits the first living foe for its attack, until one side has no
-		/// life left (or 50 turns, a loss). Returns the records the client plays (s2c_fight_record, the target's life after
-		/// the hit as its damage's TargetValue) and whether the left side won; the fighters' CurLife is left as it ends.
+		/// The whole fight at once (for a replay): the records of Combat.Next until the end, and whether the left side won;
+		/// the fighters' CurLife is left as it ends.
 		/// </summary>
 		public static List<s2c_fight_record> Fight(List<Fighter> left, List<Fighter> right, out bool won)
 		{
+			Combat combat = new Combat(left, right);
 			List<s2c_fight_record> records = new List<s2c_fight_record>();
-			for (int turn = 0; turn < 50 && left.Exists(f => f.info.CurLife > 0) && right.Exists(f => f.info.CurLife > 0); turn++)
-			{
-				foreach (Fighter attacker in left.Concat(right).ToList())
-				{
-					Fighter target = (left.Contains(attacker) ? right : left).Find(f => f.info.CurLife > 0);
-					if (attacker.info.CurLife <= 0 || target == null)
-						continue;
-					target.info.CurLife = Math.Max(0, target.info.CurLife - Math.Max(1, attacker.attack));
-					FightTarget hit = new FightTarget();
-					hit.RoleIdx = target.info.Index;
-					hit.BuffEffect.Add(new FightBuffEffect { Damage = new FightDamage { DamageType = EBuffDamageType.EBDT_Damage, Value = Math.Max(1, attacker.attack), TargetValue = (int)target.info.CurLife } });
-					s2c_fight_record record = new s2c_fight_record();
-					record.RoleIdx = attacker.info.Index;
-					record.FightState = ERoleFightState.ERFS_Attack;
-					record.UseTime = 500;
-					record.Targets.Add(hit);
-					records.Add(record);
-				}
-			}
-			won = right.TrueForAll(f => f.info.CurLife <= 0);
+			for (s2c_fight_record record = combat.Next(); record != null; record = combat.Next())
+				records.Add(record);
+			won = combat.won;
 			return records;
+		}
+
+		/// <summary>
+		/// Plays a fight live: each record is sent when the one before has played (its UseTime), then s2c_fight_over, and
+		/// done is called with whether the left side won. Requests that come meanwhile (medicine, the formation change,
+		/// the helper's entry) change the role's Combat under its lock. The fight stops unsent when the role's combat is
+		/// another (left, cancelled, logged out).
+		/// </summary>
+		public void RunFight(List<Fighter> left, List<Fighter> right, Action<bool> done)
+		{
+			ServerRole role = Player;
+			Combat combat = new Combat(left, right);
+			lock (role) role.combat = combat;
+			new System.Threading.Thread(() =>
+			{
+				while (true)
+				{
+					s2c_fight_record record;
+					lock (role)
+					{
+						if (role.combat != combat)
+							return;
+						record = combat.Next();
+						if (record == null)
+							role.combat = null;
+					}
+					if (record == null)
+						break;
+					Send(record);
+					System.Threading.Thread.Sleep(record.UseTime);
+				}
+				Send(new s2c_fight_over());
+				done(combat.won);
+			}) { IsBackground = true }.Start();
 		}
 
 		/// <summary>
@@ -122,10 +219,13 @@ namespace GameServer
 			fighter.info = info;
 			fighter.attack = (Table.Int(row, prefix + "MinAttack") + Table.Int(row, prefix + "MaxAttack") + Table.Int(row, "minAttack") + Table.Int(row, "maxAttack")) / 2;
 			info.MaxLife = info.CurLife = Math.Max(1, Table.Int(row, prefix + "MaxLife") + Table.Int(row, "maxLife"));
+			int job = info.RoleId == 0 ? (int)info.RoleJob : Table.Int(Table.Find("Role", "id", info.RoleId), "job");
+			fighter.skill = Table.Int(Table.Find("skill/skills", "job", job), "id");
+			Dictionary<string, string> skill = Table.Find("Skill", "id", fighter.skill);
+			if (skill != null)
+				fighter.useTime = (int)((float.Parse(skill["releaseTime"], CultureInfo.InvariantCulture) + float.Parse(skill["endTime"], CultureInfo.InvariantCulture)) * 1000);
 			return fighter;
 		}
-
-		static readonly Dictionary<ERoleJob, string> JobTables = new Dictionary<ERoleJob, string> { { ERoleJob.ERJ_Frigate, "zhanshi" }, { ERoleJob.ERJ_Assault, "cike" }, { ERoleJob.ERJ_Ghost, "fashi" }, { ERoleJob.ERJ_Sniper, "gongshou" }, { ERoleJob.ERJ_Oracle, "mushi" } };
 
 		/// <summary>
 		/// The role's formation as fighters: the main role from its job's table at its level, the partners from pet/pet.
@@ -136,7 +236,7 @@ namespace GameServer
 			lock (Player)
 			{
 				rpc.RoleInfo main = Player.Info();
-				team.Add(Fighter(main, Table.Rows("role/" + JobTables[Player.job]).Find(r => Table.Int(r, "level") == Player.level)));
+				team.Add(Fighter(main, Player.JobRow()));
 				foreach (rpc.RoleInfo pet in Player.partners.FindAll(p => p.Information))
 				{
 					team.Add(Fighter(pet, Table.Rows("pet/pet").Find(r => Table.Int(r, "typeID") == pet.RoleId && Table.Int(r, "level") == pet.Level) ?? Table.Find("pet/pet", "typeID", pet.RoleId), "m"));
@@ -146,16 +246,17 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A wave of monsters (monster/monster ids), shown with their roleId's art, on the positions in their order.
+		/// A wave of monsters (monster/monster ids), shown with their roleId's art, on the positions in their order, their
+		/// indexes from first on (each wave its own, as the client keeps an actor per index).
 		/// </summary>
-		static List<Fighter> Monsters(int[] ids)
+		static List<Fighter> Monsters(int[] ids, int first = 1000)
 		{
 			List<Fighter> foes = new List<Fighter>();
 			for (int i = 0; i < ids.Length; i++)
 			{
 				Dictionary<string, string> row = Table.Find("monster/monster", "id", ids[i]);
 				rpc.RoleInfo info = new rpc.RoleInfo();
-				info.Index = 1000 + i;
+				info.Index = first + i;
 				info.RoleId = Table.Int(row, "roleId");
 				info.Name = Language(Table.Int(row, "nameId"));
 				info.Level = Table.Int(row, "level");
@@ -224,7 +325,7 @@ namespace GameServer
 		{
 			lock (Player)
 			{
-				Player.foes = Monsters(Player.waves[Player.wave]);
+				Player.foes = Monsters(Player.waves[Player.wave], 1000 + 10 * Player.wave);
 				Player.step = 0;
 			}
 			S2C_DungeonAction action = new S2C_DungeonAction();
@@ -241,19 +342,28 @@ namespace GameServer
 		/// </summary>
 		void DoDungeonAction()
 		{
-			if (Player == null || Player.fighting == 0)
-				return;
-			int step = Player.step++;
+			int step;
+			lock (Player)
+			{
+				if (Player.fighting == 0 || Player.step < 0)
+					return;
+				step = Player.step;
+				Player.step = step == 0 ? -1 : step + 1;
+			}
 			if (step == 0)
 			{
-				bool won;
-				foreach (s2c_fight_record record in Fight(Player.team, Player.foes, out won))
-					Send(record);
-				Player.won = won;
-				Send(new s2c_fight_over());
+				RunFight(Player.team, Player.foes, won =>
+				{
+					lock (Player)
+					{
+						Player.won = won;
+						Player.step = 1;
+					}
+				});
 			}
-			else if (step == 1 && Player.won && ++Player.wave < Player.waves.Count)
+			else if (step == 1 && Player.won && Player.wave + 1 < Player.waves.Count)
 			{
+				Player.wave++;
 				SendWave();
 			}
 			else if (step == 1)
@@ -294,10 +404,10 @@ namespace GameServer
 			foreach (Fighter f in Player.team)
 			{
 				info.role_rewards.Add(new RoleRewards { roleIdx = f.info.Index, experience = exp });
+				AddExp(f.info.Index, exp);
 			}
 			lock (Player)
 			{
-				Player.exp += exp;
 				Player.stars[dungeonId] = 3;
 				if (dungeonId == Player.dungeonId && chapter != null)
 				{
@@ -315,7 +425,6 @@ namespace GameServer
 						Player.mainEnd = true;
 				}
 			}
-			Notify(EModifiedAttributeType.MAT_RoleExperience, 0, Player.exp);
 			UpdateWorldMapInfo update = new UpdateWorldMapInfo();
 			update.chapter = Player.World().chapter_main;
 			update.mainChapterEnd = Player.mainEnd;
@@ -324,11 +433,41 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// Experience for a role of the team: the main role goes up a level each time it reaches its level's need (SetLevel);
+		/// a partner keeps it. MAT_RoleExperience tells the client the role's experience after it.
+		/// </summary>
+		void AddExp(int roleIdx, int exp)
+		{
+			int now;
+			lock (Player)
+			{
+				rpc.RoleInfo pet = Player.partners.Find(p => p.Index == roleIdx);
+				if (pet != null)
+					now = pet.CurExp += exp;
+				else
+				{
+					Player.exp += exp;
+					while (Player.MaxExp() > 0 && Player.exp >= Player.MaxExp())
+					{
+						Player.exp -= Player.MaxExp();
+						SetLevel(Player.level + 1);
+					}
+					now = Player.exp;
+				}
+			}
+			Notify(EModifiedAttributeType.MAT_RoleExperience, roleIdx, now);
+		}
+
+		/// <summary>
 		/// OnLeaveDungeon reads 1 for done.
 		/// </summary>
 		void LeaveDungeon()
 		{
-			lock (Player) Player.fighting = 0;
+			lock (Player)
+			{
+				Player.fighting = 0;
+				Player.combat = null;
+			}
 			ByteArray body = new ByteArray();
 			body.WriteByte(1);
 			SendRaw(S2CProtocol.S2C_LeaveDungeon, body);

@@ -19,6 +19,54 @@ namespace Game.Tests
 			return text;
 		}
 
+		/// <summary>Frames at real pace until done, at most the given seconds: a fight's waves and the code's own pauses outlast Until.</summary>
+		static void Wait(System.Func<bool> done, float seconds)
+		{
+			for (float t = 0f; t < seconds && !done(); t += 1f / 30)
+				Engine.Run(1f / 30);
+			Assert.True(done());
+		}
+
+		/// <summary>Chapter 1's dungeon, entered from the main screen through the world map.</summary>
+		static void Enter(string dungeon)
+		{
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.WorldMapPanel) && GameObject.Find(Map + "Chapter1") != null);
+			Click(Map + "Chapter1");
+			Until(() => Open(ePanelType.ChapterPanel));
+			Click(Dungeons + dungeon);
+		}
+
+		/// <summary>A fight played to its end panel, tapped away.</summary>
+		static string FightEnd()
+		{
+			Wait(() => Open(ePanelType.BattleEndPanel), 30);
+			string title = Panel<BattleEndPanel>(ePanelType.BattleEndPanel).Title.text;
+			Click("BattleEndPanel(Clone)");
+			return title;
+		}
+
+		[Fact]
+		public void AWonDungeonShowsItsRewardsAndKeepsThemAfterTheReturn()
+		{
+			NewRole("win");
+			Gm("money vitality 30");
+			Enter("10101");
+			Wait(() => Open(ePanelType.BattlePanel) && GameObject.Find("BattlePanel(Clone)/FightFont(Clone)") != null, 15);
+			Assert.Equal("战斗胜利", FightEnd());
+			Until(() => Open(ePanelType.BattleResultPanel) && GameObject.Find("BattleResultPanel(Clone)/currencyArea/currencyCell(Clone)/Value") != null);
+			Assert.Equal("经验+30", Text("BattleResultPanel(Clone)/characterExpGrowths0"));
+			Assert.Equal("获得道具1个", Text("BattleResultPanel(Clone)/propValue"));
+			Until(() => Text("BattleResultPanel(Clone)/currencyArea/currencyCell(Clone)/Value") == "X 60");
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+			// back on the chapter, with the gold, the experience and the chapter's drop kept
+			Until(() => Open(ePanelType.ChapterPanel));
+			Assert.Equal(60, Account.instance.getCurrency(rpc.CurrencyType.CT_Gold));
+			Assert.Equal(30, Account.instance.mPlayer.getMainRole().mCurExperience);
+			Assert.Equal(1, BagManager.Instance.GetItemCountByTemplateId(10101));
+			Assert.Equal(24, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
+		}
+
 		[Fact]
 		public void WorldMapShowsTheReachedChaptersAndTheChapterItsDungeonsWithTheirLocks()
 		{
