@@ -82,13 +82,12 @@ namespace GameServer
 
 	/// <summary>
 	/// A fight as it goes: each turn every living fighter, left side first, hits the first living foe for its attack,
-	/// until one side has no life left (or 50 turns, a loss). The sides may change between hits (healed, joined, moved).
+	/// until one side has no life left (or 50 turns, a loss). The sides may change between turns (healed, joined, moved).
 	/// </summary>
 	public class Combat
 	{
 		public List<Fighter> left, right;
 		public bool won;
-		List<Fighter> turn = new List<Fighter>();
 		int turns;
 
 		public Combat(List<Fighter> left, List<Fighter> right)
@@ -98,39 +97,44 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The next hit as the record the client plays (the target's life after the hit as its damage's TargetValue), or
-		/// null once the fight is over (won set).
+		/// True once a side has no life left, or the turns are spent.
 		/// </summary>
-		public s2c_fight_record Next()
+		public bool Over
 		{
-			while (left.Exists(f => f.info.CurLife > 0) && right.Exists(f => f.info.CurLife > 0))
+			get { return turns == 50 || !left.Exists(f => f.info.CurLife > 0) || !right.Exists(f => f.info.CurLife > 0); }
+		}
+
+		/// <summary>
+		/// The next turn's hits as the records the client plays (the target's life after each hit as its damage's
+		/// TargetValue); none once the fight is over. won tells whether the right side is down.
+		/// </summary>
+		public List<s2c_fight_record> Turn()
+		{
+			List<s2c_fight_record> records = new List<s2c_fight_record>();
+			if (!Over)
 			{
-				if (turn.Count == 0)
+				turns++;
+				foreach (Fighter attacker in left.Concat(right).ToList())
 				{
-					if (turns++ == 50)
-						break;
-					turn = left.Concat(right).ToList();
+					Fighter target = (left.Contains(attacker) ? right : left).Find(f => f.info.CurLife > 0);
+					if (attacker.info.CurLife <= 0 || target == null)
+						continue;
+					int damage = Math.Max(1, attacker.attack);
+					target.info.CurLife = Math.Max(0, target.info.CurLife - damage);
+					FightTarget hit = new FightTarget();
+					hit.RoleIdx = target.info.Index;
+					hit.BuffEffect.Add(new FightBuffEffect { Damage = new FightDamage { DamageType = EBuffDamageType.EBDT_Damage, Value = damage, TargetValue = (int)target.info.CurLife } });
+					s2c_fight_record record = new s2c_fight_record();
+					record.RoleIdx = attacker.info.Index;
+					record.SkillID = attacker.skill;
+					record.FightState = ERoleFightState.ERFS_Attack;
+					record.UseTime = attacker.useTime;
+					record.Targets.Add(hit);
+					records.Add(record);
 				}
-				Fighter attacker = turn[0];
-				turn.RemoveAt(0);
-				Fighter target = (left.Contains(attacker) ? right : left).Find(f => f.info.CurLife > 0);
-				if (attacker.info.CurLife <= 0 || target == null)
-					continue;
-				int damage = Math.Max(1, attacker.attack);
-				target.info.CurLife = Math.Max(0, target.info.CurLife - damage);
-				FightTarget hit = new FightTarget();
-				hit.RoleIdx = target.info.Index;
-				hit.BuffEffect.Add(new FightBuffEffect { Damage = new FightDamage { DamageType = EBuffDamageType.EBDT_Damage, Value = damage, TargetValue = (int)target.info.CurLife } });
-				s2c_fight_record record = new s2c_fight_record();
-				record.RoleIdx = attacker.info.Index;
-				record.SkillID = attacker.skill;
-				record.FightState = ERoleFightState.ERFS_Attack;
-				record.UseTime = attacker.useTime;
-				record.Targets.Add(hit);
-				return record;
 			}
 			won = right.TrueForAll(f => f.info.CurLife <= 0);
-			return null;
+			return records;
 		}
 	}
 
@@ -162,24 +166,25 @@ namespace GameServer
 		// ---- the fight, decided plainly from the two sides' table stats; any area's fight goes through Fight or RunFight
 
 		/// <summary>
-		/// The whole fight at once (for a replay): the records of Combat.Next until the end, and whether the left side won;
-		/// the fighters' CurLife is left as it ends.
+		/// The whole fight at once (for a replay): the records of each Combat.Turn until the end, and whether the left side
+		/// won; the fighters' CurLife is left as it ends.
 		/// </summary>
 		public static List<s2c_fight_record> Fight(List<Fighter> left, List<Fighter> right, out bool won)
 		{
 			Combat combat = new Combat(left, right);
 			List<s2c_fight_record> records = new List<s2c_fight_record>();
-			for (s2c_fight_record record = combat.Next(); record != null; record = combat.Next())
-				records.Add(record);
+			while (!combat.Over)
+				records.AddRange(combat.Turn());
 			won = combat.won;
 			return records;
 		}
 
 		/// <summary>
-		/// Plays a fight live: each record is sent when the one before has played (its UseTime), then s2c_fight_over, and
-		/// done is called with whether the left side won. Requests that come meanwhile (medicine, the formation change,
-		/// the helper's entry) change the role's Combat under its lock. The fight stops unsent when the role's combat is
-		/// another (left, cancelled, logged out).
+		/// Plays a fight live: each turn's records are sent together (each fighter plays its own hit) when the turn before
+		/// has played (its longest UseTime), s2c_fight_over as soon as the fight is over (while the last turn plays, so the
+		/// client goes on when it ends), then done is called with whether the left side won. Requests that come meanwhile
+		/// (medicine, the formation change, the helper's entry) change the role's combat under its lock; the fight stops
+		/// unsent when the role's combat is another (left, cancelled).
 		/// </summary>
 		public void RunFight(List<Fighter> left, List<Fighter> right, Action<bool> done)
 		{
@@ -190,19 +195,19 @@ namespace GameServer
 			{
 				while (true)
 				{
-					s2c_fight_record record;
+					List<s2c_fight_record> records;
 					lock (role)
 					{
 						if (role.combat != combat)
 							return;
-						record = combat.Next();
-						if (record == null)
+						records = combat.Turn();
+						if (combat.Over)
 							role.combat = null;
 					}
-					if (record == null)
+					records.ForEach(Send);
+					if (combat.Over)
 						break;
-					Send(record);
-					System.Threading.Thread.Sleep(record.UseTime);
+					System.Threading.Thread.Sleep(records.Max(r => r.UseTime));
 				}
 				Send(new s2c_fight_over());
 				done(combat.won);

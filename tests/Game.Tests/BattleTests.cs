@@ -19,11 +19,17 @@ namespace Game.Tests
 			return text;
 		}
 
-		/// <summary>Frames at real pace until done, at most the given seconds: a fight's waves and the code's own pauses outlast Until.</summary>
+		/// <summary>
+		/// Frames of a tenth of a second each thirtieth of a real one, until done or the given real seconds: the fight's
+		/// scene plays three times faster than the server's records come, so the code's own pauses pass sooner.
+		/// </summary>
 		static void Wait(System.Func<bool> done, float seconds)
 		{
 			for (float t = 0f; t < seconds && !done(); t += 1f / 30)
-				Engine.Run(1f / 30);
+			{
+				Engine.Frame(0.1f);
+				System.Threading.Thread.Sleep(33);
+			}
 			Assert.True(done());
 		}
 
@@ -47,7 +53,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AWonDungeonShowsItsRewardsAndKeepsThemAfterTheReturn()
+		public void AWonDungeonShowsItsRewardsKeepsThemAfterTheReturnAndIsSweptForATicket()
 		{
 			NewRole("win");
 			Gm("money vitality 30");
@@ -65,6 +71,21 @@ namespace Game.Tests
 			Assert.Equal(30, Account.instance.mPlayer.getMainRole().mCurExperience);
 			Assert.Equal(1, BagManager.Instance.GetItemCountByTemplateId(10101));
 			Assert.Equal(24, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
+
+			// the cleared dungeon's sweep: refused without a ticket, then its rewards for one
+			Click(Dungeons + "10101");
+			Until(() => GameObject.Find("goBattlePanel(Clone)/BtnSweep") != null);
+			Click("goBattlePanel(Clone)/BtnSweep");
+			Assert.Equal("扫荡券不足", MsgBoxText());
+			Gm("money sweepticket 1");
+			Click(Dungeons + "10101");
+			Until(() => GameObject.Find("goBattlePanel(Clone)/BtnSweep") != null);
+			Click("goBattlePanel(Clone)/BtnSweep");
+			Until(() => Open(ePanelType.BattleResultPanel) && Text("BattleResultPanel(Clone)/Title") == "扫荡结算");
+			Until(() => Account.instance.getCurrency(rpc.CurrencyType.CT_Gold) == 120);
+			Assert.Equal(0, Account.instance.mSweepTicket);
+			Assert.Equal(18, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
+			Assert.Equal(60, Account.instance.mPlayer.getMainRole().mCurExperience);
 		}
 
 		[Fact]
