@@ -39,24 +39,6 @@ namespace GameServer
 		/// </summary>
 		public Combat combat;
 
-		static readonly Dictionary<ERoleJob, string> JobTables = new Dictionary<ERoleJob, string> { { ERoleJob.ERJ_Frigate, "zhanshi" }, { ERoleJob.ERJ_Assault, "cike" }, { ERoleJob.ERJ_Ghost, "fashi" }, { ERoleJob.ERJ_Sniper, "gongshou" }, { ERoleJob.ERJ_Oracle, "mushi" } };
-
-		/// <summary>
-		/// The main role's row of its job's table at its level (stats, levelExperience), or null past the table.
-		/// </summary>
-		public Dictionary<string, string> JobRow()
-		{
-			return Table.Rows("role/" + JobTables[job]).Find(r => Table.Int(r, "level") == level);
-		}
-
-		/// <summary>
-		/// The experience the main role's level needs to go up; 0 at the last level of the table.
-		/// </summary>
-		public int MaxExp()
-		{
-			return Table.Int(JobRow(), "levelExperience");
-		}
-
 		public WorldMapInfo World()
 		{
 			WorldMapInfo info = new WorldMapInfo();
@@ -232,19 +214,25 @@ namespace GameServer
 			return fighter;
 		}
 
-		/// <summary>
-		/// The role's formation as fighters: the main role from its job's table at its level, the partners from pet/pet.
-		/// </summary>
 		List<Fighter> Team()
+		{
+			return Team(Player);
+		}
+
+		/// <summary>
+		/// A role's formation as fighters (or, given guids, the main role and those partners): the main role from its job's
+		/// table at its level, the partners from pet/pet.
+		/// </summary>
+		public static List<Fighter> Team(ServerRole Player, List<long> guids = null)
 		{
 			List<Fighter> team = new List<Fighter>();
 			lock (Player)
 			{
 				rpc.RoleInfo main = Player.Info();
-				team.Add(Fighter(main, Player.JobRow()));
-				foreach (rpc.RoleInfo pet in Player.partners.FindAll(p => p.Information))
+				team.Add(Fighter(main, StatRow(main)));
+				foreach (rpc.RoleInfo pet in Player.partners.FindAll(p => guids == null ? p.Information : guids.Contains(p.GUID)))
 				{
-					team.Add(Fighter(pet, Table.Rows("pet/pet").Find(r => Table.Int(r, "typeID") == pet.RoleId && Table.Int(r, "level") == pet.Level) ?? Table.Find("pet/pet", "typeID", pet.RoleId), "m"));
+					team.Add(Fighter(ProtoBuf.Serializer.DeepClone(pet), StatRow(pet), "m"));
 				}
 			}
 			return team;
@@ -438,29 +426,29 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Experience for a role of the team: the main role goes up a level each time it reaches its level's need (SetLevel);
-		/// a partner keeps it. MAT_RoleExperience tells the client the role's experience after it.
+		/// Experience for a role of the team: the main role goes up a level each time it reaches its level's need (SetLevel),
+		/// MAT_RoleExperience telling the client its experience after it; a partner as PetExp gives it.
 		/// </summary>
 		void AddExp(int roleIdx, int exp)
 		{
-			int now;
+			rpc.RoleInfo pet;
+			lock (Player) pet = Player.partners.Find(p => p.Index == roleIdx);
+			if (pet != null)
+			{
+				PetExp(pet, exp);
+				return;
+			}
 			lock (Player)
 			{
-				rpc.RoleInfo pet = Player.partners.Find(p => p.Index == roleIdx);
-				if (pet != null)
-					now = pet.CurExp += exp;
-				else
+				Player.exp += exp;
+				int need;
+				while ((need = Player.Info().MaxExp) > 0 && Player.exp >= need)
 				{
-					Player.exp += exp;
-					while (Player.MaxExp() > 0 && Player.exp >= Player.MaxExp())
-					{
-						Player.exp -= Player.MaxExp();
-						SetLevel(Player.level + 1);
-					}
-					now = Player.exp;
+					Player.exp -= need;
+					SetLevel(Player.level + 1);
 				}
 			}
-			Notify(EModifiedAttributeType.MAT_RoleExperience, roleIdx, now);
+			Notify(EModifiedAttributeType.MAT_RoleExperience, 0, Player.exp);
 		}
 
 		/// <summary>

@@ -62,10 +62,10 @@ namespace GameServer
 			info.RoleJob = job;
 			info.Level = level;
 			info.CurExp = exp;
-			info.MaxExp = MaxExp();
 			info.Information = true;
 			info.InformationIdx = mainPosition;
 			info.c_info = new ClothingInfo();
+			GameSession.SetStats(info);
 			return info;
 		}
 	}
@@ -76,10 +76,13 @@ namespace GameServer
 		/// Role slots a new account has open; GameClient.OnLogin shows them out of at most 5.
 		/// </summary>
 		public const int CreateRoleNum = 5;
-		const int BagNum = 40;
 
 		static Dictionary<string, ServerAccount> accounts = new Dictionary<string, ServerAccount>();
-		static long lastGuid = 0;
+		/// <summary>
+		/// Guids are past 32 bits, as the client reads them: a friend below 99999999 is a device, not a player
+		/// (ChatPanel.OnPMKeyEnter_Submit), and a player's mail carries its sender's high 32 bits as a nonzero id (MailContent.SetMailFrom).
+		/// </summary>
+		static long lastGuid = 1L << 32;
 
 		public string name;
 		public int index;
@@ -198,8 +201,10 @@ namespace GameServer
 			info.MainRoleName = current.name;
 			info.Job = current.job;
 			info.Level = current.level;
-			info.BagNum = BagNum;
-			info.DepotNum = BagNum;
+			info.BagNum = current.bagNum;
+			info.DepotNum = current.depotNum;
+			info.EquipClothingNum = current.ornamentNum;
+			info.EquipMedicineNum = current.medicineNum;
 			info.Money = current.Money(CurrencyType.CT_Gold);
 			info.GoldMoney = current.Money(CurrencyType.CT_Gem);
 			info.Vitality = current.Money(CurrencyType.CT_Vitality);
@@ -212,6 +217,8 @@ namespace GameServer
 			info.StarChen = current.Money(CurrencyType.CT_StarChen);
 			info.StarDebris = current.Money(CurrencyType.CT_StarDebris);
 			info.VipInfo = new AccountVipInfo();
+			info.shopGoodsInfo.AddRange(current.shop);
+			info.MaxPetNum = (int)GameSession.GlobalConf("MaxPetNum");
 			return info;
 		}
 
@@ -222,6 +229,8 @@ namespace GameServer
 			info.MainRoleName = current.name;
 			info.roleinfo.Add(current.Info());
 			info.roleinfo.AddRange(current.partners);
+			info.FightCapacity = current.fight = GameSession.FightCapacity(current);
+			info.ReinforcementPet = -1;
 			info.worldmapInfo = current.World();
 			return info;
 		}

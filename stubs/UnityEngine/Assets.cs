@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: WWW, Resources, AssetBundle and TextAsset reading plain files; a view file makes a placeholder prefab.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.IO.Compression;
 using System.Net;
@@ -199,9 +200,17 @@ namespace UnityEngine
 
 	/// <summary>
 	/// A view file (NAME.prefab, plain text) stands for a prefab. Each line: a component type of the root;
-	/// "child/path: Type Type" for a child's components ("/" is the root); "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the child's own component of that type, else of the root's; "Type.field = N" for the length of an array or list field
-	/// (or "Type.field = a b c" for its elements' names); "child/path/Type.field = value" for a number, text or enum field.
+	/// "child/path: Type Type" for a child's components ("/" is the root; the word "inactive" saves the child hidden, as a prefab's
+	/// hidden child whose behaviours wake when the code first shows it; "name: absent" for a child of the root that the prefab lacks and
+	/// Find must not make, as the code looks it up to add it once); "child/path: onClick Type.Method" for a button the inspector
+	/// wired to a method of the nearest component of that type at or above the child, else of the root's, or of another object's
+	/// ("other/path/Type.Method") (the list of the child's own UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle;
+	/// "child/path: Comp.list Type.Method" for another EventDelegate list of the child's component Comp); "Type.field = N" for the
+	/// length of an array or list field (or "Type.field = a b c" for its elements' names, "null" for an empty one;
+	/// "child/path/Type.field = ..." for a child's component, the elements under the child); "child/path/Type.field = value" for a
+	/// number, text, enum or Vector4 field, or what a reference field points at ("null", "." for the root, a child's path). The root's
+	/// own components are all added before their fields are filled, so a field of a type the root holds points at it (a bag beside
+	/// its panel).
 	/// </summary>
 	static class Placeholder
 	{
@@ -214,33 +223,47 @@ namespace UnityEngine
 		internal static GameObject View(string name, string text)
 		{
 			GameObject root = new GameObject(name, true);
+			foreach (string raw in text.Split('\n'))
+				if (raw.Trim().Length > 0 && !raw.Trim().StartsWith("#") && raw.IndexOf(':') < 0 && raw.IndexOf('=') < 0) Add(root, raw.Trim());
 			root.placeholder = true;
+			foreach (Component c in root.GetComponents<Component>()) Engine.Fill(c);
 			foreach (string raw in text.Split('\n'))
 			{
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				int colon = line.IndexOf(':'), eq = line.IndexOf('=');
-				if (colon > 0)
+				if (line.EndsWith(": absent"))
+				{
+					// a child the prefab lacks, that the code looks up to add it once
+					(root.absent = root.absent ?? new List<string>()).Add(line.Substring(0, colon).Trim());
+					continue;
+				}
+				if (colon > 0 && (eq < 0 || colon < eq))
 				{
 					GameObject child = root.transform.Find(line.Substring(0, colon).Trim()).gameObject;
 					string[] words = line.Substring(colon + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-					if (words.Length == 2 && words[0] == "onClick")
+					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange" || words[0].Contains(".")))
 					{
-						// the inspector's wiring: the child's UIButton.onClick calls Type.Method on the child's own component of that type, else the root's
-						Type own = Engine.FindType(words[1].Split('.')[0]);
-						Component button = Add(child, "UIButton"), target = Array.Find(child.GetComponents<Component>(), x => x.GetType() == own) ?? Add(root, words[1].Split('.')[0]);
-						((System.Collections.IList)button.GetType().GetField("onClick").GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
+						// the inspector's wiring: the child's event list (Comp.list, or its UIEventTrigger's or toggle's, else a UIButton's)
+						// calls Type.Method on the nearest such component at or above the child, else the root's, or on other/path's Type
+						int dot = words[1].LastIndexOf('.');
+						string type = words[1].Substring(0, dot), field = words[0].Split('.').Last();
+						GameObject owner = child;
+						while (!type.Contains("/") && owner != root && Array.Find(owner.GetComponents<Component>(), x => x.GetType().Name == type) == null) owner = owner.transform.parent.gameObject;
+						Component button = words[0].Contains(".") ? Add(child, words[0].Split('.')[0]) : Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(field)?.FieldType)) ?? Add(child, "UIButton");
+						Component target = type.Contains("/") ? At(root, type) : Add(owner, type);
+						((System.Collections.IList)button.GetType().GetField(field).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Substring(dot + 1)));
 						continue;
 					}
 					foreach (string t in words)
-						Add(child, t);
+						if (t == "inactive") child.m_active = false;
+						else Add(child, t);
 				}
 				else if (eq > 0)
 				{
 					string left = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
-					int slash = left.LastIndexOf('/');
-					string[] tf = left.Substring(slash + 1).Split('.');
-					Component c = Add(slash < 0 ? root : root.transform.Find(left.Substring(0, slash)).gameObject, tf[0]);
+					string[] tf = left.Substring(left.LastIndexOf('/') + 1).Split('.');
+					Component c = At(root, left.Substring(0, left.LastIndexOf('.')));
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 					// a number, text or enum the inspector set: "path/Type.field = value"
 					if (f != null && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
@@ -249,18 +272,48 @@ namespace UnityEngine
 						continue;
 					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+					if (f != null && (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)))
+					{
+						// a reference the inspector set: "null" for none, "." for the root's own component, else a child's path;
+						// the blank child made for the field goes
+						Object old = (Object)f.GetValue(c);
+						GameObject target = value == "null" ? null : value == "." ? root : root.transform.Find(value).gameObject;
+						f.SetValue(c, target == null ? null : f.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(f.FieldType));
+						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+						if (blank != null && blank != target && blank.name == tf[1]) blank.transform.m_parent.children.Remove(blank.transform);
+						continue;
+					}
+					if (f != null && f.FieldType == typeof(Vector4) && names.Length == 4)
+					{
+						// a Vector4 the inspector set, such as a panel's clip region
+						float[] vec = Array.ConvertAll(names, n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture));
+						f.SetValue(c, new Vector4(vec[0], vec[1], vec[2], vec[3]));
+						continue;
+					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
-					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++) { object v = Engine.Blank(root, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					for (int i = 0; i < n; i++) { object v = !count && names[i] == "null" ? null : Engine.Blank(c.gameObject, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					// the blank children made for the elements the field held before go
+					foreach (object old in f.GetValue(c) as System.Collections.IEnumerable ?? new object[0])
+					{
+						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+						if (blank != null && blank.transform.m_parent == c.transform && blank.name.StartsWith(tf[1]) && !a.Contains(old)) c.transform.children.Remove(blank.transform);
+					}
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
 			}
 			return root;
+		}
+		/// <summary>"Type" on the root, or "child/path/Type" on that child.</summary>
+		static Component At(GameObject root, string pathType)
+		{
+			int slash = pathType.LastIndexOf('/');
+			return Add(slash < 0 ? root : root.transform.Find(pathType.Substring(0, slash)).gameObject, pathType.Substring(slash + 1));
 		}
 		static Component Add(GameObject go, string typeName)
 		{

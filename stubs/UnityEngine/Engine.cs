@@ -42,6 +42,7 @@ namespace UnityEngine
 		{
 			mainThread = mainThread ?? System.Threading.Thread.CurrentThread;
 			Time.Advance(deltaTime);
+			LoadLevel();	// a level named between frames (in the host's scene building) is there before the first Start
 			MonoBehaviour[] list = behaviours.ToArray();
 			foreach (MonoBehaviour b in list)
 				if (!b.started && b.isActiveAndEnabled) { b.started = true; Call(b, "Start", null); }
@@ -56,16 +57,22 @@ namespace UnityEngine
 				if (!i.owner.destroyed) Call(i.owner, i.method, null);
 			}
 			Each(list, "LateUpdate");
+			GUI.BeginFrame();
+			Each(list, "OnGUI");
+			GUI.pressing = null;
 			Resume(2);
 			foreach (var d in destroys.ToArray())
 				if (d.Key <= Time.time) { destroys.Remove(d); DestroyNow(d.Value); }
-			if (pendingLevel != null)
-			{
-				Application.loadedLevelName = pendingLevel;
-				pendingLevel = null;
-				if (onLoadLevel != null) onLoadLevel(Application.loadedLevelName);
-			}
+			LoadLevel();
 			Input.EndFrame();
+		}
+
+		static void LoadLevel()
+		{
+			if (pendingLevel == null) return;
+			Application.loadedLevelName = pendingLevel;
+			pendingLevel = null;
+			if (onLoadLevel != null) onLoadLevel(Application.loadedLevelName);
 		}
 
 		static void Each(MonoBehaviour[] list, string method)
@@ -282,7 +289,7 @@ namespace UnityEngine
 		static Transform Copy(Transform src, Transform parent, Dictionary<Object, Object> map)
 		{
 			GameObject s = src.gameObject, go = new GameObject(s.name, true);
-			go.tag = s.tag; go.layer = s.layer; go.m_active = s.m_active; go.placeholder = s.placeholder; go.fillDepth = s.fillDepth;
+			go.tag = s.tag; go.layer = s.layer; go.m_active = s.m_active; go.placeholder = s.placeholder; go.fillDepth = s.fillDepth; go.absent = s.absent;
 			Transform t = go.transform;
 			t.localPosition = src.localPosition; t.localRotation = src.localRotation; t.localScale = src.localScale;
 			map[s] = go; map[src] = t;
@@ -361,7 +368,7 @@ namespace UnityEngine
 			return go.transform;
 		}
 		/// <summary>Fills the null serialized fields (and array elements) of a placeholder's component: blank children named after the field.</summary>
-		static void Fill(Component c)
+		internal static void Fill(Component c)
 		{
 			GameObject go = c.gameObject;
 			if (go.fillDepth >= 3) return;

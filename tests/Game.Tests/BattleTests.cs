@@ -10,11 +10,11 @@ namespace Game.Tests
 		const string Map = "WorldMapPanel(Clone)/tsfMainland/1(Clone)/";
 		const string Dungeons = "ChapterPanel(Clone)/DungeonArea/Guide_Chapter_Dungeon_";
 
-		static string MsgBoxText()
+		static string MsgBoxText(string button = "tsfBtnOk")
 		{
 			Until(() => Open(ePanelType.MsgBox));
 			string text = Text("MsgBoxPanel(Clone)/txtSingle");
-			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Click("MsgBoxPanel(Clone)/" + button);
 			Until(() => !Open(ePanelType.MsgBox));
 			return text;
 		}
@@ -76,7 +76,7 @@ namespace Game.Tests
 			Click(Dungeons + "10101");
 			Until(() => GameObject.Find("goBattlePanel(Clone)/BtnSweep") != null);
 			Click("goBattlePanel(Clone)/BtnSweep");
-			Assert.Equal("扫荡券不足", MsgBoxText());
+			Assert.Equal("扫荡券不足", MsgBoxText("tsfBtnCancel"));
 			Gm("money sweepticket 1");
 			Click(Dungeons + "10101");
 			Until(() => GameObject.Find("goBattlePanel(Clone)/BtnSweep") != null);
