@@ -53,7 +53,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AWonDungeonShowsItsRewardsKeepsThemAfterTheReturnAndIsSweptForATicket()
+		public void AWonDungeonKeepsItsRewardsIsSweptForATicketAndTheNextIsLost()
 		{
 			NewRole("win");
 			Gm("money vitality 30");
@@ -85,6 +85,20 @@ namespace Game.Tests
 			Until(() => Account.instance.getCurrency(rpc.CurrencyType.CT_Gold) == 120);
 			Assert.Equal(0, Account.instance.mSweepTicket);
 			Assert.Equal(18, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
+			Assert.Equal(60, Account.instance.mPlayer.getMainRole().mCurExperience);
+
+			// the next dungeon's second wave is too strong for the new role: the fail help, then a result of nothing
+			Click("BattleResultPanel(Clone)/BtnClose");
+			Click(Dungeons + "10112");
+			Assert.Equal("战斗失败", FightEnd());
+			Until(() => Open(ePanelType.BattleFailHelpPanel));
+			Assert.Equal("多多历练，提升等级吧", Text("BattleFailHelpPanel(Clone)/Content").Trim());
+			Click("BattleFailHelpPanel(Clone)/ConfirmText");
+			Until(() => Open(ePanelType.BattleResultPanel) && Text("BattleResultPanel(Clone)/propValue") == "获得道具0个");
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+			Until(() => Open(ePanelType.ChapterPanel));
+			Assert.Equal(120, Account.instance.getCurrency(rpc.CurrencyType.CT_Gold));
+			Assert.Equal(12, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
 			Assert.Equal(60, Account.instance.mPlayer.getMainRole().mCurExperience);
 		}
 
