@@ -1160,7 +1160,7 @@ public class Util
         }
         else
         {
-            objectValue = type.InvokeMember("MemberwiseClone", BindingFlags.InvokeMethod | BindingFlags.NonPublic, null, original, null);
+            objectValue = type.InvokeMember("MemberwiseClone", BindingFlags.InvokeMethod | BindingFlags.NonPublic | BindingFlags.Instance, null, original, null);
             // Registered before the fields are visited, for the same cycle reason as arrays.
             filters[original] = objectValue;
             if (isDeep)

@@ -33,11 +33,17 @@ namespace GameServer
 		public List<int[]> waves;
 		public int wave, step;
 		public List<Fighter> team, foes;
+		public Fighter reserve;
 		public bool won;
 		/// <summary>
 		/// The fight being played live (RunFight), null between fights.
 		/// </summary>
 		public Combat combat;
+		/// <summary>
+		/// The battle's auto fight switch, on as BattlePanel opens; until when the formation change cools down.
+		/// </summary>
+		public bool autoFight = true;
+		public DateTime changeReady;
 
 		public WorldMapInfo World()
 		{
@@ -70,6 +76,11 @@ namespace GameServer
 	{
 		public List<Fighter> left, right;
 		public bool won;
+		/// <summary>
+		/// A partner standing by (the formation's reinforcement): after a turn in which a left fighter fell it takes the
+		/// fallen one's position and fights from the next turn on, told as joined.
+		/// </summary>
+		public Fighter reserve, joined;
 		int turns;
 
 		public Combat(List<Fighter> left, List<Fighter> right)
@@ -114,6 +125,15 @@ namespace GameServer
 					record.Targets.Add(hit);
 					records.Add(record);
 				}
+				Fighter fallen = left.Find(f => f.info.CurLife <= 0);
+				joined = null;
+				if (reserve != null && fallen != null && right.Exists(f => f.info.CurLife > 0))
+				{
+					joined = reserve;
+					joined.info.InformationIdx = fallen.info.InformationIdx;
+					left.Add(joined);
+					reserve = null;
+				}
 			}
 			won = right.TrueForAll(f => f.info.CurLife <= 0);
 			return records;
@@ -143,6 +163,9 @@ namespace GameServer
 			On<C2S_LeaveDungeon>(request => LeaveDungeon());
 			On<C2S_CancelDungeon>(request => { lock (Player) { Player.fighting = 0; Player.combat = null; } Send(new S2C_CancelDungeon { result = ECancelDungeon.ECD_Ok }); });
 			On<C2S_SweepDungeon>(SweepDungeon);
+			On<c2s_player_auto_fight>(AutoFight);
+			On<C2S_UseMedicine_Battle>(UseMedicine);
+			On<C2S_DungeonChangeFormation>(request => ChangeFormation());
 		}
 
 		// ---- the fight, decided plainly from the two sides' table stats; any area's fight goes through Fight or RunFight
@@ -168,10 +191,11 @@ namespace GameServer
 		/// (medicine, the formation change, the helper's entry) change the role's combat under its lock; the fight stops
 		/// unsent when the role's combat is another (left, cancelled).
 		/// </summary>
-		public void RunFight(List<Fighter> left, List<Fighter> right, Action<bool> done)
+		public void RunFight(List<Fighter> left, List<Fighter> right, Action<bool> done, Fighter reserve = null)
 		{
 			ServerRole role = Player;
 			Combat combat = new Combat(left, right);
+			combat.reserve = reserve;
 			lock (role) role.combat = combat;
 			new System.Threading.Thread(() =>
 			{
@@ -187,6 +211,8 @@ namespace GameServer
 							role.combat = null;
 					}
 					records.ForEach(Send);
+					if (combat.joined != null)
+						Send(new S2C_RoleInFormation { role = Joined(combat.joined.info) });
 					if (combat.Over)
 						break;
 					System.Threading.Thread.Sleep(records.Max(r => r.UseTime));
@@ -194,6 +220,24 @@ namespace GameServer
 				Send(new s2c_fight_over());
 				done(combat.won);
 			}) { IsBackground = true }.Start();
+		}
+
+		/// <summary>
+		/// A role joining a fight as DungeonManager.OnProtocol_S2C_RoleInFormation reads it (it walks in to its position).
+		/// </summary>
+		static fighter_info Joined(rpc.RoleInfo info)
+		{
+			fighter_info role = new fighter_info();
+			role.RoleIndex = info.Index;
+			role.ID = info.RoleId;
+			role.Name = info.Name;
+			role.Job = info.RoleJob;
+			role.RoleType = info.RoleType;
+			role.Level = info.Level;
+			role.CurLife = info.CurLife;
+			role.MaxLife = info.MaxLife;
+			role.FormationIndex = info.InformationIdx;
+			return role;
 		}
 
 		/// <summary>
@@ -307,6 +351,7 @@ namespace GameServer
 				Player.waves = waves;
 				Player.wave = 0;
 				Player.team = Team();
+				Player.reserve = Reserve();
 			}
 			S2C_DungeonRoles roles = new S2C_DungeonRoles();
 			roles.roleinfos.AddRange(Player.team.ConvertAll(f => f.info));
@@ -345,14 +390,18 @@ namespace GameServer
 			}
 			if (step == 0)
 			{
+				if (DateTime.Now >= Player.changeReady)
+					Send(new S2C_DungeonChangeFormationTime { timeType = EDungeonChangeFormationTime.DCFTime_Operate });
 				RunFight(Player.team, Player.foes, won =>
 				{
 					lock (Player)
 					{
 						Player.won = won;
 						Player.step = 1;
+						if (Player.team.Contains(Player.reserve))
+							Player.reserve = null;
 					}
-				});
+				}, Player.reserve);
 			}
 			else if (step == 1 && Player.won && Player.wave + 1 < Player.waves.Count)
 			{
@@ -464,6 +513,120 @@ namespace GameServer
 			ByteArray body = new ByteArray();
 			body.WriteByte(1);
 			SendRaw(S2CProtocol.S2C_LeaveDungeon, body);
+		}
+
+		// ---- BattlePanel during a fight: auto fight, medicine, the formation change; the reinforcement standing by
+
+		/// <summary>
+		/// The reinforcement partner (PetReinforcementInFormation) as a fighter standing by for the dungeon, or null.
+		/// </summary>
+		Fighter Reserve()
+		{
+			lock (Player)
+			{
+				rpc.RoleInfo pet = Player.partners.Find(p => p.Index == Player.reinforcement && !p.Information);
+				return pet == null ? null : Fighter(ProtoBuf.Serializer.DeepClone(pet), StatRow(pet), "m");
+			}
+		}
+
+		/// <summary>
+		/// IsGetState asks for the switch (BattlePanel's opening), else it turns over; the reply carries it.
+		/// </summary>
+		void AutoFight(c2s_player_auto_fight request)
+		{
+			s2c_player_auto_fight reply = new s2c_player_auto_fight();
+			lock (Player)
+			{
+				if (!request.IsGetState)
+					Player.autoFight = !Player.autoFight;
+				reply.IsAutoFight = Player.autoFight;
+			}
+			Send(reply);
+		}
+
+		/// <summary>
+		/// A life medicine (item type 3, child 01) from the role's medicine slots heals the main role in a running fight by a
+		/// quarter of its life, shown as a cure on it (s2c_apply_buffeffect); one of the stack is used. Refused as
+		/// OnProtocol_S2C_UseMedicine_Battle shows: the item gone, not a life medicine, no fight running, the main role down.
+		/// </summary>
+		void UseMedicine(C2S_UseMedicine_Battle request)
+		{
+			S2C_UseMedicine_Battle reply = new S2C_UseMedicine_Battle();
+			reply.GlobalId = request.GlobalId;
+			rpc.ItemData stack;
+			FightDamage cure = null;
+			lock (Player)
+			{
+				stack = Player.items.Find(item => item.global_id == request.GlobalId && item.room == (int)request.room);
+				Fighter main = Player.combat == null ? null : Player.combat.left.Find(f => f.info.Index == 0);
+				if (stack == null)
+					reply.ret = ItemUseResult.IUR_ItemNotFound;
+				else if (!stack.item_id.ToString().StartsWith("301"))
+					reply.ret = ItemUseResult.IUR_CantUseItem;
+				else if (Player.combat == null)
+					reply.ret = ItemUseResult.IUR_NotFightState;
+				else if (main == null || main.info.CurLife <= 0)
+					reply.ret = ItemUseResult.IUR_NoTarget;
+				else
+				{
+					reply.ret = ItemUseResult.IUR_Successed;
+					float heal = Math.Min(main.info.MaxLife / 4, main.info.MaxLife - main.info.CurLife);
+					main.info.CurLife += heal;
+					cure = new FightDamage { DamageType = EBuffDamageType.EBDT_Cure, Value = heal, TargetValue = (int)main.info.CurLife };
+				}
+			}
+			if (cure != null)
+			{
+				TakeItem(stack, 1);
+				s2c_apply_buffeffect effect = new s2c_apply_buffeffect();
+				effect.RoleIdx = 0;
+				effect.BuffEffect.Add(new FightBuffEffect { Damage = cure });
+				Send(effect);
+			}
+			Send(reply);
+		}
+
+		/// <summary>
+		/// The stand-in's cool-down of the formation change, in ms.
+		/// </summary>
+		const int ChangeCooldown = 10000;
+
+		/// <summary>
+		/// In a running fight the living fighters of the team swap the front and back columns (position p to (2 - p / 3) * 3
+		/// + p % 3), listed with their new positions for the client to walk them; then the change cools down
+		/// (S2C_DungeonChangeFormationTime), and is open again after it while the dungeon goes on.
+		/// </summary>
+		void ChangeFormation()
+		{
+			S2C_DungeonChangeFormation reply = new S2C_DungeonChangeFormation();
+			ServerRole role = Player;
+			lock (role)
+			{
+				if (role.combat == null)
+					reply.result = EDungeonChangeFormation.DCF_Unknown;
+				else if (DateTime.Now < role.changeReady)
+					reply.result = EDungeonChangeFormation.DCF_IsCooldown;
+				else
+				{
+					reply.result = EDungeonChangeFormation.DCF_Ok;
+					reply.reason = EDungeonChangeFormationReason.DCFR_Transform;
+					foreach (Fighter f in role.combat.left.FindAll(f => f.info.CurLife > 0))
+					{
+						f.info.InformationIdx = (2 - f.info.InformationIdx / 3) * 3 + f.info.InformationIdx % 3;
+						reply.roles.Add(new RoleAndPosition { roleIdx = f.info.Index, position = f.info.InformationIdx });
+					}
+					role.changeReady = DateTime.Now.AddMilliseconds(ChangeCooldown);
+				}
+			}
+			Send(reply);
+			if (reply.result != EDungeonChangeFormation.DCF_Ok)
+				return;
+			Send(new S2C_DungeonChangeFormationTime { timeType = EDungeonChangeFormationTime.DCFTime_Cooldown, timeValue = ChangeCooldown });
+			System.Threading.Tasks.Task.Delay(ChangeCooldown).ContinueWith(task =>
+			{
+				if (role.fighting != 0)
+					Send(new S2C_DungeonChangeFormationTime { timeType = EDungeonChangeFormationTime.DCFTime_Operate });
+			});
 		}
 
 		/// <summary>

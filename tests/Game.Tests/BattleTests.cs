@@ -53,7 +53,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AWonDungeonKeepsItsRewardsIsSweptForATicketAndTheNextIsLost()
+		public void AWonDungeonKeepsItsRewardsIsSweptAndTheNextIsLostThoughTheReinforcementWalksIn()
 		{
 			NewRole("win");
 			Gm("money vitality 30");
@@ -87,12 +87,22 @@ namespace Game.Tests
 			Assert.Equal(18, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
 			Assert.Equal(60, Account.instance.mPlayer.getMainRole().mCurExperience);
 
-			// the next dungeon's second wave is too strong for the new role: the fail help, then a result of nothing
+			// the next dungeon's second wave is too strong: the main role falls, the partner standing by as the reinforcement
+			// walks in where it stood and falls too; the fail help's tip, a result of nothing
+			Gm("addpet 1001");
+			Player player = Account.instance.mPlayer;
+			Until(() => player.mRolesByIdx.Count == 2);
+			int pet = System.Linq.Enumerable.First(player.mRolesByIdx.Keys, idx => idx != 0);
+			PetCall.Instance.PetReinforcementInFormation(pet);
+			Until(() => player.mReinforcementPetDisplayPos == pet);
 			Click("BattleResultPanel(Clone)/BtnClose");
 			Click(Dungeons + "10112");
+			Wait(() => Actor(pet) != null, 30);
+			Assert.Equal(Actor(0).actor.position, Actor(pet).actor.position);
+			Assert.True(Actor(0).actor.dead);
 			Assert.Equal("战斗失败", FightEnd());
 			Until(() => Open(ePanelType.BattleFailHelpPanel));
-			Assert.Equal("多多历练，提升等级吧", Text("BattleFailHelpPanel(Clone)/Content").Trim());
+			Assert.Equal("上阵更多的伙伴，可以提升战斗力", Text("BattleFailHelpPanel(Clone)/Content").Trim());
 			Click("BattleFailHelpPanel(Clone)/ConfirmText");
 			Until(() => Open(ePanelType.BattleResultPanel) && Text("BattleResultPanel(Clone)/propValue") == "获得道具0个");
 			Click("BattleResultPanel(Clone)/BtnConfirm");
@@ -100,6 +110,57 @@ namespace Game.Tests
 			Assert.Equal(120, Account.instance.getCurrency(rpc.CurrencyType.CT_Gold));
 			Assert.Equal(12, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
 			Assert.Equal(60, Account.instance.mPlayer.getMainRole().mCurExperience);
+		}
+
+		/// <summary>The texts MsgPopPanel shows now.</summary>
+		static string Popped()
+		{
+			GameObject panel = GameObject.Find("MsgPopPanel(Clone)");
+			return panel == null ? "" : string.Join("|", System.Linq.Enumerable.Select(panel.GetComponentsInChildren<UILabel>(), l => l.text));
+		}
+
+		static Game2D.Actor Actor(int index)
+		{
+			return Game2D.SceneController.instance.GetActor(index);
+		}
+
+		[Fact]
+		public void InAFightTheWornMedicineHealsTheFormationTurnsAndAutoFightWantsVip()
+		{
+			NewRole("controls");
+			Gm("money vitality 30");
+			Gm("item 30101 3");
+			// the potion worn from the role screen's bag into the first medicine slot
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => GameObject.Find("RolesInfoPanel(Clone)/backpackerBar/Guide_Hero_Item_Sprite_00") != null);
+			Click("RolesInfoPanel(Clone)/backpackerBar/Guide_Hero_Item_Sprite_00");
+			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight") != null);
+			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
+			Until(() => Account.instance.mPlayer.getMainRole().GetEquip(eEquipWearPos.Medicine1) != null);
+			Click("RolesInfoPanel(Clone)/btnBack");
+			Until(() => Open(ePanelType.MainPanel));
+
+			Enter("10101");
+			Wait(() => Open(ePanelType.BattlePanel) && GameObject.Find("BattlePanel(Clone)/battleDrugs0/count")?.GetComponent<UILabel>().text == "3/99", 10);
+			Click("BattlePanel(Clone)/battleDrugs0");
+			Until(() => Popped().Contains("战斗中才能使用"));
+			Click("BattlePanel(Clone)/Auto");
+			Until(() => Popped().Contains("VIP1开启自动战斗"));
+
+			// in the second wave's fight: a potion heals the main role, the team's front and back columns swap once
+			Wait(() => BattlePanel.CurWave == 2 && Actor(1010) != null && Actor(1010).actor.hp < Actor(1010).actor.maxHp, 15);
+			Click("BattlePanel(Clone)/battleDrugs0");
+			Click("BattlePanel(Clone)/changeFormationBtn");
+			Until(() => Text("BattlePanel(Clone)/battleDrugs0/count") == "2/99");
+			Until(() => Open(ePanelType.ChangeFormationAnimPanel));
+			Wait(() => Actor(0).actor.position == 6, 5);
+			Click("BattlePanel(Clone)/changeFormationBtn");
+			Until(() => Popped().Contains("阵型变换冷却中"));
+			Assert.Equal("战斗胜利", FightEnd());
+			Until(() => Open(ePanelType.BattleResultPanel));
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+			Until(() => Open(ePanelType.ChapterPanel));
+			Assert.Equal(2, Account.instance.mPlayer.getMainRole().GetEquip(eEquipWearPos.Medicine1).m_OverlayNumber);
 		}
 
 		[Fact]
@@ -177,6 +238,25 @@ namespace Game.Tests
 			right = new System.Collections.Generic.List<GameServer.Fighter> { Fighter(1000, 100, 1000) };
 			GameServer.GameSession.Fight(left, right, out won);
 			Assert.False(won);
+		}
+
+		[Fact]
+		public void TheReinforcementTakesTheFallenPlaceEvenOfTheLastFighterAndFightsFromTheNextTurn()
+		{
+			var left = new System.Collections.Generic.List<GameServer.Fighter> { Fighter(0, 1, 5) };
+			left[0].info.InformationIdx = 4;
+			var combat = new GameServer.Combat(left, new System.Collections.Generic.List<GameServer.Fighter> { Fighter(1000, 10, 25) });
+			combat.reserve = Fighter(7, 20, 50);
+			Assert.Equal(2, combat.Turn().Count);
+			Assert.False(combat.Over);
+			Assert.Null(combat.reserve);
+			Assert.Equal(7, combat.joined.info.Index);
+			Assert.Equal(4, combat.joined.info.InformationIdx);
+			// the next turn the reinforcement hits (25 - 1 - 20 = 4 left), then it fells the foe
+			Assert.Equal(new[] { 7, 1000 }, combat.Turn().ConvertAll(r => r.RoleIdx));
+			Assert.Null(combat.joined);
+			combat.Turn();
+			Assert.True(combat.Over && combat.won);
 		}
 	}
 }
