@@ -88,7 +88,7 @@ namespace Game.Tests
 			Assert.Equal(60, Account.instance.mPlayer.getMainRole().mCurExperience);
 
 			// the next dungeon's second wave is too strong: the main role falls, the partner standing by as the reinforcement
-			// walks in where it stood and falls too; the fail help's tip, a result of nothing
+			// walks in where it stood and falls too; the fail help's tip
 			Gm("addpet 1001");
 			Player player = Account.instance.mPlayer;
 			Until(() => player.mRolesByIdx.Count == 2);
@@ -103,10 +103,12 @@ namespace Game.Tests
 			Assert.Equal("战斗失败", FightEnd());
 			Until(() => Open(ePanelType.BattleFailHelpPanel));
 			Assert.Equal("上阵更多的伙伴，可以提升战斗力", Text("BattleFailHelpPanel(Clone)/Content").Trim());
-			Click("BattleFailHelpPanel(Clone)/ConfirmText");
-			Until(() => Open(ePanelType.BattleResultPanel) && Text("BattleResultPanel(Clone)/propValue") == "获得道具0个");
-			Click("BattleResultPanel(Clone)/BtnConfirm");
-			Until(() => Open(ePanelType.ChapterPanel));
+			// its way to the partners' formation: the main role in it, the reinforcement on its place
+			Click("BattleFailHelpPanel(Clone)/GotoText");
+			Until(() => Open(ePanelType.BattleFormationPanel) && GameObject.Find("BattleFormationPanel(Clone)/posSpriteList9/Role(Clone)/name") != null);
+			Assert.Equal("上阵 1 / 4", Text("BattleFormationPanel(Clone)/formationRoleNumText"));
+			Assert.StartsWith("[EBEBEB]1.win", Text("BattleFormationPanel(Clone)/posSpriteList0/Role(Clone)/name"));
+			Assert.Equal("[EBEBEB]1.小狼[-]", Text("BattleFormationPanel(Clone)/posSpriteList9/Role(Clone)/name"));
 			Assert.Equal(120, Account.instance.getCurrency(rpc.CurrencyType.CT_Gold));
 			Assert.Equal(12, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
 			Assert.Equal(60, Account.instance.mPlayer.getMainRole().mCurExperience);
