@@ -10,11 +10,15 @@ public static class Program
 {
 	static readonly Queue<string> lines = new Queue<string>();
 	static float waitUntil;
+	/// <summary>InitGame's inspector setting isAllPackage; the start argument --isAllPackage=false turns it off.</summary>
+	public static bool isAllPackage = true;
 
-	/// <summary>No argument: the game's first scene; "SkillEditor": the game's skill editor scene.</summary>
+	/// <summary>No argument: the game's first scene; "SkillEditor": the game's skill editor scene; --isAllPackage=false turns
+	/// InitGame's isAllPackage off.</summary>
 	public static void Main(string[] args)
 	{
 		Console.OutputEncoding = Encoding.UTF8;
+		isAllPackage = Array.IndexOf(args, "--isAllPackage=false") < 0;
 		if (args.Length == 1 && args[0] == "SkillEditor")
 			BuildSkillEditor();
 		else
@@ -53,12 +57,12 @@ public static class Program
 		SceneLevel();
 
 		GameObject init = Inactive("InitGame");
-		init.AddComponent<LuaScriptBehaviour>();
+		init.AddComponent<LuaScriptBehaviour>().defaultFont = Child(init, "DefaultFont").AddComponent<UIFont>();	// a blank font asset
 		init.AddComponent<UpdateGame>();
 		init.AddComponent<SkeletonManager>();
 		InitGame game = init.AddComponent<InitGame>();
 		game.mUIRLT = ResourceLoadType.RLT_Resources;	// the UI comes from Resources/, no asset bundles are shipped
-		game.isAllPackage = true;
+		game.isAllPackage = isAllPackage;
 		game.touchEffectCamera = uiCamera;
 		game.internetWaitingPanel = waiting;
 		init.SetActive(true);
@@ -192,7 +196,7 @@ public static class Program
 		for (int i = 0; i < anchor.childCount; i++)
 		{
 			Transform panel = anchor.GetChild(i);
-			if (panel.gameObject.activeInHierarchy && Array.Exists(panel.GetComponents<Component>(), c => c is ViewPanel))
+			if (panel.gameObject.activeInHierarchy && Array.Exists(panel.GetComponents<Component>(), c => c is ViewPanel || c is UIPanel))
 			{
 				Console.WriteLine("[" + panel.name + "]");
 				Print(panel, panel.name);

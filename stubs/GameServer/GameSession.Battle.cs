@@ -745,6 +745,7 @@ namespace GameServer
 				}
 			}
 			Send(reply);
+			Fight();
 		}
 
 		/// <summary>
@@ -806,6 +807,7 @@ namespace GameServer
 					pet.InformationIdx = -1;
 				}
 			}
+			Fight();
 			return reply;
 		}
 
@@ -875,6 +877,7 @@ namespace GameServer
 			reply.WriteInt(inIdx);
 			reply.WriteInt(outIdx);
 			SendRaw(S2CProtocol.S2C_AddPetToFormation, reply);
+			Fight();
 		}
 
 		/// <summary>

@@ -53,6 +53,7 @@ namespace GameServer
 					return false;
 				}
 				Player.money[type] = value;
+				Player.gemsSpent -= type == CurrencyType.CT_Gem && amount < 0 ? amount : 0;
 			}
 			Notify(EModifiedAttributeType.MAT_Currency, (int)type, value);
 			return true;
@@ -152,7 +153,7 @@ namespace GameServer
 			pet.PetQuality = Table.Int(row, "quality");
 			pet.Level = 1;
 			pet.c_info = new ClothingInfo();
-			SetStats(pet);
+			SetStats(pet, Player.items);
 			lock (Player)
 			{
 				pet.Index = ++Player.lastId;
@@ -173,6 +174,7 @@ namespace GameServer
 		{
 			Player.level = level;
 			Notify(EModifiedAttributeType.MAT_RoleLevel, 0, level);
+			SendAchievementCount();
 		}
 	}
 }

@@ -65,7 +65,7 @@ namespace GameServer
 			info.Information = true;
 			info.InformationIdx = mainPosition;
 			info.c_info = new ClothingInfo();
-			GameSession.SetStats(info);
+			GameSession.SetStats(info, items);
 			return info;
 		}
 	}
@@ -175,9 +175,10 @@ namespace GameServer
 			reply.result = LoginResult.LoginOk;
 			reply.userID = guid.ToString();
 			reply.createrolenum = CreateRoleNum;
-			// No guide is started (S2C_Guide is never sent), so the role list shows every role.
-			reply.guideover = true;
+			// Until the guide is over, the role list shows the first role only.
+			reply.guideover = GuideOver();
 			reply.protoData = new AccountProtoDB();
+			reply.protoData.tasks.AddRange(TaskValues(taskValues));
 			lock (accounts)
 			{
 				foreach (ServerRole role in roles)
@@ -216,7 +217,10 @@ namespace GameServer
 			info.SocietyMedal = current.Money(CurrencyType.CT_SocietyMedal);
 			info.StarChen = current.Money(CurrencyType.CT_StarChen);
 			info.StarDebris = current.Money(CurrencyType.CT_StarDebris);
-			info.VipInfo = new AccountVipInfo();
+			info.VipInfo = current.Vip();
+			info.FirstRecharge = current.firstRecharge;
+			info.CanSignUp = current.CanSignIn;
+			info.AchievementValue = current.achievementPoints;
 			info.shopGoodsInfo.AddRange(current.shop);
 			info.MaxPetNum = (int)GameSession.GlobalConf("MaxPetNum");
 			return info;
@@ -230,7 +234,7 @@ namespace GameServer
 			info.roleinfo.Add(current.Info());
 			info.roleinfo.AddRange(current.partners);
 			info.FightCapacity = current.fight = GameSession.FightCapacity(current);
-			info.ReinforcementPet = -1;
+			info.ReinforcementPet = current.reinforcement;
 			info.worldmapInfo = current.World();
 			return info;
 		}

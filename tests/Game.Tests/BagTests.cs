@@ -61,6 +61,10 @@ namespace Game.Tests
 		public void TheBagListsSortsAndPagesTheRolesItemsAndUnlocksCellsForGems()
 		{
 			NewRole("bag");
+			// the bag as outside the guide: a new account's guide is on (S2C_Guide), and BagPanel then sorts by id on opening
+			Until(() => InitGame.instance.OpenGuide);
+			InitGame.instance.OpenGuide = false;
+			BagManager.Instance.ChangeSortType(BagManager.eSortType.Quality_Desending);
 			Gm("item 10101 5");
 			Gm("item 50101 1");
 			Gm("money gem 15");
@@ -86,6 +90,10 @@ namespace Game.Tests
 		public void StorageTakesItemsFromTheBagAndAFullBagRefusesThemBack()
 		{
 			NewRole("storage");
+			// the bag as outside the guide: a new account's guide is on (S2C_Guide), and BagPanel then sorts by id on opening
+			Until(() => InitGame.instance.OpenGuide);
+			InitGame.instance.OpenGuide = false;
+			BagManager.Instance.ChangeSortType(BagManager.eSortType.Quality_Desending);
 			Gm("item 10101 2");
 			Gm("item 50101 41");
 			RoleBag(16);
@@ -115,6 +123,10 @@ namespace Game.Tests
 		public void ItemDetailsUseAGiftAndAPartnerCardAndSellOneStackOrAllEquipsOfAQuality()
 		{
 			NewRole("details");
+			// the bag as outside the guide: a new account's guide is on (S2C_Guide), and BagPanel then sorts by id on opening
+			Until(() => InitGame.instance.OpenGuide);
+			InitGame.instance.OpenGuide = false;
+			BagManager.Instance.ChangeSortType(BagManager.eSortType.Quality_Desending);
 			Gm("item 20115 1");
 			Gm("item 60115 1");
 			Gm("item 10101 5");

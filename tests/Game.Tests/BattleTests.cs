@@ -117,7 +117,7 @@ namespace Game.Tests
 		/// <summary>The texts MsgPopPanel shows now.</summary>
 		static string Popped()
 		{
-			GameObject panel = GameObject.Find("MsgPopPanel(Clone)");
+			MsgPopPanel panel = Panel<MsgPopPanel>(ePanelType.MsgPopPanel);
 			return panel == null ? "" : string.Join("|", System.Linq.Enumerable.Select(panel.GetComponentsInChildren<UILabel>(), l => l.text));
 		}
 
@@ -127,16 +127,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void InAFightTheWornMedicineHealsTheFormationTurnsAndAutoFightWantsVip()
+		public void InAFightTheWornMedicineHealsTheFormationTurnsAndAutoFightWaitsForItsGuideStep()
 		{
 			NewRole("controls");
 			Gm("money vitality 30");
 			Gm("item 30101 3");
 			// the potion worn from the role screen's bag into the first medicine slot
 			Click("MainPanel(Clone)/RoleBtn");
-			Until(() => GameObject.Find("RolesInfoPanel(Clone)/backpackerBar/Guide_Hero_Item_Sprite_00") != null);
-			Click("RolesInfoPanel(Clone)/backpackerBar/Guide_Hero_Item_Sprite_00");
-			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight") != null);
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			GameObject potion = null;
+			Until(() => (potion = System.Linq.Enumerable.FirstOrDefault(Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag.backpackerBar.GetComponentsInChildren<UIItem>(), cell => cell.ib != null && cell.ib.m_Id == 30101)?.gameObject) != null);
+			UICamera.Click(potion);
+			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)")?.GetComponent<UIItemDetails>().ib.m_Id == 30101);
 			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
 			Until(() => Account.instance.mPlayer.getMainRole().GetEquip(eEquipWearPos.Medicine1) != null);
 			Click("RolesInfoPanel(Clone)/btnBack");
@@ -147,7 +149,8 @@ namespace Game.Tests
 			Click("BattlePanel(Clone)/battleDrugs0");
 			Until(() => Popped().Contains("战斗中才能使用"));
 			Click("BattlePanel(Clone)/Auto");
-			Until(() => Popped().Contains("VIP1开启自动战斗"));
+			// (the new account's guide has not yet reached the auto button's step)
+			Until(() => Popped().Contains("暂未开放，敬请期待"));
 
 			// in the second wave's fight: a potion heals the main role, the team's front and back columns swap once
 			Wait(() => BattlePanel.CurWave == 2 && Actor(1010) != null && Actor(1010).actor.hp < Actor(1010).actor.maxHp, 15);
@@ -195,7 +198,8 @@ namespace Game.Tests
 			Player player = Account.instance.mPlayer;
 			Until(() => player.mRolesByIdx.Count == 3);
 			Role main = player.getMainRole();
-			Role first = player.getRoleByIdx(1), twin = player.getRoleByIdx(2);
+			var pets = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(player.mRolesByIdx.Keys, idx => idx != 0));
+			Role first = player.getRoleByIdx(pets[0]), twin = player.getRoleByIdx(pets[1]);
 
 			GameClient.instance.AddRoleFormation(first.mIndex, 3);
 			Until(() => first.mInFormation);
