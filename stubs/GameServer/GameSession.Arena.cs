@@ -174,11 +174,6 @@ namespace GameServer
 			return side.Sum(fighter => fighter.attack + (int)fighter.info.MaxLife / 10);
 		}
 
-		static int Now()
-		{
-			return (int)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds;
-		}
-
 		/// <summary>
 		/// Sets an account task value of the role and tells its client (AccountTaskValue.HandleS2C).
 		/// </summary>

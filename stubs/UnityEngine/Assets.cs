@@ -206,9 +206,10 @@ namespace UnityEngine
 	/// wired to a method of the nearest component of that type at or above the child, else of the root's (the list of the child's own
 	/// UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle; "child/path: Comp.list Type.Method" for another
 	/// EventDelegate list of the child's component Comp); "Type.field = N" for the length of an array or list field (or
-	/// "Type.field = a b c" for its elements' names; "child/path/Type.field = ..." for a child's component, the elements under the
-	/// child); "child/path/Type.field = value" for a number, text or enum field, "child/path/Type.field = other/path" for an object field
-	/// that points deeper into the prefab.
+	/// "Type.field = a b c" for its elements' names, "null" for an empty one, "child/path" for a deeper child; "child/path/Type.field
+	/// = ..." for a child's component); "child/path/Type.field = value" for a number, text or enum field, or what a reference field
+	/// points at ("null", "." for the root, a child's path). The root's own components are all added before their fields are
+	/// filled, so a field of a type the root holds points at it (a bag beside its panel).
 	/// </summary>
 	static class Placeholder
 	{
@@ -221,7 +222,10 @@ namespace UnityEngine
 		internal static GameObject View(string name, string text)
 		{
 			GameObject root = new GameObject(name, true);
+			foreach (string raw in text.Split('\n'))
+				if (raw.Trim().Length > 0 && !raw.Trim().StartsWith("#") && raw.IndexOf(':') < 0 && raw.IndexOf('=') < 0) Add(root, raw.Trim());
 			root.placeholder = true;
+			foreach (Component c in root.GetComponents<Component>()) Engine.Fill(c);
 			foreach (string raw in text.Split('\n'))
 			{
 				string line = raw.Trim();
@@ -266,21 +270,37 @@ namespace UnityEngine
 						f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 						continue;
 					}
-					// an object the inspector dragged in from deeper in the prefab: "path/Type.field = child/path"
-					if (f != null && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)))
+					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+					if (f != null && (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)))
 					{
-						GameObject to = root.transform.Find(value).gameObject;
-						f.SetValue(c, f.FieldType == typeof(GameObject) ? (object)to : to.GetComponent(f.FieldType));
+						// a reference the inspector set: "null" for none, "." for the root's own component, else a child's path;
+						// the blank child made for the field goes
+						Object old = (Object)f.GetValue(c);
+						GameObject target = value == "null" ? null : value == "." ? root : root.transform.Find(value).gameObject;
+						f.SetValue(c, target == null ? null : f.FieldType == typeof(GameObject) ? (object)target : target.GetComponent(f.FieldType));
+						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+						if (blank != null && blank != target && blank.name == tf[1]) blank.transform.m_parent.children.Remove(blank.transform);
 						continue;
 					}
-					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
 					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++) { object v = Engine.Blank(c.gameObject, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					for (int i = 0; i < n; i++)
+					{
+						// an element named by a path is that child (made where missing), else a blank child of the root
+						GameObject at = count || !names[i].Contains("/") ? null : root.transform.Find(names[i]).gameObject;
+						object v = !count && names[i] == "null" ? null : at != null ? (et == typeof(GameObject) ? at : (object)at.GetComponent(et)) : Engine.Blank(root, et, count ? tf[1] + i : names[i]);
+						if (list) a.Add(v); else a[i] = v;
+					}
+					// the blank children made for the elements the field held before go
+					foreach (object old in f.GetValue(c) as System.Collections.IEnumerable ?? new object[0])
+					{
+						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
+						if (blank != null && blank.transform.m_parent == root.transform && blank.name.StartsWith(tf[1]) && !a.Contains(old)) root.transform.children.Remove(blank.transform);
+					}
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
