@@ -197,7 +197,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Fights the two sides (the right side's roles numbered apart from the left's) and sends the record as
-		/// ArenaManager.OnProtocol_s2c_arena_fight_record replays it: the sides (arena_fighter), each blow half a second
+		/// ArenaManager.OnProtocol_s2c_arena_fight_record replays it: the sides (arena_fighter), each blow a tenth of a second
 		/// apart, then the end; true when the left side won.
 		/// </summary>
 		bool FightAndRecord(List<Fighter> left, List<Fighter> right, object end = null)
@@ -228,7 +228,7 @@ namespace GameServer
 				payrpc.Request request = new payrpc.Request { method = message.GetType().FullName, serialized_request = inner.ToArray() };
 				MemoryStream data = new MemoryStream();
 				ProtoBuf.Serializer.Serialize(data, request);
-				reply.fightRecords.Add(new fight_record { inteval = (uint)(reply.fightRecords.Count * 500), msgContent = data.ToArray() });
+				reply.fightRecords.Add(new fight_record { inteval = (uint)(reply.fightRecords.Count * 100), msgContent = data.ToArray() });
 			}
 			Send(reply);
 			return won;
