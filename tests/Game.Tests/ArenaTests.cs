@@ -35,5 +35,25 @@ namespace Game.Tests
 			Assert.Equal("LV.3 " + Language.Lang(1600171), Util.getChildren(ranks.Grid.transform.GetChild(0).gameObject, "Info").GetComponent<UILabel>().text);
 			Assert.Equal("LV.1 " + Account.instance.mName, Util.getChildren(ranks.Grid.transform.GetChild(rank - 1).gameObject, "Info").GetComponent<UILabel>().text);
 		}
+
+		[Fact]
+		public void IntegrationRankStepsFromTheArenaLadderToTheWorldBossRankAndBack()
+		{
+			NewRole("ranks");
+			Click("MainPanel(Clone)/ArenaRankBtn");
+			Until(() => Open(ePanelType.ArenaGameRankPanel) && Panel<ArenaGameRankPanel>(ePanelType.ArenaGameRankPanel).MyRank.text != Language.Lang(1570320, 888));
+			ArenaGameRankPanel ranks = Panel<ArenaGameRankPanel>(ePanelType.ArenaGameRankPanel);
+			Assert.Equal(Language.Lang(1570320, ranks.Grid.transform.childCount), ranks.MyRank.text);
+
+			// the society tab (its own issue's request), then the world boss tab
+			Click("IntegrationRankPanel(Clone)/btn_Right");
+			Click("IntegrationRankPanel(Clone)/btn_Right");
+			Until(() => Open(ePanelType.RankPanel));
+			Assert.False(Open(ePanelType.ArenaGameRankPanel));
+			Assert.Equal(Language.Lang(1000000423), Panel<RankPanel>(ePanelType.RankPanel).Title.text);
+
+			Click("IntegrationRankPanel(Clone)/BackBtn");
+			Until(() => Open(ePanelType.MainPanel) && !Open(ePanelType.RankPanel));
+		}
 	}
 }

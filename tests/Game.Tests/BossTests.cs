@@ -1,0 +1,89 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Play;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The world boss, the cash cow and the snowman: fights against one target, counted in task values, played through the battle.
+	/// </summary>
+	[Collection("Engine")]
+	public class BossTests
+	{
+		/// <summary>Frames of a tenth of a second, faster than real time, until done: a fight's countdown, replay and result
+		/// (at most 60 s of game time).</summary>
+		static void Long(Func<bool> done)
+		{
+			for (int i = 0; i < 600 && !done(); i++)
+			{
+				Engine.Frame(0.1f);
+				System.Threading.Thread.Sleep(5);
+			}
+			Assert.True(done());
+		}
+
+		/// <summary>The attack (confirmed with fewer than four roles), the fight, and back to the panel from its result.</summary>
+		static void Attack(string panel)
+		{
+			Click(panel + "(Clone)/BtnAttack");
+			Until(() => Open(ePanelType.MsgBox));
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Long(() => GameObject.Find("BattleResultPanel(Clone)/BtnConfirm") != null);
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+			Until(() => GameObject.Find(panel + "(Clone)/BtnAttack") != null);
+		}
+
+		[Fact]
+		public void WorldBossOpensAtLevel40AndAFightRanksTheRoleByItsDamage()
+		{
+			NewRole("boss");
+			Click("MainPanel(Clone)/WorldBossBtn");
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1000000439), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+
+			Gm("level 40");
+			Until(() => Account.instance.mPlayer.getMainRole().mLevel == 40);
+			Click("MainPanel(Clone)/WorldBossBtn");
+			Until(() => Open(ePanelType.WorldBossPanel) && Text("WorldBossPanel(Clone)/rank") == "-");
+			Assert.Equal("5/5", Text("WorldBossPanel(Clone)/worldBossAttackTimes/attackTimes"));
+
+			Attack("WorldBossPanel");
+			Assert.Equal("4/5", Text("WorldBossPanel(Clone)/worldBossAttackTimes/attackTimes"));
+			// the times reward of one attack is in reach: the main screen's mark
+			Assert.Equal(1, AccountTaskValue.GetInstance().GetTaskValue(15, 102));
+
+			Click("WorldBossPanel(Clone)/BtnGameRank");
+			Until(() => Open(ePanelType.RankPanel));
+			RankPanel rank = Panel<RankPanel>(ePanelType.RankPanel);
+			Until(() => rank.RightText.text != Language.Lang(1000000419) + "-");
+			Assert.StartsWith("LV.40 " + Account.instance.mName, Find("RankPanel(Clone)/TableView/ViewCell(Clone)/Info/SecondLine").GetComponent<UILabel>().text);
+			Click("RankPanel(Clone)/BG/Btn_Close");
+		}
+
+		[Fact]
+		public void SnowmanRestsAfterAFightAndRefusesTheNextAttack()
+		{
+			NewRole("snowman");
+			Click("MainPanel(Clone)/SnowmanBtn");
+			Until(() => Open(ePanelType.SnowmanPanel) && Text("SnowmanPanel(Clone)/attackTimesPanel/attackTimes") == "3");
+
+			Attack("SnowmanPanel");
+			Until(() => Text("SnowmanPanel(Clone)/attackTimesPanel/attackTimes") == "2");
+			Click("SnowmanPanel(Clone)/BtnAttack");
+			Until(() => Open(ePanelType.MsgPopPanel));
+			Assert.Equal(Language.Lang(1000001050), Text("MsgPopPanel(Clone)/MsgPopLabel(Clone)"));
+		}
+
+		[Fact]
+		public void CashCowWaitsForItsTask()
+		{
+			NewRole("cow");
+			Click("MainPanel(Clone)/CashCowBtn");
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1000000918), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+		}
+	}
+}
