@@ -348,14 +348,6 @@ namespace GameServer
 		}
 	
 		/// <summary>
-		/// Seconds since 1970 in local time, as the client's GlobalManager counts them.
-		/// </summary>
-		static int Now()
-		{
-			return (int)(DateTime.Now - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))).TotalSeconds;
-		}
-
-		/// <summary>
 		/// Buys goods of Config/Shop: free while the goods has free claims left (normalFreeCount, not again before
 		/// freeColdTime has passed), else for currencyNum of its currencyType; refused over limitNum, with too little
 		/// money, or without storeNum free bag cells. An itemId of Itembase gives itemCount of it (a currency item gives

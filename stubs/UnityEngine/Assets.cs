@@ -203,13 +203,14 @@ namespace UnityEngine
 	/// "child/path: Type Type" for a child's components ("/" is the root; the word "inactive" saves the child hidden, as a prefab's
 	/// hidden child whose behaviours wake when the code first shows it; "name: absent" for a child of the root that the prefab lacks and
 	/// Find must not make, as the code looks it up to add it once); "child/path: onClick Type.Method" for a button the inspector
-	/// wired to a method of the nearest component of that type at or above the child, else of the root's (the list of the child's own
-	/// UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle; "child/path: Comp.list Type.Method" for another
-	/// EventDelegate list of the child's component Comp); "Type.field = N" for the length of an array or list field (or
-	/// "Type.field = a b c" for its elements' names, "null" for an empty one, "child/path" for a deeper child; "child/path/Type.field
-	/// = ..." for a child's component); "child/path/Type.field = value" for a number, text or enum field, or what a reference field
-	/// points at ("null", "." for the root, a child's path). The root's own components are all added before their fields are
-	/// filled, so a field of a type the root holds points at it (a bag beside its panel).
+	/// wired to a method of the nearest component of that type at or above the child, else of the root's, or of another object's
+	/// ("other/path/Type.Method") (the list of the child's own UIEventTrigger or UIToggle where it holds one, "onChange" for a toggle;
+	/// "child/path: Comp.list Type.Method" for another EventDelegate list of the child's component Comp); "Type.field = N" for the
+	/// length of an array or list field (or "Type.field = a b c" for its elements' names, "null" for an empty one;
+	/// "child/path/Type.field = ..." for a child's component, the elements under the child); "child/path/Type.field = value" for a
+	/// number, text, enum or Vector4 field, or what a reference field points at ("null", "." for the root, a child's path). The root's
+	/// own components are all added before their fields are filled, so a field of a type the root holds points at it (a bag beside
+	/// its panel).
 	/// </summary>
 	static class Placeholder
 	{
@@ -244,13 +245,14 @@ namespace UnityEngine
 					if (words.Length == 2 && (words[0] == "onClick" || words[0] == "onChange" || words[0].Contains(".")))
 					{
 						// the inspector's wiring: the child's event list (Comp.list, or its UIEventTrigger's or toggle's, else a UIButton's)
-						// calls Type.Method on the nearest such component at or above the child, else the root's
-						string type = words[1].Split('.')[0], field = words[0].Split('.').Last();
+						// calls Type.Method on the nearest such component at or above the child, else the root's, or on other/path's Type
+						int dot = words[1].LastIndexOf('.');
+						string type = words[1].Substring(0, dot), field = words[0].Split('.').Last();
 						GameObject owner = child;
-						while (owner != root && Array.Find(owner.GetComponents<Component>(), x => x.GetType().Name == type) == null) owner = owner.transform.parent.gameObject;
+						while (!type.Contains("/") && owner != root && Array.Find(owner.GetComponents<Component>(), x => x.GetType().Name == type) == null) owner = owner.transform.parent.gameObject;
 						Component button = words[0].Contains(".") ? Add(child, words[0].Split('.')[0]) : Array.Find(child.GetComponents<Component>(), x => typeof(System.Collections.IList).IsAssignableFrom(x.GetType().GetField(field)?.FieldType)) ?? Add(child, "UIButton");
-						Component target = Add(owner, type);
-						((System.Collections.IList)button.GetType().GetField(field).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Split('.')[1]));
+						Component target = type.Contains("/") ? At(root, type) : Add(owner, type);
+						((System.Collections.IList)button.GetType().GetField(field).GetValue(button)).Add(Activator.CreateInstance(Engine.FindType("EventDelegate"), target, words[1].Substring(dot + 1)));
 						continue;
 					}
 					foreach (string t in words)
@@ -260,9 +262,8 @@ namespace UnityEngine
 				else if (eq > 0)
 				{
 					string left = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
-					int slash = left.LastIndexOf('/');
-					string[] tf = left.Substring(slash + 1).Split('.');
-					Component c = Add(slash < 0 ? root : root.transform.Find(left.Substring(0, slash)).gameObject, tf[0]);
+					string[] tf = left.Substring(left.LastIndexOf('/') + 1).Split('.');
+					Component c = At(root, left.Substring(0, left.LastIndexOf('.')));
 					var f = c == null ? null : c.GetType().GetField(tf[1], System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 					// a number, text or enum the inspector set: "path/Type.field = value"
 					if (f != null && (f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType == typeof(string)))
@@ -271,6 +272,7 @@ namespace UnityEngine
 						continue;
 					}
 					bool list = f != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					if (f != null && (typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType == typeof(GameObject)))
 					{
 						// a reference the inspector set: "null" for none, "." for the root's own component, else a child's path;
@@ -282,30 +284,36 @@ namespace UnityEngine
 						if (blank != null && blank != target && blank.name == tf[1]) blank.transform.m_parent.children.Remove(blank.transform);
 						continue;
 					}
+					if (f != null && f.FieldType == typeof(Vector4) && names.Length == 4)
+					{
+						// a Vector4 the inspector set, such as a panel's clip region
+						float[] vec = Array.ConvertAll(names, n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture));
+						f.SetValue(c, new Vector4(vec[0], vec[1], vec[2], vec[3]));
+						continue;
+					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }
 					Type et = list ? f.FieldType.GetGenericArguments()[0] : f.FieldType.GetElementType();
-					string[] names = line.Substring(eq + 1).Split(new[] { ' ', ',', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
-					for (int i = 0; i < n; i++)
-					{
-						// an element named by a path is that child (made where missing), else a blank child of the root
-						GameObject at = count || !names[i].Contains("/") ? null : root.transform.Find(names[i]).gameObject;
-						object v = !count && names[i] == "null" ? null : at != null ? (et == typeof(GameObject) ? at : (object)at.GetComponent(et)) : Engine.Blank(root, et, count ? tf[1] + i : names[i]);
-						if (list) a.Add(v); else a[i] = v;
-					}
+					for (int i = 0; i < n; i++) { object v = !count && names[i] == "null" ? null : Engine.Blank(c.gameObject, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
 					// the blank children made for the elements the field held before go
 					foreach (object old in f.GetValue(c) as System.Collections.IEnumerable ?? new object[0])
 					{
 						GameObject blank = old is Component ? ((Component)old).gameObject : old as GameObject;
-						if (blank != null && blank.transform.m_parent == root.transform && blank.name.StartsWith(tf[1]) && !a.Contains(old)) root.transform.children.Remove(blank.transform);
+						if (blank != null && blank.transform.m_parent == c.transform && blank.name.StartsWith(tf[1]) && !a.Contains(old)) c.transform.children.Remove(blank.transform);
 					}
 					f.SetValue(c, a);
 				}
 				else Add(root, line);
 			}
 			return root;
+		}
+		/// <summary>"Type" on the root, or "child/path/Type" on that child.</summary>
+		static Component At(GameObject root, string pathType)
+		{
+			int slash = pathType.LastIndexOf('/');
+			return Add(slash < 0 ? root : root.transform.Find(pathType.Substring(0, slash)).gameObject, pathType.Substring(slash + 1));
 		}
 		static Component Add(GameObject go, string typeName)
 		{
