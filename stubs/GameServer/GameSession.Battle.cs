@@ -41,6 +41,9 @@ namespace GameServer
 			info.chapter_main.chapter_id = chapterId;
 			info.chapter_main.level_id = dungeonId;
 			info.mainChapterEnd = mainEnd;
+			// the boss chapters (type digit 2 of the id, LevelManager's scheme), open to every role for the team boss
+			foreach (Dictionary<string, string> row in Table.Rows("level/level_chapter").FindAll(row => Table.Int(row, "id") % 10000 / 1000 == (int)EChapterType.ECT_Boss))
+				info.chapters.Add(new ChapterInfo { chapter_id = Table.Int(row, "id") });
 			return info;
 		}
 	}

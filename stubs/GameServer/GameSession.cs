@@ -53,6 +53,7 @@ namespace GameServer
 			Arena();
 			WorldBoss();
 			CashCow();
+			TeamBoss();
 		}
 
 		void On<T>(Action<T> handler)
@@ -199,6 +200,7 @@ namespace GameServer
 			if (Player != null)
 			{
 				SendSkills();
+				SendTeamBossTimes();
 			}
 		}
 
