@@ -428,7 +428,9 @@ public class AidBattlePanel : ViewPanel
     /// </summary>
     public void ToBattle(int roleIdx = -1)
     {
-        DungeonManager.instance.AidRole.mIndex = roleIdx;
+        // No aid role (null, as leaving a dungeon leaves it) has no index to mark.
+        if (DungeonManager.instance.AidRole != null)
+            DungeonManager.instance.AidRole.mIndex = roleIdx;
 
         UIManager.Instance.ClosePanel(ePanelType.AidBattlePanel);
         if (handler == null)

@@ -37,7 +37,7 @@ namespace Game.Tests
 		/// The client's connection (NConnect); requests packed as UnityNetWork.SendRPC does, replies read as
 		/// Protocol.ReceiveProtocol does.
 		/// </summary>
-		class Client
+		internal class Client
 		{
 			NConnect connect;
 			BlockingCollection<byte[]> received = new BlockingCollection<byte[]>();
@@ -67,6 +67,23 @@ namespace Game.Tests
 				var request = ProtoBuf.Serializer.Deserialize<payrpc.Request>(new MemoryStream(data, 2, data.Length - 2));
 				Assert.Equal(typeof(T).FullName, request.method);
 				return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(request.serialized_request));
+			}
+
+			/// <summary>The next protobuf message of type T, others passed over, while the game's frames run on.</summary>
+			public T Wait<T>()
+			{
+				for (int i = 0; i < 300; i++)
+				{
+					byte[] data;
+					while (received.TryTake(out data))
+					{
+						var request = BitConverter.ToInt16(data, 0) == (short)S2CProtocol.S2C_ProtoBufMsg ? ProtoBuf.Serializer.Deserialize<payrpc.Request>(new MemoryStream(data, 2, data.Length - 2)) : null;
+						if (request != null && request.method == typeof(T).FullName)
+							return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(request.serialized_request));
+					}
+					UnityEngine.Engine.Run(1f / 30);
+				}
+				throw new TimeoutException(typeof(T).Name);
 			}
 
 			public ByteArray ReceiveRaw(S2CProtocol id)

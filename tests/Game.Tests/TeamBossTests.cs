@@ -1,0 +1,75 @@
+using UnityEngine;
+using Xunit;
+using static Game.Tests.Play;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The team boss between two players: the game's player leads, the friend plays on a connection of its own.
+	/// </summary>
+	[Collection("Engine")]
+	public class TeamBossTests
+	{
+		/// <summary>
+		/// A second player in the game on its own connection: logged in to the account's role.
+		/// </summary>
+		static ServerTests.Client Friend(string user)
+		{
+			var friend = new ServerTests.Client(Global.curServerItem.Port);
+			friend.Send(new rpc.C2S_DirectLogin { ServerID = 1, account = user });
+			friend.Send(new rpc.C2S_SelectPlayer { playerGUID = friend.Wait<rpc.S2C_Login>().loginroleinfo[0].guid });
+			friend.Wait<rpc.S2C_GetAccountInfo>();
+			return friend;
+		}
+
+		static string Card(int index)
+		{
+			return Text("BossPanel(Clone)/Roles0(Clone)" + (index > 1 ? "#" + (index - 1) : "") + "/levelAndNameAndStrength");
+		}
+
+		[Fact]
+		public void AFriendInvitedToTheBossTeamRefusesThenJoinsAndLeaves()
+		{
+			NewRole("mate");
+			string mateUser = ConfigManager.Instance.Username, mate = Account.instance.mPlayer.getMainRole().mName;
+			long mateGuid = Account.instance.mAccountGUID;
+			NewRole("lead");
+			var friend = Friend(mateUser);
+			friend.Send(new rpc.C2S_ApplyFriend { mFriendGuid = Account.instance.mAccountGUID });
+			friend.Wait<rpc.S2C_ApplyFriend>();
+			FriendCall.Instance.AddFriend(mateGuid);
+			Gm("money challenge 3");
+
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
+			Until(() => Open(ePanelType.BossPanel));
+			Assert.Equal(Language.Lang(1571041) + " 3/3", Text("BossPanel(Clone)/Count"));
+
+			// an empty card: the friends in the game to invite
+			Click("BossPanel(Clone)/Roles0(Clone)");
+			Until(() => GameObject.Find("AidBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1") != null);
+			Click("AidBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1");
+			Click("AidBattlePanel(Clone)/BtnConfirm");
+			rpc.s2c_player_invite_team invitation = friend.Wait<rpc.s2c_player_invite_team>();
+			Assert.Equal(Account.instance.mPlayer.getMainRole().mName, invitation.playerName);
+			Until(() => Card(1) == "1." + mate);
+			friend.Send(new rpc.c2s_player_invite_team { messageID = invitation.messageID, accept = false });
+			BossPanel boss = Panel<BossPanel>(ePanelType.BossPanel);
+			Until(() => boss.Roles[1].transform.Find("Refuse").gameObject.activeSelf);
+			Assert.Equal(BossPanel.RoleCardType.Empty, BossPanel.CardInfos[1].type);
+
+			Click("BossPanel(Clone)/Roles0(Clone)");
+			Until(() => GameObject.Find("AidBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1") != null);
+			Click("AidBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1");
+			Click("AidBattlePanel(Clone)/BtnConfirm");
+			friend.Send(new rpc.c2s_player_invite_team { messageID = friend.Wait<rpc.s2c_player_invite_team>().messageID, accept = true });
+			Assert.Equal(2, friend.Wait<rpc.s2c_team_member>().members.Count);
+			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Existing);
+			Assert.Equal("1." + mate, Card(1));
+
+			friend.Send(new rpc.c2s_leave_team());
+			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Empty);
+		}
+	}
+}
