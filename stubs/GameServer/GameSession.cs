@@ -53,6 +53,8 @@ namespace GameServer
 			Arena();
 			WorldBoss();
 			CashCow();
+			Tasks();
+			Opening();
 			TeamBoss();
 		}
 
@@ -230,8 +232,11 @@ namespace GameServer
 				reply.sessionId = account.sessionId;
 				reply.accountInfo = account.Info();
 				reply.accountDetailInfo = account.DetailInfo();
+				reply.protoData.tasks.AddRange(ServerAccount.TaskValues(account.current.taskValues));
 			}
 			Send(reply);
+			EnterGuide();
+			EnterTasks(reLogin);
 		}
 
 		void GetRoleDetailInfo(C2S_GetRoleDetailInfo request)

@@ -175,9 +175,10 @@ namespace GameServer
 			reply.result = LoginResult.LoginOk;
 			reply.userID = guid.ToString();
 			reply.createrolenum = CreateRoleNum;
-			// No guide is started (S2C_Guide is never sent), so the role list shows every role.
-			reply.guideover = true;
+			// Until the guide is over, the role list shows the first role only.
+			reply.guideover = GuideOver();
 			reply.protoData = new AccountProtoDB();
+			reply.protoData.tasks.AddRange(TaskValues(taskValues));
 			lock (accounts)
 			{
 				foreach (ServerRole role in roles)
@@ -216,7 +217,10 @@ namespace GameServer
 			info.SocietyMedal = current.Money(CurrencyType.CT_SocietyMedal);
 			info.StarChen = current.Money(CurrencyType.CT_StarChen);
 			info.StarDebris = current.Money(CurrencyType.CT_StarDebris);
-			info.VipInfo = new AccountVipInfo();
+			info.VipInfo = current.Vip();
+			info.FirstRecharge = current.firstRecharge;
+			info.CanSignUp = current.CanSignIn;
+			info.AchievementValue = current.achievementPoints;
 			info.shopGoodsInfo.AddRange(current.shop);
 			info.MaxPetNum = (int)GameSession.GlobalConf("MaxPetNum");
 			return info;

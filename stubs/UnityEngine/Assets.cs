@@ -208,9 +208,10 @@ namespace UnityEngine
 	/// "child/path: Comp.list Type.Method" for another EventDelegate list of the child's component Comp); "Type.field = N" for the
 	/// length of an array or list field (or "Type.field = a b c" for its elements' names, "null" for an empty one;
 	/// "child/path/Type.field = ..." for a child's component, the elements under the child); "child/path/Type.field = value" for a
-	/// number, text, enum or Vector4 field, or what a reference field points at ("null", "." for the root, a child's path). The root's
-	/// own components are all added before their fields are filled, so a field of a type the root holds points at it (a bag beside
-	/// its panel).
+	/// number, text, enum or Vector4 field, or what a reference field points at ("null", "." for the root, a child's path);
+	/// "@TIME Function [text]" for an event of the root's Animation clip "Animation", which the events make as long as the last one.
+	/// The root's own components are all added before their fields are filled, so a field of a type the root holds points at it (a bag
+	/// beside its panel).
 	/// </summary>
 	static class Placeholder
 	{
@@ -231,6 +232,14 @@ namespace UnityEngine
 			{
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
+				if (line.StartsWith("@"))
+				{
+					string[] ev = line.Substring(1).Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+					Animation animation = root.GetComponent<Animation>() ?? root.AddComponent<Animation>();
+					if (animation.clip == null) { animation.clip = new AnimationClip { name = "Animation" }; animation.AddClip(animation.clip, "Animation"); }
+					animation.clip.AddEvent(new AnimationEvent { time = float.Parse(ev[0], System.Globalization.CultureInfo.InvariantCulture), functionName = ev[1], stringParameter = ev.Length > 2 ? ev[2] : string.Empty });
+					continue;
+				}
 				int colon = line.IndexOf(':'), eq = line.IndexOf('=');
 				if (line.EndsWith(": absent"))
 				{
@@ -296,7 +305,11 @@ namespace UnityEngine
 					bool count = names.Length == 1 && char.IsDigit(names[0][0]);
 					int n = count ? int.Parse(names[0]) : names.Length;
 					System.Collections.IList a = list ? (System.Collections.IList)Activator.CreateInstance(f.FieldType) : Array.CreateInstance(et, n);
+					// the elements the view names are parts of the prefab: filled as fully as the root's own children, however deep
+					int depth = c.gameObject.fillDepth;
+					c.gameObject.fillDepth = root.fillDepth;
 					for (int i = 0; i < n; i++) { object v = !count && names[i] == "null" ? null : Engine.Blank(c.gameObject, et, count ? tf[1] + i : names[i]); if (list) a.Add(v); else a[i] = v; }
+					c.gameObject.fillDepth = depth;
 					// the blank children made for the elements the field held before go
 					foreach (object old in f.GetValue(c) as System.Collections.IEnumerable ?? new object[0])
 					{

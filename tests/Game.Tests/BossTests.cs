@@ -28,6 +28,8 @@ namespace Game.Tests
 		{
 			Click(panel + "(Clone)/BtnAttack");
 			Until(() => Open(ePanelType.MsgBox));
+			Engine.Run(0.2f);
+			Assert.Equal(Language.Lang(1000000449), Text("MsgBoxPanel(Clone)/txtSingle"));
 			Click("MsgBoxPanel(Clone)/tsfBtnOk");
 			Long(() => GameObject.Find("BattleResultPanel(Clone)/BtnConfirm") != null);
 			Click("BattleResultPanel(Clone)/BtnConfirm");
@@ -77,13 +79,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CashCowWaitsForItsTask()
+		public void CashCowPaysItsDamageInGoldAndKeepsTheBest()
 		{
 			NewRole("cow");
 			Click("MainPanel(Clone)/CashCowBtn");
-			Until(() => Open(ePanelType.MsgBox));
-			Assert.Equal(Language.Lang(1000000918), Text("MsgBoxPanel(Clone)/txtSingle"));
-			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => Open(ePanelType.CashCowPanel) && Text("CashCowPanel(Clone)/cashCowAttackTimes/attackTimes") == "3/3");
+			Assert.Equal("0", Text("CashCowPanel(Clone)/damageValue"));
+
+			Attack("CashCowPanel");
+			long best = CashCowManager.instance.GetHighestHurt();
+			Assert.True(best > 0);
+			Until(() => Text("CashCowPanel(Clone)/cashCowAttackTimes/attackTimes") == "2/3");
+			Assert.Equal(best.ToString(), Text("CashCowPanel(Clone)/damageValue"));
+			Assert.Equal(best, Account.instance.mMoney);
 		}
 	}
 }
