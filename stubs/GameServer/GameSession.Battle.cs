@@ -459,6 +459,7 @@ namespace GameServer
 				}
 			}
 			Send(reply);
+			Fight();
 		}
 
 		/// <summary>
@@ -520,6 +521,7 @@ namespace GameServer
 					pet.InformationIdx = -1;
 				}
 			}
+			Fight();
 			return reply;
 		}
 
@@ -589,6 +591,7 @@ namespace GameServer
 			reply.WriteInt(inIdx);
 			reply.WriteInt(outIdx);
 			SendRaw(S2CProtocol.S2C_AddPetToFormation, reply);
+			Fight();
 		}
 
 		/// <summary>
