@@ -55,6 +55,7 @@ namespace GameServer
 			CashCow();
 			Tasks();
 			Opening();
+			TeamBoss();
 			Stars();
 		}
 
@@ -202,6 +203,7 @@ namespace GameServer
 			if (Player != null)
 			{
 				SendSkills();
+				SendTeamBossTimes();
 			}
 		}
 

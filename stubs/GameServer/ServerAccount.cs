@@ -60,7 +60,6 @@ namespace GameServer
 			info.Name = name;
 			info.RoleType = ERoleType.ERT_MainRole;
 			info.RoleJob = job;
-			info.RoleDuty = (ERoleDuty)Table.Int(Table.Rows("role/" + GameSession.JobTables[job])[0], "duty");
 			info.Level = level;
 			info.CurExp = exp;
 			info.Information = true;
@@ -237,7 +236,6 @@ namespace GameServer
 			info.FightCapacity = current.fight = GameSession.FightCapacity(current);
 			info.ReinforcementPet = current.reinforcement;
 			info.worldmapInfo = current.World();
-			info.ReinforcementPet = current.reinforcement;
 			return info;
 		}
 	}

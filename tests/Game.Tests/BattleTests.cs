@@ -10,13 +10,162 @@ namespace Game.Tests
 		const string Map = "WorldMapPanel(Clone)/tsfMainland/1(Clone)/";
 		const string Dungeons = "ChapterPanel(Clone)/DungeonArea/Guide_Chapter_Dungeon_";
 
-		static string MsgBoxText()
+		static string MsgBoxText(string button = "tsfBtnOk")
 		{
 			Until(() => Open(ePanelType.MsgBox));
 			string text = Text("MsgBoxPanel(Clone)/txtSingle");
-			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Click("MsgBoxPanel(Clone)/" + button);
 			Until(() => !Open(ePanelType.MsgBox));
 			return text;
+		}
+
+		/// <summary>
+		/// Frames of a tenth of a second each thirtieth of a real one, until done or the given real seconds: the fight's
+		/// scene plays three times faster than the server's records come, so the code's own pauses pass sooner.
+		/// </summary>
+		static void Wait(System.Func<bool> done, float seconds)
+		{
+			for (float t = 0f; t < seconds && !done(); t += 1f / 30)
+			{
+				Engine.Frame(0.1f);
+				System.Threading.Thread.Sleep(33);
+			}
+			Assert.True(done());
+		}
+
+		/// <summary>Chapter 1's dungeon, entered from the main screen through the world map.</summary>
+		static void Enter(string dungeon)
+		{
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.WorldMapPanel) && GameObject.Find(Map + "Chapter1") != null);
+			Click(Map + "Chapter1");
+			Until(() => Open(ePanelType.ChapterPanel));
+			Click(Dungeons + dungeon);
+		}
+
+		/// <summary>A fight played to its end panel, tapped away.</summary>
+		static string FightEnd()
+		{
+			Wait(() => Open(ePanelType.BattleEndPanel), 30);
+			string title = Panel<BattleEndPanel>(ePanelType.BattleEndPanel).Title.text;
+			Click("BattleEndPanel(Clone)");
+			return title;
+		}
+
+		[Fact]
+		public void AWonDungeonKeepsItsRewardsIsSweptAndTheNextIsLostThoughTheReinforcementWalksIn()
+		{
+			NewRole("win");
+			Gm("money vitality 30");
+			Enter("10101");
+			Wait(() => Open(ePanelType.BattlePanel) && GameObject.Find("BattlePanel(Clone)/FightFont(Clone)") != null, 15);
+			Assert.Equal("战斗胜利", FightEnd());
+			Until(() => Open(ePanelType.BattleResultPanel) && GameObject.Find("BattleResultPanel(Clone)/currencyArea/currencyCell(Clone)/Value") != null);
+			Assert.Equal("经验+30", Text("BattleResultPanel(Clone)/characterExpGrowths0"));
+			Assert.Equal("获得道具1个", Text("BattleResultPanel(Clone)/propValue"));
+			Until(() => Text("BattleResultPanel(Clone)/currencyArea/currencyCell(Clone)/Value") == "X 60");
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+			// back on the chapter, with the gold, the experience and the chapter's drop kept
+			Until(() => Open(ePanelType.ChapterPanel));
+			Assert.Equal(60, Account.instance.getCurrency(rpc.CurrencyType.CT_Gold));
+			Assert.Equal(30, Account.instance.mPlayer.getMainRole().mCurExperience);
+			Assert.Equal(1, BagManager.Instance.GetItemCountByTemplateId(10101));
+			Assert.Equal(24, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
+
+			// the cleared dungeon's sweep: refused without a ticket, then its rewards for one
+			Click(Dungeons + "10101");
+			Until(() => GameObject.Find("goBattlePanel(Clone)/BtnSweep") != null);
+			Click("goBattlePanel(Clone)/BtnSweep");
+			Assert.Equal("扫荡券不足", MsgBoxText("tsfBtnCancel"));
+			Gm("money sweepticket 1");
+			Click(Dungeons + "10101");
+			Until(() => GameObject.Find("goBattlePanel(Clone)/BtnSweep") != null);
+			Click("goBattlePanel(Clone)/BtnSweep");
+			Until(() => Open(ePanelType.BattleResultPanel) && Text("BattleResultPanel(Clone)/Title") == "扫荡结算");
+			Until(() => Account.instance.getCurrency(rpc.CurrencyType.CT_Gold) == 120);
+			Assert.Equal(0, Account.instance.mSweepTicket);
+			Assert.Equal(18, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
+			Assert.Equal(60, Account.instance.mPlayer.getMainRole().mCurExperience);
+
+			// the next dungeon's second wave is too strong: the main role falls, the partner standing by as the reinforcement
+			// walks in where it stood and falls too; the fail help's tip
+			Gm("addpet 1001");
+			Player player = Account.instance.mPlayer;
+			Until(() => player.mRolesByIdx.Count == 2);
+			int pet = System.Linq.Enumerable.First(player.mRolesByIdx.Keys, idx => idx != 0);
+			PetCall.Instance.PetReinforcementInFormation(pet);
+			Until(() => player.mReinforcementPetDisplayPos == pet);
+			Click("BattleResultPanel(Clone)/BtnClose");
+			Click(Dungeons + "10112");
+			Wait(() => Actor(pet) != null, 30);
+			Assert.Equal(Actor(0).actor.position, Actor(pet).actor.position);
+			Assert.True(Actor(0).actor.dead);
+			Assert.Equal("战斗失败", FightEnd());
+			Until(() => Open(ePanelType.BattleFailHelpPanel));
+			Assert.Equal("上阵更多的伙伴，可以提升战斗力", Text("BattleFailHelpPanel(Clone)/Content").Trim());
+			// its way to the partners' formation: the main role in it, the reinforcement on its place
+			Click("BattleFailHelpPanel(Clone)/GotoText");
+			Until(() => Open(ePanelType.BattleFormationPanel) && GameObject.Find("BattleFormationPanel(Clone)/posSpriteList9/Role(Clone)/name") != null);
+			Assert.Equal("上阵 1 / 4", Text("BattleFormationPanel(Clone)/formationRoleNumText"));
+			Assert.StartsWith("[EBEBEB]1.win", Text("BattleFormationPanel(Clone)/posSpriteList0/Role(Clone)/name"));
+			Assert.Equal("[EBEBEB]1.小狼[-]", Text("BattleFormationPanel(Clone)/posSpriteList9/Role(Clone)/name"));
+			Assert.Equal(120, Account.instance.getCurrency(rpc.CurrencyType.CT_Gold));
+			Assert.Equal(12, Account.instance.getCurrency(rpc.CurrencyType.CT_Vitality));
+			Assert.Equal(60, Account.instance.mPlayer.getMainRole().mCurExperience);
+		}
+
+		/// <summary>The texts MsgPopPanel shows now.</summary>
+		static string Popped()
+		{
+			MsgPopPanel panel = Panel<MsgPopPanel>(ePanelType.MsgPopPanel);
+			return panel == null ? "" : string.Join("|", System.Linq.Enumerable.Select(panel.GetComponentsInChildren<UILabel>(), l => l.text));
+		}
+
+		static Game2D.Actor Actor(int index)
+		{
+			return Game2D.SceneController.instance.GetActor(index);
+		}
+
+		[Fact]
+		public void InAFightTheWornMedicineHealsTheFormationTurnsAndAutoFightWaitsForItsGuideStep()
+		{
+			NewRole("controls");
+			Gm("money vitality 30");
+			Gm("item 30101 3");
+			// the potion worn from the role screen's bag into the first medicine slot
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			GameObject potion = null;
+			Until(() => (potion = System.Linq.Enumerable.FirstOrDefault(Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag.backpackerBar.GetComponentsInChildren<UIItem>(), cell => cell.ib != null && cell.ib.m_Id == 30101)?.gameObject) != null);
+			UICamera.Click(potion);
+			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)")?.GetComponent<UIItemDetails>().ib.m_Id == 30101);
+			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
+			Until(() => Account.instance.mPlayer.getMainRole().GetEquip(eEquipWearPos.Medicine1) != null);
+			Click("RolesInfoPanel(Clone)/btnBack");
+			Until(() => Open(ePanelType.MainPanel));
+
+			Enter("10101");
+			Wait(() => Open(ePanelType.BattlePanel) && GameObject.Find("BattlePanel(Clone)/battleDrugs0/count")?.GetComponent<UILabel>().text == "3/99", 10);
+			Click("BattlePanel(Clone)/battleDrugs0");
+			Until(() => Popped().Contains("战斗中才能使用"));
+			Click("BattlePanel(Clone)/Auto");
+			// (the new account's guide has not yet reached the auto button's step)
+			Until(() => Popped().Contains("暂未开放，敬请期待"));
+
+			// in the second wave's fight: a potion heals the main role, the team's front and back columns swap once
+			Wait(() => BattlePanel.CurWave == 2 && Actor(1010) != null && Actor(1010).actor.hp < Actor(1010).actor.maxHp, 15);
+			Click("BattlePanel(Clone)/battleDrugs0");
+			Click("BattlePanel(Clone)/changeFormationBtn");
+			Until(() => Text("BattlePanel(Clone)/battleDrugs0/count") == "2/99");
+			Until(() => Open(ePanelType.ChangeFormationAnimPanel));
+			Wait(() => Actor(0).actor.position == 6, 5);
+			Click("BattlePanel(Clone)/changeFormationBtn");
+			Until(() => Popped().Contains("阵型变换冷却中"));
+			Assert.Equal("战斗胜利", FightEnd());
+			Until(() => Open(ePanelType.BattleResultPanel));
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+			Until(() => Open(ePanelType.ChapterPanel));
+			Assert.Equal(2, Account.instance.mPlayer.getMainRole().GetEquip(eEquipWearPos.Medicine1).m_OverlayNumber);
 		}
 
 		[Fact]
@@ -49,7 +198,8 @@ namespace Game.Tests
 			Player player = Account.instance.mPlayer;
 			Until(() => player.mRolesByIdx.Count == 3);
 			Role main = player.getMainRole();
-			Role first = player.getRoleByIdx(1), twin = player.getRoleByIdx(2);
+			var pets = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(player.mRolesByIdx.Keys, idx => idx != 0));
+			Role first = player.getRoleByIdx(pets[0]), twin = player.getRoleByIdx(pets[1]);
 
 			GameClient.instance.AddRoleFormation(first.mIndex, 3);
 			Until(() => first.mInFormation);
@@ -94,6 +244,25 @@ namespace Game.Tests
 			right = new System.Collections.Generic.List<GameServer.Fighter> { Fighter(1000, 100, 1000) };
 			GameServer.GameSession.Fight(left, right, out won);
 			Assert.False(won);
+		}
+
+		[Fact]
+		public void TheReinforcementTakesTheFallenPlaceEvenOfTheLastFighterAndFightsFromTheNextTurn()
+		{
+			var left = new System.Collections.Generic.List<GameServer.Fighter> { Fighter(0, 1, 5) };
+			left[0].info.InformationIdx = 4;
+			var combat = new GameServer.Combat(left, new System.Collections.Generic.List<GameServer.Fighter> { Fighter(1000, 10, 25) });
+			combat.reserve = Fighter(7, 20, 50);
+			Assert.Equal(2, combat.Turn().Count);
+			Assert.False(combat.Over);
+			Assert.Null(combat.reserve);
+			Assert.Equal(7, combat.joined.info.Index);
+			Assert.Equal(4, combat.joined.info.InformationIdx);
+			// the next turn the reinforcement hits (25 - 1 - 20 = 4 left), then it fells the foe
+			Assert.Equal(new[] { 7, 1000 }, combat.Turn().ConvertAll(r => r.RoleIdx));
+			Assert.Null(combat.joined);
+			combat.Turn();
+			Assert.True(combat.Over && combat.won);
 		}
 	}
 }
