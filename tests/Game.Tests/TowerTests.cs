@@ -38,13 +38,13 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheTowersShowTheirFloorsAndBestFloorAndRefuseWhatTheRoleHasNotReached()
+		public void ATowerRunFightsFloorByFloorUntilLostAndKeepsItsRewardsAndBestFloorAndRefusesWhatIsNotReached()
 		{
 			NewRole("tower");
 			OpenTower(5001);
 			Assert.Equal("试炼之塔", Text("InfinitePanel(Clone)/TitleMain"));
-			// no best floor yet: a skip needs two floors passed
-			Assert.Equal(Language.Lang(1570732, 2), Text("InfinitePanel(Clone)/JumpArea/JumpDescribe"));
+			// no best floor yet: a skip needs a floor passed
+			Assert.Equal(Language.Lang(1570732, 1), Text("InfinitePanel(Clone)/JumpArea/JumpDescribe"));
 			Assert.False(Panel<InfinitePanel>(ePanelType.InfinitePanel).BtnJump.isEnabled);
 			Click("InfinitePanel(Clone)/BtnBattle");
 			Assert.Equal(Language.Lang(1570089, 1), MsgBoxText("tsfBtnCancel"));
@@ -55,10 +55,24 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1000000300), Text(Select + "5018/Shade/Label"));
 			Click(Select + "5018");
 			Assert.Equal(Language.Lang(1000000300), MsgBoxText());
-			Click("InfiniteSelectPanel(Clone)/BackBtn");
-			Until(WorldMapReady);
-			Click("WorldMapPanel(Clone)/backBtn");
-			Until(() => Open(ePanelType.MainPanel));
+
+			// a run for a ticket: floor 1's monster falls, floor 2's three win
+			Click(Select + "5001");
+			Until(() => Open(ePanelType.InfinitePanel));
+			Gm("money challenge 1");
+			int gold = Account.instance.mMoney;
+			Click("InfinitePanel(Clone)/BtnBattle");
+			Until(() => Open(ePanelType.BattlePanel));
+			Until(() => BattlePanel.CurWave == 2);
+			Until(() => Open(ePanelType.BattleEndPanel));
+			Assert.Equal(0, Account.instance.mChallengeTicket);
+			Click("BattleEndPanel(Clone)");
+			Until(() => Open(ePanelType.ResultPanel) && Text("ResultPanel(Clone)/Pasees") == "1");
+			Until(() => Account.instance.mMoney == gold + 20);
+			Click("ResultPanel(Clone)/Button");
+			Until(() => Open(ePanelType.InfinitePanel));
+			Assert.Equal(1, InfiniteSelectPanel.GetWinWave(5001));
+			Assert.Equal(Language.Lang(1570729, 2, 1, 2), Text("InfinitePanel(Clone)/JumpArea/JumpDescribe"));
 		}
 	}
 }
