@@ -14,7 +14,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<float, Object>> destroys = new List<KeyValuePair<float, Object>>();
-		internal class Invocation { public MonoBehaviour owner; public string method; public float due, rate; }
+		internal class Invocation { public MonoBehaviour owner; public string method; public float due, rate; public int frame; }
 
 		/// <summary>Set by Application.Quit: the host stops running frames.</summary>
 		public static bool quit;
@@ -53,7 +53,8 @@ namespace UnityEngine
 			Resume(1);
 			foreach (Invocation i in invokes.ToArray())
 			{
-				if (!invokes.Contains(i) || Time.time < i.due) continue;
+				// as Unity's, one made in this frame runs in the next at the earliest
+				if (!invokes.Contains(i) || Time.time < i.due || i.frame == Time.frameCount) continue;
 				if (i.owner.destroyed || i.rate <= 0f) invokes.Remove(i); else i.due += i.rate;
 				if (!i.owner.destroyed) Call(i.owner, i.method, null);
 			}
