@@ -268,7 +268,9 @@ public class UIWrapContent : MonoBehaviour
 
 	public int itemSize = 100;
 	public OnInitializeItem onInitializeItem;
+	bool mFirstTime = true;
 
+	protected void Start () { WrapContent(); }
 	protected void LateUpdate () { WrapContent(); }
 
 	public void WrapContent ()
@@ -286,14 +288,19 @@ public class UIWrapContent : MonoBehaviour
 			Transform t = transform.GetChild(i);
 			Vector3 pos = t.localPosition;
 			float distance = horizontal ? pos.x - center.x : pos.y - center.y;
-			if (Mathf.Abs(distance) <= extents) continue;
-			float shift = distance > 0f ? -extents * 2f : extents * 2f;
-			if (horizontal) pos.x += shift; else pos.y += shift;
-			t.localPosition = pos;
+			// the first pass hands every item to onInitializeItem, as NGUI's does
+			if (Mathf.Abs(distance) <= extents && !mFirstTime) continue;
+			if (Mathf.Abs(distance) > extents)
+			{
+				float shift = distance > 0f ? -extents * 2f : extents * 2f;
+				if (horizontal) pos.x += shift; else pos.y += shift;
+				t.localPosition = pos;
+			}
 			int realIndex = horizontal ? Mathf.RoundToInt(pos.x / itemSize) : Mathf.RoundToInt(-pos.y / itemSize);
 			t.name = realIndex.ToString();
 			if (onInitializeItem != null) onInitializeItem(t.gameObject, i, realIndex);
 		}
+		mFirstTime = false;
 	}
 }
 
