@@ -55,6 +55,7 @@ namespace GameServer
 			CashCow();
 			Tasks();
 			Opening();
+			Society();
 		}
 
 		void On<T>(Action<T> handler)

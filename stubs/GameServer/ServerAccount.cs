@@ -223,6 +223,8 @@ namespace GameServer
 			info.AchievementValue = current.achievementPoints;
 			info.shopGoodsInfo.AddRange(current.shop);
 			info.MaxPetNum = (int)GameSession.GlobalConf("MaxPetNum");
+			info.SocietyGuid = societyGuid;
+			info.SocietyCreateNum = societyCreateNum;
 			return info;
 		}
 
