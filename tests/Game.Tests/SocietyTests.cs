@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Play;
@@ -46,6 +47,47 @@ namespace Game.Tests
 		{
 			Until(() => Open(ePanelType.MsgBox));
 			Type("MsgBoxPanel(Clone)/txtInputValue", text);
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => !Open(ePanelType.MsgBox));
+		}
+
+		/// <summary>
+		/// A society of two, made through the program's own requests: a new chairman founds it, a new member applies and
+		/// the chairman (logged in again, on the society screen at the end) takes the member in. Gives both accounts' names.
+		/// </summary>
+		static string[] TwoMembers(out long chairmanGuid, out long memberGuid)
+		{
+			NewRole("soc");
+			string chairman = ConfigManager.Instance.Username;
+			chairmanGuid = Account.instance.mAccountGUID;
+			Gm("level 10");
+			Gm("money gold 10000");
+			GameClient.instance.OnProtocol_C2S_SocietyCreate(NewName());
+			Until(() => Account.instance.mSocietyGuid != 0);
+			long society = Account.instance.mSocietyGuid;
+			NewRole("mem");
+			string member = ConfigManager.Instance.Username;
+			long guid = memberGuid = Account.instance.mAccountGUID;
+			GameClient.instance.OnProtocol_C2S_SocietyRequest(new List<long> { society });
+			LoginAs(chairman);
+			GameClient.instance.OnProtocol_C2S_SocietyAddMember(new List<long> { guid });
+			Assert.Equal(2, OpenSociety().MemberList.Count);
+			return new[] { chairman, member };
+		}
+
+		/// <summary>The details of a member, opened from its cell on the society screen's first page.</summary>
+		static FriendDetailsPanel Details(long guid)
+		{
+			string cell = "SocietyPanel(Clone)/BasicPanel/Members/MemberView/0/Grid/" + guid + "/Box";
+			Until(() => GameObject.Find(cell) != null);
+			Click(cell);
+			Until(() => Open(ePanelType.FriendDetailsPanel));
+			return Panel<FriendDetailsPanel>(ePanelType.FriendDetailsPanel);
+		}
+
+		static void Confirm()
+		{
+			Until(() => Open(ePanelType.MsgBox));
 			Click("MsgBoxPanel(Clone)/tsfBtnOk");
 		}
 
@@ -97,6 +139,71 @@ namespace Game.Tests
 			Click("SocietyPanel(Clone)/ManagePanel/RequestView/ApplyMemberCell(Clone)/AgreeBtn");
 			Until(() => society.MemberList.Count == 2);
 			Assert.Equal(Language.Lang(1570486) + "：2/20", Text("SocietyPanel(Clone)/Number"));
+		}
+
+		[Fact]
+		public void TheChairmansBoardAndAMembersMessageReachTheOtherThenTheMemberLeavesAndTheChairmanDissolves()
+		{
+			long chairmanGuid, memberGuid;
+			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
+			Click("SocietyPanel(Clone)/RequestBtn");
+			Until(() => Popped(1570986));
+			Click("SocietyPanel(Clone)/BasicPanel/AnnouncementBox/AnnouncementDescribe");
+			Answer("今晚九点集合");
+			Until(() => Panel<SocietyPanel>(ePanelType.SocietyPanel).SocietyInfo.Board == "今晚九点集合");
+
+			LoginAs(users[1]);
+			SocietyPanel society = OpenSociety();
+			Assert.Equal("今晚九点集合", society.SocietyInfo.Board);
+			Assert.False(society.RequestBtn.activeSelf);
+			Click("SocietyPanel(Clone)/BasicPanel/MessageBtn");
+			Answer("大家好");
+			Until(() => society.MemberList.Find(each => each.MemGuid == memberGuid).msg.Count == 1);
+			Click("SocietyPanel(Clone)/LeaveBtn");
+			Confirm();
+			Until(() => Account.instance.mSocietyGuid == 0 && Open(ePanelType.MainPanel));
+
+			LoginAs(users[0]);
+			society = OpenSociety();
+			Assert.Equal(Language.Lang(1570486) + "：1/20", Text("SocietyPanel(Clone)/Number"));
+			Click("SocietyPanel(Clone)/DismissBtn");
+			Confirm();
+			Until(() => Account.instance.mSocietyGuid == 0 && Open(ePanelType.MainPanel));
+			Click("MainPanel(Clone)/SocietyBtn");
+			Until(() => Open(ePanelType.SocietySelectPanel));
+		}
+
+		[Fact]
+		public void TheChairmanMakesAnElderWhoMayNotTouchTheChairmanThenHandsTheChairOverAndTheNewChairmanExpels()
+		{
+			long chairmanGuid, memberGuid;
+			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
+			FriendDetailsPanel details = Details(memberGuid);
+			Assert.True(details.goKickout.activeSelf && details.goTransfer.activeSelf && !details.goDelElder.activeSelf);
+			UICamera.Click(details.goAddElder);
+			Confirm();
+			Until(() => details.goDelElder.activeSelf);
+			Until(() => Text("SocietyPanel(Clone)/BasicPanel/Members/MemberView/0/Grid/" + memberGuid + "/Box/Name").StartsWith("(" + Language.Lang(1571250) + ")"));
+
+			LoginAs(users[1]);
+			OpenSociety();
+			details = Details(chairmanGuid);
+			Assert.False(details.goKickout.activeSelf || details.goTransfer.activeSelf || details.goAddElder.activeSelf);
+
+			LoginAs(users[0]);
+			OpenSociety();
+			details = Details(memberGuid);
+			UICamera.Click(details.goTransfer);
+			Confirm();
+			Until(() => !Open(ePanelType.FriendDetailsPanel) && Panel<SocietyPanel>(ePanelType.SocietyPanel).SocietyInfo.ChairManGuid == memberGuid);
+			Assert.True(Panel<SocietyPanel>(ePanelType.SocietyPanel).LeaveBtn.activeSelf);
+
+			LoginAs(users[1]);
+			SocietyPanel society = OpenSociety();
+			details = Details(chairmanGuid);
+			UICamera.Click(details.goKickout);
+			Confirm();
+			Until(() => society.MemberList.Count == 1);
 		}
 	}
 }
