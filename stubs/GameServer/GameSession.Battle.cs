@@ -456,6 +456,7 @@ namespace GameServer
 				}
 			}
 			Send(reply);
+			Fight();
 		}
 
 		/// <summary>
@@ -517,6 +518,7 @@ namespace GameServer
 					pet.InformationIdx = -1;
 				}
 			}
+			Fight();
 			return reply;
 		}
 
@@ -586,6 +588,7 @@ namespace GameServer
 			reply.WriteInt(inIdx);
 			reply.WriteInt(outIdx);
 			SendRaw(S2CProtocol.S2C_AddPetToFormation, reply);
+			Fight();
 		}
 
 		/// <summary>
