@@ -55,6 +55,11 @@ public class SocietyPartnerPanel : ViewPanel {
         UIManager.Instance.SetPanelActive(ePanelType.SocietyPartnerPanel, flag);
     }
 
+    public void OnLeveling_Click()
+    {
+        PartnerLevelingPanel.OpenPanel(setPanelActive);
+    }
+
     public void setLalbel()
     {
         partner_list.text = Language.Lang(1571002, new object[] { SocietyPartnerData.Instance.number });

@@ -50,6 +50,7 @@ namespace GameServer
 			On<C2S_SocietyAddElder>(request => Send(new S2C_SocietyAddElder { mRst = SocietyProfession(request.Guid, 2), mparam1 = SocietyElderMax }));
 			On<C2S_SocietyDelElder>(request => Send(new S2C_SocietyDelElder { mRst = SocietyProfession(request.Guid, 0) }));
 			On<C2S_SocietyTransfer>(SocietyTransfer);
+			SocietyPartners();
 		}
 
 		/// <summary>

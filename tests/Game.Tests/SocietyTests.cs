@@ -205,5 +205,44 @@ namespace Game.Tests
 			Confirm();
 			Until(() => society.MemberList.Count == 1);
 		}
+
+		[Fact]
+		public void PartnersArePublishedForTheSocietyTakenBackAndTheCoolingRoomsResetIsPaidInGems()
+		{
+			NewRole("sip");
+			Gm("level 10");
+			Gm("money gold 10000");
+			Gm("addpet 1001");
+			Gm("addpet 1002");
+			GameClient.instance.OnProtocol_C2S_SocietyCreate(NewName());
+			Until(() => Account.instance.mSocietyGuid != 0);
+			OpenSociety();
+			Click("SocietyPanel(Clone)/ExerciseBtn");
+			Until(() => Open(ePanelType.SocietyPartnerPanel));
+			string pets = "SocietyPartnerPanel(Clone)/roleinfo/tableView/RoleCell(Clone)/";
+			foreach (string pet in new[] { "Role_1001", "Role_1002" })
+			{
+				Until(() => GameObject.Find(pets + pet + "/box") != null);
+				Click(pets + pet + "/box");
+				Confirm();
+				Until(() => !Open(ePanelType.MsgBox));
+			}
+			Until(() => SocietyPartnerData.Instance.number == 2);
+			Assert.Equal(Language.Lang(1571002, 2), Text("SocietyPartnerPanel(Clone)/partner_list"));
+			Assert.Equal(2, Account.instance.mPlayer.getAllRoles().FindAll(pet => pet.mSocietyGuid == Account.instance.mSocietyGuid).Count);
+			Click(pets + "Role_1002/box");
+			Until(() => SocietyPartnerData.Instance.number == 1);
+			Assert.True(SocietyPartnerData.Instance.society_partner[0].bSelf);
+
+			Click("SocietyPartnerPanel(Clone)/Leveling");
+			Until(() => Open(ePanelType.PartnerLevelingPanel) && Text("PartnerLevelingPanel(Clone)/partner_list") == Language.Lang(1570704, 0, 2));
+			PartnerView rooms = Panel<PartnerLevelingPanel>(ePanelType.PartnerLevelingPanel).partnerleveling;
+			PartnerItem cooling = null;
+			Until(() => (cooling = Array.Find(rooms.GetComponentsInChildren<PartnerItem>(), room => room.mTitle1.text.StartsWith("冷却中"))) != null);
+			UICamera.Click(cooling.gameObject);
+			Until(() => Open(ePanelType.MsgBox) && Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570605, 20));
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => Open(ePanelType.MsgBox) && Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104, 20));
+		}
 	}
 }
