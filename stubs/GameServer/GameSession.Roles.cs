@@ -51,11 +51,11 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A value of Config/global_conf.txt ("Key=value" lines), as the client's GlobalConfig reads it.
+		/// A value of Config/global_conf.txt ("Key=value" lines), as the client's GlobalConfig reads it (or of another such file).
 		/// </summary>
-		internal static float GlobalConf(string key)
+		internal static float GlobalConf(string key, string file = "global_conf")
 		{
-			foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(UnityEngine.Application.dataPath, "Resources", "Config", "global_conf.txt")))
+			foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(UnityEngine.Application.dataPath, "Resources", "Config", file + ".txt")))
 			{
 				if (line.StartsWith(key + "="))
 				{

@@ -15,7 +15,7 @@ namespace GameServer
 	/// <summary>
 	/// One society: its base info, its members (an account each, by the account's guid) and the accounts that applied.
 	/// </summary>
-	public class ServerSociety
+	public partial class ServerSociety
 	{
 		public Society_BaseInfo info = new Society_BaseInfo();
 		public List<ServerAccount> members = new List<ServerAccount>();
@@ -51,6 +51,7 @@ namespace GameServer
 			On<C2S_SocietyDelElder>(request => Send(new S2C_SocietyDelElder { mRst = SocietyProfession(request.Guid, 0) }));
 			On<C2S_SocietyTransfer>(SocietyTransfer);
 			SocietyPartners();
+			SocietyWar();
 		}
 
 		/// <summary>

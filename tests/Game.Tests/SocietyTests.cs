@@ -244,5 +244,46 @@ namespace Game.Tests
 			Click("MsgBoxPanel(Clone)/tsfBtnOk");
 			Until(() => Open(ePanelType.MsgBox) && Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104, 20));
 		}
+
+		/// <summary>A second of the war's day (Config/society/society_war), for the server stand-in's war schedule.</summary>
+		static int At(int hour, int minute) { return hour * 3600 + minute * 60; }
+
+		[Fact]
+		public void TheWarIsRegisteredOnlyInItsTimeThenFoughtRoundByRoundWithTheShopBetweenToTheResult()
+		{
+			NewRole("siw");
+			Gm("level 10");
+			Gm("money gold 10000");
+			GameClient.instance.OnProtocol_C2S_SocietyCreate(NewName());
+			Until(() => Account.instance.mSocietyGuid != 0);
+			try
+			{
+				GameServer.GameSession.warSecond = At(20, 10);
+				OpenSociety();
+				Click("SocietyPanel(Clone)/SocietyBattleBtn");
+				Until(() => Open(ePanelType.SocietyBattlePanel) && Panel<SocietyBattlePanel>(ePanelType.SocietyBattlePanel).BtnApply.activeSelf);
+				GameServer.GameSession.warSecond = At(19, 0);
+				Click("SocietyBattlePanel(Clone)/BtnApply");
+				Confirm();
+				Until(() => Popped(1000000352, "20:00——20:30"));
+				GameServer.GameSession.warSecond = At(20, 10);
+				Click("SocietyBattlePanel(Clone)/BtnApply");
+				Confirm();
+				Until(() => SocietyBattleManager.Instance.bRegistered);
+				Assert.Equal(Language.Lang(1000000355, "21:00"), Text("SocietyBattlePanel(Clone)/Description1"));
+
+				GameServer.GameSession.warSecond = At(21, 5);
+				SocietyBattleManager.Instance.ShopSecond = 1;
+				Click("SocietyBattlePanel(Clone)/BtnBattle");
+				Until(() => Open(ePanelType.BattlePanel));
+				Until(() => Open(ePanelType.BattleShopPanel));
+				Assert.Equal("15", Text("BattleShopPanel(Clone)/Score"));
+				Until(() => Open(ePanelType.SocietyBattleResultPanel));
+			}
+			finally
+			{
+				GameServer.GameSession.warSecond = -1;
+			}
+		}
 	}
 }
