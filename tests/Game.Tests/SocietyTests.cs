@@ -256,6 +256,8 @@ namespace Game.Tests
 			Gm("money gold 10000");
 			GameClient.instance.OnProtocol_C2S_SocietyCreate(NewName());
 			Until(() => Account.instance.mSocietyGuid != 0);
+			// the role tables hold levels 1 to 3: a fighter of level 3 has the stats to beat the guardian
+			Gm("level 3");
 			try
 			{
 				GameServer.GameSession.warSecond = At(20, 10);
@@ -276,9 +278,15 @@ namespace Game.Tests
 				SocietyBattleManager.Instance.ShopSecond = 1;
 				Click("SocietyBattlePanel(Clone)/BtnBattle");
 				Until(() => Open(ePanelType.BattlePanel));
+				// the round's record is played by the battle's replay (the battle issue's): its end asks for the next step
+				SocietyBattleManager.Instance.OnProtocol_C2S_SocietyWarDoAction();
 				Until(() => Open(ePanelType.BattleShopPanel));
 				Assert.Equal("15", Text("BattleShopPanel(Clone)/Score"));
+				Until(() => Open(ePanelType.BattleEndPanel));
+				Click("BattleEndPanel(Clone)/TouchBg");
 				Until(() => Open(ePanelType.SocietyBattleResultPanel));
+				Click("SocietyBattleResultPanel(Clone)/OkBtn");
+				Until(() => Open(ePanelType.SocietyBattlePanel) && Text("SocietyBattlePanel(Clone)/Score") == Language.Lang(1000000339) + "：15");
 			}
 			finally
 			{
