@@ -254,7 +254,8 @@ namespace Game.Tests
 			NewRole("siw");
 			Gm("level 10");
 			Gm("money gold 10000");
-			GameClient.instance.OnProtocol_C2S_SocietyCreate(NewName());
+			string name = NewName();
+			GameClient.instance.OnProtocol_C2S_SocietyCreate(name);
 			Until(() => Account.instance.mSocietyGuid != 0);
 			// the role tables hold levels 1 to 3: a fighter of level 3 has the stats to beat the guardian
 			Gm("level 3");
@@ -287,6 +288,10 @@ namespace Game.Tests
 				Until(() => Open(ePanelType.SocietyBattleResultPanel));
 				Click("SocietyBattleResultPanel(Clone)/OkBtn");
 				Until(() => Open(ePanelType.SocietyBattlePanel) && Text("SocietyBattlePanel(Clone)/Score") == Language.Lang(1000000339) + "：15");
+				Assert.Equal(Language.Lang(1570473) + " [ " + name + " ] ", Text("SocietyBattlePanel(Clone)/SocietyName"));
+				Click("SocietyBattlePanel(Clone)/BtnScoreboard");
+				Until(() => Open(ePanelType.RankPanel));
+				Assert.Equal(Language.Lang(1000000506) + "：15", Text("RankPanel(Clone)/MiddleText"));
 			}
 			finally
 			{
