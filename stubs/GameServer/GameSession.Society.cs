@@ -52,6 +52,7 @@ namespace GameServer
 			On<C2S_SocietyTransfer>(SocietyTransfer);
 			SocietyPartners();
 			SocietyWar();
+			SocietyAdventure();
 		}
 
 		/// <summary>

@@ -298,5 +298,57 @@ namespace Game.Tests
 				GameServer.GameSession.warSecond = -1;
 			}
 		}
+
+		/// <summary>The adventure hall, from the society screen.</summary>
+		static SocietyRoomPanel OpenAdventure()
+		{
+			if (!Open(ePanelType.SocietyPanel))
+				OpenSociety();
+			Click("SocietyPanel(Clone)/AdventureBtn");
+			Until(() => Open(ePanelType.SocietyRoomPanel));
+			return Panel<SocietyRoomPanel>(ePanelType.SocietyRoomPanel);
+		}
+
+		[Fact]
+		public void AnAdventureRoomIsOpenedItsRolesPickedTwoAtMostEnteredByAMemberWhomTheLeaderExpels()
+		{
+			long chairmanGuid, memberGuid;
+			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
+			Gm("addpet 1001");
+			Gm("addpet 1001");
+			Gm("addpet 1002");
+			OpenAdventure();
+			Assert.Equal(Language.Lang(1570662) + " 3/3", Text("SocietyRoomPanel(Clone)/Count"));
+			Click("SocietyRoomPanel(Clone)/CreateRoomBtn");
+			Click("SocietyRoomPanel(Clone)/CreatePanel/NewRoolScrollView/NewRoomGrid/NewRoomCell(Clone)/CreateBtn");
+			Until(() => Open(ePanelType.SocietyAdventurePanel));
+			Assert.Equal(Language.Lang(1579016), Text("SocietyAdventurePanel(Clone)/Title"));
+			Transform[] partners = Array.FindAll(Find("SocietyAdventurePanel(Clone)/Partners").GetComponentsInChildren<Transform>(), t => t.name == "PartnerCell(Clone)");
+			UICamera.Click(partners[0].gameObject);
+			Until(() => SocietyAdventurePanel.RoomInfo.members.Count == 1 && SocietyAdventurePanel.RoomInfo.members[0].roleInfo != null);
+			UICamera.Click(partners[1].gameObject);
+			Until(() => SocietyAdventurePanel.RoomInfo.members.Count == 2);
+			UICamera.Click(partners[2].gameObject);
+			Until(() => Popped(1571258));
+
+			LoginAs(users[1]);
+			OpenAdventure();
+			string room = "SocietyRoomPanel(Clone)/RecommendPanel/RoomScroll/RoomCell(Clone)/";
+			Until(() => GameObject.Find(room + "Number") != null);
+			Assert.Equal(Language.Lang(1570633, "2/4"), Text(room + "Number"));
+			Click(room + "RoomButton");
+			Until(() => Open(ePanelType.SocietyAdventurePanel) && SocietyAdventurePanel.RoomInfo.members.Count == 3);
+			Assert.NotEqual(Account.instance.mPlayer.mName, SocietyAdventurePanel.RoomInfo.headerPlayerName);
+
+			LoginAs(users[0]);
+			OpenAdventure();
+			Until(() => GameObject.Find(room + "RoomButton") != null);
+			Click(room + "RoomButton");
+			Until(() => Open(ePanelType.SocietyAdventurePanel));
+			SocietyAdventurePanel adventure = Panel<SocietyAdventurePanel>(ePanelType.SocietyAdventurePanel);
+			UICamera.Click(adventure.Roles[Array.FindIndex(adventure.Roles, role => role.job.text != Account.instance.mPlayer.mName && role.job.text.Length > 0)].listener.gameObject);
+			Confirm();
+			Until(() => SocietyAdventurePanel.RoomInfo.members.Count == 2);
+		}
 	}
 }
