@@ -387,11 +387,13 @@ namespace UnityEngine
 				f.SetValue(c, own ?? Blank(go, f.FieldType, f.Name));
 			}
 		}
-		static Transform Descendant(Transform t, string name)
+		/// <summary>A deeper child of that name, not one of the blanks made in filling another field's blank (below depth).</summary>
+		static Transform Descendant(Transform t, string name, int depth)
 		{
 			foreach (Transform c in t.children)
 			{
-				Transform found = c.gameObject.name == name ? c : Descendant(c, name);
+				if (c.gameObject.fillDepth > depth) continue;
+				Transform found = c.gameObject.name == name ? c : Descendant(c, name, depth);
 				if (found != null) return found;
 			}
 			return null;
@@ -406,7 +408,7 @@ namespace UnityEngine
 			if (!typeof(Component).IsAssignableFrom(t) && t != typeof(GameObject)) return t.IsAbstract ? null : Placeholder.Blank(t, name);
 			if (t != typeof(GameObject) && !Concrete(t)) return null;
 			// a child the view declared deeper (a label inside its button) is bound where no direct child has the name
-			Transform child = go.transform.children.Find(x => x.gameObject.name == name) ?? Descendant(go.transform, name) ?? MakeChild(go.transform, name);
+			Transform child = go.transform.children.Find(x => x.gameObject.name == name) ?? Descendant(go.transform, name, go.fillDepth + 1) ?? MakeChild(go.transform, name);
 			child.gameObject.fillDepth = go.fillDepth + 1;
 			return t == typeof(GameObject) ? (object)child.gameObject : child.gameObject.GetComponent(t);
 		}
