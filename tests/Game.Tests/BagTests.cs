@@ -61,17 +61,17 @@ namespace Game.Tests
 		public void TheBagListsSortsAndPagesTheRolesItemsAndUnlocksCellsForGems()
 		{
 			NewRole("bag");
-			// the bag as outside the guide: a new account's guide is on (S2C_Guide), and BagPanel then sorts by id on opening
-			Until(() => InitGame.instance.OpenGuide);
-			InitGame.instance.OpenGuide = false;
-			BagManager.Instance.ChangeSortType(BagManager.eSortType.Quality_Desending);
 			Gm("item 10101 5");
-			Gm("item 50101 1");
 			Gm("money gem 15");
+			// the account's guide is on (S2C_Guide), so the bag opens sorted by id: the day's sign-in item (50901) first
 			BagPanel bag = RoleBag(2);
-			Assert.Equal(new[] { Language.Lang(1400001), Language.Lang(1400005) }, Cells(bag.backpackerBar));
+			Assert.Equal(new[] { Language.Lang(1400007), Language.Lang(1400001) }, Cells(bag.backpackerBar));
+			// an item got while the bag is open takes the next cell, until the sort button puts it in its place
+			Gm("item 50101 1");
+			Until(() => Cells(bag.backpackerBar).Count == 3);
+			Assert.Equal(new[] { Language.Lang(1400007), Language.Lang(1400001), Language.Lang(1400005) }, Cells(bag.backpackerBar));
 			Click("RolesInfoPanel(Clone)/SortBtn");
-			Assert.Equal(new[] { Language.Lang(1400005), Language.Lang(1400001) }, Cells(bag.backpackerBar));
+			Assert.Equal(new[] { Language.Lang(1400007), Language.Lang(1400005), Language.Lang(1400001) }, Cells(bag.backpackerBar));
 
 			Click("RolesInfoPanel(Clone)/PageNext");
 			Click("RolesInfoPanel(Clone)/PageNext");
@@ -90,16 +90,17 @@ namespace Game.Tests
 		public void StorageTakesItemsFromTheBagAndAFullBagRefusesThemBack()
 		{
 			NewRole("storage");
-			// the bag as outside the guide: a new account's guide is on (S2C_Guide), and BagPanel then sorts by id on opening
-			Until(() => InitGame.instance.OpenGuide);
-			InitGame.instance.OpenGuide = false;
-			BagManager.Instance.ChangeSortType(BagManager.eSortType.Quality_Desending);
+			// with what the role holds since entering (the day's sign-in item), two stacks more than the bag's 40 cells
+			int held = BagManager.Instance.SortItemList.Count;
 			Gm("item 10101 2");
-			Gm("item 50101 41");
+			Gm("item 50101 " + (41 - held));
 			RoleBag(16);
 			Click("RolesInfoPanel(Clone)/StorageBtn");
 			Until(() => Open(ePanelType.StoragePanel));
 			StoragePanel storage = Panel<StoragePanel>(ePanelType.StoragePanel);
+			// the guide's order (by id) puts the stones last, on the third page
+			Click("StoragePanel(Clone)/PageNext");
+			Click("StoragePanel(Clone)/PageNext");
 			foreach (int item in new[] { 10101, 50101 })
 			{
 				ClickCell(storage.bag.backpackerBar, item);
@@ -123,15 +124,12 @@ namespace Game.Tests
 		public void ItemDetailsUseAGiftAndAPartnerCardAndSellOneStackOrAllEquipsOfAQuality()
 		{
 			NewRole("details");
-			// the bag as outside the guide: a new account's guide is on (S2C_Guide), and BagPanel then sorts by id on opening
-			Until(() => InitGame.instance.OpenGuide);
-			InitGame.instance.OpenGuide = false;
-			BagManager.Instance.ChangeSortType(BagManager.eSortType.Quality_Desending);
+			int held = BagManager.Instance.SortItemList.Count;
 			Gm("item 20115 1");
 			Gm("item 60115 1");
 			Gm("item 10101 5");
 			Gm("item 50101 2");
-			GameObject bag = RoleBag(5).backpackerBar;
+			GameObject bag = RoleBag(held + 5).backpackerBar;
 			const string details = "DetailsPanel(Clone)/ItemDetails(Clone)/";
 
 			// the gift's row in item_funlist: two strengthen stones and 100 gold
@@ -141,6 +139,11 @@ namespace Game.Tests
 			Click(details + "tsfRight");
 			Until(() => BagManager.Instance.GetItemCountByTemplateId(10101) == 7 && Account.instance.mMoney == 100);
 			Assert.Null(BagManager.Instance.GetItemByTemplateId(20115));
+			// the details moved on to the next cell's item, in the guide's order (by id) the stones, as they were before the use:
+			// a click on their cell closes them
+			Assert.Equal(10101, Find("DetailsPanel(Clone)/ItemDetails(Clone)").GetComponent<UIItemDetails>().ib.m_Id);
+			ClickCell(bag, 10101);
+			Until(() => GameObject.Find("DetailsPanel(Clone)") == null);
 
 			// a stack sells whole: 7 stones at 10
 			ShowDetails(bag, 10101);
@@ -150,12 +153,13 @@ namespace Game.Tests
 			Until(() => Account.instance.mMoney == 170);
 			Assert.Null(BagManager.Instance.GetItemByTemplateId(10101));
 
-			// the batch sale sells every equip of the quality
+			// the batch sale sells every equip of the quality: the two swords and the day's sign-in cloth (50901), 10 each
 			ShowDetails(bag, 50101);
 			Click(details + "tsfCenter");
 			ClickBox("tsfBtnCancel");
-			Until(() => Account.instance.mMoney == 190);
+			Until(() => Account.instance.mMoney == 200);
 			Assert.Null(BagManager.Instance.GetItemByTemplateId(50101));
+			Assert.Null(BagManager.Instance.GetItemByTemplateId(50901));
 
 			// near the money's limit the sale warns first
 			Gm("money gold 2099999800");
@@ -173,15 +177,17 @@ namespace Game.Tests
 		public void StrengtheningFeedsChosenEquipsByTheStrengthenTablesAndTooLittleGoldIsRefused()
 		{
 			NewRole("strengthen");
+			int held = BagManager.Instance.SortItemList.Count;
 			Gm("item 50101 3");
 			Gm("money gold 120");
-			GameObject roleBag = RoleBag(3).backpackerBar;
+			GameObject roleBag = RoleBag(held + 3).backpackerBar;
 			ShowDetails(roleBag, 50101);
 			Equip equip = (Equip)GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)").GetComponent<UIItemDetails>().ib;
 			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfLeft");
 			Until(() => Open(ePanelType.StrengthenPanel));
 			StrengthenPanel panel = Panel<StrengthenPanel>(ePanelType.StrengthenPanel);
-			Until(() => Cells(panel.bag.backpackerBar).Count == 2);
+			// the materials: the other two swords and the day's sign-in cloth (50901)
+			Until(() => Cells(panel.bag.backpackerBar).Count == 3);
 
 			// one quality-2 sword gives 10 points, the first level's 10 cost 100 gold
 			ClickCell(panel.bag.backpackerBar, 50101);
@@ -190,8 +196,8 @@ namespace Game.Tests
 			Until(() => panel.Btn_Strength.isEnabled);
 			Click("StrengthenPanel(Clone)/Btn_Strength");
 			Until(() => equip.m_CurLevel == 1 && Account.instance.mMoney == 20);
-			Until(() => Cells(panel.bag.backpackerBar).Count == 1 && panel.Label_AddLevel.text == Language.Lang(1570538, "[1aea32]0[-]"));
-			Assert.Equal(2, BagManager.Instance.SortItemList.Count);
+			Until(() => Cells(panel.bag.backpackerBar).Count == 2 && panel.Label_AddLevel.text == Language.Lang(1570538, "[1aea32]0[-]"));
+			Assert.Equal(held + 2, BagManager.Instance.SortItemList.Count);
 
 			// the next 10 points are half of level 2's 20: 50 gold, 30 more than the role holds
 			ClickCell(panel.bag.backpackerBar, 50101);
@@ -240,7 +246,7 @@ namespace Game.Tests
 			Gm("money gem 100");
 			Click("MainPanel(Clone)/CallBtn");
 			Until(() => Open(ePanelType.ShopPanel));
-			int partners = Account.instance.mPlayer.mRolesByIdx.Count;
+			int partners = Account.instance.mPlayer.mRolesByIdx.Count, cloth = BagManager.Instance.GetItemCountByTemplateId(50901);
 
 			// the single draw is free once: its result shows what was drawn, the main screen's free mark goes
 			Click("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610015");
@@ -258,7 +264,7 @@ namespace Game.Tests
 			LotteryPanel lottery = Panel<LotteryPanel>(ePanelType.LotteryPanel);
 			Until(() => lottery.GetComponentsInChildren<LotteryItem>().Length == 11);
 			Assert.Equal(10, Account.instance.mGoldMoney);
-			int drawn = BagManager.Instance.GetItemCountByTemplateId(50101) + BagManager.Instance.GetItemCountByTemplateId(50901)
+			int drawn = BagManager.Instance.GetItemCountByTemplateId(50101) + BagManager.Instance.GetItemCountByTemplateId(50901) - cloth
 				+ BagManager.Instance.GetItemCountByTemplateId(10101) / 2 + Account.instance.mPlayer.mRolesByIdx.Count - partners;
 			Assert.Equal(11, drawn);
 			Click("LotteryPanel(Clone)/Btn_OK");

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Play;
@@ -49,7 +50,9 @@ namespace Game.Tests
 			Player player = Account.instance.mPlayer;
 			Until(() => player.mRolesByIdx.Count == 3);
 			Role main = player.getMainRole();
-			Role first = player.getRoleByIdx(1), twin = player.getRoleByIdx(2);
+			// the two partners, whose indexes follow what the role got before them (the day's sign-in item)
+			List<Role> partners = new List<Role>(player.mRolesByIdx.Values).FindAll(role => role != main);
+			Role first = partners[0], twin = partners[1];
 
 			GameClient.instance.AddRoleFormation(first.mIndex, 3);
 			Until(() => first.mInFormation);

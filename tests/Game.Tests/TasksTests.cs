@@ -57,8 +57,13 @@ namespace Game.Tests
 		{
 			Role("ach");
 			Until(() => AchievementCall.Instance.CanGotNum == 1);
+			// while the guide locks the buttons, achievements open once the first task is over: the VIP panel ends it, which
+			// reaches "finish a task" too
+			Click("MainPanel(Clone)/VipBtn");
+			Until(() => TaskCall.Instance.checkTaskIsOver(GlobalSetting.Instance.FuncOpen_Achievement) && AchievementCall.Instance.CanGotNum == 2);
+			Click("VipPanel(Clone)/Close");
 			Gm("level 5");
-			Until(() => AchievementCall.Instance.CanGotNum == 2);
+			Until(() => AchievementCall.Instance.CanGotNum == 3);
 
 			Click("MainPanel(Clone)/AchievementBtn");
 			Until(() => Open(ePanelType.AchievementPanel) && AchievementCache.instance.Achievementdata.Count > 0);
@@ -69,7 +74,7 @@ namespace Game.Tests
 			Click("AchievementPanel(Clone)/AchievementView/ViewCell(Clone)/Original(Clone)/getRewardBtn");
 			Until(() => Account.instance.mMoney == 500 && Open(ePanelType.AchievementRewardPop));
 			Assert.Equal("成长之路", Text("AchievementRewardpopPanel(Clone)/title"));
-			Until(() => AchievementCall.Instance.CanGotNum == 1 && Account.instance.mAchievementValue == 10);
+			Until(() => AchievementCall.Instance.CanGotNum == 2 && Account.instance.mAchievementValue == 10);
 
 			// a second take is refused by the server with the code's message, and gives nothing
 			AchievementCall.Instance.GetAchievementReward(10419);
