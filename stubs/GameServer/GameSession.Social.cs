@@ -73,6 +73,11 @@ namespace GameServer
 		/// </summary>
 		const int HelpCd = 86400;
 		const int Recommended = 5;
+		/// <summary>
+		/// Language row of the marquee that greets a role entering the game.
+		/// </summary>
+		const int Welcome = 1571313;
+		bool welcomed;
 		static long lastMail;
 		static readonly string[] SlotFields = { "mAttachmentType", "mAttachmentId", "mAttachmentNum" };
 
@@ -236,7 +241,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Gives the role one attachment (an item into the bag, money, or a partner); MOR_FriendPointMax when the
-		/// friendship points would pass MaxFriendShip.
+		/// friendship points would pass MaxFriendShip, MOR_BagFreeNotEnough when the bag can't hold the item.
 		/// </summary>
 		MailOptResult Give(int[] slot)
 		{
@@ -250,6 +255,18 @@ namespace GameServer
 			}
 			else if (slot[0] == (int)MailItemType.MIT_Item)
 			{
+				// the bag's free cells must hold what the item's stacks there leave over
+				int max = Math.Max(1, Table.Int(Table.Find("item/Itembase", "id", slot[1]), "overlayMax")), left = slot[2], free;
+				lock (Player)
+				{
+					List<rpc.ItemData> bag = Player.items.FindAll(item => item.room == (int)RoomType.RoomType_Bag);
+					free = Cells(RoomType.RoomType_Bag) - bag.Count;
+					bag.FindAll(item => item.item_id == slot[1]).ForEach(item => left -= max - item.num);
+				}
+				if ((Math.Max(left, 0) + max - 1) / max > free)
+				{
+					return MailOptResult.MOR_BagFreeNotEnough;
+				}
 				GiveItem(slot[1], slot[2]);
 			}
 			else if (slot[0] == (int)MailItemType.MIT_Pet)
@@ -274,12 +291,17 @@ namespace GameServer
 			for (int i = 1; mail != null && i <= 4; i++)
 			{
 				int[] slot = Slot(mail, i);
-				if ((only == 0 || only == i) && slot[0] != 0 && slot[1] != 0 && slot[2] != 0 && reply.mResult != MailOptResult.MOR_FriendPointMax)
+				if ((only == 0 || only == i) && slot[0] != 0 && slot[1] != 0 && slot[2] != 0)
 				{
-					reply.mResult = Give(slot);
-					if (reply.mResult == MailOptResult.MOR_OK)
+					// what can't be given stays in the mail, and the first refusal is the answer
+					MailOptResult given = Give(slot);
+					if (given == MailOptResult.MOR_OK)
 					{
 						ClearSlot(mail, i);
+					}
+					if (reply.mResult == MailOptResult.MOR_NoReward || reply.mResult == MailOptResult.MOR_OK)
+					{
+						reply.mResult = given;
 					}
 				}
 			}
@@ -387,7 +409,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The main screen's new marks, asked for when it starts: new friends, applications, the inbox counts, and the
-		/// private chat that came while the player was away.
+		/// private chat that came while the player was away; the first time, a marquee greets the role.
 		/// </summary>
 		void FriendSysHaveNew(C2S_FriendSysHaveNew request)
 		{
@@ -404,6 +426,19 @@ namespace GameServer
 			Send(reply);
 			SendMailCounts(account);
 			chat.ForEach(Send);
+			if (!welcomed && Player != null)
+			{
+				// the system's marquee to every role in the game (MarqueePanel.DealMsg), once a connection
+				welcomed = true;
+				S2C_SendText welcome = new S2C_SendText();
+				welcome.tab = SendTextTabType.STTT_Marquee;
+				welcome.lang_id = Welcome;
+				welcome.name = Player.name;
+				lock (live)
+				{
+					live.FindAll(each => each.Player != null).ForEach(each => each.Send(welcome));
+				}
+			}
 		}
 
 		void GetFriendList(C2S_GetFriendList request)
