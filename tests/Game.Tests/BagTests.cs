@@ -61,14 +61,13 @@ namespace Game.Tests
 		public void TheBagListsSortsAndPagesTheRolesItemsAndUnlocksCellsForGems()
 		{
 			NewRole("bag");
-			// the bag as outside the guide: a new account's guide is on (S2C_Guide), and BagPanel then sorts by id on opening
-			Until(() => InitGame.instance.OpenGuide);
-			InitGame.instance.OpenGuide = false;
-			BagManager.Instance.ChangeSortType(BagManager.eSortType.Quality_Desending);
 			Gm("item 10101 5");
-			Gm("item 50101 1");
 			Gm("money gem 15");
-			BagPanel bag = RoleBag(2);
+			BagPanel bag = RoleBag(1);
+			// an item got while the bag is open takes the next cell, until the sort button puts it in its place: by id, as the
+			// bag sorts while the account's guide is on (S2C_Guide)
+			Gm("item 50101 1");
+			Until(() => Cells(bag.backpackerBar).Count == 2);
 			Assert.Equal(new[] { Language.Lang(1400001), Language.Lang(1400005) }, Cells(bag.backpackerBar));
 			Click("RolesInfoPanel(Clone)/SortBtn");
 			Assert.Equal(new[] { Language.Lang(1400005), Language.Lang(1400001) }, Cells(bag.backpackerBar));
@@ -90,16 +89,15 @@ namespace Game.Tests
 		public void StorageTakesItemsFromTheBagAndAFullBagRefusesThemBack()
 		{
 			NewRole("storage");
-			// the bag as outside the guide: a new account's guide is on (S2C_Guide), and BagPanel then sorts by id on opening
-			Until(() => InitGame.instance.OpenGuide);
-			InitGame.instance.OpenGuide = false;
-			BagManager.Instance.ChangeSortType(BagManager.eSortType.Quality_Desending);
 			Gm("item 10101 2");
 			Gm("item 50101 41");
 			RoleBag(16);
 			Click("RolesInfoPanel(Clone)/StorageBtn");
 			Until(() => Open(ePanelType.StoragePanel));
 			StoragePanel storage = Panel<StoragePanel>(ePanelType.StoragePanel);
+			// the guide's order (by id) puts the stones last, on the third page
+			Click("StoragePanel(Clone)/PageNext");
+			Click("StoragePanel(Clone)/PageNext");
 			foreach (int item in new[] { 10101, 50101 })
 			{
 				ClickCell(storage.bag.backpackerBar, item);
@@ -123,10 +121,6 @@ namespace Game.Tests
 		public void ItemDetailsUseAGiftAndAPartnerCardAndSellOneStackOrAllEquipsOfAQuality()
 		{
 			NewRole("details");
-			// the bag as outside the guide: a new account's guide is on (S2C_Guide), and BagPanel then sorts by id on opening
-			Until(() => InitGame.instance.OpenGuide);
-			InitGame.instance.OpenGuide = false;
-			BagManager.Instance.ChangeSortType(BagManager.eSortType.Quality_Desending);
 			Gm("item 20115 1");
 			Gm("item 60115 1");
 			Gm("item 10101 5");
@@ -141,6 +135,11 @@ namespace Game.Tests
 			Click(details + "tsfRight");
 			Until(() => BagManager.Instance.GetItemCountByTemplateId(10101) == 7 && Account.instance.mMoney == 100);
 			Assert.Null(BagManager.Instance.GetItemByTemplateId(20115));
+			// the details moved on to the next cell's item, in the guide's order (by id) the stones, as they were before the use:
+			// a click on their cell closes them
+			Assert.Equal(10101, Find("DetailsPanel(Clone)/ItemDetails(Clone)").GetComponent<UIItemDetails>().ib.m_Id);
+			ClickCell(bag, 10101);
+			Until(() => GameObject.Find("DetailsPanel(Clone)") == null);
 
 			// a stack sells whole: 7 stones at 10
 			ShowDetails(bag, 10101);

@@ -56,13 +56,14 @@ namespace Game.Tests
 			// the warrior's level-1 row: attack (25+35)/2 + defense 12 + a tenth of 250 life + four main stats of 11
 			Assert.Equal("111", Text(Info + "tsfRoleInfo/Roleinfo(Clone)/m_fightValue"));
 			Assert.Equal("[070707]23[-]", Text(Info + "tsfRoleInfo/Roleinfo(Clone)/" + Account.instance.mPlayer.mName + "/mDefense1"));
-			Assert.Equal("短剑", Text(Info + "backpackerBar/Guide_Hero_Item_Sprite_00/textName"));
-			Assert.Equal("布衣", Text(Info + "backpackerBar/Guide_Hero_Item_Sprite_01/textName"));
+			// while the account's guide is on (S2C_Guide) the bag opens sorted by id
+			Assert.Equal("布衣", Text(Info + "backpackerBar/Guide_Hero_Item_Sprite_00/textName"));
+			Assert.Equal("短剑", Text(Info + "backpackerBar/Guide_Hero_Item_Sprite_01/textName"));
 
 			Click(Info + "btnTabs1");
 			Assert.Equal("UI_slot_qiangi_icon", Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).iconCells[6].spriteName);
 			Click(Info + "btnTabs0");
-			Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_01");
+			Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_00");
 			Until(() => Open(ePanelType.DetailsPanel));
 			Assert.StartsWith("[24D25D]布衣", Text("DetailsPanel(Clone)/ItemDetails(Clone)/name"));
 
@@ -83,8 +84,8 @@ namespace Game.Tests
 			Role main = Account.instance.mPlayer.getMainRole();
 			Click("MainPanel(Clone)/RoleBtn");
 			Until(() => Open(ePanelType.RolesInfoPanel) && GameObject.Find(Info + "backpackerBar/Guide_Hero_Item_Sprite_02") != null);
-			// the short sword is for no job
-			Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_00");
+			// the short sword (the last cell: the bag sorts by id while the account's guide is on) is for no job
+			Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_02");
 			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight") != null);
 			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
 			PopMsg(Language.Lang(1500002, " "));
@@ -93,7 +94,7 @@ namespace Game.Tests
 			Until(() => !Open(ePanelType.DetailsPanel));
 			for (int worn = 1; worn <= 2; worn++)
 			{
-				Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_01");
+				Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_00");
 				Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight") != null);
 				Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
 				Until(() => main.GetEquipCount() == worn);
@@ -169,6 +170,16 @@ namespace Game.Tests
 			Gm("addpet 1002");
 			Gm("item 10200002 3");
 			Gm("money gold 600");
+			// while the account's guide is on, strengthen and upgrade open once guides 7 (step 3) and 8 (step 4) are done, which the
+			// guide table does not hold: the client tells the server guide 8's step 4 as the guide would, the next entry hands it back
+			GameClient.instance.AddGuideStep(8, 4);
+			GameServer.ServerAccount account = GameServer.ServerAccount.FindBySession(Account.instance.mSessionId);
+			Until(() => { lock (account.guides) return account.guides.ContainsKey(8); });
+			ToLogin();
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(RolesReady);
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer?.getRoleByIdx(1) != null && GuidManager.Instance.CheckStep(8, 4));
 			Role target = Account.instance.mPlayer.getRoleByIdx(1);
 			OpenPartners(1);
 			Click(Partners + "btnStrengthen");
