@@ -55,6 +55,7 @@ namespace GameServer
 			CashCow();
 			Tasks();
 			Opening();
+			TeamBoss();
 		}
 
 		void On<T>(Action<T> handler)
@@ -201,6 +202,7 @@ namespace GameServer
 			if (Player != null)
 			{
 				SendSkills();
+				SendTeamBossTimes();
 			}
 		}
 
