@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the world map's progress, the formation, and the dungeon flow (enter, fight, result, leave, sweep).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using CydaVik;
 using rpc;
@@ -32,7 +33,17 @@ namespace GameServer
 		public List<int[]> waves;
 		public int wave, step;
 		public List<Fighter> team, foes;
+		public Fighter reserve;
 		public bool won;
+		/// <summary>
+		/// The fight being played live (RunFight), null between fights.
+		/// </summary>
+		public Combat combat;
+		/// <summary>
+		/// The battle's auto fight switch, on as BattlePanel opens; until when the formation change cools down.
+		/// </summary>
+		public bool autoFight = true;
+		public DateTime changeReady;
 
 		public WorldMapInfo World()
 		{
@@ -54,7 +65,82 @@ namespace GameServer
 	public class Fighter
 	{
 		public rpc.RoleInfo info;
-		public int attack;
+		/// <summary>
+		/// The life taken by a hit; the skill it is played with (skill/skills of its job) and that skill's time in ms (Skill.txt).
+		/// </summary>
+		public int attack, skill, useTime = 500;
+	}
+
+	/// <summary>
+	/// A fight as it goes: each turn every living fighter, left side first, hits the first living foe for its attack,
+	/// until one side has no life left (or 50 turns, a loss). The sides may change between turns (healed, joined, moved).
+	/// </summary>
+	public class Combat
+	{
+		public List<Fighter> left, right;
+		public bool won;
+		/// <summary>
+		/// A partner standing by (the formation's reinforcement): after a turn in which a left fighter fell it takes the
+		/// fallen one's position and fights from the next turn on, told as joined.
+		/// </summary>
+		public Fighter reserve, joined;
+		int turns;
+
+		public Combat(List<Fighter> left, List<Fighter> right)
+		{
+			this.left = left;
+			this.right = right;
+		}
+
+		/// <summary>
+		/// True once a side has no life left, or the turns are spent.
+		/// </summary>
+		public bool Over
+		{
+			get { return turns == 50 || !left.Exists(f => f.info.CurLife > 0) || !right.Exists(f => f.info.CurLife > 0); }
+		}
+
+		/// <summary>
+		/// The next turn's hits as the records the client plays (the target's life after each hit as its damage's
+		/// TargetValue); none once the fight is over. won tells whether the right side is down.
+		/// </summary>
+		public List<s2c_fight_record> Turn()
+		{
+			List<s2c_fight_record> records = new List<s2c_fight_record>();
+			if (!Over)
+			{
+				turns++;
+				foreach (Fighter attacker in left.Concat(right).ToList())
+				{
+					Fighter target = (left.Contains(attacker) ? right : left).Find(f => f.info.CurLife > 0);
+					if (attacker.info.CurLife <= 0 || target == null)
+						continue;
+					int damage = Math.Max(1, attacker.attack);
+					target.info.CurLife = Math.Max(0, target.info.CurLife - damage);
+					FightTarget hit = new FightTarget();
+					hit.RoleIdx = target.info.Index;
+					hit.BuffEffect.Add(new FightBuffEffect { Damage = new FightDamage { DamageType = EBuffDamageType.EBDT_Damage, Value = damage, TargetValue = (int)target.info.CurLife } });
+					s2c_fight_record record = new s2c_fight_record();
+					record.RoleIdx = attacker.info.Index;
+					record.SkillID = attacker.skill;
+					record.FightState = ERoleFightState.ERFS_Attack;
+					record.UseTime = attacker.useTime;
+					record.Targets.Add(hit);
+					records.Add(record);
+				}
+				Fighter fallen = left.Find(f => f.info.CurLife <= 0);
+				joined = null;
+				if (reserve != null && fallen != null && right.Exists(f => f.info.CurLife > 0))
+				{
+					joined = reserve;
+					joined.info.InformationIdx = fallen.info.InformationIdx;
+					left.Add(joined);
+					reserve = null;
+				}
+			}
+			won = right.TrueForAll(f => f.info.CurLife <= 0);
+			return records;
+		}
 	}
 
 	public partial class GameSession
@@ -78,41 +164,83 @@ namespace GameServer
 			On<C2S_EnterDungeon>(EnterDungeon);
 			On<C2S_DoDungeonAction>(request => DoDungeonAction());
 			On<C2S_LeaveDungeon>(request => LeaveDungeon());
-			On<C2S_CancelDungeon>(request => { lock (Player) Player.fighting = 0; Send(new S2C_CancelDungeon { result = ECancelDungeon.ECD_Ok }); });
+			On<C2S_CancelDungeon>(request => { lock (Player) { Player.fighting = 0; Player.combat = null; } Send(new S2C_CancelDungeon { result = ECancelDungeon.ECD_Ok }); });
 			On<C2S_SweepDungeon>(SweepDungeon);
+			On<c2s_player_auto_fight>(AutoFight);
+			On<C2S_UseMedicine_Battle>(UseMedicine);
+			On<C2S_DungeonChangeFormation>(request => ChangeFormation());
 		}
 
-		// ---- the fight, decided plainly from the two sides' table stats; any area's fight goes through Fight
+		// ---- the fight, decided plainly from the two sides' table stats; any area's fight goes through Fight or RunFight
 
 		/// <summary>
-		/// Each turn every living fighter, left side first, hits the first living foe for its attack, until one side has no
-		/// life left (or 50 turns, a loss). Returns the records the client plays (s2c_fight_record, the target's life after
-		/// the hit as its damage's TargetValue) and whether the left side won; the fighters' CurLife is left as it ends.
+		/// The whole fight at once (for a replay): the records of each Combat.Turn until the end, and whether the left side
+		/// won; the fighters' CurLife is left as it ends.
 		/// </summary>
 		public static List<s2c_fight_record> Fight(List<Fighter> left, List<Fighter> right, out bool won)
 		{
+			Combat combat = new Combat(left, right);
 			List<s2c_fight_record> records = new List<s2c_fight_record>();
-			for (int turn = 0; turn < 50 && left.Exists(f => f.info.CurLife > 0) && right.Exists(f => f.info.CurLife > 0); turn++)
-			{
-				foreach (Fighter attacker in left.Concat(right).ToList())
-				{
-					Fighter target = (left.Contains(attacker) ? right : left).Find(f => f.info.CurLife > 0);
-					if (attacker.info.CurLife <= 0 || target == null)
-						continue;
-					target.info.CurLife = Math.Max(0, target.info.CurLife - Math.Max(1, attacker.attack));
-					FightTarget hit = new FightTarget();
-					hit.RoleIdx = target.info.Index;
-					hit.BuffEffect.Add(new FightBuffEffect { Damage = new FightDamage { DamageType = EBuffDamageType.EBDT_Damage, Value = Math.Max(1, attacker.attack), TargetValue = (int)target.info.CurLife } });
-					s2c_fight_record record = new s2c_fight_record();
-					record.RoleIdx = attacker.info.Index;
-					record.FightState = ERoleFightState.ERFS_Attack;
-					record.UseTime = 500;
-					record.Targets.Add(hit);
-					records.Add(record);
-				}
-			}
-			won = right.TrueForAll(f => f.info.CurLife <= 0);
+			while (!combat.Over)
+				records.AddRange(combat.Turn());
+			won = combat.won;
 			return records;
+		}
+
+		/// <summary>
+		/// Plays a fight live: each turn's records are sent together (each fighter plays its own hit) when the turn before
+		/// has played (its longest UseTime), s2c_fight_over as soon as the fight is over (while the last turn plays, so the
+		/// client goes on when it ends), then done is called with whether the left side won. Requests that come meanwhile
+		/// (medicine, the formation change, the helper's entry) change the role's combat under its lock; the fight stops
+		/// unsent when the role's combat is another (left, cancelled).
+		/// </summary>
+		public void RunFight(List<Fighter> left, List<Fighter> right, Action<bool> done, Fighter reserve = null)
+		{
+			ServerRole role = Player;
+			Combat combat = new Combat(left, right);
+			combat.reserve = reserve;
+			lock (role) role.combat = combat;
+			new System.Threading.Thread(() =>
+			{
+				while (true)
+				{
+					List<s2c_fight_record> records;
+					lock (role)
+					{
+						if (role.combat != combat)
+							return;
+						records = combat.Turn();
+						if (combat.Over)
+							role.combat = null;
+					}
+					records.ForEach(Send);
+					if (combat.joined != null)
+						Send(new S2C_RoleInFormation { role = Joined(combat.joined.info) });
+					if (combat.Over)
+						break;
+					System.Threading.Thread.Sleep(records.Max(r => r.UseTime));
+				}
+				Send(new s2c_fight_over());
+				done(combat.won);
+			}) { IsBackground = true }.Start();
+		}
+
+		/// <summary>
+		/// A role joining a fight as DungeonManager.OnProtocol_S2C_RoleInFormation reads it (it walks in to its position).
+		/// </summary>
+		static fighter_info Joined(rpc.RoleInfo info)
+		{
+			fighter_info role = new fighter_info();
+			role.RoleIndex = info.Index;
+			role.ID = info.RoleId;
+			role.Name = info.Name;
+			role.Job = info.RoleJob;
+			role.RoleType = info.RoleType;
+			role.Level = info.Level;
+			role.CurLife = info.CurLife;
+			role.MaxLife = info.MaxLife;
+			role.FormationIndex = info.InformationIdx;
+			return role;
 		}
 
 		/// <summary>
@@ -125,10 +253,13 @@ namespace GameServer
 			fighter.info = info;
 			fighter.attack = (Table.Int(row, prefix + "MinAttack") + Table.Int(row, prefix + "MaxAttack") + Table.Int(row, "minAttack") + Table.Int(row, "maxAttack")) / 2;
 			info.MaxLife = info.CurLife = Math.Max(1, Table.Int(row, prefix + "MaxLife") + Table.Int(row, "maxLife"));
+			int job = info.RoleId == 0 ? (int)info.RoleJob : Table.Int(Table.Find("Role", "id", info.RoleId), "job");
+			fighter.skill = Table.Int(Table.Find("skill/skills", "job", job), "id");
+			Dictionary<string, string> skill = Table.Find("Skill", "id", fighter.skill);
+			if (skill != null)
+				fighter.useTime = (int)((float.Parse(skill["releaseTime"], CultureInfo.InvariantCulture) + float.Parse(skill["endTime"], CultureInfo.InvariantCulture)) * 1000);
 			return fighter;
 		}
-
-		static readonly Dictionary<ERoleJob, string> JobTables = new Dictionary<ERoleJob, string> { { ERoleJob.ERJ_Frigate, "zhanshi" }, { ERoleJob.ERJ_Assault, "cike" }, { ERoleJob.ERJ_Ghost, "fashi" }, { ERoleJob.ERJ_Sniper, "gongshou" }, { ERoleJob.ERJ_Oracle, "mushi" } };
 
 		List<Fighter> Team()
 		{
@@ -145,26 +276,27 @@ namespace GameServer
 			lock (Player)
 			{
 				rpc.RoleInfo main = Player.Info();
-				team.Add(Fighter(main, Table.Rows("role/" + JobTables[Player.job]).Find(r => Table.Int(r, "level") == Player.level)));
+				team.Add(Fighter(main, StatRow(main)));
 				foreach (rpc.RoleInfo pet in Player.partners.FindAll(p => guids == null ? p.Information : guids.Contains(p.GUID)))
 				{
-					team.Add(Fighter(pet, Table.Rows("pet/pet").Find(r => Table.Int(r, "typeID") == pet.RoleId && Table.Int(r, "level") == pet.Level) ?? Table.Find("pet/pet", "typeID", pet.RoleId), "m"));
+					team.Add(Fighter(ProtoBuf.Serializer.DeepClone(pet), StatRow(pet), "m"));
 				}
 			}
 			return team;
 		}
 
 		/// <summary>
-		/// A wave of monsters (monster/monster ids), shown with their roleId's art, on the positions in their order.
+		/// A wave of monsters (monster/monster ids), shown with their roleId's art, on the positions in their order, their
+		/// indexes from first on (each wave its own, as the client keeps an actor per index).
 		/// </summary>
-		static List<Fighter> Monsters(int[] ids)
+		static List<Fighter> Monsters(int[] ids, int first = 1000)
 		{
 			List<Fighter> foes = new List<Fighter>();
 			for (int i = 0; i < ids.Length; i++)
 			{
 				Dictionary<string, string> row = Table.Find("monster/monster", "id", ids[i]);
 				rpc.RoleInfo info = new rpc.RoleInfo();
-				info.Index = 1000 + i;
+				info.Index = first + i;
 				info.RoleId = Table.Int(row, "roleId");
 				info.Name = Language(Table.Int(row, "nameId"));
 				info.Level = Table.Int(row, "level");
@@ -222,6 +354,7 @@ namespace GameServer
 				Player.waves = waves;
 				Player.wave = 0;
 				Player.team = Team();
+				Player.reserve = Reserve();
 			}
 			S2C_DungeonRoles roles = new S2C_DungeonRoles();
 			roles.roleinfos.AddRange(Player.team.ConvertAll(f => f.info));
@@ -233,7 +366,7 @@ namespace GameServer
 		{
 			lock (Player)
 			{
-				Player.foes = Monsters(Player.waves[Player.wave]);
+				Player.foes = Monsters(Player.waves[Player.wave], 1000 + 10 * Player.wave);
 				Player.step = 0;
 			}
 			S2C_DungeonAction action = new S2C_DungeonAction();
@@ -250,19 +383,32 @@ namespace GameServer
 		/// </summary>
 		void DoDungeonAction()
 		{
-			if (Player == null || Player.fighting == 0)
-				return;
-			int step = Player.step++;
+			int step;
+			lock (Player)
+			{
+				if (Player.fighting == 0 || Player.step < 0)
+					return;
+				step = Player.step;
+				Player.step = step == 0 ? -1 : step + 1;
+			}
 			if (step == 0)
 			{
-				bool won;
-				foreach (s2c_fight_record record in Fight(Player.team, Player.foes, out won))
-					Send(record);
-				Player.won = won;
-				Send(new s2c_fight_over());
+				if (DateTime.Now >= Player.changeReady)
+					Send(new S2C_DungeonChangeFormationTime { timeType = EDungeonChangeFormationTime.DCFTime_Operate });
+				RunFight(Player.team, Player.foes, won =>
+				{
+					lock (Player)
+					{
+						Player.won = won;
+						Player.step = 1;
+						if (Player.team.Contains(Player.reserve))
+							Player.reserve = null;
+					}
+				}, Player.reserve);
 			}
-			else if (step == 1 && Player.won && ++Player.wave < Player.waves.Count)
+			else if (step == 1 && Player.won && Player.wave + 1 < Player.waves.Count)
 			{
+				Player.wave++;
 				SendWave();
 			}
 			else if (step == 1)
@@ -303,10 +449,10 @@ namespace GameServer
 			foreach (Fighter f in Player.team)
 			{
 				info.role_rewards.Add(new RoleRewards { roleIdx = f.info.Index, experience = exp });
+				AddExp(f.info.Index, exp);
 			}
 			lock (Player)
 			{
-				Player.exp += exp;
 				Player.stars[dungeonId] = 3;
 				if (dungeonId == Player.dungeonId && chapter != null)
 				{
@@ -324,7 +470,6 @@ namespace GameServer
 						Player.mainEnd = true;
 				}
 			}
-			Notify(EModifiedAttributeType.MAT_RoleExperience, 0, Player.exp);
 			UpdateWorldMapInfo update = new UpdateWorldMapInfo();
 			update.chapter = Player.World().chapter_main;
 			update.mainChapterEnd = Player.mainEnd;
@@ -333,14 +478,158 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// Experience for a role of the team: the main role goes up a level each time it reaches its level's need (SetLevel),
+		/// MAT_RoleExperience telling the client its experience after it; a partner as PetExp gives it.
+		/// </summary>
+		void AddExp(int roleIdx, int exp)
+		{
+			rpc.RoleInfo pet;
+			lock (Player) pet = Player.partners.Find(p => p.Index == roleIdx);
+			if (pet != null)
+			{
+				PetExp(pet, exp);
+				return;
+			}
+			lock (Player)
+			{
+				Player.exp += exp;
+				int need;
+				while ((need = Player.Info().MaxExp) > 0 && Player.exp >= need)
+				{
+					Player.exp -= need;
+					SetLevel(Player.level + 1);
+				}
+			}
+			Notify(EModifiedAttributeType.MAT_RoleExperience, 0, Player.exp);
+		}
+
+		/// <summary>
 		/// OnLeaveDungeon reads 1 for done.
 		/// </summary>
 		void LeaveDungeon()
 		{
-			lock (Player) Player.fighting = 0;
+			lock (Player)
+			{
+				Player.fighting = 0;
+				Player.combat = null;
+			}
 			ByteArray body = new ByteArray();
 			body.WriteByte(1);
 			SendRaw(S2CProtocol.S2C_LeaveDungeon, body);
+		}
+
+		// ---- BattlePanel during a fight: auto fight, medicine, the formation change; the reinforcement standing by
+
+		/// <summary>
+		/// The reinforcement partner (PetReinforcementInFormation) as a fighter standing by for the dungeon, or null.
+		/// </summary>
+		Fighter Reserve()
+		{
+			lock (Player)
+			{
+				rpc.RoleInfo pet = Player.partners.Find(p => p.Index == Player.reinforcement && !p.Information);
+				return pet == null ? null : Fighter(ProtoBuf.Serializer.DeepClone(pet), StatRow(pet), "m");
+			}
+		}
+
+		/// <summary>
+		/// IsGetState asks for the switch (BattlePanel's opening), else it turns over; the reply carries it.
+		/// </summary>
+		void AutoFight(c2s_player_auto_fight request)
+		{
+			s2c_player_auto_fight reply = new s2c_player_auto_fight();
+			lock (Player)
+			{
+				if (!request.IsGetState)
+					Player.autoFight = !Player.autoFight;
+				reply.IsAutoFight = Player.autoFight;
+			}
+			Send(reply);
+		}
+
+		/// <summary>
+		/// A life medicine (item type 3, child 01) from the role's medicine slots heals the main role in a running fight by a
+		/// quarter of its life, shown as a cure on it (s2c_apply_buffeffect); one of the stack is used. Refused as
+		/// OnProtocol_S2C_UseMedicine_Battle shows: the item gone, not a life medicine, no fight running, the main role down.
+		/// </summary>
+		void UseMedicine(C2S_UseMedicine_Battle request)
+		{
+			S2C_UseMedicine_Battle reply = new S2C_UseMedicine_Battle();
+			reply.GlobalId = request.GlobalId;
+			rpc.ItemData stack;
+			FightDamage cure = null;
+			lock (Player)
+			{
+				stack = Player.items.Find(item => item.global_id == request.GlobalId && item.room == (int)request.room);
+				Fighter main = Player.combat == null ? null : Player.combat.left.Find(f => f.info.Index == 0);
+				if (stack == null)
+					reply.ret = ItemUseResult.IUR_ItemNotFound;
+				else if (!stack.item_id.ToString().StartsWith("301"))
+					reply.ret = ItemUseResult.IUR_CantUseItem;
+				else if (Player.combat == null)
+					reply.ret = ItemUseResult.IUR_NotFightState;
+				else if (main == null || main.info.CurLife <= 0)
+					reply.ret = ItemUseResult.IUR_NoTarget;
+				else
+				{
+					reply.ret = ItemUseResult.IUR_Successed;
+					float heal = Math.Min(main.info.MaxLife / 4, main.info.MaxLife - main.info.CurLife);
+					main.info.CurLife += heal;
+					cure = new FightDamage { DamageType = EBuffDamageType.EBDT_Cure, Value = heal, TargetValue = (int)main.info.CurLife };
+				}
+			}
+			if (cure != null)
+			{
+				TakeItem(stack, 1);
+				s2c_apply_buffeffect effect = new s2c_apply_buffeffect();
+				effect.RoleIdx = 0;
+				effect.BuffEffect.Add(new FightBuffEffect { Damage = cure });
+				Send(effect);
+			}
+			Send(reply);
+		}
+
+		/// <summary>
+		/// The stand-in's cool-down of the formation change, in ms.
+		/// </summary>
+		const int ChangeCooldown = 10000;
+
+		/// <summary>
+		/// In a running fight the living fighters of the team swap the front and back columns (position p to (2 - p / 3) * 3
+		/// + p % 3), listed with their new positions for the client to walk them; then the change cools down
+		/// (S2C_DungeonChangeFormationTime), and is open again after it while the dungeon goes on.
+		/// </summary>
+		void ChangeFormation()
+		{
+			S2C_DungeonChangeFormation reply = new S2C_DungeonChangeFormation();
+			ServerRole role = Player;
+			lock (role)
+			{
+				if (role.combat == null)
+					reply.result = EDungeonChangeFormation.DCF_Unknown;
+				else if (DateTime.Now < role.changeReady)
+					reply.result = EDungeonChangeFormation.DCF_IsCooldown;
+				else
+				{
+					reply.result = EDungeonChangeFormation.DCF_Ok;
+					reply.reason = EDungeonChangeFormationReason.DCFR_Transform;
+					foreach (Fighter f in role.combat.left.FindAll(f => f.info.CurLife > 0))
+					{
+						f.info.InformationIdx = (2 - f.info.InformationIdx / 3) * 3 + f.info.InformationIdx % 3;
+						reply.roles.Add(new RoleAndPosition { roleIdx = f.info.Index, position = f.info.InformationIdx });
+					}
+					role.changeReady = DateTime.Now.AddMilliseconds(ChangeCooldown);
+				}
+			}
+			Send(reply);
+			if (reply.result != EDungeonChangeFormation.DCF_Ok)
+				return;
+			Send(new S2C_DungeonChangeFormationTime { timeType = EDungeonChangeFormationTime.DCFTime_Cooldown, timeValue = ChangeCooldown });
+			System.Threading.Tasks.Task.Delay(ChangeCooldown).ContinueWith(task =>
+			{
+				if (role.fighting != 0)
+					Send(new S2C_DungeonChangeFormationTime { timeType = EDungeonChangeFormationTime.DCFTime_Operate });
+			});
 		}
 
 		/// <summary>

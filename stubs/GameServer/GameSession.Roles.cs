@@ -216,19 +216,27 @@ namespace GameServer
 						left -= take;
 					}
 				}
-				lock (Player)
-				{
-					pet.CurExp += exp;
-					int need;
-					while (pet.Level < Player.level && (need = Table.Int(Table.Find("pet/pet_upgrade", "level", pet.Level), "exp")) > 0 && pet.CurExp >= need)
-					{
-						pet.CurExp -= need;
-						pet.Level++;
-					}
-				}
-				SendPet(pet);
+				PetExp(pet, exp);
 			}
 			Send(reply);
+		}
+
+		/// <summary>
+		/// Experience for a partner: it goes up a level each time it reaches pet_upgrade's need, up to the main role's level.
+		/// </summary>
+		void PetExp(rpc.RoleInfo pet, int exp)
+		{
+			lock (Player)
+			{
+				pet.CurExp += exp;
+				int need;
+				while (pet.Level < Player.level && (need = Table.Int(Table.Find("pet/pet_upgrade", "level", pet.Level), "exp")) > 0 && pet.CurExp >= need)
+				{
+					pet.CurExp -= need;
+					pet.Level++;
+				}
+			}
+			SendPet(pet);
 		}
 
 		/// <summary>

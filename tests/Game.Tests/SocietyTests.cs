@@ -284,7 +284,7 @@ namespace Game.Tests
 				Until(() => Open(ePanelType.BattleShopPanel));
 				Assert.Equal("15", Text("BattleShopPanel(Clone)/Score"));
 				Until(() => Open(ePanelType.BattleEndPanel));
-				Click("BattleEndPanel(Clone)/TouchBg");
+				Click("BattleEndPanel(Clone)");
 				Until(() => Open(ePanelType.SocietyBattleResultPanel));
 				Click("SocietyBattleResultPanel(Clone)/OkBtn");
 				Until(() => Open(ePanelType.SocietyBattlePanel) && Text("SocietyBattlePanel(Clone)/Score") == Language.Lang(1000000339) + "：15");
