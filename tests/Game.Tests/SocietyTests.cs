@@ -124,8 +124,7 @@ namespace Game.Tests
 			Click("SocietySelectPanel(Clone)/RecommendPanel/SearchBtn");
 			Answer(name);
 			string cell = "SocietySelectPanel(Clone)/RecommendPanel/ScrollView/Grid/RecommendCell(Clone)/";
-			Until(() => GameObject.Find(cell + "SocietyName") != null);
-			Assert.Equal(name, Text(cell + "SocietyName"));
+			Until(() => GameObject.Find(cell + "SocietyName") != null && Text(cell + "SocietyName") == name);
 			Assert.Equal(Language.Lang(1570742) + "：1/20", Text(cell + "Number"));
 			Click(cell + "Apply/ApplyBtn");
 			Assert.Equal(Language.Lang(1570500), Text(cell + "Apply/ApplyBtn/ApplyText"));
