@@ -56,6 +56,7 @@ namespace GameServer
 			Tasks();
 			Opening();
 			TeamBoss();
+			Society();
 			Stars();
 		}
 

@@ -47,8 +47,9 @@ namespace Game.Tests
 
 			// the society tab (its own issue's request), then the world boss tab
 			Click("IntegrationRankPanel(Clone)/btn_Right");
+			Until(() => Open(ePanelType.RankPanel) && Panel<RankPanel>(ePanelType.RankPanel).Title.text == Language.Lang(1000000505));
 			Click("IntegrationRankPanel(Clone)/btn_Right");
-			Until(() => Open(ePanelType.RankPanel));
+			Until(() => Open(ePanelType.RankPanel) && Panel<RankPanel>(ePanelType.RankPanel).Title.text == Language.Lang(1000000423));
 			Assert.False(Open(ePanelType.ArenaGameRankPanel));
 			Assert.Equal(Language.Lang(1000000423), Panel<RankPanel>(ePanelType.RankPanel).Title.text);
 
