@@ -20,6 +20,10 @@ namespace GameServer
 		/// </summary>
 		public List<skill_info> skills;
 		public int skillSpent;
+		/// <summary>
+		/// The main role's quality (its job table's rows of that quality), raised by combining (Config/role/role_combine).
+		/// </summary>
+		public int quality = 1;
 	}
 
 	public partial class GameSession
@@ -44,6 +48,8 @@ namespace GameServer
 			On<C2S_SellPet>(SellPet);
 			On<C2S_SmeltPet>(SmeltPet);
 			On<C2S_CombineDebris>(CombineDebris);
+			On<C2S_CompoundPet>(CompoundPet);
+			On<C2S_CompoundPlayer>(CompoundPlayer);
 			On<c2s_pet_skill_info>(PetSkills);
 			On<C2S_GetMainRoleSkillInfo>(request => SendSkills());
 			On<c2s_operate_main_role_skill>(OperateSkills);
@@ -323,6 +329,105 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// A value of a section of Config/pet/pet_combine_conf (QualityMoney, QualityStuffNum: "name=number" lines under the section's name,
+		/// the quality's name as eQuality gives it), as RoleCombineManager reads it.
+		/// </summary>
+		static int CombineConf(string section, int quality)
+		{
+			bool inside = false;
+			foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(UnityEngine.Application.dataPath, "Resources", "Config", "pet", "pet_combine_conf.txt")))
+			{
+				inside = line == section || inside && line.Length > 0;
+				if (inside && line.StartsWith((eQuality)quality + "="))
+				{
+					return int.Parse(line.Substring(line.IndexOf('=') + 1));
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// The price of a combine: the directional material (the count of the table's "id,count" or plain count cell; the item is the one the
+		/// panel counts, RoleCombineManager.DirectionalMeteralId) out of the bag and the quality's gold; false, with nothing taken, when either is short.
+		/// </summary>
+		bool PayCombine(string material, int quality)
+		{
+			int count = int.Parse(material.Split(',').Last());
+			List<rpc.ItemData> stacks;
+			lock (Player)
+			{
+				stacks = Player.items.FindAll(stack => stack.item_id == RoleCombineManager.DirectionalMeteralId && stack.room == (int)RoomType.RoomType_Bag);
+			}
+			if (stacks.Sum(stack => stack.num) < count || !AddMoney(CurrencyType.CT_Gold, -CombineConf("QualityMoney", quality)))
+			{
+				return false;
+			}
+			foreach (rpc.ItemData stack in stacks)
+			{
+				int take = Math.Min(count, stack.num);
+				if (take > 0)
+				{
+					TakeItem(stack, take);
+				}
+				count -= take;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// A partner combined (Config/pet/pet_combine: its material cell "item,count;partner,count", a partner id 0 for any of the same quality):
+		/// the partner and the chosen partners (none in the formation) go (S2C_DelAccountPet), the directional partner comes (S2C_PlayerGetPet),
+		/// then the result with its guid; mRst 1 when a partner or the price is short.
+		/// </summary>
+		void CompoundPet(C2S_CompoundPet request)
+		{
+			Func<long, rpc.RoleInfo> byGuid = guid => { lock (Player) return Player.partners.Find(pet => pet.GUID == guid); };
+			rpc.RoleInfo source = byGuid(request.sourceGuid);
+			List<rpc.RoleInfo> materials = request.meterialPet.Distinct().Select(byGuid).ToList();
+			Dictionary<string, string> row = source != null ? Table.Find("pet/pet_combine", "typeID", source.RoleId) : null;
+			string[] cells = row != null ? row["material"].Split(';') : null;
+			int[] pets = cells != null && cells.Length > 1 ? Array.ConvertAll(cells[1].Split(','), int.Parse) : new[] { 0, 0 };
+			S2C_CompoundPet reply = new S2C_CompoundPet();
+			reply.mRst = row != null && !source.Information && materials.Count == pets[1] && request.meterialPet.Count == pets[1]
+				&& materials.TrueForAll(pet => pet != null && pet != source && !pet.Information && (pets[0] > 0 ? pet.RoleId == pets[0] : pet.PetQuality == source.PetQuality))
+				&& PayCombine(cells[0], source.PetQuality) ? 0 : 1;
+			if (reply.mRst == 0)
+			{
+				materials.Add(source);
+				lock (Player)
+				{
+					Player.partners.RemoveAll(materials.Contains);
+				}
+				S2C_DelAccountPet gone = new S2C_DelAccountPet();
+				gone.petGuid.AddRange(materials.Select(pet => pet.Index));
+				Send(gone);
+				reply.newPetGuid = GivePet(Table.Int(row, "directionalID")).GUID;
+			}
+			Send(reply);
+		}
+
+		/// <summary>
+		/// The main role combined (Config/role/role_combine, by its job and quality): one quality up, its attributes from that quality's rows
+		/// (S2C_ModifyAttributes) before the result; mRst 1 when the price is short.
+		/// </summary>
+		void CompoundPlayer(C2S_CompoundPlayer request)
+		{
+			Dictionary<string, string> row = Table.Rows("role/role_combine").Find(each => Table.Int(each, "jobID") == (int)Player.job && Table.Int(each, "quality") == Player.quality);
+			S2C_CompoundPlayer reply = new S2C_CompoundPlayer();
+			reply.mRst = row != null && PayCombine(row["material"], Player.quality) ? 0 : 1;
+			if (reply.mRst == 0)
+			{
+				lock (Player)
+				{
+					Player.quality++;
+				}
+				SendAttributes(Player.Info());
+				Fight();
+			}
+			Send(reply);
+		}
+
+		/// <summary>
 		/// A partner's skills from its pet row: mainSkill1-3 active, fuSkill1-4 passive (-1 for none).
 		/// </summary>
 		void PetSkills(c2s_pet_skill_info request)
@@ -471,7 +576,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The table row of a role at its level (the last row below it where the table stops): the main role's job table, or a partner's pet row.
+		/// The table row of a role at its level (the last row below it where the table stops): the main role's job table (the rows of its quality),
+		/// or a partner's pet row.
 		/// </summary>
 		internal static Dictionary<string, string> StatRow(rpc.RoleInfo role)
 		{
@@ -480,7 +586,7 @@ namespace GameServer
 			Dictionary<string, string> found = null;
 			foreach (Dictionary<string, string> row in Table.Rows(table))
 			{
-				if ((id == null || row["typeID"] == id) && Table.Int(row, "level") <= Math.Max(1, role.Level))
+				if ((id == null ? Table.Int(row, "quality") == Math.Max(1, role.PetQuality) : row["typeID"] == id) && Table.Int(row, "level") <= Math.Max(1, role.Level))
 				{
 					found = row;
 				}
@@ -584,14 +690,19 @@ namespace GameServer
 				if (role != null)
 				{
 					SetStats(role, Player.items);
-					S2C_ModifyAttributes reply = new S2C_ModifyAttributes();
-					reply.nGlobalId = role.Index;
-					reply.attr_base.AddRange(role.attrs.attr_base);
-					reply.attr_extra.AddRange(role.attrs.attr_extra);
-					Send(reply);
+					SendAttributes(role);
 				}
 			}
 			Fight();
+		}
+
+		void SendAttributes(rpc.RoleInfo role)
+		{
+			S2C_ModifyAttributes reply = new S2C_ModifyAttributes();
+			reply.nGlobalId = role.Index;
+			reply.attr_base.AddRange(role.attrs.attr_base);
+			reply.attr_extra.AddRange(role.attrs.attr_extra);
+			Send(reply);
 		}
 
 		/// <summary>

@@ -62,6 +62,7 @@ namespace GameServer
 			info.RoleJob = job;
 			info.Level = level;
 			info.CurExp = exp;
+			info.PetQuality = quality;
 			info.Information = true;
 			info.InformationIdx = mainPosition;
 			info.c_info = new ClothingInfo();

@@ -9,6 +9,7 @@ namespace Game.Tests
 	{
 		const string Info = "RolesInfoPanel(Clone)/";
 		const string Partners = "PartnerPanel(Clone)/";
+		const string Comb = "PetCombinePanel(Clone)/";
 
 		static string MsgBoxText()
 		{
@@ -266,6 +267,70 @@ namespace Game.Tests
 			CloseMsgBox();
 			Until(() => !Open(ePanelType.SkillPanel) && Account.instance.mPlayer.mSkillPoint == 0);
 			Until(() => Account.instance.mPlayer.getMainRole().GetSkill(SkillType.Active, 0).id == 102);
+		}
+
+		[Fact]
+		public void CombineWaitsForItsMaterialsThenMakesTheDirectionalPartnerAndRaisesTheMainRolesQuality()
+		{
+			NewRole("combine");
+			Gm("addpet 1001");
+			Gm("addpet 1002");
+			// the combine opens once guide 8 reached step 4, which the guide table does not hold: the client tells the server as the guide
+			// would, the next entry hands it back
+			GameClient.instance.AddGuideStep(8, 4);
+			GameServer.ServerAccount account = GameServer.ServerAccount.FindBySession(Account.instance.mSessionId);
+			Until(() => { lock (account.guides) return account.guides.ContainsKey(8); });
+			ToLogin();
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(RolesReady);
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer?.getRoleByIdx(2) != null && GuidManager.Instance.CheckStep(8, 4));
+
+			// the wolf takes two combine stones, a second wolf (the fire spirit is none) and 1000 gold: short of all, the button is off
+			OpenPartners(1);
+			Click(Partners + "btnComposite");
+			Until(() => Open(ePanelType.PetCombinePanel) && GameObject.Find(Comb + "TsfMeteral/tsfPet/Guide_Comb_PetMaterial0") != null);
+			Assert.Equal("[FF0000]0/2[-]", Text(Comb + "TsfMeteral/tsfPet/Guide_Comb_ItemMaterial/txtItemCount"));
+			Assert.Equal("1000", Text(Comb + "TsfGold/txtNeedGold"));
+			Assert.False(Panel<PetCombinePanel>(ePanelType.PetCombinePanel).btnCombine.isEnabled);
+			Click(Comb + "TsfMeteral/tsfPet/Guide_Comb_PetMaterial0");
+			Assert.Equal(Language.Lang(1000000944), Text(Comb + "goPetMeteral/txtNoMeteral"));
+			Click(Comb + "goPetMeteral/BtnClose");
+			Click(Comb + "TsfMeteral/tsfPet/Guide_Comb_ItemMaterial");
+			Until(() => Open(ePanelType.MsgBox));
+			CloseMsgBox("tsfBtnCancel");
+			Click(Comb + "BtnBack");
+			Until(() => Open(ePanelType.PartnerPanel));
+
+			Gm("addpet 1001");
+			Gm("item 10100001 5");
+			Gm("money gold 1000");
+			Click(Partners + "btnComposite");
+			Until(() => Open(ePanelType.PetCombinePanel) && GameObject.Find(Comb + "TsfMeteral/tsfPet/Guide_Comb_PetMaterial0") != null);
+			Click(Comb + "TsfMeteral/tsfPet/Guide_Comb_PetMaterial0");
+			Click(Comb + "goPetMeteral/tsfGrid/Guide_Comb_ChoosePetMaterial_1001");
+			Click(Comb + "goPetMeteral/BtnClose");
+			Click(Comb + "btnCombine");
+			// the two wolves gone, the wolf king come, the stones and gold paid
+			Until(() => Account.instance.mPlayer.mPetNum == 2 && System.Linq.Enumerable.Any(Account.instance.mPlayer.mRolesByIdx.Values, role => role.mRoleID == 1014));
+			Assert.Null(Account.instance.mPlayer.getRoleByIdx(1));
+			Assert.Equal(3, BagManager.Instance.GetItemCountByTemplateId(10100001));
+			Until(() => Account.instance.mMoney == 0);
+			Assert.EndsWith("1.狼王[-]", Text(Comb + "uipciResult/txtName"));
+			Click(Comb + "BtnBack");
+			Until(() => Open(ePanelType.PartnerPanel));
+
+			// the main role: three stones and 1000 gold a quality up; its rule
+			Gm("money gold 1000");
+			SelectPartner(0);
+			Click(Partners + "btnComposite");
+			Until(() => Open(ePanelType.PetCombinePanel) && GameObject.Find(Comb + "TsfMeteral/tsfPet/Guide_Comb_ItemMaterial") != null);
+			Click(Comb + "BtnRule");
+			Until(() => Open(ePanelType.RulePanel) && Text("RulePanel(Clone)/Title") == Language.Lang(1250501));
+			Click("RulePanel(Clone)/OkBtn");
+			Click(Comb + "btnCombine");
+			Until(() => Account.instance.mPlayer.getMainRole().getRoleBaseValue(rpc.AttrType.AT_Quality) == 2);
+			Assert.Equal(0, BagManager.Instance.GetItemCountByTemplateId(10100001));
 		}
 	}
 }
