@@ -1,6 +1,9 @@
 // Stand-in for the game's server: the activity list (Config/activity/activityConfig, open this week from the server's
-// start) and each activity's own requests, their award tiers kept in Config/activity/activityAward (activityId,
-// awardId, need, code, items), and the Lua activities' remote calls.
+// start; the rows without a page of their own, such as the double reward's modes 5 to 7, are not listed) and each
+// activity's own requests, their award tiers kept in Config/activity/activityAward (activityId, awardId, need, code,
+// items; the code is the activation code of activity 9, the grow plan's award kind of activity 8: 0 the role's level once
+// the plan is bought, 1 the plans bought on the server; activity 12's need is the chapter to clear, its code the first
+// places and all places "ahead,limit"), and the Lua activities' remote calls.
 using System;
 using System.Collections.Generic;
 using CydaVik;
@@ -41,17 +44,30 @@ namespace GameServer
 		static int rotorPool = 2000;
 		static readonly List<ServerRole> rotorPlayers = new List<ServerRole>();
 		static readonly Random random = new Random();
+		/// <summary>
+		/// The grow plans bought on the server, and the places taken of each dungeon challenge award.
+		/// </summary>
+		static int growBuys;
+		static readonly Dictionary<int, int> placesTaken = new Dictionary<int, int>();
+		/// <summary>
+		/// The grow plan's goods (ActivityGrowReward's), and the account task values the client reads: group 5 id 31 the
+		/// plan bought, group 5 the grow awards taken (1), group 8 the dungeon challenge awards' states (eDunChallengeState).
+		/// </summary>
+		const int GrowGoods = 640008;
+		const int GrowGroup = 5, GrowBought = 31, ChallengeGroup = 8;
 
 		void Activities()
 		{
 			On<C2S_ActivityList>(request =>
 			{
 				S2C_ActivityList reply = new S2C_ActivityList();
-				foreach (Dictionary<string, string> row in Table.Rows("activity/activityConfig"))
+				foreach (Dictionary<string, string> row in Table.Rows("activity/activityConfig").FindAll(r => r["contentName"].Length > 0))
 				{
 					ActivityItem item = new ActivityItem();
 					item.Id = Table.Int(row, "id");
-					item.showStartTime = item.configVersion = Seconds(activitiesStart);
+					// the version of the activities' versioned config rows (activity_Lottery)
+					item.configVersion = 1;
+					item.showStartTime = Seconds(activitiesStart);
 					item.showEndTime = item.endTime = Seconds(activitiesStart.AddDays(7));
 					reply.mActivityItem.Add(item);
 				}
@@ -82,14 +98,14 @@ namespace GameServer
 			{
 				S2C_ActivityTotalRecharge reply = new S2C_ActivityTotalRecharge();
 				reply.m_consumeNum = Player.vipExp;
-				reply.m_award.AddRange(Awards(15, reply.m_consumeNum, reply.m_awardConsume));
+				reply.m_award.AddRange(Awards(15, reply.m_awardConsume));
 				Send(reply);
 			});
 			On<C2S_ActivityConsume>(request =>
 			{
 				S2C_ActivityConsume reply = new S2C_ActivityConsume();
 				reply.m_consumeNum = Player.gemsSpent;
-				reply.m_award.AddRange(Awards(2, reply.m_consumeNum, reply.m_awardConsume));
+				reply.m_award.AddRange(Awards(2, reply.m_awardConsume));
 				Send(reply);
 			});
 			On<C2S_ActivityHarvestAward>(request =>
@@ -97,19 +113,68 @@ namespace GameServer
 				S2C_ActivityHarvestAward reply = new S2C_ActivityHarvestAward();
 				reply.m_Id = request.m_Id;
 				reply.m_awardId = request.m_awardId;
-				int reached = request.m_Id == 15 ? Player.vipExp : request.m_Id == 2 ? Player.gemsSpent : 0;
-				ActivityAward award = Awards(request.m_Id, reached, new List<int>()).Find(a => a.m_awardId == request.m_awardId);
+				ActivityAward award = Awards(request.m_Id, new List<int>()).Find(a => a.m_awardId == request.m_awardId);
 				reply.m_Rst = award == null ? ActivityRst.EAct_Unknow : award.m_status == 2 ? ActivityRst.EAct_HarvestAward : award.m_status == 0 ? ActivityRst.EAct_UnAct : ActivityRst.EAct_Success;
 				if (reply.m_Rst == ActivityRst.EAct_Success)
 				{
 					if (GiveRewards(Award(request.m_Id, request.m_awardId)["items"]) == EGetRewardResult.EGR_Ok)
 					{
 						lock (Player) Player.activityAwards.Add(request.m_Id + ":" + request.m_awardId);
+						if (request.m_Id == 8)
+						{
+							SetTaskValue(GrowGroup, request.m_awardId, 1);
+						}
+						else if (request.m_Id == 12)
+						{
+							lock (placesTaken) placesTaken[request.m_awardId] = Places(request.m_awardId) + 1;
+							SetTaskValue(ChallengeGroup, request.m_awardId, 3);
+						}
 					}
 					else
 					{
 						reply.m_Rst = ActivityRst.EAct_Unknow;
 					}
+				}
+				Send(reply);
+			});
+			On<C2S_ActivityGrow>(request =>
+			{
+				S2C_ActivityGrow reply = new S2C_ActivityGrow();
+				reply.m_BuyCount = growBuys;
+				List<int> needs = new List<int>();
+				foreach (ActivityAward award in Awards(8, needs))
+				{
+					ActivityGrowAward grow = new ActivityGrowAward();
+					grow.m_awardId = award.m_awardId;
+					grow.m_type = int.Parse(Award(8, award.m_awardId)["code"]);
+					grow.m_reqValue = needs[reply.m_award.Count];
+					grow.m_status = award.m_status;
+					grow.m_Item.AddRange(award.m_Item);
+					reply.m_award.Add(grow);
+				}
+				Send(reply);
+			});
+			On<C2S_ActivityDunChallenge>(request =>
+			{
+				// each award's state as the page reads it: taken (3), to take (2, eDunChallengeState.CanGet), else none
+				S2C_ActivityDunChallenge reply = new S2C_ActivityDunChallenge();
+				foreach (ActivityAward award in Awards(12, new List<int>()))
+				{
+					Dictionary<string, string> row = Award(12, award.m_awardId);
+					string[] places = row["code"].Split(',');
+					ActivityDunChallengeAward challenge = new ActivityDunChallengeAward();
+					challenge.m_awardId = award.m_awardId;
+					challenge.m_chapterid = Table.Int(row, "need");
+					challenge.m_curNum = Places(award.m_awardId);
+					challenge.m_numAhead = int.Parse(places[0]);
+					challenge.m_numlimit = int.Parse(places[1]);
+					challenge.m_status = award.m_status == 2 ? 3 : award.m_status == 1 ? 2 : 0;
+					challenge.m_Item.AddRange(award.m_Item);
+					if (GetTaskValue(ChallengeGroup, award.m_awardId) != challenge.m_status)
+					{
+						SetTaskValue(ChallengeGroup, award.m_awardId, challenge.m_status);
+					}
+					reply.m_award.Add(challenge);
 				}
 				Send(reply);
 			});
@@ -155,6 +220,50 @@ namespace GameServer
 				}
 				Send(reply);
 			});
+		}
+
+		/// <summary>
+		/// A goods bought in the shop (C2S_BuyItem): the grow plan is marked bought for the account, counted for the server,
+		/// and the open grow page hears the count.
+		/// </summary>
+		void Bought(int goodsId)
+		{
+			if (goodsId == GrowGoods)
+			{
+				SetTaskValue(GrowGroup, GrowBought, 1);
+				Send(new S2C_ActivityGrow { m_BuyCount = System.Threading.Interlocked.Increment(ref growBuys) });
+			}
+		}
+
+		int Places(int awardId)
+		{
+			int taken;
+			lock (placesTaken) placesTaken.TryGetValue(awardId, out taken);
+			return taken;
+		}
+
+		/// <summary>
+		/// What the role reached toward an award's need: the gems recharged (15) or spent (2); the grow plan's level awards
+		/// the role's level once the plan is bought, its others the plans bought on the server; a dungeon challenge award
+		/// its chapter, once all the chapter's dungeons are cleared, while places are left.
+		/// </summary>
+		int Reached(int activityId, Dictionary<string, string> row)
+		{
+			switch (activityId)
+			{
+				case 15:
+					return Player.vipExp;
+				case 2:
+					return Player.gemsSpent;
+				case 8:
+					return row["code"] == "1" ? growBuys : GetTaskValue(GrowGroup, GrowBought) > 0 ? Player.level : 0;
+				case 12:
+					Dictionary<string, string> chapter = Table.Find("level/level_chapter", "id", row["need"]);
+					bool cleared;
+					lock (Player) cleared = chapter != null && Array.TrueForAll(chapter["dungeons"].Split(','), d => Player.stars.ContainsKey(int.Parse(d.Split(':')[0])));
+					return cleared && Places(Table.Int(row, "awardId")) < int.Parse(row["code"].Split(',')[1]) ? Table.Int(row, "need") : 0;
+			}
+			return 0;
 		}
 
 		/// <summary>
@@ -247,13 +356,14 @@ namespace GameServer
 		/// <summary>
 		/// An activity's award tiers with their status (0 not reached, 1 can take, 2 taken) for what the role reached.
 		/// </summary>
-		List<ActivityAward> Awards(int activityId, int reached, List<int> needs)
+		List<ActivityAward> Awards(int activityId, List<int> needs)
 		{
 			List<ActivityAward> list = new List<ActivityAward>();
 			foreach (Dictionary<string, string> row in Table.Rows("activity/activityAward").FindAll(r => Table.Int(r, "activityId") == activityId))
 			{
 				ActivityAward award = new ActivityAward();
 				award.m_awardId = Table.Int(row, "awardId");
+				int reached = Reached(activityId, row);
 				lock (Player)
 				{
 					award.m_status = Player.activityAwards.Contains(activityId + ":" + award.m_awardId) ? 2 : reached >= Table.Int(row, "need") ? 1 : 0;

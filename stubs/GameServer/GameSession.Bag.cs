@@ -416,6 +416,8 @@ namespace GameServer
 				S2C_SyncShopGoodsInfo sync = new S2C_SyncShopGoodsInfo();
 				sync.shopGoodsInfo.Add(info);
 				Send(sync);
+				Count(AchievementType.AMT_BuyEquip);
+				Bought(request.shopid);
 			}
 			Send(reply);
 		}

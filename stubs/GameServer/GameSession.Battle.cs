@@ -434,6 +434,8 @@ namespace GameServer
 			info.isWin = won;
 			if (!won)
 				return info;
+			Count(AchievementType.AMT_ConfirmDungeons);
+			TaskDone(TaskOperationID.TASK_FINISH_DUNGEON, dungeonId);
 			Dictionary<string, string> row = Table.Find("level/level", "id", dungeonId);
 			Dictionary<string, string> chapter = Table.Rows("level/level_chapter").Find(c => Array.Exists(c["dungeons"].Split(','), d => d.Split(':')[0] == dungeonId.ToString()));
 			int cost = Table.Int(row, "needCurrency"), gold = cost * 10, exp = cost * 5;

@@ -211,7 +211,8 @@ namespace Game.Tests
 			Role("act");
 			Click("MainPanel(Clone)/ActivityBtn");
 			Until(() => Open(ePanelType.ActivityListPanel) && Content("ActivityDaily") != null);
-			Assert.Equal(9, ActivityManager.activityItemList.Count);
+			// the double reward's modes (rows 5 to 7) are no pages of their own
+			Assert.Equal(13, ActivityManager.activityItemList.Count);
 			Until(() => Text("ActivityListPanel(Clone)/Content/ContentList/ActivityDaily/PrizeButton1/Text") == "领取");
 			Click("ActivityListPanel(Clone)/Content/ContentList/ActivityDaily/PrizeButton1");
 			Until(() => Account.instance.mMoney == 500 && Text("ActivityListPanel(Clone)/Content/ContentList/ActivityDaily/PrizeButton1/Text") == "已领取");
@@ -278,6 +279,133 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1570925), Text("MsgBoxPanel(Clone)/txtSingle"));
 			Assert.Equal("1", rotor.myScore.text);
 			Assert.Equal(gems, Account.instance.mGoldMoney);
+		}
+
+		static string ContentPath(string name) { return "ActivityListPanel(Clone)/Content/ContentList/" + name; }
+
+		/// <summary>The activity list's index-th page (from 0), open on a new role's main screen.</summary>
+		static GameObject Page(string role, int index, string name)
+		{
+			Role(role);
+			Click("MainPanel(Clone)/ActivityBtn");
+			Until(() => Open(ePanelType.ActivityListPanel) && Content("ActivityDaily") != null);
+			Select(index);
+			Until(() => Content(name) != null);
+			return Content(name);
+		}
+
+		/// <summary>The message box's text, then its button clicked.</summary>
+		static string Box(string button = "tsfBtnOk")
+		{
+			Until(() => Open(ePanelType.MsgBox));
+			string text = Text("MsgBoxPanel(Clone)/txtSingle");
+			Click("MsgBoxPanel(Clone)/" + button);
+			// closed, or followed by the next box
+			Until(() => !Open(ePanelType.MsgBox) || Text("MsgBoxPanel(Clone)/txtSingle") != text);
+			return text;
+		}
+
+		[Fact]
+		public void TheLotteryPageShowsItsConfigVersionsPartnerAndBuysItsGoodsThroughTheShop()
+		{
+			Page("lot", 9, "ActivityLottery");
+			string page = ContentPath("ActivityLottery/");
+			Assert.Equal("90", Text(page + "Label_Price"));
+			Assert.Equal(Language.Lang(3200075), Text(page + "Content/Label_Content"));
+			Assert.Equal("[FFFF00]120[-]", Text(page + "MaxLevel/txtMaxLevel"));
+			// too few gems: the shop's own message, nothing bought
+			Click(page + "BuyBtn");
+			Assert.Equal(Language.Lang(1570106, 90, ShopManager.Instance.GetCurrencyTypeName(rpc.CurrencyType.CT_Gem), Language.Lang(1400315)), Box());
+			Assert.Equal(Language.Lang(1570104), Box("tsfBtnCancel"));
+			Gm("money gem 90");
+			Click(page + "BuyBtn");
+			Box();
+			Until(() => Open(ePanelType.LotteryPanel) && Account.instance.mGoldMoney == 0);
+		}
+
+		[Fact]
+		public void TheGrowPlanIsBoughtOnceThroughTheShopThenItsAwardsForThePlansBoughtAreTakenOnce()
+		{
+			GameObject grow = Page("grow", 10, "ActivityGrowReward");
+			string page = ContentPath("ActivityGrowReward/");
+			Until(() => grow.GetComponentsInChildren<GrowRewardItem>().Length == 4);
+			GrowRewardItem[] items = grow.GetComponentsInChildren<GrowRewardItem>();
+			GrowRewardItem level = Array.Find(items, item => item.awardId == 1), buys = Array.Find(items, item => item.awardId == 3);
+			Assert.Equal(Language.Lang(1000000957, 5), level.lables[0].text);
+			Assert.Equal(Language.Lang(1571183, 1), buys.lables[0].text);
+			Assert.False(level.transform.Find("Get").GetComponent<UIButton>().isEnabled);
+			Assert.Equal("购买", Text(page + "m_BuyButton/Label"));
+
+			Click(page + "m_BuyButton");
+			Assert.Equal(Language.Lang(1570106, 100, ShopManager.Instance.GetCurrencyTypeName(rpc.CurrencyType.CT_Gem), "成长计划"), Box());
+			Assert.Equal(Language.Lang(1570104), Box("tsfBtnCancel"));
+			Gm("money gem 100");
+			Click(page + "m_BuyButton");
+			Box();
+			Until(() => Text(page + "m_BuyButton/Label") == "已购买" && Account.instance.mGoldMoney == 0);
+			Assert.StartsWith("已有", Text(page + "m_BuyCountLebel"));
+			// the level award waits for level 5; the plans bought reach the other's need
+			Assert.False(level.transform.Find("Get").GetComponent<UIButton>().isEnabled);
+			UICamera.Click(buys.transform.Find("Get").gameObject);
+			Until(() => Count(10101) == 2 && buys.transform.Find("Get/Label").GetComponent<UILabel>().text == "已领取");
+			Assert.False(buys.transform.Find("Get").GetComponent<UIButton>().isEnabled);
+		}
+
+		[Fact]
+		public void TheDungeonChallengeListsEachChaptersAwardWithItsPlacesAndNoneBeforeTheChapterIsCleared()
+		{
+			GameObject challenge = Page("dun", 11, "ActivityDunChallenge");
+			Until(() => challenge.GetComponentsInChildren<DunChallengeItem>().Length == 3);
+			DunChallengeItem first = Array.Find(challenge.GetComponentsInChildren<DunChallengeItem>(), item => item.awardId == 1);
+			Assert.Equal(Language.Lang(1000000955, 1, 1), first.lables[1].text);
+			Assert.Contains("-", first.lables[0].text);
+			Assert.False(first.getButton.isEnabled);
+			// asked all the same, the server refuses it
+			ActivityManager.onRecvActivityHarvestAward += Refused;
+			rpc.C2S_ActivityHarvestAward take = new rpc.C2S_ActivityHarvestAward { m_Id = 12, m_awardId = 1 };
+			CydaVik.UnityNetWork.instance.SendRPC(take);
+			Until(() => refused == rpc.ActivityRst.EAct_UnAct);
+			ActivityManager.onRecvActivityHarvestAward -= Refused;
+		}
+
+		static rpc.ActivityRst refused;
+		static void Refused(rpc.S2C_ActivityHarvestAward reply) { refused = reply.m_Rst; }
+
+		[Fact]
+		public void TheDoubleRewardsModesAreClosedOnTheirDaysAndTheCommonOneLeadsToTheWorldMap()
+		{
+			GameObject page = Page("doub", 12, "ActivityDoubReward");
+			ActivityDoubReward doub = page.GetComponent<ActivityDoubReward>();
+			Until(() => doub.grid.activeSelf);
+			bool weekend = GlobalManager.Instance.GetTime().DayOfWeek == DayOfWeek.Saturday || GlobalManager.Instance.GetTime().DayOfWeek == DayOfWeek.Sunday;
+			Assert.True(doub.commonButton.isEnabled);
+			Assert.Equal(!weekend, doub.endless1Button.isEnabled);
+			Assert.Equal(weekend, doub.endless2Button.isEnabled);
+			Click(ContentPath("ActivityDoubReward/grid/commonButton"));
+			Until(() => Open(ePanelType.WorldMapPanel) && !Open(ePanelType.ActivityListPanel));
+		}
+
+		[Fact]
+		public void WinningTheSecondTasksDungeonFinishesItAndReachesTheWonBattleAchievement()
+		{
+			Role("won");
+			Click("MainPanel(Clone)/VipBtn");
+			Until(() => TaskCall.Instance.task.mTaskID == 2 && AchievementCall.Instance.CanGotNum == 2);
+			UIManager.Instance.ClosePanel(ePanelType.VipPanel);
+			Gm("money vitality 30");
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Chapter1") != null);
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Chapter1");
+			Until(() => Open(ePanelType.ChapterPanel));
+			Click("ChapterPanel(Clone)/DungeonArea/Guide_Chapter_Dungeon_10101");
+			// the fight's scene at three times the pace of the server's records, as BattleTests plays it
+			for (int i = 0; i < 900 && !Open(ePanelType.BattleEndPanel); i++)
+			{
+				Engine.Frame(0.1f);
+				System.Threading.Thread.Sleep(33);
+			}
+			Click("BattleEndPanel(Clone)");
+			Until(() => TaskCall.Instance.task.mTaskID == 2 && TaskCall.Instance.task.taskCompleted && AchievementCall.Instance.CanGotNum == 3);
 		}
 	}
 }
