@@ -159,9 +159,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RulesAndIconTipsShowTheirLanguageRowsAndClose()
+		public void RulesAndIconTipsOpenFromTheirScreensAndClose()
 		{
 			NewRole("rule");
+			// the VIP panel's gifts: a currency (its item row by the currency's offset) and an item's cell
+			Click("MainPanel(Clone)/VipBtn");
+			Until(() => Open(ePanelType.VipPanel));
+			Click("VipPanel(Clone)/Sprite_GiftItems0/VipItem(Clone)");
+			Until(() => Open(ePanelType.IconTipsPanel));
+			Assert.Equal("金币", Text("IconTipsPanel(Clone)/Name"));
+			Assert.Equal("通用货币", Text("IconTipsPanel(Clone)/Describe"));
+			Click("IconTipsPanel(Clone)/CloseBtn");
+			Until(() => GameObject.Find("IconTipsPanel(Clone)") == null);
+			Click("VipPanel(Clone)/Sprite_GiftItems1/Item(Clone)");
+			Until(() => Open(ePanelType.IconTipsPanel));
+			Assert.Equal("强化石", Text("IconTipsPanel(Clone)/Name"));
+			Assert.Equal("用于强化装备", Text("IconTipsPanel(Clone)/Describe"));
+			Click("IconTipsPanel(Clone)/CloseBtn");
+			Until(() => !Open(ePanelType.IconTipsPanel));
+			Click("VipPanel(Clone)/Close");
+
+			// RulePanel itself opens from PetCombinePanel's and SocietyBattlePanel's rule buttons, screens not joined yet
 			RulePanel.ShowPlayerCombRule();
 			Until(() => Open(ePanelType.RulePanel));
 			GameObject area = Find("RulePanel(Clone)/Area");
@@ -169,14 +187,6 @@ namespace Game.Tests
 			Assert.Equal(new[] { "消耗同名伙伴可提升主角品质", "每次合成消耗金币", "* 1000" }, area.GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray());
 			Click("RulePanel(Clone)/OkBtn");
 			Until(() => !Open(ePanelType.RulePanel));
-
-			IconTipsPanel.ShowPanel(2, (int)rpc.CurrencyType.CT_Gold);
-			Assert.Equal("金币", Text("IconTipsPanel(Clone)/Name"));
-			Assert.Equal("通用货币", Text("IconTipsPanel(Clone)/Describe"));
-			IconTipsPanel.ShowPanel(2, (int)rpc.CurrencyType.CT_Gem);
-			Assert.Equal("钻石", Text("IconTipsPanel(Clone)/Name"));
-			Click("IconTipsPanel(Clone)/CloseBtn");
-			Until(() => !Open(ePanelType.IconTipsPanel));
 		}
 	}
 }
