@@ -43,6 +43,9 @@ namespace GameServer
 			On<C2S_StrengthenItem>(StrengthenItem);
 			On<C2S_BuyItem>(BuyItem);
 			On<C2S_SocietyWarBuy>(SocietyWarBuy);
+			// a worn time-limited item's due passed (InitGame): the client reads no reply, it keeps the item and shows it
+			// expired by its DueTime, so the stand-in keeps it as it is
+			On<C2S_RefreshItemDue>(request => { });
 		}
 
 		/// <summary>

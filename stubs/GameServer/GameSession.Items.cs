@@ -67,6 +67,7 @@ namespace GameServer
 			// a partner's debris (the item id's first digit, eItemType.PartnerFragment, as ItemFactory reads it) is kept in its own room
 			room = room == RoomType.RoomType_Bag && itemId.ToString()[0] == '9' ? RoomType.RoomType_Debris : room;
 			int max = Math.Max(1, Table.Int(Table.Find("item/Itembase", "id", itemId), "overlayMax"));
+			int hours = Table.Int(Table.Find("item/Itembase", "id", itemId), "timeLimitHours");
 			while (count > 0)
 			{
 				rpc.ItemData stack;
@@ -82,6 +83,8 @@ namespace GameServer
 						stack.room = (int)room;
 						stack.global_id = ++Player.lastId;
 						stack.attrs = Attrs(itemId);
+						// a time-limited item (timeLimitHours) is due that many hours after it is given (ItemBase.OnTimeLimit)
+						stack.DueTime = hours > 0 ? Now() + hours * 3600 : 0;
 						Player.items.Add(stack);
 					}
 					int put = Math.Min(count, max - stack.num);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Game.Tests.Play;
@@ -169,6 +170,39 @@ namespace Game.Tests
 			Assert.Null(BagManager.Instance.GetItemByTemplateId(60115));
 		}
 	
+		[Fact]
+		public void ATimeLimitedFashionShowsItsTimeLeftAndOncePastItsDueShowsExpiredAndLeavesTheRolesLook()
+		{
+			NewRole("fashion");
+			Gm("item 51415");
+			GameObject bag = RoleBag(1).backpackerBar;
+			const string details = "DetailsPanel(Clone)/ItemDetails(Clone)/";
+			// 72 hours from the server's grant (its DueTime), as whole days and hours
+			ShowDetails(bag, 51415);
+			Assert.Contains(Text(details + "mainTxt1"), new[] { "2" + Language.Lang(1570785) + "23", "3" + Language.Lang(1570785) + "0" }.Select(left => "[FFFF00]" + Language.Lang(1570784) + "  " + left + Language.Lang(1570786) + "[-]"));
+			Click(details + "tsfRight");
+			Role role = Account.instance.mPlayer.getMainRole();
+			Until(() => role.GetEquip(eEquipWearPos.Clothing_Cloth)?.m_Id == 51415);
+			Click("RolesInfoPanel(Clone)/btnTabs1");
+			Until(() => GameObject.Find("RolesInfoPanel(Clone)/iconCells7/Guide_Hero_Cell_11") != null);
+			RoleData job = RoleCache.instance.GetRoleData((int)role.mJob);
+			Assert.Equal("Mesh_Player_Warrior_2", Role.GetClothName(eEquipWearPos.Clothing_Cloth, role.GetEquip(eEquipWearPos.Clothing_Cloth), job)[0]);
+
+			// the clock past its due (as S2C_SetCurTime sets it): worn still, shown expired, the role's own look back
+			const int shift = 73 * 3600;
+			GlobalManager.Instance.SetTime(GlobalManager.Instance.GetTimeSecond() + shift);
+			try
+			{
+				Assert.Equal(job.bonesName, Role.GetClothName(eEquipWearPos.Clothing_Cloth, role.GetEquip(eEquipWearPos.Clothing_Cloth), job)[0]);
+				Click("RolesInfoPanel(Clone)/iconCells7/Guide_Hero_Cell_11");
+				Until(() => GameObject.Find(details + "mainTxt1")?.GetComponent<UILabel>().text == "[FF0000]" + Language.Lang(1570783) + "[-]");
+			}
+			finally
+			{
+				GlobalManager.Instance.SetTime(GlobalManager.Instance.GetTimeSecond() - shift);
+			}
+		}
+
 		[Fact]
 		public void StrengtheningFeedsChosenEquipsByTheStrengthenTablesAndTooLittleGoldIsRefused()
 		{
