@@ -179,12 +179,21 @@ namespace Game.Tests
 			Until(() => !Open(ePanelType.IconTipsPanel));
 			Click("VipPanel(Clone)/Close");
 
-			// RulePanel itself opens from PetCombinePanel's and SocietyBattlePanel's rule buttons, screens not joined yet
-			RulePanel.ShowPlayerCombRule();
+			// the society war's rule (a society is founded at level 10 for gold): its Language rows between the two ids
+			Gm("level 10");
+			Gm("money gold 10000");
+			Click("MainPanel(Clone)/SocietyBtn");
+			Until(() => Open(ePanelType.SocietySelectPanel));
+			Click("SocietySelectPanel(Clone)/CreateEntryBtn");
+			Type("SocietySelectPanel(Clone)/CreatePanel/NameInput", "规" + Environment.ProcessId % 10000);
+			Click("SocietySelectPanel(Clone)/CreatePanel/CreateBtn");
+			Until(() => Open(ePanelType.SocietyPanel));
+			Click("SocietyPanel(Clone)/SocietyBattleBtn");
+			Until(() => Open(ePanelType.SocietyBattlePanel));
+			Click("SocietyBattlePanel(Clone)/BtnRewards");
 			Until(() => Open(ePanelType.RulePanel));
-			GameObject area = Find("RulePanel(Clone)/Area");
-			Assert.Equal("主角合成规则", Text("RulePanel(Clone)/Title"));
-			Assert.Equal(new[] { "消耗同名伙伴可提升主角品质", "每次合成消耗金币", "* 1000" }, area.GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray());
+			Assert.Equal("公会战奖励", Text("RulePanel(Clone)/Title"));
+			Assert.Equal(new[] { Language.Lang(1000000455), Language.Lang(1000000456) }, Find("RulePanel(Clone)/Area").GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray());
 			Click("RulePanel(Clone)/OkBtn");
 			Until(() => !Open(ePanelType.RulePanel));
 		}
