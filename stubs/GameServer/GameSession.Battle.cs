@@ -44,6 +44,10 @@ namespace GameServer
 		/// </summary>
 		public bool autoFight = true;
 		public DateTime changeReady;
+		/// <summary>
+		/// The friend's role chosen to assist in the dungeon to enter (AssistFight), until BattlePanel calls it in.
+		/// </summary>
+		public Fighter aid;
 
 		public WorldMapInfo World()
 		{
@@ -153,7 +157,14 @@ namespace GameServer
 		void Battle()
 		{
 			On<C2S_GetChapterPassAward>(ChapterPassAward);
-			On<C2S_GetAssistFightList>(request => Send(new S2C_GetAssistFightList()));
+			On<C2S_GetAssistFightList>(request =>
+			{
+				S2C_GetAssistFightList reply = new S2C_GetAssistFightList { mMaxFriendNum = (int)GlobalConf("MaxFriend"), mNowTime = Now() };
+				reply.mFriendList.AddRange(FriendInfos(account.friends));
+				reply.mFriendNum = reply.mFriendList.Count;
+				Send(reply);
+			});
+			On<C2S_AddFriendToFormation>(AddFriendToFormation);
 			On<C2S_AddRoleFormation>(AddRoleFormation);
 			On<C2S_RoleFormationPos>(RoleFormationPos);
 			On<C2S_RoleLeaveFormation>(request => Send(LeaveFormation(request.roleIdx)));
@@ -512,6 +523,7 @@ namespace GameServer
 			{
 				Player.fighting = 0;
 				Player.combat = null;
+				Player.aid = null;
 			}
 			ByteArray body = new ByteArray();
 			body.WriteByte(1);
@@ -630,6 +642,46 @@ namespace GameServer
 				if (role.fighting != 0)
 					Send(new S2C_DungeonChangeFormationTime { timeType = EDungeonChangeFormationTime.DCFTime_Operate });
 			});
+		}
+
+		/// <summary>
+		/// BattlePanel's helper avatar calls the friend's role chosen before the dungeon into the running fight: it walks in
+		/// to the first free position and fights FriendAssistFightTime seconds, then leaves; once a dungeon, as its
+		/// cool-down (FriendAssistFightCoolDownTime) outlasts it. isOk false (dropped by the client) without a fight or a helper.
+		/// </summary>
+		void AddFriendToFormation(C2S_AddFriendToFormation request)
+		{
+			S2C_AddFriendToFormation reply = new S2C_AddFriendToFormation { roleIdx = request.roleIdx };
+			ServerRole role = Player;
+			Fighter aid;
+			lock (role)
+			{
+				aid = role.aid;
+				reply.isOk = aid != null && role.combat != null && aid.info.Index == request.roleIdx;
+				if (reply.isOk)
+				{
+					aid.info.InformationIdx = Enumerable.Range(0, Positions).First(p => !role.combat.left.Exists(f => f.info.CurLife > 0 && f.info.InformationIdx == p));
+					role.combat.left.Add(aid);
+					role.aid = null;
+				}
+			}
+			if (reply.isOk)
+			{
+				reply.assistTime = (int)GlobalConf("FriendAssistFightTime");
+				reply.coolDownTime = (int)GlobalConf("FriendAssistFightCoolDownTime");
+				Send(new S2C_RoleInFormation { role = Joined(aid.info) });
+				System.Threading.Tasks.Task.Delay(reply.assistTime * 1000).ContinueWith(task =>
+				{
+					lock (role)
+					{
+						if (role.combat != null)
+							role.combat.left.Remove(aid);
+					}
+					if (role.fighting != 0)
+						Send(new S2C_RoleOutFormation { roleIdx = aid.info.Index });
+				});
+			}
+			Send(reply);
 		}
 
 		/// <summary>

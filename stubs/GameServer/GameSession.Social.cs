@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using CydaVik;
 using rpc;
 
@@ -115,6 +116,7 @@ namespace GameServer
 			On<C2S_FriendHelp>(FriendHelp);
 			On<C2S_GetFriendShip>(GetFriendShip);
 			On<C2S_GetPlayerInfo>(GetPlayerInfo);
+			On<C2S_AssistFight>(AssistFight);
 			OnRaw(C2SProtocol.C2S_Chat, Chat);
 		}
 
@@ -672,6 +674,48 @@ namespace GameServer
 				}
 			}
 			SendHelpInfo(other);
+		}
+
+		/// <summary>
+		/// Out of the battle panel's index range (partners count up from 1, monsters from 1000).
+		/// </summary>
+		const int AidIndex = 999999;
+
+		/// <summary>
+		/// The friend goBattlePanel chose for the dungeon to enter: refused as SocietyPartnerCall.OnAssistFight shows (not a
+		/// friend; assisted within FriendAssistFightCoolDownTime), else the friend's main role stands by for the dungeon
+		/// (ServerRole.aid; in the fight its RoleId is its job, as createRoles makes a RoleId 0 the player's actor), the
+		/// time is kept for the friend row's count-down, and the player earns FriendSysAssistFight's points (its third
+		/// part, as goBattlePanel shows it; up to MaxFriendShip).
+		/// </summary>
+		void AssistFight(C2S_AssistFight request)
+		{
+			S2C_AssistFight reply = new S2C_AssistFight();
+			ServerAccount other = ServerAccount.Find(each => each.guid == request.FriGuid);
+			int now = Now(), at;
+			lock (account)
+			{
+				if (other == null || !account.friends.Contains(other.guid))
+					reply.rst = (int)EAssistFightRst.EAFR_friUnFriend;
+				else if (account.assistedAt.TryGetValue(other.guid, out at) && now - at <= (int)GlobalConf("FriendAssistFightCoolDownTime"))
+					reply.rst = (int)EAssistFightRst.EAFR_friAssistTime;
+				else
+					account.assistedAt[other.guid] = now;
+			}
+			if (reply.rst == (int)EAssistFightRst.EAFR_Success)
+			{
+				rpc.RoleInfo info;
+				lock (other.Role) info = other.Role.Info();
+				info.Index = AidIndex;
+				reply.friendRst = new FriendAssistFightRst { FriGuid = other.guid, assistTime = now, roleinfo = info };
+				Fighter aid = Fighter(ProtoBuf.Serializer.DeepClone(info), StatRow(info));
+				aid.info.RoleId = (int)info.RoleJob;
+				lock (Player) Player.aid = aid;
+				string[] reward = File.ReadAllLines(Path.Combine(UnityEngine.Application.dataPath, "Resources", "Config", "global_conf.txt"))
+					.First(line => line.StartsWith("FriendSysAssistFight=")).Split('=')[1].Split(',');
+				AddFriendPoints(other.guid, Math.Max(0, Math.Min(int.Parse(reward[2]), (int)GlobalConf("MaxFriendShip") - Player.Money(CurrencyType.CT_Friendship))));
+			}
+			Send(reply);
 		}
 
 		/// <summary>

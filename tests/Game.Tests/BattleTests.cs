@@ -23,7 +23,7 @@ namespace Game.Tests
 		/// Frames of a tenth of a second each thirtieth of a real one, until done or the given real seconds: the fight's
 		/// scene plays three times faster than the server's records come, so the code's own pauses pass sooner.
 		/// </summary>
-		static void Wait(System.Func<bool> done, float seconds)
+		internal static void Wait(System.Func<bool> done, float seconds)
 		{
 			for (float t = 0f; t < seconds && !done(); t += 1f / 30)
 			{
@@ -34,7 +34,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Chapter 1's dungeon, entered from the main screen through the world map.</summary>
-		static void Enter(string dungeon)
+		internal static void Enter(string dungeon)
 		{
 			Click("MainPanel(Clone)/StartBtn");
 			Until(() => Open(ePanelType.WorldMapPanel) && GameObject.Find(Map + "Chapter1") != null);
@@ -44,7 +44,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>A fight played to its end panel, tapped away.</summary>
-		static string FightEnd()
+		internal static string FightEnd()
 		{
 			Wait(() => Open(ePanelType.BattleEndPanel), 30);
 			string title = Panel<BattleEndPanel>(ePanelType.BattleEndPanel).Title.text;

@@ -349,5 +349,41 @@ namespace Game.Tests
 			Assert.Equal(0, BagManager.Instance.GetItemCountByTemplateId(Item(0)));
 			Assert.False(MailPanel.IsText(mail.mMyMailList[0]));
 		}
+
+		[Fact]
+		public void AFriendChosenBeforeADungeonIsCalledIntoTheFightFromItsAvatarAndThenCoolsDown()
+		{
+			NewRole("kim");
+			Peer lee = FriendInTheGame("lee");
+			Gm("money vitality 30");
+			BattleTests.Enter("10101");
+			Until(() => GameObject.Find("goBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1") != null);
+			Click("goBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1");
+			Click("goBattlePanel(Clone)/AidBattle");
+			Until(() => Text("goBattlePanel(Clone)/getFriendPoint") == Language.Lang(1570073, "5"));
+			BattleTests.Wait(() => Account.instance.mFriendShip == 5 && DungeonManager.instance.AidRole?.mName == lee.Name, 5);
+
+			// in the fight the friend's avatar calls it in: it walks in beside the main role, fights, and leaves
+			GameServer.ServerRole role = GameServer.ServerAccount.Find(each => each.guid == Account.instance.mAccountGUID).current;
+			BattleTests.Wait(() => role.combat != null && Open(ePanelType.BattlePanel), 20);
+			Click("BattlePanel(Clone)/leftNode/RolesPanel(Clone)/tsfRoleAdd/SuccorRole/box");
+			BattleTests.Wait(() => Game2D.SceneController.instance.GetActor(999999) != null && Text("BattlePanel(Clone)/leftNode/RolesPanel(Clone)/tsfRoleAdd/SuccorRole/txtCD") != "", 5);
+			Assert.Equal("3", Text("BattlePanel(Clone)/leftNode/RolesPanel(Clone)/tsfRoleAdd/SuccorRole/txtCD"));
+			HashSet<string> played = new HashSet<string>();
+			BattleTests.Wait(() => { Game2D.Actor aid = Game2D.SceneController.instance.GetActor(999999); played.Add(aid?.action); return aid == null; }, 10);
+			Assert.Contains("Skill_02", played);
+			Assert.Equal("战斗胜利", BattleTests.FightEnd());
+			Until(() => GameObject.Find("BattleResultPanel(Clone)/BtnConfirm") != null);
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+
+			// the friend cools down: its row counts the hour down and offers no invitation
+			Until(() => Open(ePanelType.ChapterPanel));
+			Click("ChapterPanel(Clone)/DungeonArea/Guide_Chapter_Dungeon_10101");
+			UIItemFriendship row = null;
+			Until(() => (row = GameObject.Find("goBattlePanel(Clone)/friendCell(Clone)")?.GetComponent<UIItemFriendship>())?.btnCountdown.activeSelf == true);
+			Assert.False(row.btnInvite.activeSelf);
+			Assert.Equal("00:59", row.txtCountdownInvite.text);
+			Click("goBattlePanel(Clone)/close");
+		}
 	}
 }
