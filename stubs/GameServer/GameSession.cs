@@ -56,6 +56,8 @@ namespace GameServer
 			Tasks();
 			Opening();
 			TeamBoss();
+			Society();
+			Stars();
 		}
 
 		void On<T>(Action<T> handler)
@@ -237,6 +239,8 @@ namespace GameServer
 			Send(reply);
 			EnterGuide();
 			EnterTasks(reLogin);
+			if (reply.isValid)
+				SendTower();
 		}
 
 		void GetRoleDetailInfo(C2S_GetRoleDetailInfo request)

@@ -62,6 +62,7 @@ namespace GameServer
 			info.RoleJob = job;
 			info.Level = level;
 			info.CurExp = exp;
+			info.PetQuality = quality;
 			info.Information = true;
 			info.InformationIdx = mainPosition;
 			info.c_info = new ClothingInfo();
@@ -223,6 +224,8 @@ namespace GameServer
 			info.AchievementValue = current.achievementPoints;
 			info.shopGoodsInfo.AddRange(current.shop);
 			info.MaxPetNum = (int)GameSession.GlobalConf("MaxPetNum");
+			info.SocietyGuid = societyGuid;
+			info.SocietyCreateNum = societyCreateNum;
 			return info;
 		}
 

@@ -197,7 +197,7 @@ public class UISprite : UIWidget
 
 	/// <summary>An atlas asset, not a part of the sprite: a placeholder's sprite makes no child for it.</summary>
 	[System.NonSerialized] public UIAtlas atlas;
-	public string spriteName;
+	public string spriteName = "";
 	public Type type = Type.Simple;
 	[SerializeField] float mFillAmount = 1f;
 
