@@ -207,7 +207,7 @@ public static class Program
 	/// <summary>The text an object shows, and whether it takes clicks; its components are only looked at, as asking a placeholder for one adds it.</summary>
 	static void Print(Transform t, string path)
 	{
-		if (Array.Exists(t.GetComponents<Component>(), c => c is UIButton || c is UIEventListener || c is UIEventTrigger))
+		if (Array.Exists(t.GetComponents<Component>(), c => c is UIButton || c is UIEventListener || c is UIEventTrigger) && !Array.Exists(t.GetComponents<Component>(), c => c is Collider && !((Collider)c).enabled))
 			Console.WriteLine("  " + path + " (button)");
 		foreach (Component c in t.GetComponents<Component>())
 		{
