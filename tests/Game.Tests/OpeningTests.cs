@@ -178,8 +178,8 @@ namespace Game.Tests
 			Until(() => GameObject.Find("MainPanel(Clone)/Guide_Home_Btn_Fight/Finger(Clone)") != null);
 			Assert.Equal(2, GuidManager.Instance.Step);
 			// the forced step turns the screen's other buttons off
-			Click("MainPanel(Clone)/SettingsBtn");
-			Assert.False(Open(ePanelType.SettingPanel));
+			Click("MainPanel(Clone)/MailBtn");
+			Assert.False(Open(ePanelType.MailPanel));
 			Click("MainPanel(Clone)/Guide_Home_Btn_Fight");
 			Until(() => Open(ePanelType.WorldMapPanel));
 			Assert.False(GuidManager.Instance.IsGuid);
