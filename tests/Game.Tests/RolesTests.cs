@@ -64,6 +64,14 @@ namespace Game.Tests
 			Click(Info + "btnTabs1");
 			Assert.Equal("UI_slot_qiangi_icon", Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).iconCells[6].spriteName);
 			Click(Info + "btnTabs0");
+			// a locked ornament cell wants gems the role lacks, then opens for them
+			Click(Info + "iconCells7/ItemLock(Clone)");
+			Assert.Equal(Language.Lang(1500006, GlobalSetting.Instance.OrnamentsCellPrice), MsgBoxText());
+			CloseMsgBox("tsfBtnCancel");
+			Gm("money gem 20");
+			Click(Info + "iconCells7/ItemLock(Clone)");
+			CloseMsgBox();
+			Until(() => Account.instance.mPlayer.mUnlockOrnamentsCell == 2 && Account.instance.mGoldMoney == 0);
 			Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_00");
 			Until(() => Open(ePanelType.DetailsPanel));
 			Assert.StartsWith("[24D25D]布衣", Text("DetailsPanel(Clone)/ItemDetails(Clone)/name"));
@@ -278,6 +286,28 @@ namespace Game.Tests
 			CloseMsgBox();
 			Until(() => !Open(ePanelType.SkillPanel) && Account.instance.mPlayer.mSkillPoint == 0);
 			Until(() => Account.instance.mPlayer.getMainRole().GetSkill(SkillType.Active, 0).id == 102);
+
+			// the reset wants the gems of global_conf, then gives the points back
+			Click(Info + "goBtnSkill");
+			Until(() => Open(ePanelType.SkillPanel) && GameObject.Find("SkillPanel(Clone)/activeSkillBar0/Skill(Clone)") != null);
+			Click("SkillPanel(Clone)/goBtnReset");
+			Assert.Equal(Language.Lang(1570052, 1000), MsgBoxText());
+			CloseMsgBox("tsfBtnCancel");
+			Gm("money gem 1000");
+			Click("SkillPanel(Clone)/goBtnReset");
+			CloseMsgBox();
+			Until(() => Account.instance.mPlayer.mSkillPoint == 2 && Account.instance.mGoldMoney == 0);
+		}
+
+		[Fact]
+		public void TheRoleListsRenameButtonPopsTheCodesMessage()
+		{
+			Enter("rename");
+			ToLogin();
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(RolesReady);
+			Click("CreateRolePanel(Clone)/m_RenameBtn");
+			PopMsg(Language.Lang(1000001034));
 		}
 
 		[Fact]
