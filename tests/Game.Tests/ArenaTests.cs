@@ -19,8 +19,8 @@ namespace Game.Tests
 			OpenArena();
 			int rank = int.Parse(Text("ArenaPanel(Clone)/MyRank"));
 			Assert.True(rank > 3);
-			// the rivals ranked next above the role, best first
-			Assert.Equal(Language.Lang(1570206, rank - 3), Text("ArenaPanel(Clone)/Roles0/Item/m_strength"));
+			// the five rivals ranked next above the role, best first
+			Assert.Equal(Language.Lang(1570206, System.Math.Max(1, rank - 5)), Text("ArenaPanel(Clone)/Roles0/Item/m_strength"));
 			Assert.Equal("10/10", Text("ArenaPanel(Clone)/ChallengeCount"));
 
 			Click("ArenaPanel(Clone)/Roles0/Guide_Arena_Btn_Challenge0");
@@ -34,6 +34,50 @@ namespace Game.Tests
 			Assert.Equal(rank, ranks.Grid.transform.childCount);
 			Assert.Equal("LV.3 " + Language.Lang(1600171), Util.getChildren(ranks.Grid.transform.GetChild(0).gameObject, "Info").GetComponent<UILabel>().text);
 			Assert.Equal("LV.1 " + Account.instance.mName, Util.getChildren(ranks.Grid.transform.GetChild(rank - 1).gameObject, "Info").GetComponent<UILabel>().text);
+		}
+
+		/// <summary>An account's role made earlier, entered from the role list.</summary>
+		static void Login(string user, string name)
+		{
+			ToLogin();
+			ConfigManager.Instance.Username = user;
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(() => RolesReady() && System.Linq.Enumerable.Any(Account.instance.mAllMainRolesInfo.Values, role => role.name == name));
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer.getMainRole().mName == name);
+		}
+
+		/// <summary>
+		/// The rival's own side is seen in its record panel, the first one opened here (the panel keeps its records after).
+		/// </summary>
+		[Fact]
+		public void AWonChallengePlaysToItsResultTakesTheRivalsRankAndTheRivalSeesTheRecord()
+		{
+			NewRole("foe");
+			string foeUser = ConfigManager.Instance.Username, foe = Account.instance.mPlayer.getMainRole().mName;
+			OpenArena();
+			int rank = int.Parse(Text("ArenaPanel(Clone)/MyRank"));
+			NewRole("rival");
+			string me = Account.instance.mPlayer.getMainRole().mName;
+			Gm("money challenge 1");
+			OpenArena();
+			ArenaPanel arena = Panel<ArenaPanel>(ePanelType.ArenaPanel);
+			int card = System.Array.FindIndex(arena.Roles, role => role.gameObject.activeSelf && Util.getChildren(role.gameObject, "m_name").GetComponent<UILabel>().text.Contains(foe));
+			UICamera.Click(arena.Roles[card].transform.Find("Guide_Arena_Btn_Challenge" + card).gameObject);
+			BossTests.Long(() => Open(ePanelType.BattleEndPanel));
+			Click("BattleEndPanel(Clone)");
+			Until(() => Open(ePanelType.ArenaResultPanel));
+			Assert.Equal(Language.Lang(1570207, rank), Text("ArenaResultPanel(Clone)/CurRank"));
+			Click("ArenaResultPanel(Clone)/OkBtn");
+			Until(() => Open(ePanelType.ArenaPanel) && Text("ArenaPanel(Clone)/MyRank") == rank.ToString());
+
+			Login(foeUser, foe);
+			OpenArena();
+			Assert.Equal((rank + 1).ToString(), Text("ArenaPanel(Clone)/MyRank"));
+			Click("ArenaPanel(Clone)/RecordBtn");
+			Until(() => Open(ePanelType.ArenaGameRecordPanel));
+			Assert.Equal("LV.1 " + me, Text("ArenaGameRecordPanel(Clone)/ScrollView/Grid/Cell_Example(Clone)/Info"));
+			Assert.Equal("1", Text("ArenaGameRecordPanel(Clone)/ScrollView/Grid/Cell_Example(Clone)/RankNumber"));
 		}
 
 		[Fact]

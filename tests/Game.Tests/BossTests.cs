@@ -13,7 +13,7 @@ namespace Game.Tests
 	{
 		/// <summary>Frames of a tenth of a second, faster than real time, until done: a fight's countdown, replay and result
 		/// (at most 60 s of game time).</summary>
-		static void Long(Func<bool> done)
+		internal static void Long(Func<bool> done)
 		{
 			for (int i = 0; i < 600 && !done(); i++)
 			{
