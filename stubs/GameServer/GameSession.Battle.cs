@@ -161,7 +161,7 @@ namespace GameServer
 			On<C2S_PetReinforcementOutFormation>(ReinforcementOut);
 			OnRaw(C2SProtocol.C2S_AddPetToFormation, AddPetToFormation);
 			OnRaw(C2SProtocol.C2S_RemovePetFromFormation, RemovePetFromFormation);
-			On<C2S_EnterDungeon>(EnterDungeon);
+			On<C2S_EnterDungeon>(EnterDungeonOrTeamBoss);
 			On<C2S_DoDungeonAction>(request => DoDungeonAction());
 			On<C2S_LeaveDungeon>(request => LeaveDungeon());
 			On<C2S_CancelDungeon>(request => { lock (Player) { Player.fighting = 0; Player.combat = null; } Send(new S2C_CancelDungeon { result = ECancelDungeon.ECD_Ok }); });

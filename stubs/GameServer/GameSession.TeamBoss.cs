@@ -255,6 +255,18 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// A boss chapter's dungeon (type digit 2 of the chapter id, LevelManager's scheme), entered by BossPanel's fight
+		/// button, is the fight of the header's team (a team of one when it has none); any other goes to the battle's flow.
+		/// </summary>
+		void EnterDungeonOrTeamBoss(C2S_EnterDungeon request)
+		{
+			if (request.chapterID % 10000 / 1000 == (int)EChapterType.ECT_Boss)
+				TeamFight(MyTeam(request.chapterID, request.dungeonID));
+			else
+				EnterDungeon(request);
+		}
+
+		/// <summary>
 		/// The team's fight: each member enters the boss's dungeon through the battle's flow (its own formation against the
 		/// dungeon's waves) and spends a free fight.
 		/// </summary>
@@ -302,7 +314,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A reward box picked after the fight: one a member, refused when another took it; its item is given and shown.
+		/// A reward box picked after the fight: one a member, refused when another took it or the member took one; its item is
+		/// given and shown. The team parts once every member took its box.
 		/// </summary>
 		void SelectRewardBox(c2s_select_reward_idx request)
 		{
@@ -315,6 +328,12 @@ namespace GameServer
 					reply.result = ESelectRewardIdxResult.ESRI_Is_By_Other_Selected;
 				else
 					team.boxes[request.rewardIdx] = this;
+				// the team parts once every member took its box
+				if (team != null && team.boxes.Count == team.members.Count)
+				{
+					teams.Remove(team);
+					team.members.ForEach(member => member.team = null);
+				}
 			}
 			Send(reply);
 			if (reply.result != ESelectRewardIdxResult.ESRI_Ok)

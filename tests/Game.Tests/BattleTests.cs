@@ -23,7 +23,7 @@ namespace Game.Tests
 		/// Frames of a tenth of a second each thirtieth of a real one, until done or the given real seconds: the fight's
 		/// scene plays three times faster than the server's records come, so the code's own pauses pass sooner.
 		/// </summary>
-		static void Wait(System.Func<bool> done, float seconds)
+		internal static void Wait(System.Func<bool> done, float seconds)
 		{
 			for (float t = 0f; t < seconds && !done(); t += 1f / 30)
 			{

@@ -71,5 +71,29 @@ namespace Game.Tests
 			friend.Send(new rpc.c2s_leave_team());
 			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Empty);
 		}
+
+		[Fact]
+		public void TheBossFightPlaysToItsResultWhoseRewardBoxIsPickedAndSpendsAFreeFightAndTheTicket()
+		{
+			NewRole("boss");
+			Gm("money challenge 1");
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
+			Until(() => Open(ePanelType.BossPanel));
+			Click("BossPanel(Clone)/Btn_Begin");
+			BattleTests.Wait(() => Open(ePanelType.BossResultPanel), 30);
+
+			Click("BossResultPanel(Clone)/Items0(Clone)/Head");
+			Until(() => GameObject.Find("BossResultPanel(Clone)/Items0(Clone)/Prop/item") != null);
+			Assert.Equal("1." + Account.instance.mPlayer.getMainRole().mName, Text("BossResultPanel(Clone)/Items0(Clone)/Head/HeadName"));
+			Assert.Equal(2, Account.instance.mBossFreeTimes);
+			// the ticket is spent: the boss's entry refuses
+			BattleTests.Wait(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null, 10);
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1570245, 1), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Click("MsgBoxPanel(Clone)/tsfBtnCancel");
+		}
 	}
 }
