@@ -34,7 +34,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Chapter 1's dungeon, entered from the main screen through the world map.</summary>
-		static void Enter(string dungeon)
+		internal static void Enter(string dungeon)
 		{
 			Click("MainPanel(Clone)/StartBtn");
 			Until(() => Open(ePanelType.WorldMapPanel) && GameObject.Find(Map + "Chapter1") != null);
@@ -44,7 +44,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>A fight played to its end panel, tapped away.</summary>
-		static string FightEnd()
+		internal static string FightEnd()
 		{
 			Wait(() => Open(ePanelType.BattleEndPanel), 30);
 			string title = Panel<BattleEndPanel>(ePanelType.BattleEndPanel).Title.text;
