@@ -233,7 +233,8 @@ namespace GameServer
 		/// <summary>
 		/// The challenge, refused as ArenaPanel.DoChalleng reads ArenaError: the rival moved, no challenge ticket, no times left
 		/// (task value 1/1 counts them), the cooldown's gems short. Else the ticket is paid, the fight decides, a winner
-		/// below its rival takes the rival's place, honor is paid, and both sides get the record.
+		/// below its rival takes the rival's place, honor is paid, and both sides get the record (pushed, as ArenaGameRecordPanel
+		/// adds to the records it fetched once only what is pushed).
 		/// </summary>
 		void ArenaFight(C2S_ArenaFight request)
 		{
@@ -281,7 +282,7 @@ namespace GameServer
 			reply.honor = Global(win ? "ArenaWinReward" : "ArenaFailReward");
 			AddMoney(CurrencyType.CT_HonorPoint, reply.honor);
 			reply.info = ArenaInfo(Player);
-			ArenaRecord(Player, rival, win, ArenaRank(Player) - rank);
+			ArenaRecord record = ArenaRecord(Player, rival, win, ArenaRank(Player) - rank);
 			ServerRole rivalRole = rival as ServerRole;
 			if (rivalRole != null)
 			{
@@ -293,6 +294,7 @@ namespace GameServer
 				}
 			}
 			Send(reply);
+			Send(new S2C_ArenaRecordNew { record = record });
 		}
 
 		/// <summary>

@@ -70,6 +70,8 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1570207, rank), Text("ArenaResultPanel(Clone)/CurRank"));
 			Click("ArenaResultPanel(Clone)/OkBtn");
 			Until(() => Open(ePanelType.ArenaPanel) && Text("ArenaPanel(Clone)/MyRank") == rank.ToString());
+			// the challenger's own record is pushed too (the record panel adds only pushed ones to those it fetched)
+			Until(() => Panel<ArenaPanel>(ePanelType.ArenaPanel).New_Record.gameObject.activeSelf);
 
 			Login(foeUser, foe);
 			OpenArena();
