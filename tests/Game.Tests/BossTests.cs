@@ -39,7 +39,15 @@ namespace Game.Tests
 		[Fact]
 		public void WorldBossOpensAtLevel40AndAFightRanksTheRoleByItsDamage()
 		{
+			NewRole("bossmate");
+			string mateUser = ConfigManager.Instance.Username, mate = Account.instance.mPlayer.getMainRole().mName;
 			NewRole("boss");
+			// another role of level 40 hits the boss first, on its own connection
+			var other = TeamBossTests.Friend(mateUser);
+			other.Send(new rpc.GmCommond { cmd = "level 40" });
+			other.Send(new rpc.C2S_WorldBossOpenInfo());
+			other.Send(new rpc.C2S_WorldBossFight());
+			other.Wait<rpc.S2C_WorldBossPlayFight>();
 			Click("MainPanel(Clone)/WorldBossBtn");
 			Until(() => Open(ePanelType.MsgBox));
 			Assert.Equal(Language.Lang(1000000439), Text("MsgBoxPanel(Clone)/txtSingle"));
@@ -60,7 +68,10 @@ namespace Game.Tests
 			Until(() => Open(ePanelType.RankPanel));
 			RankPanel rank = Panel<RankPanel>(ePanelType.RankPanel);
 			Until(() => rank.RightText.text != Language.Lang(1000000419) + "-");
-			Assert.StartsWith("LV.40 " + Account.instance.mName, Find("RankPanel(Clone)/TableView/ViewCell(Clone)/Info/SecondLine").GetComponent<UILabel>().text);
+			// both roles are listed (the table view shows more than its first row)
+			var lines = System.Array.ConvertAll(System.Array.FindAll(rank.TableView.GetComponentsInChildren<UILabel>(), label => label.name == "SecondLine"), label => label.text);
+			Assert.Contains("LV.40 " + Account.instance.mName, lines);
+			Assert.Contains("LV.40 " + mate, lines);
 			Click("RankPanel(Clone)/BG/Btn_Close");
 		}
 

@@ -13,7 +13,7 @@ namespace Game.Tests
 		/// <summary>
 		/// A second player in the game on its own connection: logged in to the account's role.
 		/// </summary>
-		static ServerTests.Client Friend(string user)
+		internal static ServerTests.Client Friend(string user)
 		{
 			var friend = new ServerTests.Client(Global.curServerItem.Port);
 			friend.Send(new rpc.C2S_DirectLogin { ServerID = 1, account = user });
