@@ -163,11 +163,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A side's fighting capacity as the stand-in counts it: each fighter's attack and a tenth of its life.
+		/// A side's fighting capacity: a role's own (AT_FightCapacity, what it wears included, as the main screen shows it),
+		/// a robot's or monster's its attack and a tenth of its life.
 		/// </summary>
 		static int Power(List<Fighter> side)
 		{
-			return side.Sum(fighter => fighter.attack + (int)fighter.info.MaxLife / 10);
+			return side.Sum(fighter => fighter.info.attrs == null ? fighter.attack + (int)fighter.info.MaxLife / 10
+				: (int)fighter.info.attrs.attr_base.Concat(fighter.info.attrs.attr_extra).Where(attr => attr.type == AttrType.AT_FightCapacity).Sum(attr => attr.value));
 		}
 
 		/// <summary>

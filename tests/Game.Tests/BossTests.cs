@@ -81,6 +81,8 @@ namespace Game.Tests
 			NewRole("snowman");
 			Click("MainPanel(Clone)/SnowmanBtn");
 			Until(() => Open(ePanelType.SnowmanPanel) && Text("SnowmanPanel(Clone)/attackTimesPanel/attackTimes") == "3");
+			// the stand-in's capacity of the formation is the one the main screen shows
+			Assert.Equal(Account.instance.mPlayer.mFightCapacity.ToString(), Text("SnowmanPanel(Clone)/fightValue"));
 
 			Attack("SnowmanPanel");
 			Until(() => Text("SnowmanPanel(Clone)/attackTimesPanel/attackTimes") == "2");
