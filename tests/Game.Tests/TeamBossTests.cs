@@ -72,6 +72,44 @@ namespace Game.Tests
 			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Empty);
 		}
 
+		/// <summary>
+		/// The game's player invited by a friend: the invitation's button on the main screen, its question, the answer opens
+		/// the friend's team.
+		/// </summary>
+		[Fact]
+		public void AnInvitationShowsItsButtonWhoseAnswerJoinsTheFriendsTeam()
+		{
+			NewRole("host");
+			string hostUser = ConfigManager.Instance.Username, host = Account.instance.mPlayer.getMainRole().mName;
+			NewRole("guest");
+			Gm("money challenge 1");
+			var lead = Friend(hostUser);
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
+			Chapter chapter = LevelManager.Instance.GetChapterById(Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss").GetComponent<UIItemChapter>().chapter_id);
+			Click("WorldMapPanel(Clone)/backBtn");
+			Until(() => Open(ePanelType.MainPanel));
+			lead.Send(new rpc.c2s_invite_player_team { accountguid = Account.instance.mAccountGUID, chapterID = chapter.id, dungeonID = System.Linq.Enumerable.First(chapter.dungeons.Keys) });
+
+			Until(() => Clicked("MainPanel(Clone)/BossInvitationButton"));
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1570163, host, Language.Lang(chapter.name_id), 1), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Engine.Run(0.2f);
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => Open(ePanelType.BossPanel));
+			Assert.Equal(2, lead.Wait<rpc.s2c_team_member>().members.Count);
+			Until(() => System.Array.Exists(BossPanel.CardInfos, card => card.type == BossPanel.RoleCardType.Existing && card.playName == host));
+		}
+
+		/// <summary>Clicks the object once it is there (the placeholder view makes none that the prefab says is absent).</summary>
+		static bool Clicked(string path)
+		{
+			GameObject button = GameObject.Find(path);
+			if (button != null)
+				UICamera.Click(button);
+			return button != null;
+		}
+
 		[Fact]
 		public void TheBossFightPlaysToItsResultWhoseRewardBoxIsPickedAndSpendsAFreeFightAndTheTicket()
 		{
