@@ -163,11 +163,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A side's fighting capacity as the stand-in counts it: each fighter's attack and a tenth of its life.
+		/// A side's fighting capacity: a role's own (AT_FightCapacity, what it wears included, as the main screen shows it),
+		/// a robot's or monster's its attack and a tenth of its life.
 		/// </summary>
 		static int Power(List<Fighter> side)
 		{
-			return side.Sum(fighter => fighter.attack + (int)fighter.info.MaxLife / 10);
+			return side.Sum(fighter => fighter.info.attrs == null ? fighter.attack + (int)fighter.info.MaxLife / 10
+				: (int)fighter.info.attrs.attr_base.Concat(fighter.info.attrs.attr_extra).Where(attr => attr.type == AttrType.AT_FightCapacity).Sum(attr => attr.value));
 		}
 
 		/// <summary>
@@ -233,7 +235,8 @@ namespace GameServer
 		/// <summary>
 		/// The challenge, refused as ArenaPanel.DoChalleng reads ArenaError: the rival moved, no challenge ticket, no times left
 		/// (task value 1/1 counts them), the cooldown's gems short. Else the ticket is paid, the fight decides, a winner
-		/// below its rival takes the rival's place, honor is paid, and both sides get the record.
+		/// below its rival takes the rival's place, honor is paid, and both sides get the record (pushed, as ArenaGameRecordPanel
+		/// adds to the records it fetched once only what is pushed).
 		/// </summary>
 		void ArenaFight(C2S_ArenaFight request)
 		{
@@ -281,7 +284,7 @@ namespace GameServer
 			reply.honor = Global(win ? "ArenaWinReward" : "ArenaFailReward");
 			AddMoney(CurrencyType.CT_HonorPoint, reply.honor);
 			reply.info = ArenaInfo(Player);
-			ArenaRecord(Player, rival, win, ArenaRank(Player) - rank);
+			ArenaRecord record = ArenaRecord(Player, rival, win, ArenaRank(Player) - rank);
 			ServerRole rivalRole = rival as ServerRole;
 			if (rivalRole != null)
 			{
@@ -293,6 +296,7 @@ namespace GameServer
 				}
 			}
 			Send(reply);
+			Send(new S2C_ArenaRecordNew { record = record });
 		}
 
 		/// <summary>

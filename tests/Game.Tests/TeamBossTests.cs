@@ -13,7 +13,7 @@ namespace Game.Tests
 		/// <summary>
 		/// A second player in the game on its own connection: logged in to the account's role.
 		/// </summary>
-		static ServerTests.Client Friend(string user)
+		internal static ServerTests.Client Friend(string user)
 		{
 			var friend = new ServerTests.Client(Global.curServerItem.Port);
 			friend.Send(new rpc.C2S_DirectLogin { ServerID = 1, account = user });
@@ -70,6 +70,68 @@ namespace Game.Tests
 
 			friend.Send(new rpc.c2s_leave_team());
 			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Empty);
+		}
+
+		/// <summary>
+		/// The game's player invited by a friend: the invitation's button on the main screen, its question, the answer opens
+		/// the friend's team.
+		/// </summary>
+		[Fact]
+		public void AnInvitationShowsItsButtonWhoseAnswerJoinsTheFriendsTeam()
+		{
+			NewRole("host");
+			string hostUser = ConfigManager.Instance.Username, host = Account.instance.mPlayer.getMainRole().mName;
+			NewRole("guest");
+			Gm("money challenge 1");
+			var lead = Friend(hostUser);
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
+			Chapter chapter = LevelManager.Instance.GetChapterById(Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss").GetComponent<UIItemChapter>().chapter_id);
+			Click("WorldMapPanel(Clone)/backBtn");
+			Until(() => Open(ePanelType.MainPanel));
+			lead.Send(new rpc.c2s_invite_player_team { accountguid = Account.instance.mAccountGUID, chapterID = chapter.id, dungeonID = System.Linq.Enumerable.First(chapter.dungeons.Keys) });
+
+			Until(() => Clicked("MainPanel(Clone)/BossInvitationButton"));
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1570163, host, Language.Lang(chapter.name_id), 1), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Engine.Run(0.2f);
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => Open(ePanelType.BossPanel));
+			Assert.Equal(2, lead.Wait<rpc.s2c_team_member>().members.Count);
+			Until(() => System.Array.Exists(BossPanel.CardInfos, card => card.type == BossPanel.RoleCardType.Existing && card.playName == host));
+		}
+
+		/// <summary>Clicks the object once it is there (the placeholder view makes none that the prefab says is absent).</summary>
+		static bool Clicked(string path)
+		{
+			GameObject button = GameObject.Find(path);
+			if (button != null)
+				UICamera.Click(button);
+			return button != null;
+		}
+
+		[Fact]
+		public void TheBossFightPlaysToItsResultWhoseRewardBoxIsPickedAndSpendsAFreeFightAndTheTicket()
+		{
+			NewRole("boss");
+			Gm("money challenge 1");
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
+			Until(() => Open(ePanelType.BossPanel));
+			Click("BossPanel(Clone)/Btn_Begin");
+			BattleTests.Wait(() => Open(ePanelType.BossResultPanel), 30);
+
+			Click("BossResultPanel(Clone)/Items0(Clone)/Head");
+			Until(() => GameObject.Find("BossResultPanel(Clone)/Items0(Clone)/Prop/item") != null);
+			Assert.Equal("1." + Account.instance.mPlayer.getMainRole().mName, Text("BossResultPanel(Clone)/Items0(Clone)/Head/HeadName"));
+			Assert.Equal(2, Account.instance.mBossFreeTimes);
+			// the ticket is spent: the boss's entry refuses
+			BattleTests.Wait(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null, 10);
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1570245, 1), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Click("MsgBoxPanel(Clone)/tsfBtnCancel");
 		}
 	}
 }
