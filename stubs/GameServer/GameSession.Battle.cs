@@ -203,7 +203,7 @@ namespace GameServer
 		/// has played (its longest UseTime), s2c_fight_over as soon as the fight is over (while the last turn plays, so the
 		/// client goes on when it ends), then done is called with whether the left side won. Requests that come meanwhile
 		/// (medicine, the formation change, the helper's entry) change the role's combat under its lock; the fight stops
-		/// unsent when the role's combat is another (left, cancelled).
+		/// unsent when the role's combat is another (left, cancelled, the connection closed).
 		/// </summary>
 		public void RunFight(List<Fighter> left, List<Fighter> right, Action<bool> done, Fighter reserve = null)
 		{

@@ -96,6 +96,7 @@ namespace GameServer
 			{
 				Console.WriteLine("session closed: " + e.Message);
 			}
+			if (Player != null) lock (Player) Player.combat = null;
 			lock (live) live.Remove(this);
 			stream.Close();
 		}
