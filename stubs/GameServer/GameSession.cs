@@ -241,7 +241,13 @@ namespace GameServer
 			EnterGuide();
 			EnterTasks(reLogin);
 			if (reply.isValid)
+			{
 				SendTower();
+				S2C_AwardGetedChapterIds taken = new S2C_AwardGetedChapterIds();
+				lock (Player)
+					taken.awardGetedChapterIds.AddRange(Player.chapterAwards);
+				Send(taken);
+			}
 		}
 
 		void GetRoleDetailInfo(C2S_GetRoleDetailInfo request)
