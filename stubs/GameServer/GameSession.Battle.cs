@@ -322,12 +322,26 @@ namespace GameServer
 		/// </summary>
 		void EnterDungeon(C2S_EnterDungeon request)
 		{
+			if (Table.Find("level/level_society", "id", request.dungeonID) != null)
+			{
+				BeginAdventure(request.dungeonID);
+				return;
+			}
 			Dictionary<string, string> row = Table.Find("level/level", "id", request.dungeonID);
 			EEnterDungeonResult result = EEnterDungeonResult.EEDR_Ok;
 			if (row == null || Player.level < Table.Int(row, "limitLevel") || (request.dungeonID > Player.dungeonId && !Player.stars.ContainsKey(request.dungeonID)))
 				result = EEnterDungeonResult.EEDR_Pre_Dungeon_Not_Pass;
 			else if (!AddMoney((CurrencyType)Table.Int(row, "currencyType"), -Table.Int(row, "needCurrency")))
 				result = EEnterDungeonResult.EEDR_Currency_Not_Enough;
+			EnterDungeon(request.dungeonID, result, row, result == EEnterDungeonResult.EEDR_Ok ? Team() : null, Reserve());
+		}
+
+		/// <summary>
+		/// The entry once decided, for any area's dungeon: the waves of the row's wave columns, the team (and the
+		/// reinforcement standing by) fighting them.
+		/// </summary>
+		public void EnterDungeon(int dungeonId, EEnterDungeonResult result, Dictionary<string, string> row, List<Fighter> team, Fighter reserve)
+		{
 			List<int[]> waves = new List<int[]>();
 			if (result == EEnterDungeonResult.EEDR_Ok)
 			{
@@ -337,24 +351,24 @@ namespace GameServer
 						waves.Add(Array.ConvertAll(row[column].Split(','), int.Parse));
 				}
 				S2C_DungeonMonsters monsters = new S2C_DungeonMonsters();
-				monsters.dungeonID = request.dungeonID;
+				monsters.dungeonID = dungeonId;
 				foreach (int[] wave in waves)
 					monsters.monsterIDs.AddRange(Monsters(wave).ConvertAll(f => f.info.RoleId));
 				Send(monsters);
 			}
 			ByteArray body = new ByteArray();
-			body.WriteInt(request.dungeonID);
+			body.WriteInt(dungeonId);
 			body.WriteByte((byte)result);
 			SendRaw(S2CProtocol.S2C_EnterDungeon, body);
 			if (result != EEnterDungeonResult.EEDR_Ok)
 				return;
 			lock (Player)
 			{
-				Player.fighting = request.dungeonID;
+				Player.fighting = dungeonId;
 				Player.waves = waves;
 				Player.wave = 0;
-				Player.team = Team();
-				Player.reserve = Reserve();
+				Player.team = team;
+				Player.reserve = reserve;
 			}
 			S2C_DungeonRoles roles = new S2C_DungeonRoles();
 			roles.roleinfos.AddRange(Player.team.ConvertAll(f => f.info));
@@ -430,6 +444,8 @@ namespace GameServer
 		/// </summary>
 		s2c_player_dungeon_rewards_info Rewards(int dungeonId, bool won)
 		{
+			if (Table.Find("level/level_society", "id", dungeonId) != null)
+				return AdventureRewards(dungeonId, won);
 			s2c_player_dungeon_rewards_info info = new s2c_player_dungeon_rewards_info();
 			info.isWin = won;
 			if (!won)

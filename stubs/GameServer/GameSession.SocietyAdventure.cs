@@ -1,11 +1,21 @@
 // Stand-in for the game's server: the society adventure's hall and rooms. A member opens a room on a society dungeon
 // (Config/level/level_society), members of the same society enter it, each picks up to two of its roles into the room's
-// four places; the room's leader may expel a member. Members in the hall see the rooms change.
+// four places; the room's leader may expel a member. Members in the hall see the rooms change. The leader begins: every
+// member in the game fights the dungeon's waves (the level_society row's wave columns) with the room's roles, through
+// the battle's dungeon flow, each member's adventure times counted; the waves won are paid.
 using System.Collections.Generic;
 using rpc;
 
 namespace GameServer
 {
+	public partial class ServerAccount
+	{
+		/// <summary>
+		/// The adventures begun on adventureDay (Today()).
+		/// </summary>
+		public int adventureTimes, adventureDay;
+	}
+
 	/// <summary>
 	/// An adventure room: its society, dungeon and leader, and its places in order (a member's role, or none picked yet).
 	/// </summary>
@@ -20,7 +30,11 @@ namespace GameServer
 
 	public partial class GameSession
 	{
-		const int AdventurePlaces = 4, AdventureRoles = 2;
+		/// <summary>
+		/// Another member's role in a room and in its fight goes by ForeignRole + its place's number, as the client takes a
+		/// role of its own index for its own (each account counts its roles' indexes from 0); the gold a won wave pays.
+		/// </summary>
+		const int AdventurePlaces = 4, AdventureRoles = 2, ForeignRole = 500, AdventureGold = 100;
 		static readonly List<AdventureRoom> adventureRooms = new List<AdventureRoom>();
 		static int lastAdventureRoom;
 		bool inAdventureHall;
@@ -38,11 +52,22 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The free adventures of global_conf (the times are counted by the adventure's battle, left out).
+		/// The free adventures of global_conf, and those the account began today.
 		/// </summary>
-		static SocAdTypeTimes AdventureTimes()
+		static SocAdTypeTimes AdventureTimes(ServerAccount of)
 		{
-			return new SocAdTypeTimes { adType = ESocAdType.SAT_Free, maxTimes = (int)GlobalConf("FreeSocietyAdventureTimes") };
+			if (of.adventureDay != Today())
+			{
+				of.adventureDay = Today();
+				of.adventureTimes = 0;
+			}
+			return new SocAdTypeTimes { adType = ESocAdType.SAT_Free, maxTimes = (int)GlobalConf("FreeSocietyAdventureTimes"), usedTimes = of.adventureTimes };
+		}
+
+		static bool AdventureTimesLeft(ServerAccount of)
+		{
+			SocAdTypeTimes times = AdventureTimes(of);
+			return times.usedTimes < times.maxTimes;
 		}
 
 		static SocietyAdRoomInfo AdRoomInfo(AdventureRoom room)
@@ -69,14 +94,26 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// A place as the viewer sees it: another member's role by its ForeignRole index.
+		/// </summary>
+		static AdRoomMember Seen(AdventureRoom room, AdRoomMember place, ServerAccount viewer)
+		{
+			if (place.roleInfo == null || room.owners[place] == viewer)
+				return place;
+			AdRoomMember seen = ProtoBuf.Serializer.DeepClone(place);
+			seen.roleInfo.roleIdx = ForeignRole + place.memberNo;
+			return seen;
+		}
+
+		/// <summary>
 		/// The room's leader and places to each of its members.
 		/// </summary>
 		static void SendAdRoom(AdventureRoom room)
 		{
-			S2C_SocAdRoomMembers members = new S2C_SocAdRoomMembers { roomIdx = room.idx, headerPlayerName = room.header.Role.name };
-			members.members.AddRange(room.places);
 			foreach (ServerAccount member in new HashSet<ServerAccount>(room.owners.Values))
 			{
+				S2C_SocAdRoomMembers members = new S2C_SocAdRoomMembers { roomIdx = room.idx, headerPlayerName = room.header.Role.name };
+				members.members.AddRange(room.places.ConvertAll(place => Seen(room, place, member)));
 				GameSession session = SessionOf(member);
 				if (session != null)
 					session.Send(members);
@@ -90,7 +127,7 @@ namespace GameServer
 
 		void EnterSocietyAdHall(C2S_EnterSocietyAdHall request)
 		{
-			S2C_EnterSocietyAdHall reply = new S2C_EnterSocietyAdHall { typeTimes = AdventureTimes() };
+			S2C_EnterSocietyAdHall reply = new S2C_EnterSocietyAdHall { typeTimes = AdventureTimes(account) };
 			lock (societies)
 			{
 				ServerSociety society = SocietyOf(account);
@@ -130,6 +167,8 @@ namespace GameServer
 					reply.result = ESocietyCreateAdRoom.ESCR_DungeonInvalid;
 				else if (AdRoomOf(account) != null)
 					reply.result = ESocietyCreateAdRoom.ESCR_AlreadyInRoom;
+				else if (!AdventureTimesLeft(account))
+					reply.result = ESocietyCreateAdRoom.ESCR_AdTimesLimit;
 				else if (Player.level < Table.Int(dungeon, "levelLimit"))
 					reply.result = ESocietyCreateAdRoom.ESCR_RoleLevelLimit;
 				else
@@ -163,6 +202,8 @@ namespace GameServer
 					reply.result = ESocietyEnterAdRoom.ESER_AlreadyInAdRoom;
 				else if (AdRoomOf(account) != room && room.places.Count >= AdventurePlaces)
 					reply.result = ESocietyEnterAdRoom.ESER_MemberLimit;
+				else if (!AdventureTimesLeft(account))
+					reply.result = ESocietyEnterAdRoom.ESER_AdTimesLimit;
 				else
 				{
 					// a member back in its own room (after logging out) keeps its places
@@ -263,6 +304,84 @@ namespace GameServer
 				}
 				UpdateAdHall(room.society);
 			}
+		}
+
+		/// <summary>
+		/// The room's roles as fighters for the viewer's fight, on the positions in the places' order.
+		/// </summary>
+		static List<Fighter> AdventureTeam(AdventureRoom room, ServerAccount viewer)
+		{
+			List<Fighter> team = new List<Fighter>();
+			foreach (AdRoomMember place in room.places)
+			{
+				ServerRole role = room.owners[place].Role;
+				rpc.RoleInfo info;
+				lock (role)
+					info = place.roleInfo.roleIdx == 0 ? role.Info() : ProtoBuf.Serializer.DeepClone(role.partners.Find(each => each.Index == place.roleInfo.roleIdx));
+				if (room.owners[place] != viewer)
+				{
+					info.Index = ForeignRole + place.memberNo;
+					// createRoles makes the own side's role of RoleId 0 the player's actor: another member's main role goes by its job
+					info.RoleId = info.RoleId == 0 ? (int)info.RoleJob : info.RoleId;
+				}
+				info.InformationIdx = team.Count;
+				team.Add(Fighter(info, StatRow(info), info.RoleType == ERoleType.ERT_MainRole ? "" : "m"));
+			}
+			return team;
+		}
+
+		/// <summary>
+		/// The leader begins the room's dungeon once each place holds a role: the room leaves the hall, each member's
+		/// adventure times go up by one, and each member in the game enters the dungeon with the room's roles.
+		/// </summary>
+		void BeginAdventure(int dungeonId)
+		{
+			Dictionary<string, string> row = Table.Find("level/level_society", "id", dungeonId);
+			List<ServerAccount> members;
+			AdventureRoom room;
+			lock (societies)
+			{
+				room = AdRoomOf(account);
+				if (room == null || room.header != account || room.dungeonId != dungeonId || room.places.Exists(place => place.roleInfo == null))
+				{
+					EnterDungeon(dungeonId, EEnterDungeonResult.EEDR_Team_Not_Ready, row, null, null);
+					return;
+				}
+				adventureRooms.Remove(room);
+				UpdateAdHall(room.society);
+				members = new List<ServerAccount>(new HashSet<ServerAccount>(room.owners.Values));
+			}
+			foreach (ServerAccount member in members)
+			{
+				GameSession session = SessionOf(member);
+				lock (societies)
+				{
+					AdventureTimes(member);
+					member.adventureTimes++;
+				}
+				if (session == null)
+					continue;
+				session.Send(new S2C_SocAdTimes { typeTimes = AdventureTimes(member) });
+				session.EnterDungeon(dungeonId, EEnterDungeonResult.EEDR_Ok, row, AdventureTeam(room, member), null);
+			}
+		}
+
+		/// <summary>
+		/// The adventure's result: the waves won, each paying AdventureGold and one of the dungeon's showProps in turn.
+		/// </summary>
+		s2c_player_dungeon_rewards_info AdventureRewards(int dungeonId, bool won)
+		{
+			string[] drops = Table.Find("level/level_society", "id", dungeonId)["showProps"].Split(',');
+			s2c_player_dungeon_rewards_info info = new s2c_player_dungeon_rewards_info { isWin = won, playerWinTimes = won ? Player.waves.Count : Player.wave };
+			for (int i = 0; i < info.playerWinTimes; i++)
+			{
+				int item = int.Parse(drops[i % drops.Length]);
+				AddMoney(CurrencyType.CT_Gold, AdventureGold);
+				GiveItem(item, 1);
+				info.progressRewards.Add(new RewardObject { RewardType = ERewardType.ERewardType_Money, Id = (int)CurrencyType.CT_Gold, Num = AdventureGold });
+				info.player_rewards.Add(new RewardObject { RewardType = ERewardType.ERewardType_Item, Id = item, Num = 1 });
+			}
+			return info;
 		}
 	}
 }

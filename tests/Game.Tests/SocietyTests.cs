@@ -331,6 +331,7 @@ namespace Game.Tests
 			Until(() => Popped(1571258));
 
 			LoginAs(users[1]);
+			Gm("addpet 1002");
 			OpenAdventure();
 			string room = "SocietyRoomPanel(Clone)/RecommendPanel/RoomScroll/RoomCell(Clone)/";
 			Until(() => GameObject.Find(room + "Number") != null);
@@ -348,6 +349,67 @@ namespace Game.Tests
 			UICamera.Click(adventure.Roles[Array.FindIndex(adventure.Roles, role => role.job.text != Account.instance.mPlayer.mName && role.job.text.Length > 0)].listener.gameObject);
 			Confirm();
 			Until(() => SocietyAdventurePanel.RoomInfo.members.Count == 2);
+		}
+
+		/// <summary>Frames of a tenth of a second each thirtieth of a real one (a fight's records come in real time).</summary>
+		static void Wait(Func<bool> done, float seconds)
+		{
+			for (float t = 0f; t < seconds && !done(); t += 1f / 30)
+			{
+				Engine.Frame(0.1f);
+				System.Threading.Thread.Sleep(33);
+			}
+			Assert.True(done());
+		}
+
+		/// <summary>The first role card of the adventure room's partner list picked into the room.</summary>
+		static void PickFirstRole(int places)
+		{
+			Transform cell = null;
+			Until(() => (cell = Array.Find(Find("SocietyAdventurePanel(Clone)/Partners").GetComponentsInChildren<Transform>(), t => t.name == "PartnerCell(Clone)")) != null);
+			UICamera.Click(cell.gameObject);
+			Until(() => SocietyAdventurePanel.RoomInfo.members.Count == places && SocietyAdventurePanel.RoomInfo.members.TrueForAll(place => place.roleInfo != null));
+		}
+
+		[Fact]
+		public void TheLeaderBeginsOnceEachPlaceHoldsARoleAndEveryMembersRoleFightsTheWavesToTheResultCountingTheTimes()
+		{
+			long chairmanGuid, memberGuid;
+			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
+			Gm("addpet 1001");
+			OpenAdventure();
+			Click("SocietyRoomPanel(Clone)/CreateRoomBtn");
+			Click("SocietyRoomPanel(Clone)/CreatePanel/NewRoolScrollView/NewRoomGrid/NewRoomCell(Clone)/CreateBtn");
+			Until(() => Open(ePanelType.SocietyAdventurePanel));
+			Click("SocietyAdventurePanel(Clone)/BtnBegin");
+			Until(() => Popped(1570651));
+			PickFirstRole(1);
+
+			LoginAs(users[1]);
+			Gm("addpet 1002");
+			OpenAdventure();
+			string room = "SocietyRoomPanel(Clone)/RecommendPanel/RoomScroll/RoomCell(Clone)/RoomButton";
+			Until(() => GameObject.Find(room) != null);
+			Click(room);
+			Until(() => Open(ePanelType.SocietyAdventurePanel) && SocietyAdventurePanel.RoomInfo.members.Count == 2);
+			PickFirstRole(2);
+
+			LoginAs(users[0]);
+			OpenAdventure();
+			Until(() => GameObject.Find(room) != null);
+			Click(room);
+			Until(() => Open(ePanelType.SocietyAdventurePanel) && SocietyAdventurePanel.RoomInfo.members.Count == 2);
+			Click("SocietyAdventurePanel(Clone)/BtnBegin");
+			// the other member's role fights beside the leader's, named after its member
+			Wait(() => Open(ePanelType.BattlePanel) && SocietyManager.Instance.getRoleByIdx(502) != null, 15);
+			Assert.Equal(2, Game2D.SceneController.instance.myActors.Count);
+			Wait(() => Open(ePanelType.BattleEndPanel), 40);
+			Click("BattleEndPanel(Clone)");
+			Until(() => Open(ePanelType.SocietyAdventureResultPanel));
+			Assert.Equal(Language.Lang(1570656) + " 2/2", Text("SocietyAdventureResultPanel(Clone)/Passes"));
+			Assert.Equal(2, Array.FindAll(Find("SocietyAdventureResultPanel(Clone)").GetComponentsInChildren<Transform>(), t => t.name == "RoleCell(Clone)").Length);
+			Click("SocietyAdventureResultPanel(Clone)/OkBtn");
+			Until(() => Open(ePanelType.SocietyRoomPanel) && Text("SocietyRoomPanel(Clone)/Count") == Language.Lang(1570662) + " 2/3");
 		}
 	}
 }
