@@ -44,6 +44,10 @@ namespace GameServer
 		/// </summary>
 		public bool autoFight = true;
 		public DateTime changeReady;
+		/// <summary>
+		/// The friend's role chosen to assist in the dungeon to enter (AssistFight), until BattlePanel calls it in.
+		/// </summary>
+		public Fighter aid;
 
 		public WorldMapInfo World()
 		{
@@ -153,7 +157,14 @@ namespace GameServer
 		void Battle()
 		{
 			On<C2S_GetChapterPassAward>(ChapterPassAward);
-			On<C2S_GetAssistFightList>(request => Send(new S2C_GetAssistFightList()));
+			On<C2S_GetAssistFightList>(request =>
+			{
+				S2C_GetAssistFightList reply = new S2C_GetAssistFightList { mMaxFriendNum = (int)GlobalConf("MaxFriend"), mNowTime = Now() };
+				reply.mFriendList.AddRange(FriendInfos(account.friends));
+				reply.mFriendNum = reply.mFriendList.Count;
+				Send(reply);
+			});
+			On<C2S_AddFriendToFormation>(AddFriendToFormation);
 			On<C2S_AddRoleFormation>(AddRoleFormation);
 			On<C2S_RoleFormationPos>(RoleFormationPos);
 			On<C2S_RoleLeaveFormation>(request => Send(LeaveFormation(request.roleIdx)));
@@ -322,6 +333,11 @@ namespace GameServer
 		/// </summary>
 		void EnterDungeon(C2S_EnterDungeon request)
 		{
+			if (Tower(request.dungeonID) != null)
+			{
+				EnterTower(request);
+				return;
+			}
 			if (Table.Find("level/level_society", "id", request.dungeonID) != null)
 			{
 				BeginAdventure(request.dungeonID);
@@ -333,26 +349,34 @@ namespace GameServer
 				result = EEnterDungeonResult.EEDR_Pre_Dungeon_Not_Pass;
 			else if (!AddMoney((CurrencyType)Table.Int(row, "currencyType"), -Table.Int(row, "needCurrency")))
 				result = EEnterDungeonResult.EEDR_Currency_Not_Enough;
-			EnterDungeon(request.dungeonID, result, row, result == EEnterDungeonResult.EEDR_Ok ? Team() : null, Reserve());
+			StartDungeon(request.dungeonID, result, result == EEnterDungeonResult.EEDR_Ok ? Waves(row) : new List<int[]>(), 0);
 		}
 
 		/// <summary>
-		/// The entry once decided, for any area's dungeon: the waves of the row's wave columns, the team (and the
-		/// reinforcement standing by) fighting them.
+		/// The waves of a dungeon row's wave columns.
 		/// </summary>
-		public void EnterDungeon(int dungeonId, EEnterDungeonResult result, Dictionary<string, string> row, List<Fighter> team, Fighter reserve)
+		static List<int[]> Waves(Dictionary<string, string> row)
 		{
 			List<int[]> waves = new List<int[]>();
+			foreach (string column in new[] { "wave1", "wave2", "wave3" })
+			{
+				if (row.ContainsKey(column) && row[column] != "0" && row[column].Length > 0)
+					waves.Add(Array.ConvertAll(row[column].Split(','), int.Parse));
+			}
+			return waves;
+		}
+
+		/// <summary>
+		/// An entered dungeon's start, from the wave given on: the monsters to preload, the raw enter reply (dungeon id, result
+		/// byte), then for a dungeon entered the team (the role's own, or the one given, with no reinforcement) and the first wave.
+		/// </summary>
+		public void StartDungeon(int dungeonId, EEnterDungeonResult result, List<int[]> waves, int first, List<Fighter> team = null)
+		{
 			if (result == EEnterDungeonResult.EEDR_Ok)
 			{
-				foreach (string column in new[] { "wave1", "wave2", "wave3" })
-				{
-					if (row.ContainsKey(column) && row[column] != "0" && row[column].Length > 0)
-						waves.Add(Array.ConvertAll(row[column].Split(','), int.Parse));
-				}
 				S2C_DungeonMonsters monsters = new S2C_DungeonMonsters();
 				monsters.dungeonID = dungeonId;
-				foreach (int[] wave in waves)
+				foreach (int[] wave in waves.GetRange(first, waves.Count - first))
 					monsters.monsterIDs.AddRange(Monsters(wave).ConvertAll(f => f.info.RoleId));
 				Send(monsters);
 			}
@@ -366,9 +390,9 @@ namespace GameServer
 			{
 				Player.fighting = dungeonId;
 				Player.waves = waves;
-				Player.wave = 0;
-				Player.team = team;
-				Player.reserve = reserve;
+				Player.wave = first;
+				Player.team = team ?? Team();
+				Player.reserve = team == null ? Reserve() : null;
 			}
 			S2C_DungeonRoles roles = new S2C_DungeonRoles();
 			roles.roleinfos.AddRange(Player.team.ConvertAll(f => f.info));
@@ -431,9 +455,12 @@ namespace GameServer
 			}
 			else
 			{
-				s2c_player_dungeon_rewards_info info = Rewards(Player.fighting, Player.won);
+				bool tower = Tower(Player.fighting) != null;
+				s2c_player_dungeon_rewards_info info = tower ? TowerRewards() : Rewards(Player.fighting, Player.won);
 				Player.fighting = 0;
 				Send(info);
+				if (tower)
+					SendTower();
 			}
 			Send(new S2C_DoDungeonAction { EndDungeon = step >= 2 });
 		}
@@ -450,6 +477,8 @@ namespace GameServer
 			info.isWin = won;
 			if (!won)
 				return info;
+			Count(AchievementType.AMT_ConfirmDungeons);
+			TaskDone(TaskOperationID.TASK_FINISH_DUNGEON, dungeonId);
 			Dictionary<string, string> row = Table.Find("level/level", "id", dungeonId);
 			Dictionary<string, string> chapter = Table.Rows("level/level_chapter").Find(c => Array.Exists(c["dungeons"].Split(','), d => d.Split(':')[0] == dungeonId.ToString()));
 			int cost = Table.Int(row, "needCurrency"), gold = cost * 10, exp = cost * 5;
@@ -528,6 +557,7 @@ namespace GameServer
 			{
 				Player.fighting = 0;
 				Player.combat = null;
+				Player.aid = null;
 			}
 			ByteArray body = new ByteArray();
 			body.WriteByte(1);
@@ -646,6 +676,46 @@ namespace GameServer
 				if (role.fighting != 0)
 					Send(new S2C_DungeonChangeFormationTime { timeType = EDungeonChangeFormationTime.DCFTime_Operate });
 			});
+		}
+
+		/// <summary>
+		/// BattlePanel's helper avatar calls the friend's role chosen before the dungeon into the running fight: it walks in
+		/// to the first free position and fights FriendAssistFightTime seconds, then leaves; once a dungeon, as its
+		/// cool-down (FriendAssistFightCoolDownTime) outlasts it. isOk false (dropped by the client) without a fight or a helper.
+		/// </summary>
+		void AddFriendToFormation(C2S_AddFriendToFormation request)
+		{
+			S2C_AddFriendToFormation reply = new S2C_AddFriendToFormation { roleIdx = request.roleIdx };
+			ServerRole role = Player;
+			Fighter aid;
+			lock (role)
+			{
+				aid = role.aid;
+				reply.isOk = aid != null && role.combat != null && aid.info.Index == request.roleIdx;
+				if (reply.isOk)
+				{
+					aid.info.InformationIdx = Enumerable.Range(0, Positions).First(p => !role.combat.left.Exists(f => f.info.CurLife > 0 && f.info.InformationIdx == p));
+					role.combat.left.Add(aid);
+					role.aid = null;
+				}
+			}
+			if (reply.isOk)
+			{
+				reply.assistTime = (int)GlobalConf("FriendAssistFightTime");
+				reply.coolDownTime = (int)GlobalConf("FriendAssistFightCoolDownTime");
+				Send(new S2C_RoleInFormation { role = Joined(aid.info) });
+				System.Threading.Tasks.Task.Delay(reply.assistTime * 1000).ContinueWith(task =>
+				{
+					lock (role)
+					{
+						if (role.combat != null)
+							role.combat.left.Remove(aid);
+					}
+					if (role.fighting != 0)
+						Send(new S2C_RoleOutFormation { roleIdx = aid.info.Index });
+				});
+			}
+			Send(reply);
 		}
 
 		/// <summary>

@@ -344,7 +344,7 @@ namespace GameServer
 				room = AdRoomOf(account);
 				if (room == null || room.header != account || room.dungeonId != dungeonId || room.places.Exists(place => place.roleInfo == null))
 				{
-					EnterDungeon(dungeonId, EEnterDungeonResult.EEDR_Team_Not_Ready, row, null, null);
+					StartDungeon(dungeonId, EEnterDungeonResult.EEDR_Team_Not_Ready, null, 0);
 					return;
 				}
 				adventureRooms.Remove(room);
@@ -362,7 +362,7 @@ namespace GameServer
 				if (session == null)
 					continue;
 				session.Send(new S2C_SocAdTimes { typeTimes = AdventureTimes(member) });
-				session.EnterDungeon(dungeonId, EEnterDungeonResult.EEDR_Ok, row, AdventureTeam(room, member), null);
+				session.StartDungeon(dungeonId, EEnterDungeonResult.EEDR_Ok, Waves(row), 0, AdventureTeam(room, member));
 			}
 		}
 

@@ -57,6 +57,7 @@ namespace GameServer
 			Opening();
 			TeamBoss();
 			Society();
+			Stars();
 		}
 
 		void On<T>(Action<T> handler)
@@ -238,6 +239,8 @@ namespace GameServer
 			Send(reply);
 			EnterGuide();
 			EnterTasks(reLogin);
+			if (reply.isValid)
+				SendTower();
 		}
 
 		void GetRoleDetailInfo(C2S_GetRoleDetailInfo request)

@@ -159,24 +159,43 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RulesAndIconTipsShowTheirLanguageRowsAndClose()
+		public void RulesAndIconTipsOpenFromTheirScreensAndClose()
 		{
 			NewRole("rule");
-			RulePanel.ShowPlayerCombRule();
-			Until(() => Open(ePanelType.RulePanel));
-			GameObject area = Find("RulePanel(Clone)/Area");
-			Assert.Equal("主角合成规则", Text("RulePanel(Clone)/Title"));
-			Assert.Equal(new[] { "消耗同名伙伴可提升主角品质", "每次合成消耗金币", "* 1000" }, area.GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray());
-			Click("RulePanel(Clone)/OkBtn");
-			Until(() => !Open(ePanelType.RulePanel));
-
-			IconTipsPanel.ShowPanel(2, (int)rpc.CurrencyType.CT_Gold);
+			// the VIP panel's gifts: a currency (its item row by the currency's offset) and an item's cell
+			Click("MainPanel(Clone)/VipBtn");
+			Until(() => Open(ePanelType.VipPanel));
+			Click("VipPanel(Clone)/Sprite_GiftItems0/VipItem(Clone)");
+			Until(() => Open(ePanelType.IconTipsPanel));
 			Assert.Equal("金币", Text("IconTipsPanel(Clone)/Name"));
 			Assert.Equal("通用货币", Text("IconTipsPanel(Clone)/Describe"));
-			IconTipsPanel.ShowPanel(2, (int)rpc.CurrencyType.CT_Gem);
-			Assert.Equal("钻石", Text("IconTipsPanel(Clone)/Name"));
+			Click("IconTipsPanel(Clone)/CloseBtn");
+			Until(() => GameObject.Find("IconTipsPanel(Clone)") == null);
+			Click("VipPanel(Clone)/Sprite_GiftItems1/Item(Clone)");
+			Until(() => Open(ePanelType.IconTipsPanel));
+			Assert.Equal("强化石", Text("IconTipsPanel(Clone)/Name"));
+			Assert.Equal("用于强化装备", Text("IconTipsPanel(Clone)/Describe"));
 			Click("IconTipsPanel(Clone)/CloseBtn");
 			Until(() => !Open(ePanelType.IconTipsPanel));
+			Click("VipPanel(Clone)/Close");
+
+			// the society war's rule (a society is founded at level 10 for gold): its Language rows between the two ids
+			Gm("level 10");
+			Gm("money gold 10000");
+			Click("MainPanel(Clone)/SocietyBtn");
+			Until(() => Open(ePanelType.SocietySelectPanel));
+			Click("SocietySelectPanel(Clone)/CreateEntryBtn");
+			Type("SocietySelectPanel(Clone)/CreatePanel/NameInput", "规" + Environment.ProcessId % 10000);
+			Click("SocietySelectPanel(Clone)/CreatePanel/CreateBtn");
+			Until(() => Open(ePanelType.SocietyPanel));
+			Click("SocietyPanel(Clone)/SocietyBattleBtn");
+			Until(() => Open(ePanelType.SocietyBattlePanel));
+			Click("SocietyBattlePanel(Clone)/BtnRewards");
+			Until(() => Open(ePanelType.RulePanel));
+			Assert.Equal("公会战奖励", Text("RulePanel(Clone)/Title"));
+			Assert.Equal(new[] { Language.Lang(1000000455), Language.Lang(1000000456) }, Find("RulePanel(Clone)/Area").GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray());
+			Click("RulePanel(Clone)/OkBtn");
+			Until(() => !Open(ePanelType.RulePanel));
 		}
 	}
 }
