@@ -162,6 +162,7 @@ namespace GameServer
 				S2C_GetAssistFightList reply = new S2C_GetAssistFightList { mMaxFriendNum = (int)GlobalConf("MaxFriend"), mNowTime = Now() };
 				reply.mFriendList.AddRange(FriendInfos(account.friends));
 				reply.mFriendNum = reply.mFriendList.Count;
+				reply.data.AddRange(SocietyPartnerList().data.FindAll(partner => !partner.bSelf));
 				Send(reply);
 			});
 			On<C2S_AddFriendToFormation>(AddFriendToFormation);

@@ -682,8 +682,8 @@ namespace GameServer
 		const int AidIndex = 999999;
 
 		/// <summary>
-		/// The friend goBattlePanel chose for the dungeon to enter: refused as SocietyPartnerCall.OnAssistFight shows (not a
-		/// friend; assisted within FriendAssistFightCoolDownTime), else the friend's main role stands by for the dungeon
+		/// The friend (and the society partner: SocietyPartnerAssist) goBattlePanel chose for the dungeon to enter, each
+		/// maybe none (guid 0): refused as SocietyPartnerCall.OnAssistFight shows (not a friend; assisted within FriendAssistFightCoolDownTime), else the friend's main role stands by for the dungeon
 		/// (ServerRole.aid; in the fight its RoleId is its job, as createRoles makes a RoleId 0 the player's actor), the
 		/// time is kept for the friend row's count-down, and the player earns FriendSysAssistFight's points (its third
 		/// part, as goBattlePanel shows it; up to MaxFriendShip).
@@ -693,6 +693,9 @@ namespace GameServer
 			S2C_AssistFight reply = new S2C_AssistFight();
 			ServerAccount other = ServerAccount.Find(each => each.guid == request.FriGuid);
 			int now = Now(), at;
+			if (request.PartnerGuid != 0)
+				SocietyPartnerAssist(request.PartnerGuid, reply);
+			if (request.FriGuid != 0 && reply.rst == (int)EAssistFightRst.EAFR_Success)
 			lock (account)
 			{
 				if (other == null || !account.friends.Contains(other.guid))
@@ -702,7 +705,7 @@ namespace GameServer
 				else
 					account.assistedAt[other.guid] = now;
 			}
-			if (reply.rst == (int)EAssistFightRst.EAFR_Success)
+			if (reply.rst == (int)EAssistFightRst.EAFR_Success && request.FriGuid != 0)
 			{
 				rpc.RoleInfo info;
 				lock (other.Role) info = other.Role.Info();

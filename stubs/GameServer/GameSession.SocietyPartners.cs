@@ -114,6 +114,29 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// A partner that another member of the society publishes, chosen on goBattlePanel, stands by for the dungeon to
+		/// enter (ServerRole.aid, called in as a friend's role is); refused without a society or for a partner no other
+		/// member publishes, as SocietyPartnerCall.OnAssistFight shows.
+		/// </summary>
+		void SocietyPartnerAssist(long partnerGuid, S2C_AssistFight reply)
+		{
+			rpc.RoleInfo info = null;
+			lock (societies)
+			{
+				ServerSociety society = SocietyOf(account);
+				ServerAccount owner = society == null ? null : society.members.Find(member => member != account && PublishRooms(member).Exists(room => room.PartnerGuid == partnerGuid));
+				if (owner != null)
+					lock (owner.Role) info = ProtoBuf.Serializer.DeepClone(owner.Role.partners.Find(each => each.GUID == partnerGuid));
+				reply.rst = (int)(society == null ? EAssistFightRst.EAFR_sUnSociety : info == null ? EAssistFightRst.EAFR_sUnPartner : EAssistFightRst.EAFR_Success);
+			}
+			if (info == null)
+				return;
+			info.Index = AidIndex;
+			reply.societyPartnerRst = new SocietyPartnerAssistFightRst { PartnerGuid = partnerGuid, roleinfo = info };
+			lock (Player) Player.aid = Fighter(ProtoBuf.Serializer.DeepClone(info), StatRow(info), "m");
+		}
+
+		/// <summary>
 		/// mType's bits: 1 the publish rooms, 2 the receive rooms, 4 the society's partners. A room in use or cooling is
 		/// listed; the others count as empty.
 		/// </summary>

@@ -244,6 +244,42 @@ namespace Game.Tests
 			Until(() => Open(ePanelType.MsgBox) && Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104, 20));
 		}
 
+		[Fact]
+		public void AnotherMembersPublishedPartnerIsChosenBeforeADungeonAndCalledIntoTheFight()
+		{
+			long chairmanGuid, memberGuid;
+			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
+			Gm("addpet 1001");
+			Click("SocietyPanel(Clone)/ExerciseBtn");
+			string pet = "SocietyPartnerPanel(Clone)/roleinfo/tableView/RoleCell(Clone)/Role_1001/box";
+			Until(() => GameObject.Find(pet) != null);
+			Click(pet);
+			Confirm();
+			Role published = null;
+			Until(() => (published = Account.instance.mPlayer.getAllRoles().Find(each => each.mSocietyGuid == Account.instance.mSocietyGuid)) != null);
+			string name = published.mName;
+
+			LoginAs(users[1]);
+			Gm("money vitality 30");
+			BattleTests.Enter("10101");
+			ItemPartner cell = null;
+			Until(() => GameObject.Find("goBattlePanel(Clone)") != null && (cell = Array.Find(Find("goBattlePanel(Clone)").GetComponentsInChildren<ItemPartner>(), each => each.societyPartner?.PartnerGuid > 0)) != null);
+			// the partner's row names its member
+			Assert.Equal(Language.Lang(1571006, GameServer.ServerAccount.Find(each => each.guid == chairmanGuid).current.name), cell.txtName.text);
+			UICamera.Click(cell.btnInvite);
+			Click("goBattlePanel(Clone)/AidBattle");
+			BattleTests.Wait(() => DungeonManager.instance.AidRole?.mName == name, 5);
+
+			GameServer.ServerRole role = GameServer.ServerAccount.Find(each => each.guid == memberGuid).current;
+			BattleTests.Wait(() => role.combat != null && Open(ePanelType.BattlePanel), 20);
+			Click("BattlePanel(Clone)/leftNode/RolesPanel(Clone)/tsfRoleAdd/SuccorRole/box");
+			BattleTests.Wait(() => Game2D.SceneController.instance.GetActor(999999) != null, 5);
+			Assert.Equal("战斗胜利", BattleTests.FightEnd());
+			Until(() => GameObject.Find("BattleResultPanel(Clone)/BtnConfirm") != null);
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+			Until(() => Open(ePanelType.ChapterPanel));
+		}
+
 		/// <summary>A second of the war's day (Config/society/society_war), for the server stand-in's war schedule.</summary>
 		static int At(int hour, int minute) { return hour * 3600 + minute * 60; }
 
@@ -278,9 +314,9 @@ namespace Game.Tests
 				SocietyBattleManager.Instance.ShopSecond = 1;
 				Click("SocietyBattlePanel(Clone)/BtnBattle");
 				Until(() => Open(ePanelType.BattlePanel));
-				// the round's record is played by the battle's replay (the battle issue's): its end asks for the next step
-				SocietyBattleManager.Instance.OnProtocol_C2S_SocietyWarDoAction();
-				Until(() => Open(ePanelType.BattleShopPanel));
+				// the round's record plays in the battle scene against the guardian; its end asks for the next step
+				BattleTests.Wait(() => Game2D.SceneController.instance.GetActor(1000) != null, 15);
+				BattleTests.Wait(() => Open(ePanelType.BattleShopPanel), 30);
 				Assert.Equal("15", Text("BattleShopPanel(Clone)/Score"));
 				Until(() => Open(ePanelType.BattleEndPanel));
 				Click("BattleEndPanel(Clone)");
