@@ -162,6 +162,7 @@ namespace GameServer
 				S2C_GetAssistFightList reply = new S2C_GetAssistFightList { mMaxFriendNum = (int)GlobalConf("MaxFriend"), mNowTime = Now() };
 				reply.mFriendList.AddRange(FriendInfos(account.friends));
 				reply.mFriendNum = reply.mFriendList.Count;
+				reply.data.AddRange(SocietyPartnerList().data.FindAll(partner => !partner.bSelf));
 				Send(reply);
 			});
 			On<C2S_AddFriendToFormation>(AddFriendToFormation);
@@ -338,29 +339,39 @@ namespace GameServer
 				EnterTower(request);
 				return;
 			}
+			if (Table.Find("level/level_society", "id", request.dungeonID) != null)
+			{
+				BeginAdventure(request.dungeonID);
+				return;
+			}
 			Dictionary<string, string> row = Table.Find("level/level", "id", request.dungeonID);
 			EEnterDungeonResult result = EEnterDungeonResult.EEDR_Ok;
 			if (row == null || Player.level < Table.Int(row, "limitLevel") || (request.dungeonID > Player.dungeonId && !Player.stars.ContainsKey(request.dungeonID)))
 				result = EEnterDungeonResult.EEDR_Pre_Dungeon_Not_Pass;
 			else if (!AddMoney((CurrencyType)Table.Int(row, "currencyType"), -Table.Int(row, "needCurrency")))
 				result = EEnterDungeonResult.EEDR_Currency_Not_Enough;
+			StartDungeon(request.dungeonID, result, result == EEnterDungeonResult.EEDR_Ok ? Waves(row) : new List<int[]>(), 0);
+		}
+
+		/// <summary>
+		/// The waves of a dungeon row's wave columns.
+		/// </summary>
+		static List<int[]> Waves(Dictionary<string, string> row)
+		{
 			List<int[]> waves = new List<int[]>();
-			if (result == EEnterDungeonResult.EEDR_Ok)
+			foreach (string column in new[] { "wave1", "wave2", "wave3" })
 			{
-				foreach (string column in new[] { "wave1", "wave2", "wave3" })
-				{
-					if (row.ContainsKey(column) && row[column] != "0" && row[column].Length > 0)
-						waves.Add(Array.ConvertAll(row[column].Split(','), int.Parse));
-				}
+				if (row.ContainsKey(column) && row[column] != "0" && row[column].Length > 0)
+					waves.Add(Array.ConvertAll(row[column].Split(','), int.Parse));
 			}
-			StartDungeon(request.dungeonID, result, waves, 0);
+			return waves;
 		}
 
 		/// <summary>
 		/// An entered dungeon's start, from the wave given on: the monsters to preload, the raw enter reply (dungeon id, result
-		/// byte), then for a dungeon entered the team and the first wave.
+		/// byte), then for a dungeon entered the team (the role's own, or the one given, with no reinforcement) and the first wave.
 		/// </summary>
-		void StartDungeon(int dungeonId, EEnterDungeonResult result, List<int[]> waves, int first)
+		public void StartDungeon(int dungeonId, EEnterDungeonResult result, List<int[]> waves, int first, List<Fighter> team = null)
 		{
 			if (result == EEnterDungeonResult.EEDR_Ok)
 			{
@@ -381,8 +392,8 @@ namespace GameServer
 				Player.fighting = dungeonId;
 				Player.waves = waves;
 				Player.wave = first;
-				Player.team = Team();
-				Player.reserve = Reserve();
+				Player.team = team ?? Team();
+				Player.reserve = team == null ? Reserve() : null;
 			}
 			S2C_DungeonRoles roles = new S2C_DungeonRoles();
 			roles.roleinfos.AddRange(Player.team.ConvertAll(f => f.info));
@@ -461,6 +472,8 @@ namespace GameServer
 		/// </summary>
 		s2c_player_dungeon_rewards_info Rewards(int dungeonId, bool won)
 		{
+			if (Table.Find("level/level_society", "id", dungeonId) != null)
+				return AdventureRewards(dungeonId, won);
 			s2c_player_dungeon_rewards_info info = new s2c_player_dungeon_rewards_info();
 			info.isWin = won;
 			if (!won)

@@ -244,6 +244,42 @@ namespace Game.Tests
 			Until(() => Open(ePanelType.MsgBox) && Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104, 20));
 		}
 
+		[Fact]
+		public void AnotherMembersPublishedPartnerIsChosenBeforeADungeonAndCalledIntoTheFight()
+		{
+			long chairmanGuid, memberGuid;
+			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
+			Gm("addpet 1001");
+			Click("SocietyPanel(Clone)/ExerciseBtn");
+			string pet = "SocietyPartnerPanel(Clone)/roleinfo/tableView/RoleCell(Clone)/Role_1001/box";
+			Until(() => GameObject.Find(pet) != null);
+			Click(pet);
+			Confirm();
+			Role published = null;
+			Until(() => (published = Account.instance.mPlayer.getAllRoles().Find(each => each.mSocietyGuid == Account.instance.mSocietyGuid)) != null);
+			string name = published.mName;
+
+			LoginAs(users[1]);
+			Gm("money vitality 30");
+			BattleTests.Enter("10101");
+			ItemPartner cell = null;
+			Until(() => GameObject.Find("goBattlePanel(Clone)") != null && (cell = Array.Find(Find("goBattlePanel(Clone)").GetComponentsInChildren<ItemPartner>(), each => each.societyPartner?.PartnerGuid > 0)) != null);
+			// the partner's row names its member
+			Assert.Equal(Language.Lang(1571006, GameServer.ServerAccount.Find(each => each.guid == chairmanGuid).current.name), cell.txtName.text);
+			UICamera.Click(cell.btnInvite);
+			Click("goBattlePanel(Clone)/AidBattle");
+			BattleTests.Wait(() => DungeonManager.instance.AidRole?.mName == name, 5);
+
+			GameServer.ServerRole role = GameServer.ServerAccount.Find(each => each.guid == memberGuid).current;
+			BattleTests.Wait(() => role.combat != null && Open(ePanelType.BattlePanel), 20);
+			Click("BattlePanel(Clone)/leftNode/RolesPanel(Clone)/tsfRoleAdd/SuccorRole/box");
+			BattleTests.Wait(() => Game2D.SceneController.instance.GetActor(999999) != null, 5);
+			Assert.Equal("战斗胜利", BattleTests.FightEnd());
+			Until(() => GameObject.Find("BattleResultPanel(Clone)/BtnConfirm") != null);
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+			Until(() => Open(ePanelType.ChapterPanel));
+		}
+
 		/// <summary>A second of the war's day (Config/society/society_war), for the server stand-in's war schedule.</summary>
 		static int At(int hour, int minute) { return hour * 3600 + minute * 60; }
 
@@ -278,9 +314,9 @@ namespace Game.Tests
 				SocietyBattleManager.Instance.ShopSecond = 1;
 				Click("SocietyBattlePanel(Clone)/BtnBattle");
 				Until(() => Open(ePanelType.BattlePanel));
-				// the round's record is played by the battle's replay (the battle issue's): its end asks for the next step
-				SocietyBattleManager.Instance.OnProtocol_C2S_SocietyWarDoAction();
-				Until(() => Open(ePanelType.BattleShopPanel));
+				// the round's record plays in the battle scene against the guardian; its end asks for the next step
+				BattleTests.Wait(() => Game2D.SceneController.instance.GetActor(1000) != null, 15);
+				BattleTests.Wait(() => Open(ePanelType.BattleShopPanel), 30);
 				Assert.Equal("15", Text("BattleShopPanel(Clone)/Score"));
 				Until(() => Open(ePanelType.BattleEndPanel));
 				Click("BattleEndPanel(Clone)");
@@ -331,6 +367,7 @@ namespace Game.Tests
 			Until(() => Popped(1571258));
 
 			LoginAs(users[1]);
+			Gm("addpet 1002");
 			OpenAdventure();
 			string room = "SocietyRoomPanel(Clone)/RecommendPanel/RoomScroll/RoomCell(Clone)/";
 			Until(() => GameObject.Find(room + "Number") != null);
@@ -348,6 +385,67 @@ namespace Game.Tests
 			UICamera.Click(adventure.Roles[Array.FindIndex(adventure.Roles, role => role.job.text != Account.instance.mPlayer.mName && role.job.text.Length > 0)].listener.gameObject);
 			Confirm();
 			Until(() => SocietyAdventurePanel.RoomInfo.members.Count == 2);
+		}
+
+		/// <summary>Frames of a tenth of a second each thirtieth of a real one (a fight's records come in real time).</summary>
+		static void Wait(Func<bool> done, float seconds)
+		{
+			for (float t = 0f; t < seconds && !done(); t += 1f / 30)
+			{
+				Engine.Frame(0.1f);
+				System.Threading.Thread.Sleep(33);
+			}
+			Assert.True(done());
+		}
+
+		/// <summary>The first role card of the adventure room's partner list picked into the room.</summary>
+		static void PickFirstRole(int places)
+		{
+			Transform cell = null;
+			Until(() => (cell = Array.Find(Find("SocietyAdventurePanel(Clone)/Partners").GetComponentsInChildren<Transform>(), t => t.name == "PartnerCell(Clone)")) != null);
+			UICamera.Click(cell.gameObject);
+			Until(() => SocietyAdventurePanel.RoomInfo.members.Count == places && SocietyAdventurePanel.RoomInfo.members.TrueForAll(place => place.roleInfo != null));
+		}
+
+		[Fact]
+		public void TheLeaderBeginsOnceEachPlaceHoldsARoleAndEveryMembersRoleFightsTheWavesToTheResultCountingTheTimes()
+		{
+			long chairmanGuid, memberGuid;
+			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
+			Gm("addpet 1001");
+			OpenAdventure();
+			Click("SocietyRoomPanel(Clone)/CreateRoomBtn");
+			Click("SocietyRoomPanel(Clone)/CreatePanel/NewRoolScrollView/NewRoomGrid/NewRoomCell(Clone)/CreateBtn");
+			Until(() => Open(ePanelType.SocietyAdventurePanel));
+			Click("SocietyAdventurePanel(Clone)/BtnBegin");
+			Until(() => Popped(1570651));
+			PickFirstRole(1);
+
+			LoginAs(users[1]);
+			Gm("addpet 1002");
+			OpenAdventure();
+			string room = "SocietyRoomPanel(Clone)/RecommendPanel/RoomScroll/RoomCell(Clone)/RoomButton";
+			Until(() => GameObject.Find(room) != null);
+			Click(room);
+			Until(() => Open(ePanelType.SocietyAdventurePanel) && SocietyAdventurePanel.RoomInfo.members.Count == 2);
+			PickFirstRole(2);
+
+			LoginAs(users[0]);
+			OpenAdventure();
+			Until(() => GameObject.Find(room) != null);
+			Click(room);
+			Until(() => Open(ePanelType.SocietyAdventurePanel) && SocietyAdventurePanel.RoomInfo.members.Count == 2);
+			Click("SocietyAdventurePanel(Clone)/BtnBegin");
+			// the other member's role fights beside the leader's, named after its member
+			Wait(() => Open(ePanelType.BattlePanel) && SocietyManager.Instance.getRoleByIdx(502) != null, 15);
+			Assert.Equal(2, Game2D.SceneController.instance.myActors.Count);
+			Wait(() => Open(ePanelType.BattleEndPanel), 40);
+			Click("BattleEndPanel(Clone)");
+			Until(() => Open(ePanelType.SocietyAdventureResultPanel));
+			Assert.Equal(Language.Lang(1570656) + " 2/2", Text("SocietyAdventureResultPanel(Clone)/Passes"));
+			Assert.Equal(2, Array.FindAll(Find("SocietyAdventureResultPanel(Clone)").GetComponentsInChildren<Transform>(), t => t.name == "RoleCell(Clone)").Length);
+			Click("SocietyAdventureResultPanel(Clone)/OkBtn");
+			Until(() => Open(ePanelType.SocietyRoomPanel) && Text("SocietyRoomPanel(Clone)/Count") == Language.Lang(1570662) + " 2/3");
 		}
 	}
 }
