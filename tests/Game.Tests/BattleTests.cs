@@ -264,5 +264,34 @@ namespace Game.Tests
 			combat.Turn();
 			Assert.True(combat.Over && combat.won);
 		}
+
+		[Fact]
+		public void AutoFightTurnsOverOncePastGuideOnesThirdStepAndAtVipOne()
+		{
+			NewRole("auto");
+			Gm("money vitality 30");
+			// the auto button's step is guide 1's third, past the shipped guide's end: the client tells it, the next entry hands it back
+			GameClient.instance.AddGuideStep(1, 3);
+			GameServer.ServerAccount account = GameServer.ServerAccount.FindBySession(Account.instance.mSessionId);
+			Until(() => { lock (account.guides) return account.guides[1] == 3; });
+			ToLogin();
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(RolesReady);
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.MainPanel) && GuidManager.Instance.CheckStep(1, 3));
+
+			Enter("10101");
+			Wait(() => GameObject.Find("BattlePanel(Clone)/Auto") != null, 20);
+			Click("BattlePanel(Clone)/Auto");
+			Until(() => Popped().Contains("VIP1开启自动战斗"));
+			Assert.True(GameServer.GameSession.Paid(TasksTests.Order(1019)));
+			Until(() => Account.instance.VipInfo.VipLevel == 1);
+			// on as the panel opened; off masks the button (GameObject.Find finds the mask only while it shows), on again
+			Click("BattlePanel(Clone)/Auto");
+			Until(() => GameObject.Find("BattlePanel(Clone)/Auto/Mask") != null);
+			Click("BattlePanel(Clone)/Auto");
+			Until(() => GameObject.Find("BattlePanel(Clone)/Auto/Mask") == null);
+			Assert.Equal("战斗胜利", FightEnd());
+		}
 	}
 }

@@ -148,7 +148,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>Buys the recharge goods through the shop's billing path: the order serial the server gave.</summary>
-		static string Order(int goodsId)
+		internal static string Order(int goodsId)
 		{
 			string before = ConfigManager.Instance.OrderSerial;
 			ShopManager.Instance.BuyGoods(ShopManager.Instance.GetGoods(goodsId));
