@@ -271,14 +271,7 @@ namespace Game.Tests
 			NewRole("auto");
 			Gm("money vitality 30");
 			// the auto button's step is guide 1's third, past the shipped guide's end: the client tells it, the next entry hands it back
-			GameClient.instance.AddGuideStep(1, 3);
-			GameServer.ServerAccount account = GameServer.ServerAccount.FindBySession(Account.instance.mSessionId);
-			Until(() => { lock (account.guides) return account.guides[1] == 3; });
-			ToLogin();
-			Click("LoginInternalPanel(Clone)/m_login_game");
-			Until(RolesReady);
-			Click("CreateRolePanel(Clone)/StartBtn");
-			Until(() => Open(ePanelType.MainPanel) && GuidManager.Instance.CheckStep(1, 3));
+			GuideStep(1, 3);
 
 			Enter("10101");
 			Wait(() => GameObject.Find("BattlePanel(Clone)/Auto") != null, 20);

@@ -107,6 +107,22 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// A guide step the guide table does not hold, told to the server as the guide would (the client's AddGuideStep); the
+		/// next entry hands it back, so the role logs in again to the main screen, where the code's check then holds.
+		/// </summary>
+		public static void GuideStep(int guide, int step)
+		{
+			GameClient.instance.AddGuideStep(guide, step);
+			GameServer.ServerAccount account = GameServer.ServerAccount.FindBySession(Account.instance.mSessionId);
+			Until(() => { lock (account.guides) return account.guides.TryGetValue(guide, out int done) && done >= step; });
+			ToLogin();
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(RolesReady);
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.MainPanel) && GuidManager.Instance.CheckStep(guide, step));
+		}
+
+		/// <summary>
 		/// Logs out of whatever is open (the settings' log-out) and logs in with the account name as the switch-account
 		/// field sets it; a new name is a new account, whose new role (named name and a number) enters the main screen.
 		/// </summary>

@@ -181,14 +181,8 @@ namespace Game.Tests
 			Gm("money gold 600");
 			// while the account's guide is on, strengthen and upgrade open once guides 7 (step 3) and 8 (step 4) are done, which the
 			// guide table does not hold: the client tells the server guide 8's step 4 as the guide would, the next entry hands it back
-			GameClient.instance.AddGuideStep(8, 4);
-			GameServer.ServerAccount account = GameServer.ServerAccount.FindBySession(Account.instance.mSessionId);
-			Until(() => { lock (account.guides) return account.guides.ContainsKey(8); });
-			ToLogin();
-			Click("LoginInternalPanel(Clone)/m_login_game");
-			Until(RolesReady);
-			Click("CreateRolePanel(Clone)/StartBtn");
-			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer?.getRoleByIdx(1) != null && GuidManager.Instance.CheckStep(8, 4));
+			GuideStep(8, 4);
+			Until(() => Account.instance.mPlayer?.getRoleByIdx(1) != null);
 			Role target = Account.instance.mPlayer.getRoleByIdx(1);
 			OpenPartners(1);
 			Click(Partners + "btnStrengthen");
@@ -318,14 +312,8 @@ namespace Game.Tests
 			Gm("addpet 1002");
 			// the combine opens once guide 8 reached step 4, which the guide table does not hold: the client tells the server as the guide
 			// would, the next entry hands it back
-			GameClient.instance.AddGuideStep(8, 4);
-			GameServer.ServerAccount account = GameServer.ServerAccount.FindBySession(Account.instance.mSessionId);
-			Until(() => { lock (account.guides) return account.guides.ContainsKey(8); });
-			ToLogin();
-			Click("LoginInternalPanel(Clone)/m_login_game");
-			Until(RolesReady);
-			Click("CreateRolePanel(Clone)/StartBtn");
-			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer?.getRoleByIdx(2) != null && GuidManager.Instance.CheckStep(8, 4));
+			GuideStep(8, 4);
+			Until(() => Account.instance.mPlayer?.getRoleByIdx(2) != null);
 
 			// the wolf takes two combine stones, a second wolf (the fire spirit is none) and 1000 gold: short of all, the button is off
 			OpenPartners(1);
