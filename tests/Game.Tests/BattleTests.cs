@@ -10,15 +10,6 @@ namespace Game.Tests
 		const string Map = "WorldMapPanel(Clone)/tsfMainland/1(Clone)/";
 		const string Dungeons = "ChapterPanel(Clone)/DungeonArea/Guide_Chapter_Dungeon_";
 
-		static string MsgBoxText(string button = "tsfBtnOk")
-		{
-			Until(() => Open(ePanelType.MsgBox));
-			string text = Text("MsgBoxPanel(Clone)/txtSingle");
-			Click("MsgBoxPanel(Clone)/" + button);
-			Until(() => !Open(ePanelType.MsgBox));
-			return text;
-		}
-
 		/// <summary>
 		/// Frames of a tenth of a second each thirtieth of a real one, until done or the given real seconds: the fight's
 		/// scene plays three times faster than the server's records come, so the code's own pauses pass sooner.

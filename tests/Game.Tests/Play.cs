@@ -106,6 +106,27 @@ namespace Game.Tests
 			Until(() => Open(ePanelType.MainPanel));
 		}
 
+		/// <summary>The message box's text, closed with the button given.</summary>
+		public static string MsgBoxText(string button = "tsfBtnOk")
+		{
+			Until(() => Open(ePanelType.MsgBox));
+			string text = Text("MsgBoxPanel(Clone)/txtSingle");
+			Click("MsgBoxPanel(Clone)/" + button);
+			Until(() => !Open(ePanelType.MsgBox));
+			return text;
+		}
+
+		/// <summary>Logs out and back in as an account NewRole made (its name as ConfigManager kept it), entering its role.</summary>
+		public static void LoginAs(string user)
+		{
+			ToLogin();
+			ConfigManager.Instance.Username = user;
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(RolesReady);
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer != null);
+		}
+
 		/// <summary>
 		/// A guide step the guide table does not hold, told to the server as the guide would (the client's AddGuideStep); the
 		/// next entry hands it back, so the role logs in again to the main screen, where the code's check then holds.

@@ -49,17 +49,6 @@ namespace Game.Tests
 			Assert.Equal("1/50", Text("MailPanel(Clone)/mailnum"));
 		}
 
-		/// <summary>Logs out and back in as an account NewRole made (its name as ConfigManager kept it), entering its role.</summary>
-		static void LoginAs(string user)
-		{
-			ToLogin();
-			ConfigManager.Instance.Username = user;
-			Click("LoginInternalPanel(Clone)/m_login_game");
-			Until(RolesReady);
-			Click("CreateRolePanel(Clone)/StartBtn");
-			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer != null);
-		}
-
 		static FriendshipPanel OpenFriends(int tab)
 		{
 			if (!Open(ePanelType.FriendshipPanel))

@@ -24,16 +24,6 @@ namespace Game.Tests
 			return pop != null && Array.Exists(pop.GetComponentsInChildren<UILabel>(), label => label.text == Language.Lang(id, args));
 		}
 
-		static void LoginAs(string user)
-		{
-			ToLogin();
-			ConfigManager.Instance.Username = user;
-			Click("LoginInternalPanel(Clone)/m_login_game");
-			Until(RolesReady);
-			Click("CreateRolePanel(Clone)/StartBtn");
-			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer != null);
-		}
-
 		/// <summary>The society screen from the main screen, once its info has come.</summary>
 		static SocietyPanel OpenSociety()
 		{

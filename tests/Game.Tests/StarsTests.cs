@@ -9,15 +9,6 @@ namespace Game.Tests
 	{
 		const string Graph = "StarZhenPanel(Clone)/StarArea/StarGraphs/StarGraph_";
 
-		static string MsgBoxText()
-		{
-			Until(() => Open(ePanelType.MsgBox));
-			string text = Text("MsgBoxPanel(Clone)/txtSingle");
-			Click("MsgBoxPanel(Clone)/tsfBtnOk");
-			Until(() => !Open(ePanelType.MsgBox));
-			return text;
-		}
-
 		/// <summary>The cost asked for, confirmed: the box closes, or shows what the confirmed step answered.</summary>
 		static void Confirm()
 		{

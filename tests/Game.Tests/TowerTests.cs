@@ -9,16 +9,6 @@ namespace Game.Tests
 	{
 		const string Select = "InfiniteSelectPanel(Clone)/Guide_InfiniteSelect_Btn_";
 
-		/// <summary>The message box's text, closed with the button given.</summary>
-		static string MsgBoxText(string button = "tsfBtnOk")
-		{
-			Until(() => Open(ePanelType.MsgBox));
-			string text = Text("MsgBoxPanel(Clone)/txtSingle");
-			Click("MsgBoxPanel(Clone)/" + button);
-			Until(() => !Open(ePanelType.MsgBox));
-			return text;
-		}
-
 		/// <summary>Open, and started: its Start has shown the account bar (and hidden the town's map).</summary>
 		static bool WorldMapReady()
 		{
