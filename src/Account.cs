@@ -241,6 +241,7 @@ public class Account
             mAchievementValue = accountInfo.AchievementValue;
 
             mSocietyGuid = accountInfo.SocietyGuid;
+            ChatMsgManager.Instance.SetChannel(ChannelType.CH_Tong, mSocietyGuid);
             isFirstRecharge = accountInfo.FirstRecharge;
             mMonthCardDue = accountInfo.MonthCardDue;
             mMonthCardGiftGet = accountInfo.MonthCardGiftGet;

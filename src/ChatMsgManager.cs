@@ -21,7 +21,7 @@ public class ChatMsgManager
 
 	/// <summary>
 	/// Channels joined, with the id a message to them is sent under. The world channel is one for
-	/// all, id 0.
+	/// all, id 0; the society and team channels are held by SetChannel.
 	/// </summary>
 	public Dictionary<ChannelType, long> ChanelInfo = new Dictionary<ChannelType, long>();
 	public ChannelType curChannelType = ChannelType.CH_World;
@@ -42,6 +42,17 @@ public class ChatMsgManager
 	public ChatMsgManager()
 	{
 		ChanelInfo[ChannelType.CH_World] = 0;
+	}
+
+	/// <summary>
+	/// Holds the channel under its id while the role is in it (its society's or its team's), drops it at id 0.
+	/// </summary>
+	public void SetChannel(ChannelType ct, long id)
+	{
+		if (id != 0)
+			ChanelInfo[ct] = id;
+		else
+			ChanelInfo.Remove(ct);
 	}
 
 	/// <summary>

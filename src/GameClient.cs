@@ -2124,6 +2124,7 @@ public class GameClient
         rpc.S2C_SocietySetGuid retProtocol = (rpc.S2C_SocietySetGuid)o;
 
         Account.instance.mSocietyGuid = retProtocol.mGuid;
+        ChatMsgManager.Instance.SetChannel(ChannelType.CH_Tong, retProtocol.mGuid);
     }
 
     public void OnProtocol_C2S_SocietyCommentBoard(string text)

@@ -189,6 +189,7 @@ public class TeamManager
     public void OnProtocol_s2c_team_member(object o)
     {
         s2c_team_member rev = (s2c_team_member)o;
+        ChatMsgManager.Instance.SetChannel(ChannelType.CH_Team, rev.teamIdx);
 
         BossPanel bp = UIManager.Instance.GetPanel(ePanelType.BossPanel) as BossPanel;
         if (bp != null)
@@ -220,6 +221,7 @@ public class TeamManager
     public void OnProtocol_s2c_role_by_kick(object o)
     {
         s2c_role_by_kick rev = (s2c_role_by_kick)o;
+        ChatMsgManager.Instance.SetChannel(ChannelType.CH_Team, 0);
         BossPanel bp = UIManager.Instance.GetPanel(ePanelType.BossPanel) as BossPanel;
         if (bp != null)
         {
@@ -240,6 +242,8 @@ public class TeamManager
     public void OnProtocol_s2c_leave_team(object o)
     {
         s2c_leave_team rev = (s2c_leave_team)o;
+        if (rev.isOk)
+            ChatMsgManager.Instance.SetChannel(ChannelType.CH_Team, 0);
     }
 
     /// <summary>

@@ -337,6 +337,8 @@ namespace GameServer
 			{
 				TakeItem(material, material.num);
 			}
+			if (level > equip.level && level == Table.Int(quality, "maxStrengthen"))
+				GotNotice(ERewardType.ERewardType_Item, equip.item_id, level, MsgFromType.MSG_Strengthen);
 			lock (Player)
 			{
 				equip.level = level;
@@ -430,6 +432,7 @@ namespace GameServer
 		/// </summary>
 		void Given(S2C_BuyItem reply, ERewardType type, int id, int num)
 		{
+			GotNotice(type, id, 0, MsgFromType.MSG_Mall);
 			ShopCurrencyInfo given = new ShopCurrencyInfo();
 			given.ItemID = id;
 			given.nNum = num;

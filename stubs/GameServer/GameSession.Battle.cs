@@ -467,6 +467,14 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The level_chapter row whose dungeons hold the dungeon, or null.
+		/// </summary>
+		static Dictionary<string, string> ChapterOf(int dungeonId)
+		{
+			return Table.Rows("level/level_chapter").Find(c => Array.Exists(c["dungeons"].Split(','), d => d.Split(':')[0] == dungeonId.ToString()));
+		}
+
+		/// <summary>
 		/// A won dungeon: 3 stars, the next dungeon of the main line opens, experience and gold by its cost, one item of
 		/// its chapter's showItems; each given to the role and listed for the result panel.
 		/// </summary>
@@ -481,7 +489,7 @@ namespace GameServer
 			Count(AchievementType.AMT_ConfirmDungeons);
 			TaskDone(TaskOperationID.TASK_FINISH_DUNGEON, dungeonId);
 			Dictionary<string, string> row = Table.Find("level/level", "id", dungeonId);
-			Dictionary<string, string> chapter = Table.Rows("level/level_chapter").Find(c => Array.Exists(c["dungeons"].Split(','), d => d.Split(':')[0] == dungeonId.ToString()));
+			Dictionary<string, string> chapter = ChapterOf(dungeonId);
 			int cost = Table.Int(row, "needCurrency"), gold = cost * 10, exp = cost * 5;
 			AddMoney(CurrencyType.CT_Gold, gold);
 			info.player_rewards.Add(new RewardObject { RewardType = ERewardType.ERewardType_Money, Id = (int)CurrencyType.CT_Gold, Num = gold });

@@ -179,6 +179,8 @@ namespace GameServer
 					dest.PetStrengthenUpPoint = StrengthenUpPoint;
 				}
 				SendPet(dest);
+				if (info.strengthenTimeAdd > 0 && dest.PetStrengthenTime == Table.Int(StatRow(dest), "strengthenLimit"))
+					GotNotice(ERewardType.ERewardType_Pet, dest.RoleId, dest.Level, MsgFromType.MSG_Strengthen);
 				reply.consumePetIdx.AddRange(request.consumePetIdx);
 				reply.strengthenPoint = dest.PetStrengthenPoint;
 				reply.strengthenUpPoint = dest.PetStrengthenUpPoint;
@@ -323,6 +325,7 @@ namespace GameServer
 			{
 				TakeItem(debris, Table.Int(row, "debrisNum"));
 				GivePet(request.pet_id);
+				GotNotice(ERewardType.ERewardType_Pet, request.pet_id, 1, MsgFromType.MSG_Compound);
 				reply.pet_id = request.pet_id;
 			}
 			Send(reply);
@@ -402,6 +405,7 @@ namespace GameServer
 				gone.petGuid.AddRange(materials.Select(pet => pet.Index));
 				Send(gone);
 				reply.newPetGuid = GivePet(Table.Int(row, "directionalID")).GUID;
+				GotNotice(ERewardType.ERewardType_Pet, Table.Int(row, "directionalID"), 1, MsgFromType.MSG_Compound);
 			}
 			Send(reply);
 		}

@@ -774,8 +774,7 @@ namespace GameServer
 		/// ChatMessageCall.SendChatMsg: the channel, its id (a private message's: the friend's account guid), the text and an
 		/// option (on the world channel, a barrage: 1 paid with MaxDmCost friendship points, 2 with an advanced barrage, the
 		/// item of goods 650012). World chat goes to every role in the game, a private message to the friend and back
-		/// (kept for the friend's next login when away); the stand-in keeps no teams or societies, so their channels hold
-		/// only the speaker.
+		/// (kept for the friend's next login when away), a society or team message to the members in the game (InChannel).
 		/// </summary>
 		void Chat(ByteArray body)
 		{
@@ -801,7 +800,7 @@ namespace GameServer
 			List<GameSession> to = new List<GameSession>();
 			lock (live)
 			{
-				to.AddRange(live.FindAll(each => each.Player != null && (channel == ChannelType.CH_World || each == this)));
+				to.AddRange(live.FindAll(each => each.Player != null && (channel == ChannelType.CH_World || each == this || InChannel(each, channel, id))));
 			}
 			if (channel == ChannelType.CH_PM)
 			{

@@ -180,6 +180,7 @@ namespace GameServer
 					reply.roomID = room.idx;
 					SendAdRoom(room);
 					UpdateAdHall(society);
+					Notice(4, room.idx, room.dungeonId, 0, MsgFromType.MSG_Null, society.info.Guid);
 				}
 			}
 			Send(reply);

@@ -174,6 +174,7 @@ namespace GameServer
 				else
 				{
 					account.warTimes++;
+					WarNotice(society);
 					war = new ServerSocietyWar { rounds = new List<List<Fighter>>() };
 					if (master != null)
 						master.members.ForEach(member => war.rounds.Add(Team(member.Role)));

@@ -46,7 +46,7 @@ namespace GameServer
 			On<c2s_leave_team>(request => { LeaveTeam(); Send(new s2c_leave_team { isOk = true }); });
 			On<c2s_team_automatch>(AutoMatch);
 			On<C2S_TeamCancelAutomatch>(request => { if (team != null) team.matching = false; Send(new S2C_TeamCancelAutomatch { result = team != null && team.members[0] == this ? ECancelAutoMatchTeamResult.ECAMTR_Ok : ECancelAutoMatchTeamResult.ECAMTR_Not_Header }); });
-			On<C2S_TeamBossRecruit>(request => Send(new S2C_RecruitResult { result = team == null || team.members[0] != this ? ERecruitResult.RecruitNotHeader : team.members.Count >= TeamSize ? ERecruitResult.RecruitTeamFull : ERecruitResult.RecruitOk }));
+			On<C2S_TeamBossRecruit>(Recruit);
 			On<C2S_EnterTeam>(EnterTeam);
 			On<c2s_select_reward_idx>(SelectRewardBox);
 		}
@@ -109,6 +109,19 @@ namespace GameServer
 		int Place(GameSession member)
 		{
 			return member == this ? 0 : team.members.IndexOf(member) + 1;
+		}
+
+		/// <summary>
+		/// The header's call for members to its team for the dungeon (a new team when it has none), refused to a member or a
+		/// full team; made, every player in the game gets its notice (the team, the dungeon, the chapter's difficulty).
+		/// </summary>
+		void Recruit(C2S_TeamBossRecruit request)
+		{
+			Team mine = MyTeam(Table.Int(ChapterOf(request.dungeonID), "id"), request.dungeonID);
+			ERecruitResult result = mine.members[0] != this ? ERecruitResult.RecruitNotHeader : mine.members.Count >= TeamSize ? ERecruitResult.RecruitTeamFull : ERecruitResult.RecruitOk;
+			Send(new S2C_RecruitResult { result = result });
+			if (result == ERecruitResult.RecruitOk)
+				Notice(3, mine.id, mine.dungeonId, mine.chapterId % 100000 / 10000, MsgFromType.MSG_Null);
 		}
 
 		/// <summary>

@@ -256,6 +256,79 @@ namespace Game.Tests
 			Assert.Equal(2, ChatMsgManager.Instance.GetChatMsg(ChannelType.CH_PM).Count);
 		}
 
+		/// <summary>The link of a system notice of the type from the player, once the chat's channel shows it.</summary>
+		static GameObject Link(ChatPanel chat, int type, long guid)
+		{
+			UIItemMsgBtn link = null;
+			Until(() => (link = Array.Find(chat.tsfGrid.GetComponentsInChildren<UIItemMsgBtn>(), each => each.ex_type == type && each.PlayerGuid == guid)) != null);
+			return link.gameObject;
+		}
+
+		[Fact]
+		public void ASocietysMessageAndItsAdventureRoomsNoticeReachItsMembersAndTheNoticesLinkEntersTheRoom()
+		{
+			NewRole("ann");
+			OpenChat();
+			Click("ChatPanel(Clone)/goTabs3");
+			Until(() => Popped(1570546));
+			Click("ChatPanel(Clone)/CloseBtn");
+			Gm("level 10");
+			Gm("money gold 10000");
+			GameClient.instance.OnProtocol_C2S_SocietyCreate("聊" + Environment.ProcessId % 10000);
+			Until(() => Account.instance.mSocietyGuid != 0);
+			Peer bea = new Peer("bea");
+			SocietyPanel.HaveRequestFlag = false;
+			bea.Say(new C2S_SocietyRequestByGuid { mGuid = { Account.instance.mSocietyGuid } });
+			Until(() => SocietyPanel.HaveRequestFlag);
+			GameClient.instance.OnProtocol_C2S_SocietyAddMember(new List<long> { bea.account.guid });
+			Until(() => bea.account.societyGuid == Account.instance.mSocietyGuid);
+
+			ChatPanel chat = OpenChat();
+			Click("ChatPanel(Clone)/goTabs3");
+			bea.Chat(ChannelType.CH_Tong, ChatMsgManager.Instance.ChanelInfo[ChannelType.CH_Tong], "集合");
+			Until(() => Array.Exists(chat.tsfGrid.GetComponentsInChildren<UILabel>(), label => label.text == "[ffd727]集合[-]"));
+
+			// a room's notice goes to the society; its maker's own link is refused
+			int dungeon = GameServer.Table.Int(GameServer.Table.Rows("level/level_society")[0], "id");
+			GameClient.instance.CreateSocietyAdRoom(dungeon);
+			UICamera.Click(Link(chat, 4, Account.instance.mAccountGUID));
+			Until(() => Popped(1570947));
+			GameClient.instance.SocietyLeaveAdRoom();
+			bea.Say(new C2S_SocietyCreateAdRoom { dungeonID = dungeon });
+			UICamera.Click(Link(chat, 4, bea.account.guid));
+			Until(() => Open(ePanelType.SocietyAdventurePanel) && SocietyAdventurePanel.RoomInfo.members.Count == 2);
+		}
+
+		[Fact]
+		public void ARecruitsNoticeLinkPutsThePlayerInTheTeamWhoseMessagesReachItUntilItLeaves()
+		{
+			NewRole("cal");
+			Gm("money challenge 1");
+			Peer dee = new Peer("dee");
+			ChatPanel chat = OpenChat();
+			// the boss chapter's dungeon (level_chapter 112017)
+			dee.Say(new C2S_TeamBossRecruit { dungeonID = 10017 });
+			UICamera.Click(Link(chat, 3, dee.account.guid));
+			Until(() => Open(ePanelType.BossPanel) && Array.Exists(BossPanel.CardInfos, card => card.type == BossPanel.RoleCardType.Existing && card.playName == dee.Name));
+			dee.Chat(ChannelType.CH_Team, ChatMsgManager.Instance.ChanelInfo[ChannelType.CH_Team], "开打");
+			Until(() => ChatMsgManager.Instance.GetChatMsg(ChannelType.CH_Team).Exists(msg => msg.msg == "开打"));
+			Click("BossPanel(Clone)/BackBtn");
+			Until(() => !ChatMsgManager.Instance.ChanelInfo.ContainsKey(ChannelType.CH_Team));
+		}
+
+		[Fact]
+		public void ARarePartnerBoughtIsNoticedToThePlayersWhoseLinkShowsItsDetails()
+		{
+			NewRole("eve");
+			Peer fay = new Peer("fay");
+			ChatPanel chat = OpenChat();
+			fay.Say(new GmCommond { cmd = "money honorpoint 100" });
+			fay.Say(new C2S_BuyItem { shopid = 6001 });
+			UICamera.Click(Link(chat, 2, fay.account.guid));
+			Until(() => Open(ePanelType.DetailsStrengthenPet));
+			Assert.Equal(Language.Lang(1600015), Text("DetailsStrengthenPet(Clone)/skillName"));
+		}
+
 		[Fact]
 		public void AMessageCanBeSentAgainOnceTheSendIntervalHasPassedSinceTheLastSend()
 		{
