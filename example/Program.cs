@@ -10,6 +10,11 @@ public static class Program
 {
 	static readonly Queue<string> lines = new Queue<string>();
 	static float waitUntil;
+	/// <summary>A drag's object, its move a frame and the frames gone: the press held DragHold frames, then DragMoves frames of moves.</summary>
+	static GameObject dragged;
+	static Vector2 dragStep;
+	static int dragFrame;
+	const int DragHold = 3, DragMoves = 6;
 	/// <summary>InitGame's inspector setting isAllPackage; the start argument --isAllPackage=false turns it off.</summary>
 	public static bool isAllPackage = true;
 
@@ -112,9 +117,20 @@ public static class Program
 		return go;
 	}
 
-	/// <summary>Runs between two frames: one command, unless a wait is still running. False ends the loop.</summary>
+	/// <summary>Runs between two frames: a drag's next step, or one command unless a wait is still running. False ends the loop.</summary>
 	static bool BetweenFrames()
 	{
+		if (dragged != null)
+		{
+			if (++dragFrame > DragHold)
+				UICamera.Drag(dragged, dragStep);
+			if (dragFrame == DragHold + DragMoves)
+			{
+				UICamera.Press(dragged, false);
+				dragged = null;
+			}
+			return true;
+		}
 		if (Time.time < waitUntil)
 			return true;
 		string line;
@@ -127,6 +143,7 @@ public static class Program
 		string[] words = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 			return true;
+		string rest = line.Substring(words[0].Length).Trim();
 		try
 		{
 			switch (words[0])
@@ -140,7 +157,15 @@ public static class Program
 					Show();
 					break;
 				case "click":
-					UICamera.Click(Find(words[1]));
+					UICamera.Click(Find(rest));
+					break;
+				case "drag":
+					string[] d = rest.Split(' ');
+					GameObject go = Find(string.Join(" ", d, 0, d.Length - 2));
+					dragStep = new Vector2(float.Parse(d[d.Length - 2]), float.Parse(d[d.Length - 1])) / DragMoves;
+					dragFrame = 0;
+					UICamera.Press(go, true);
+					dragged = go;
 					break;
 				case "type":
 					UICamera.Type(Find(words[1]), words.Length > 2 ? words[2] : string.Empty);
@@ -152,7 +177,7 @@ public static class Program
 					EasyTouch.Swipe((EasyTouch.SwipeDirection)Enum.Parse(typeof(EasyTouch.SwipeDirection), words[1], true));
 					break;
 				default:
-					Console.WriteLine("commands: click <path> | type <path> <text> | press <button text> | swipe <up|down|left|right> | show | wait <seconds> | quit");
+					Console.WriteLine("commands: click <path> | drag <path> <dx> <dy> | type <path> <text> | press <button text> | swipe <up|down|left|right> | show | wait <seconds> | quit");
 					break;
 			}
 		}
@@ -163,24 +188,38 @@ public static class Program
 		return true;
 	}
 
-	/// <summary>An object path as show prints it: an open panel's name and its children's down to the object; name#n is the n-th of same-named siblings.</summary>
+	/// <summary>
+	/// An object path as show prints it: an open panel's name and its shown children's down to the object (name#n is the n-th
+	/// of same-named siblings); the first such object in show's order.
+	/// </summary>
 	static GameObject Find(string path)
 	{
 		string[] parts = path.Split('/');
-		int i = Array.FindIndex(parts, p => p.Contains("#"));
-		GameObject go = GameObject.Find(i < 0 ? path : string.Join("/", parts, 0, i));
-		for (; i > 0 && i < parts.Length && go != null; i++)
+		Transform anchor = UIManager.Instance.uiRoot.transform;
+		for (int i = 0; i < anchor.childCount; i++)
 		{
-			string[] nameAt = parts[i].Split('#');
-			int n = nameAt.Length > 1 ? int.Parse(nameAt[1]) : 0;
-			Transform t = go.transform;
-			go = null;
-			for (int c = 0; c < t.childCount && go == null; c++)
-				if (t.GetChild(c).name == nameAt[0] && n-- == 0) go = t.GetChild(c).gameObject;
+			Transform t = anchor.GetChild(i);
+			if (t.name != parts[0] || !Shown(t))
+				continue;
+			for (int p = 1; p < parts.Length && t != null; p++)
+			{
+				string[] nameAt = parts[p].Split('#');
+				int n = nameAt.Length > 1 ? int.Parse(nameAt[1]) : 0;
+				Transform parent = t;
+				t = null;
+				for (int c = 0; c < parent.childCount && t == null; c++)
+					if (parent.GetChild(c).name == nameAt[0] && n-- == 0 && parent.GetChild(c).gameObject.activeSelf) t = parent.GetChild(c);
+			}
+			if (t != null)
+				return t.gameObject;
 		}
-		if (go == null)
-			throw new ArgumentException("no object " + path);
-		return go;
+		throw new ArgumentException("no object " + path);
+	}
+
+	/// <summary>An open panel or overlay, as show prints it.</summary>
+	static bool Shown(Transform panel)
+	{
+		return panel.gameObject.activeInHierarchy && Array.Exists(panel.GetComponents<Component>(), c => c is ViewPanel || c is UIPanel);
 	}
 
 	static void Show()
@@ -196,7 +235,7 @@ public static class Program
 		for (int i = 0; i < anchor.childCount; i++)
 		{
 			Transform panel = anchor.GetChild(i);
-			if (panel.gameObject.activeInHierarchy && Array.Exists(panel.GetComponents<Component>(), c => c is ViewPanel || c is UIPanel))
+			if (Shown(panel))
 			{
 				Console.WriteLine("[" + panel.name + "]");
 				Print(panel, panel.name);

@@ -62,13 +62,11 @@ public class UICamera : MonoBehaviour
 		mLastClickTime = Time.time;
 	}
 
-	/// <summary>A touch that goes down on go, moves by delta (screen pixels) and goes up.</summary>
+	/// <summary>The touch pressed on go moves by delta (screen pixels); the host presses and releases it around its moves.</summary>
 	public static void Drag (GameObject go, Vector2 delta)
 	{
 		if (!CanTouch(go)) return;
-		Press(go, true);
 		Notify(go, "OnDrag", delta);
-		Press(go, false);
 	}
 
 	/// <summary>The return key on go.</summary>
@@ -123,11 +121,20 @@ public class UIEventListener : MonoBehaviour
 	}
 }
 
-/// <summary>Runs its EventDelegates when the object is clicked.</summary>
+/// <summary>Runs its EventDelegates when the object is clicked, pressed or released.</summary>
 public class UIEventTrigger : MonoBehaviour
 {
 	public static UIEventTrigger current;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
+	public List<EventDelegate> onPress = new List<EventDelegate>();
+	public List<EventDelegate> onRelease = new List<EventDelegate>();
+
+	void OnPress (bool pressed)
+	{
+		current = this;
+		EventDelegate.Execute(pressed ? onPress : onRelease);
+		current = null;
+	}
 
 	void OnClick ()
 	{

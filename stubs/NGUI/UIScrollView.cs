@@ -198,8 +198,9 @@ public class UIScrollView : MonoBehaviour
 		if (pressed || !mDragging) return;
 		mDragging = false;
 		if (onDragFinished != null) onDragFinished();
-		UICenterOnChild center = GetComponentInChildren<UICenterOnChild>();
-		if (center != null && center.enabled) center.Recenter();
+		// looked up only: GetComponentInChildren would add one to a placeholder, which then centred the view on its own children
+		UICenterOnChild[] centers = GetComponentsInChildren<UICenterOnChild>();
+		if (centers.Length > 0 && centers[0].enabled) centers[0].Recenter();
 	}
 
 	/// <summary>Moves the content with a drag by delta (the axes the view moves on).</summary>

@@ -208,7 +208,7 @@ namespace UnityEngine
 	/// "child/path: Comp.list Type.Method" for another EventDelegate list of the child's component Comp); "Type.field = N" for the
 	/// length of an array or list field (or "Type.field = a b c" for its elements' names, "null" for an empty one;
 	/// "child/path/Type.field = ..." for a child's component, the elements under the child); "child/path/Type.field = value" for a
-	/// number, text, enum or Vector4 field, or what a reference field points at ("null", "." for the root, a child's path);
+	/// number, text, enum or Vector4 field or a Vector3 property ("child/Transform.localPosition = x y z"), or what a reference field points at ("null", "." for the root, a child's path);
 	/// "@TIME Function [text]" for an event of the root's Animation clip "Animation", which the events make as long as the last one.
 	/// The root's own components are all added before their fields are filled, so a field of a type the root holds points at it (a bag
 	/// beside its panel).
@@ -294,11 +294,13 @@ namespace UnityEngine
 						if (blank != null && blank != target && blank.name == tf[1]) blank.transform.m_parent.children.Remove(blank.transform);
 						continue;
 					}
-					if (f != null && f.FieldType == typeof(Vector4) && names.Length == 4)
+					var p = f == null && c != null ? c.GetType().GetProperty(tf[1]) : null;
+					if (f != null && f.FieldType == typeof(Vector4) && names.Length == 4 || p != null && p.PropertyType == typeof(Vector3) && names.Length == 3)
 					{
-						// a Vector4 the inspector set, such as a panel's clip region
+						// a Vector4 the inspector set, such as a panel's clip region, or a Vector3 property, such as a child's localPosition
 						float[] vec = Array.ConvertAll(names, n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture));
-						f.SetValue(c, new Vector4(vec[0], vec[1], vec[2], vec[3]));
+						if (p != null) p.SetValue(c, new Vector3(vec[0], vec[1], vec[2]));
+						else f.SetValue(c, new Vector4(vec[0], vec[1], vec[2], vec[3]));
 						continue;
 					}
 					if (f == null || !f.FieldType.IsArray && !list) { Debug.LogWarning(name + ": no array or list field " + line); continue; }

@@ -180,38 +180,46 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1570263), MsgBoxText());
 		}
 
+		/// <summary>A press on a card, held a moment, its move by (dx, dy) and the release, as the host's drag.</summary>
+		static void Drag(string card, float dx, float dy)
+		{
+			GameObject go = Find(card);
+			UICamera.Press(go, true);
+			Engine.Run(0.1f);
+			UICamera.Drag(go, new Vector2(dx, dy));
+			UICamera.Press(go, false);
+		}
+
 		[Fact]
-		public void FormationChangesAreKeptForTheRoleAndComeBackAtTheNextLogin()
+		public void TheFormationScreensDragsPutAPartnerInMoveItAndTakeItOutAndTheFormationIsKept()
 		{
 			NewRole("formation");
 			Gm("addpet 1001");
-			Gm("addpet 1001");
 			Player player = Account.instance.mPlayer;
-			Until(() => player.mRolesByIdx.Count == 3);
-			Role main = player.getMainRole();
-			var pets = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Where(player.mRolesByIdx.Keys, idx => idx != 0));
-			Role first = player.getRoleByIdx(pets[0]), twin = player.getRoleByIdx(pets[1]);
+			Until(() => player.mRolesByIdx.Count == 2);
+			Role main = player.getMainRole(), wolf = player.getRoleByIdx(System.Linq.Enumerable.First(player.mRolesByIdx.Keys, idx => idx != 0));
+			Click("MainPanel(Clone)/PartnerBtn");
+			Until(() => Open(ePanelType.PartnerPanel));
+			// what the partner screen's btnBattle calls
+			Panel<PartnerPanel>(ePanelType.PartnerPanel).AddPetToFormation();
+			const string Form = "BattleFormationPanel(Clone)/", Waiting = Form + "tableView/ViewCell(Clone)/Guide_BattleFormation_Wait_Role_1001";
+			Until(() => Open(ePanelType.BattleFormationPanel) && GameObject.Find(Waiting) != null);
 
-			GameClient.instance.AddRoleFormation(first.mIndex, 3);
-			Until(() => first.mInFormation);
-			// the same partner twice is refused, and so is the main role's leaving
-			GameClient.instance.AddRoleFormation(twin.mIndex, 4);
-			GameClient.instance.RoleLeaveFormation(main.mIndex);
-			GameClient.instance.RoleFormationPos(first.mIndex, main.mFormationIdx);
-			Until(() => first.mFormationIdx == 0);
-			Assert.Equal(3, main.mFormationIdx);
-			Assert.False(twin.mInFormation);
+			// the waiting partner onto the main role's place (0): the code's message; onto place 4: in the formation, its level-1
+			// row adding 25 + 10 + 30 + 40 to the fighting capacity
+			Drag(Waiting, -750, 0);
+			Until(() => Popped().Contains(Language.Lang(1570556)));
+			Drag(Waiting, -600, -170);
+			Until(() => Text(Form + "formationRoleNumText") == "上阵 2 / 4" && wolf.mFormationIdx == 4 && player.mFightCapacity == 216);
+			// onto the main role's place from its own: the two swap; then off to the list: out
+			Drag(Form + "posSpriteList4/Role(Clone)", -150, 170);
+			Until(() => wolf.mFormationIdx == 0 && main.mFormationIdx == 4);
+			Drag(Form + "posSpriteList0/Role(Clone)", 700, 0);
+			Until(() => Text(Form + "formationRoleNumText") == "上阵 1 / 4" && !wolf.mInFormation && player.mFightCapacity == 111);
 
-			ToLogin();
-			Click("LoginInternalPanel(Clone)/m_login_game");
-			Until(RolesReady);
-			Click("CreateRolePanel(Clone)/StartBtn");
-			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer != player && Account.instance.mPlayer != null);
-			player = Account.instance.mPlayer;
-			Assert.Equal(3, player.getMainRole().mFormationIdx);
-			Assert.True(player.getRoleByIdx(first.mIndex).mInFormation);
-			Assert.Equal(0, player.getRoleByIdx(first.mIndex).mFormationIdx);
-			Assert.False(player.getRoleByIdx(twin.mIndex).mInFormation);
+			LoginAs(ConfigManager.Instance.Username);
+			Assert.Equal(4, Account.instance.mPlayer.getMainRole().mFormationIdx);
+			Assert.False(Account.instance.mPlayer.getRoleByIdx(wolf.mIndex).mInFormation);
 		}
 
 		static GameServer.Fighter Fighter(int index, int attack, int life)

@@ -120,7 +120,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PartnerScreenSendsAPartnerToReinforceAndTheFormationAddsItsFightingCapacity()
+		public void PartnerScreenSendsAPartnerToReinforce()
 		{
 			NewRole("aid");
 			Gm("addpet 1001");
@@ -130,14 +130,9 @@ namespace Game.Tests
 			SelectPartner(1);
 			Click(Partners + "btnAid");
 			Until(() => Account.instance.mPlayer.mReinforcementPetDisplayPos == 1);
+			SelectPartner(1);
 			Click(Partners + "btnAid");
 			Until(() => Account.instance.mPlayer.mReinforcementPetDisplayPos == -1);
-
-			// the wolf's level-1 row: 25 + 10 + 30 + 40
-			GameClient.instance.AddRoleFormation(1, 3);
-			Until(() => Account.instance.mPlayer.mFightCapacity == 216);
-			GameClient.instance.RoleLeaveFormation(1);
-			Until(() => Account.instance.mPlayer.mFightCapacity == 111);
 			Click(Partners + "btnBack");
 		}
 
