@@ -208,7 +208,8 @@ namespace UnityEngine
 	/// "child/path: Comp.list Type.Method" for another EventDelegate list of the child's component Comp); "Type.field = N" for the
 	/// length of an array or list field (or "Type.field = a b c" for its elements' names, "null" for an empty one;
 	/// "child/path/Type.field = ..." for a child's component, the elements under the child); "child/path/Type.field = value" for a
-	/// number, text, enum or Vector4 field or a Vector3 property ("child/Transform.localPosition = x y z"), or what a reference field points at ("null", "." for the root, a child's path);
+	/// number, text, enum or Vector4 field or a Vector3 property ("child/Transform.localPosition = x y z"), or what a reference field
+	/// points at ("null", "." for the root, a child's path);
 	/// "@TIME Function [text]" for an event of the root's Animation clip "Animation", which the events make as long as the last one.
 	/// The root's own components are all added before their fields are filled, so a field of a type the root holds points at it (a bag
 	/// beside its panel).
