@@ -149,7 +149,7 @@ namespace GameServer
 			}
 			rpc.RoleInfo pet = new rpc.RoleInfo();
 			pet.RoleId = petId;
-			pet.Name = row["name"];
+			pet.Name = Language(Table.Int(row, "name"));
 			pet.RoleType = ERoleType.ERT_Pet;
 			pet.RoleJob = (ERoleJob)Table.Int(row, "jobID");
 			pet.RoleDuty = (ERoleDuty)Table.Int(row, "duty");
