@@ -369,14 +369,15 @@ public class ShopManager
 	}
 
 	/// <summary>
-	/// Shows the waiting buy result, or else the VIP upgrade that is waiting.
+	/// Shows the waiting buy result, or else the VIP upgrade that is waiting. A partner bought shows in PartnerShow
+	/// (S2C_PlayerGetPet with exhibit), not here.
 	/// </summary>
 	public void ShowBuyResult()
 	{
-		if (m_BuyResult != null)
+		S2C_BuyItem msg = m_BuyResult;
+		m_BuyResult = null;
+		if (msg != null && msg.roleinfo.Count == 0)
 		{
-			S2C_BuyItem msg = m_BuyResult;
-			m_BuyResult = null;
 			Goods goods = GetGoods(msg.shopid);
 			ShopBuyResultPanel panel = UIManager.Instance.ShowPanel(ePanelType.ShopBuyResultPanel) as ShopBuyResultPanel;
 			if (panel != null && goods != null)

@@ -439,12 +439,16 @@ namespace GameServer
 				given.eType = (CurrencyType)int.Parse(id.ToString().Substring(1, 2));
 				Give(ERewardType.ERewardType_Money, (int)given.eType, num);
 			}
-			else
+			else if (type != ERewardType.ERewardType_Pet)
 			{
 				Give(type, id, num);
 			}
 			if (type == ERewardType.ERewardType_Pet)
 			{
+				for (int i = 0; i < num; i++)
+				{
+					GivePet(id, reply.shopid);
+				}
 				reply.roleinfo.Add(id);
 			}
 			else

@@ -138,9 +138,10 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A new partner from Config/pet/pet (its level-1 row), sent as S2C_PlayerGetPet; null for an id the table lacks.
+		/// A new partner from Config/pet/pet (its level-1 row), sent as S2C_PlayerGetPet (one bought from the shop with its
+		/// goods, to be exhibited as the goods' isShowResult says); null for an id the table lacks.
 		/// </summary>
-		rpc.RoleInfo GivePet(int petId)
+		rpc.RoleInfo GivePet(int petId, int shopId = 0)
 		{
 			Dictionary<string, string> row = Table.Find("pet/pet", "typeID", petId);
 			if (row == null)
@@ -165,6 +166,8 @@ namespace GameServer
 				Player.partners.Add(pet);
 			}
 			S2C_PlayerGetPet reply = new S2C_PlayerGetPet();
+			reply.nShopId = shopId;
+			reply.exhibit = shopId > 0;
 			reply.roleinfo.Add(pet);
 			Send(reply);
 			return pet;

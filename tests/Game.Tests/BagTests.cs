@@ -51,6 +51,12 @@ namespace Game.Tests
 			return bag;
 		}
 
+		/// <summary>The lottery's items in the bag (its potions come two a draw).</summary>
+		static int Drawn()
+		{
+			return BagManager.Instance.GetItemCountByTemplateId(50101) + BagManager.Instance.GetItemCountByTemplateId(50901) + BagManager.Instance.GetItemCountByTemplateId(10101) / 2;
+		}
+
 		static void ClickBox(string button = "tsfBtnOk")
 		{
 			Until(() => Open(ePanelType.MsgBox));
@@ -271,18 +277,31 @@ namespace Game.Tests
 		{
 			NewRole("lottery");
 			Gm("money gem 100");
+			Gm("money gold 5000");
 			Click("MainPanel(Clone)/CallBtn");
 			Until(() => Open(ePanelType.ShopPanel));
-			int partners = Account.instance.mPlayer.mRolesByIdx.Count;
 
-			// the single draw is free once: its result shows what was drawn, the main screen's free mark goes
+			// the single draw is free once: its result shows what was drawn (a partner in PartnerShow), the main screen's free mark goes
 			Click("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610015");
 			Assert.Equal(Language.Lang(1570805, Language.Lang(1400215)), Text("MsgBoxPanel(Clone)/txtSingle"));
 			ClickBox();
-			Until(() => Open(ePanelType.ShopBuyResultPanel));
+			Until(() => Open(ePanelType.ShopBuyResultPanel) || Open(ePanelType.PartnerShow));
 			Assert.Equal(100, Account.instance.mGoldMoney);
 			Assert.Equal(Language.Lang(1570583), Text("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610015/Label_FreeText"));
-			Click("ShopBuyResultPanel(Clone)/btn_OK");
+			// then for 100 gold, until one gives a partner: PartnerShow names it and offers to buy again, no buy result shows
+			for (int i = 0; i < 50 && !Open(ePanelType.PartnerShow); i++)
+			{
+				Click("ShopBuyResultPanel(Clone)/btn_OK");
+				Click("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610015");
+				ClickBox();
+				Until(() => Open(ePanelType.ShopBuyResultPanel) || Open(ePanelType.PartnerShow));
+			}
+			Assert.Equal(Language.Lang(1510086, "C", Language.Lang(1600001)), Text("PartnerShow(Clone)/m_description"));
+			Assert.True(Find("PartnerShow(Clone)/buyAgainBtn").activeSelf);
+			Assert.False(Open(ePanelType.ShopBuyResultPanel));
+			Click("PartnerShow(Clone)/okBtn");
+			Until(() => !Open(ePanelType.PartnerShow));
+			int partners = Account.instance.mPlayer.mRolesByIdx.Count, items = Drawn();
 
 			// ten draws for 90 gems, each an item into the bag or a partner
 			Click("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610115");
@@ -291,9 +310,7 @@ namespace Game.Tests
 			LotteryPanel lottery = Panel<LotteryPanel>(ePanelType.LotteryPanel);
 			Until(() => lottery.GetComponentsInChildren<LotteryItem>().Length == 11);
 			Assert.Equal(10, Account.instance.mGoldMoney);
-			int drawn = BagManager.Instance.GetItemCountByTemplateId(50101) + BagManager.Instance.GetItemCountByTemplateId(50901)
-				+ BagManager.Instance.GetItemCountByTemplateId(10101) / 2 + Account.instance.mPlayer.mRolesByIdx.Count - partners;
-			Assert.Equal(11, drawn);
+			Assert.Equal(10, Drawn() - items + Account.instance.mPlayer.mRolesByIdx.Count - partners);
 			Click("LotteryPanel(Clone)/Btn_OK");
 
 			Click("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610115");
