@@ -14,6 +14,10 @@ namespace GameServer
 		/// </summary>
 		public List<Society_PartnerPublish> publishRooms = new List<Society_PartnerPublish>();
 		public List<Society_PartnerReceive> receiveRooms = new List<Society_PartnerReceive>();
+		/// <summary>
+		/// When this account called each society partner in (by its guid) to assist in a dungeon.
+		/// </summary>
+		public Dictionary<long, int> partnerAssistedAt = new Dictionary<long, int>();
 	}
 
 	public partial class GameSession
@@ -87,7 +91,12 @@ namespace GameServer
 			info.bSelf = owner == reader;
 			info.index = partner != null ? partner.Index : 0;
 			info.FightPower = partner != null && partner.attrs != null ? (int)(partner.attrs.attr_base.Find(a => a.type == AttrType.AT_FightCapacity).value + partner.attrs.attr_extra.Find(a => a.type == AttrType.AT_FightCapacity).value) : 0;
-			info.ReceiveTimes = room.ReceiveGuid != 0 ? 1 : 0;
+			// its one use (hired, or called in by the reader) counts until SocietyWarlordCollDown minutes from its time
+			int at;
+			info.nTime = room.ReceiveGuid != 0 ? room.BackTime - HireTime : 0;
+			if (reader != null && reader.partnerAssistedAt.TryGetValue(room.PartnerGuid, out at))
+				info.nTime = System.Math.Max(info.nTime, at);
+			info.ReceiveTimes = info.nTime + GlobalConf("SocietyWarlordCollDown") * 60 > Now() ? 1 : 0;
 			info.ReceiveTimesMax = 1;
 			return info;
 		}
@@ -132,6 +141,7 @@ namespace GameServer
 			if (info == null)
 				return;
 			info.Index = AidIndex;
+			account.partnerAssistedAt[partnerGuid] = Now();
 			reply.societyPartnerRst = new SocietyPartnerAssistFightRst { PartnerGuid = partnerGuid, roleinfo = info };
 			lock (Player) Player.aid = Fighter(ProtoBuf.Serializer.DeepClone(info), StatRow(info), "m");
 		}

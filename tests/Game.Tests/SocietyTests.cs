@@ -234,11 +234,9 @@ namespace Game.Tests
 			Until(() => Open(ePanelType.MsgBox) && Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104, 20));
 		}
 
-		[Fact]
-		public void AnotherMembersPublishedPartnerIsChosenBeforeADungeonAndCalledIntoTheFight()
+		/// <summary>A new partner 1001 published from the society screen's partners (ExerciseBtn); the role it is.</summary>
+		static Role Publish()
 		{
-			long chairmanGuid, memberGuid;
-			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
 			Gm("addpet 1001");
 			Click("SocietyPanel(Clone)/ExerciseBtn");
 			string pet = "SocietyPartnerPanel(Clone)/roleinfo/tableView/RoleCell(Clone)/Role_1001/box";
@@ -247,7 +245,15 @@ namespace Game.Tests
 			Confirm();
 			Role published = null;
 			Until(() => (published = Account.instance.mPlayer.getAllRoles().Find(each => each.mSocietyGuid == Account.instance.mSocietyGuid)) != null);
-			string name = published.mName;
+			return published;
+		}
+
+		[Fact]
+		public void AnotherMembersPublishedPartnerIsChosenBeforeADungeonAndCalledIntoTheFight()
+		{
+			long chairmanGuid, memberGuid;
+			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
+			string name = Publish().mName;
 
 			LoginAs(users[1]);
 			Gm("money vitality 30");
@@ -268,6 +274,45 @@ namespace Game.Tests
 			Until(() => GameObject.Find("BattleResultPanel(Clone)/BtnConfirm") != null);
 			Click("BattleResultPanel(Clone)/BtnConfirm");
 			Until(() => Open(ePanelType.ChapterPanel));
+			// its one assist used: the next dungeon's row counts down the hour
+			Click("ChapterPanel(Clone)/DungeonArea/Guide_Chapter_Dungeon_10101");
+			Until(() => GameObject.Find("goBattlePanel(Clone)/0/txtStatus") != null && Text("goBattlePanel(Clone)/0/txtStatus").StartsWith("00:59:"));
+		}
+
+		[Fact]
+		public void AnotherMembersPartnerIsHiredAndOneIsPublishedFromTheLevelingTabsAndTheHiredOnesRowCountsDownBeforeADungeon()
+		{
+			long chairmanGuid, memberGuid;
+			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
+			Publish();
+
+			LoginAs(users[1]);
+			Gm("addpet 1002");
+			OpenSociety();
+			Click("SocietyPanel(Clone)/ExerciseBtn");
+			Until(() => Open(ePanelType.SocietyPartnerPanel));
+			Click("SocietyPartnerPanel(Clone)/Leveling");
+			// started: the leveling tab shown
+			Until(() => Open(ePanelType.PartnerLevelingPanel) && !Panel<PartnerLevelingPanel>(ePanelType.PartnerLevelingPanel).Undertake.activeSelf);
+			Click("PartnerLevelingPanel(Clone)/UndertakeBtn");
+			string partner = "PartnerLevelingPanel(Clone)/Undertake/societypartner/PartnerLevelingView/PartnerLevelingCell(Clone)";
+			Until(() => GameObject.Find(partner) != null && PartnerLevelingData.Instance.ReceiveEmptyPos > 0);
+			Click(partner);
+			Click("PartnerLevelingPanel(Clone)/LeUndertake");
+			Until(() => Open(ePanelType.MsgBox));
+			Click("MsgBoxPanel(Clone)/tsfBtnCancel");
+			Click("PartnerLevelingPanel(Clone)/LevelingBtn");
+			Click("PartnerLevelingPanel(Clone)/roleinfo/grid/RoleRoot1/Role(Clone)/box");
+			Click("PartnerLevelingPanel(Clone)/LeUndertake");
+			Until(() => Account.instance.mPlayer.getAllRoles().Exists(each => each.mSocietyGuid == Account.instance.mSocietyGuid));
+
+			Click("PartnerLevelingPanel(Clone)/CloseBtn");
+			Click("SocietyPartnerPanel(Clone)/CloseBtn");
+			Click("SocietyPanel(Clone)/BackBtn");
+			Until(() => Open(ePanelType.MainPanel));
+			Gm("money vitality 30");
+			BattleTests.Enter("10101");
+			Until(() => GameObject.Find("goBattlePanel(Clone)/0/txtStatus") != null && Text("goBattlePanel(Clone)/0/txtStatus").StartsWith("00:59:"));
 		}
 
 		/// <summary>A second of the war's day (Config/society/society_war), for the server stand-in's war schedule.</summary>
@@ -282,7 +327,7 @@ namespace Game.Tests
 			string name = NewName();
 			GameClient.instance.OnProtocol_C2S_SocietyCreate(name);
 			Until(() => Account.instance.mSocietyGuid != 0);
-			// the role tables hold levels 1 to 3: a fighter of level 3 has the stats to beat the guardian
+			// a fighter of level 3 has the stats to beat the guardian
 			Gm("level 3");
 			try
 			{
