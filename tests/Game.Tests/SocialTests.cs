@@ -110,6 +110,8 @@ namespace Game.Tests
 			LoginAs(benUser);
 			friends = OpenFriends(0);
 			UICamera.Click(Row(friends, amy).btnReceive);
+			// the points float up from the row
+			Until(() => GameObject.Find("PopMsgReceivePoint(Clone)")?.GetComponent<UILabel>().text == "+5");
 			Until(() => Account.instance.mFriendShip == 5 && Row(friends, amy).btnAid.activeSelf);
 			UICamera.Click(Row(friends, amy).btnDelete);
 			Until(() => Open(ePanelType.MsgBox));
