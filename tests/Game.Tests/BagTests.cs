@@ -270,6 +270,9 @@ namespace Game.Tests
 			Until(() => Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104));
 			ClickBox("tsfBtnCancel");
 			Assert.Equal(50, Account.instance.mMoney);
+			// the sword and the cloth are listed among the honor shop's goods
+			Click("ShopPanel(Clone)/Grid_TagBtn/Guide_Shop_Btn_Honor");
+			Until(() => GameObject.Find("Btn_Goods_2") != null && GameObject.Find("Btn_Goods_3") != null);
 		}
 
 		[Fact]

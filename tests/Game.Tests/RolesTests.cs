@@ -93,14 +93,13 @@ namespace Game.Tests
 			Role main = Account.instance.mPlayer.getMainRole();
 			Click("MainPanel(Clone)/RoleBtn");
 			Until(() => Open(ePanelType.RolesInfoPanel) && GameObject.Find(Info + "backpackerBar/Guide_Hero_Item_Sprite_02") != null);
-			// the short sword (the last cell: the bag sorts by id while the account's guide is on) is for no job
+			// the short sword (the last cell: the bag sorts by id while the account's guide is on) is for every job
 			Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_02");
 			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight") != null);
 			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
-			PopMsg(Language.Lang(1500002, " "));
-			Assert.Equal(0, main.GetEquipCount());
-			Click("DetailsPanel(Clone)/ItemDetails(Clone)/Close");
-			Until(() => !Open(ePanelType.DetailsPanel));
+			Until(() => main.GetEquipCount() == 1 && !Open(ePanelType.DetailsPanel));
+			Click(Info + "goBtnTakeOff");
+			Until(() => main.GetEquipCount() == 0 && BagManager.Instance.SortItemList.Count == 3);
 			for (int worn = 1; worn <= 2; worn++)
 			{
 				Click(Info + "backpackerBar/Guide_Hero_Item_Sprite_00");
@@ -130,6 +129,8 @@ namespace Game.Tests
 			SelectPartner(1);
 			Click(Partners + "btnAid");
 			Until(() => Account.instance.mPlayer.mReinforcementPetDisplayPos == 1);
+			PopMsg("增援已更换");
+			Assert.Equal("增援", Text(Partners + "m_Grid/" + GameClient.instance.m_RoleIdx[1] + "/m_State"));
 			Click(Partners + "btnAid");
 			Until(() => Account.instance.mPlayer.mReinforcementPetDisplayPos == -1);
 
@@ -138,7 +139,8 @@ namespace Game.Tests
 			Until(() => Account.instance.mPlayer.mFightCapacity == 216);
 			GameClient.instance.RoleLeaveFormation(1);
 			Until(() => Account.instance.mPlayer.mFightCapacity == 111);
-			Click(Partners + "btnBack");
+			Click(Partners + "btnBattle");
+			Until(() => Open(ePanelType.BattleFormationPanel) && !Open(ePanelType.PartnerPanel));
 		}
 
 		[Fact]
@@ -168,6 +170,9 @@ namespace Game.Tests
 			CloseMsgBox();
 			Until(() => Account.instance.mPlayer.mPetNum == 3 && Text("ColleaguePanel(Clone)/txtDebris") == "0/10");
 			Assert.Equal(50, Account.instance.mMoney);
+			// back, the cards are made again: one a role
+			Click("ColleaguePanel(Clone)/btnBack");
+			Until(() => Open(ePanelType.PartnerPanel) && Find(Partners + "m_Grid").transform.childCount == 4);
 		}
 
 		[Fact]
@@ -225,7 +230,7 @@ namespace Game.Tests
 			Until(() => Account.instance.mPlayer.getMainRole().mLevel == 3);
 			OpenPartners(2);
 			Click(Partners + "btnOverSell");
-			Assert.Equal(Language.Lang(1500017, Account.instance.mPlayer.getRoleByIdx(2).mName, "金币", 100), MsgBoxText());
+			Assert.Equal(Language.Lang(1500017, "火灵", "金币", 100), MsgBoxText());
 			CloseMsgBox();
 			Until(() => Account.instance.mPlayer.mPetNum == 1);
 			Assert.Equal(1100, Account.instance.mMoney);
@@ -349,7 +354,8 @@ namespace Game.Tests
 			Click(Comb + "BtnBack");
 			Until(() => Open(ePanelType.PartnerPanel));
 
-			// the main role: three stones and 1000 gold a quality up; its rule
+			// the main role (at a level the role tables hold for both qualities): three stones and 1000 gold a quality up; its rule
+			Gm("level 12");
 			Gm("money gold 1000");
 			SelectPartner(0);
 			Click(Partners + "btnComposite");
