@@ -300,6 +300,26 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// An attempt bought in the shop (C2S_BuyItem of the goods the panels name) gives one of the day's used attempts back:
+		/// the arena's challenge (its cooldown cleared, as ArenaPanel.OnPurchased clears it), the world boss's attack, and for
+		/// the goods the cash cow and the snowman share, the cash cow's when all are used, else the snowman's.
+		/// </summary>
+		void AttemptBought(int goodsId)
+		{
+			int group = goodsId == 650007 ? 1 : goodsId == 650023 ? 15 : goodsId == 650024 ? (GetTaskValue(CashCowGroup, 103) >= ActivityAttackTimes ? CashCowGroup : SnowmanGroup) : 0;
+			int id = group == 1 ? 1 : group == 15 ? 100 : 103;
+			if (group == 0 || GetTaskValue(group, id) == 0)
+			{
+				return;
+			}
+			SetTaskValue(group, id, GetTaskValue(group, id) - 1);
+			if (group == 1)
+			{
+				Player.arenaLastTime = 0;
+			}
+		}
+
+		/// <summary>
 		/// Keeps the fight in the role's records as seen from its side: the other side, won or lost, its own rank's change.
 		/// </summary>
 		static ArenaRecord ArenaRecord(ServerRole role, object other, bool win, int rankChanged)

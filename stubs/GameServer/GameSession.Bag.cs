@@ -421,6 +421,7 @@ namespace GameServer
 				Send(sync);
 				Count(AchievementType.AMT_BuyEquip);
 				Bought(request.shopid);
+				AttemptBought(request.shopid);
 			}
 			Send(reply);
 		}
