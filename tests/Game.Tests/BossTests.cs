@@ -106,5 +106,28 @@ namespace Game.Tests
 			Assert.Equal(best.ToString(), Text("CashCowPanel(Clone)/damageValue"));
 			Assert.Equal(best, Account.instance.mMoney);
 		}
+
+		[Fact]
+		public void ACashCowAttackBoughtWhenTheDaysAreUsedIsFought()
+		{
+			NewRole("cowbuy");
+			Gm("money gem 20");
+			Click("MainPanel(Clone)/CashCowBtn");
+			Until(() => Open(ePanelType.CashCowPanel) && Text("CashCowPanel(Clone)/cashCowAttackTimes/attackTimes") == "3/3");
+			for (int left = 2; left >= 0; left--)
+			{
+				Attack("CashCowPanel");
+				Until(() => Text("CashCowPanel(Clone)/cashCowAttackTimes/attackTimes") == left + "/3");
+			}
+			int gold = Account.instance.mMoney;
+			Click("CashCowPanel(Clone)/BtnAttack");
+			Until(() => Open(ePanelType.MsgBox));
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Until(() => Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1571047, 20, 1));
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			Long(() => GameObject.Find("BattleResultPanel(Clone)/BtnConfirm") != null);
+			Assert.Equal(0, Account.instance.mGoldMoney);
+			Assert.True(Account.instance.mMoney > gold);
+		}
 	}
 }
