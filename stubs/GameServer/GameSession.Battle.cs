@@ -330,9 +330,10 @@ namespace GameServer
 
 		/// <summary>
 		/// Checks the level and the cost (level table), takes the cost, and sends what OnEnterDungeon, CreatePlayers and
-		/// CreateRival read: the monsters to preload, the raw enter reply (dungeon id, result byte), the team, the first wave.
+		/// CreateRival read: the monsters to preload, the raw enter reply (dungeon id, result byte), the team (the one given, else
+		/// the role's own), the first wave.
 		/// </summary>
-		void EnterDungeon(C2S_EnterDungeon request)
+		void EnterDungeon(C2S_EnterDungeon request, List<Fighter> team = null)
 		{
 			if (Tower(request.dungeonID) != null)
 			{
@@ -350,7 +351,7 @@ namespace GameServer
 				result = EEnterDungeonResult.EEDR_Pre_Dungeon_Not_Pass;
 			else if (!AddMoney((CurrencyType)Table.Int(row, "currencyType"), -Table.Int(row, "needCurrency")))
 				result = EEnterDungeonResult.EEDR_Currency_Not_Enough;
-			StartDungeon(request.dungeonID, result, result == EEnterDungeonResult.EEDR_Ok ? Waves(row) : new List<int[]>(), 0);
+			StartDungeon(request.dungeonID, result, result == EEnterDungeonResult.EEDR_Ok ? Waves(row) : new List<int[]>(), 0, team);
 		}
 
 		/// <summary>
@@ -492,7 +493,8 @@ namespace GameServer
 				GiveItem(item, 1);
 				info.player_rewards.Add(new RewardObject { RewardType = ERewardType.ERewardType_Item, Id = item, Num = 1 });
 			}
-			foreach (Fighter f in Player.team)
+			// another member's main role beside the team (the team boss's) is not this role's to reward
+			foreach (Fighter f in Player.team.FindAll(each => each.info.RoleType != ERoleType.ERT_MainRole || each.info.GUID == Player.guid))
 			{
 				info.role_rewards.Add(new RoleRewards { roleIdx = f.info.Index, experience = exp });
 				AddExp(f.info.Index, exp);

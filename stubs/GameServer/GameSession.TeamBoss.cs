@@ -2,6 +2,7 @@
 // friend who is in the game, by recruiting or by auto match; the free fights a day; the boss's fight through the battle's
 // dungeon flow, for each member; the reward boxes picked after it.
 using System.Collections.Generic;
+using System.Linq;
 using rpc;
 
 namespace GameServer
@@ -267,8 +268,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The team's fight: each member enters the boss's dungeon through the battle's flow (its own formation against the
-		/// dungeon's waves) and spends a free fight.
+		/// The team's fight: each member enters the boss's dungeon through the battle's flow (its own formation, and in a team of
+		/// more the other members' main roles, against the dungeon's waves) and spends a free fight.
 		/// </summary>
 		static void TeamFight(Team team)
 		{
@@ -278,8 +279,29 @@ namespace GameServer
 			{
 				member.Player.teamBossUsed++;
 				member.SendTeamBossTimes();
-				member.EnterDungeon(new C2S_EnterDungeon { chapterID = team.chapterId, dungeonID = team.dungeonId });
+				member.EnterDungeon(new C2S_EnterDungeon { chapterID = team.chapterId, dungeonID = team.dungeonId }, team.members.Count > 1 ? member.TeamRoles() : null);
 			}
+		}
+
+		/// <summary>
+		/// The member's formation and the other members' main roles, numbered as its team list numbers them (Place), on the
+		/// places its formation leaves free: the roles its BossResultPanel finds the boxes' takers among (TeamManager.leftRoles).
+		/// </summary>
+		List<Fighter> TeamRoles()
+		{
+			List<Fighter> roles = Team();
+			foreach (GameSession other in new List<GameSession>(team.members).FindAll(member => member != this))
+			{
+				rpc.RoleInfo info;
+				lock (other.Player)
+					info = other.Player.Info();
+				info.Index = Place(other);
+				// createRoles makes the own side's role of RoleId 0 the player's actor: another member's main role goes by its job
+				info.RoleId = (int)info.RoleJob;
+				info.InformationIdx = Enumerable.Range(0, Positions).First(p => !roles.Exists(f => f.info.InformationIdx == p));
+				roles.Add(Fighter(info, StatRow(info)));
+			}
+			return roles;
 		}
 
 		/// <summary>
@@ -315,13 +337,15 @@ namespace GameServer
 
 		/// <summary>
 		/// A reward box picked after the fight: one a member, refused when another took it or the member took one; its item is
-		/// given and shown. The team parts once every member took its box.
+		/// given and shown, and every member sees the box taken. The team parts once every member took its box.
 		/// </summary>
 		void SelectRewardBox(c2s_select_reward_idx request)
 		{
 			s2c_select_reward_idx reply = new s2c_select_reward_idx { rewardIdx = request.rewardIdx, result = ESelectRewardIdxResult.ESRI_Ok };
+			List<GameSession> members;
 			lock (teams)
 			{
+				members = team == null ? null : new List<GameSession>(team.members);
 				if (team == null || request.rewardIdx < 0 || request.rewardIdx >= TeamSize || team.boxes.ContainsValue(this))
 					reply.result = ESelectRewardIdxResult.ESRI_Is_Invalid_Idx;
 				else if (team.boxes.ContainsKey(request.rewardIdx))
@@ -338,9 +362,13 @@ namespace GameServer
 			Send(reply);
 			if (reply.result != ESelectRewardIdxResult.ESRI_Ok)
 				return;
-			s2c_team_reward_idx picked = new s2c_team_reward_idx();
-			picked.members.Add(new role_reward_idx { roleIdx = 0, rewardIdx = request.rewardIdx });
-			Send(picked);
+			// every member sees the box taken, by the picker's number in its own team list (Place)
+			foreach (GameSession member in members)
+			{
+				s2c_team_reward_idx picked = new s2c_team_reward_idx();
+				picked.members.Add(new role_reward_idx { roleIdx = member == this ? 0 : members.IndexOf(this) + 1, rewardIdx = request.rewardIdx });
+				member.Send(picked);
+			}
 			GiveItem(TeamBossBoxItem, 1);
 			s2c_team_boss_reward reward = new s2c_team_boss_reward();
 			reward.items.Add(new reward_idx_item { rewardIdx = request.rewardIdx, itemID = TeamBossBoxItem });

@@ -101,6 +101,30 @@ namespace Game.Tests
 			Until(() => System.Array.Exists(BossPanel.CardInfos, card => card.type == BossPanel.RoleCardType.Existing && card.playName == host));
 		}
 
+		[Fact]
+		public void ABoxAnotherMemberPicksIsShownTakenByItsName()
+		{
+			NewRole("picker");
+			string pickerUser = ConfigManager.Instance.Username, picker = Account.instance.mPlayer.getMainRole().mName;
+			NewRole("matched");
+			Gm("money challenge 1");
+			var friend = Friend(pickerUser);
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
+			Chapter chapter = LevelManager.Instance.GetChapterById(Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss").GetComponent<UIItemChapter>().chapter_id);
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
+			Until(() => Open(ePanelType.BossPanel));
+			// the friend waits in the auto match, the game's player joins it: the fight begins for both
+			friend.Send(new rpc.c2s_team_automatch { chapterID = chapter.id, dungeonID = System.Linq.Enumerable.First(chapter.dungeons.Keys) });
+			Assert.Equal(rpc.EAutoMatchTeamResult.EAMTR_Pending, friend.Wait<rpc.s2c_team_automatch>().result);
+			Click("BossPanel(Clone)/Btn_Match");
+			BattleTests.Wait(() => Open(ePanelType.BossResultPanel), 30);
+
+			friend.Send(new rpc.c2s_select_reward_idx { rewardIdx = 2 });
+			BossResultPanel result = Panel<BossResultPanel>(ePanelType.BossResultPanel);
+			Until(() => result.Items[2].transform.Find("Head/HeadName")?.GetComponent<UILabel>().text == "1." + picker);
+		}
+
 		/// <summary>Clicks the object once it is there (the placeholder view makes none that the prefab says is absent).</summary>
 		static bool Clicked(string path)
 		{
