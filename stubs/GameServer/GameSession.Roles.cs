@@ -628,8 +628,7 @@ namespace GameServer
 			}
 			stats[AttrType.AT_Quality] = Number(row, "quality");
 			stats[AttrType.AT_StrengthenTime] = role.PetStrengthenTime;
-			stats[AttrType.AT_FightCapacity] = (int)((stats[AttrType.AT_DamageMin] + stats[AttrType.AT_DamageMax]) / 2 + stats[AttrType.AT_Defense] + stats[AttrType.AT_Health] / 10
-				+ stats[AttrType.AT_Strength] + stats[AttrType.AT_Agility] + stats[AttrType.AT_Intelligence] + stats[AttrType.AT_Stamina]);
+			stats[AttrType.AT_FightCapacity] = Capacity(stats);
 			foreach (KeyValuePair<AttrType, float> stat in stats)
 			{
 				rpc.Attribute attr = new rpc.Attribute();
@@ -638,10 +637,30 @@ namespace GameServer
 				role.attrs.attr_base.Add(attr);
 			}
 			role.attrs.attr_extra.AddRange(Worn(role, items));
+			// the star zhen's lit points add to the main role as what it wears does (GameSession.Stars.cs)
+			foreach (KeyValuePair<AttrType, float> star in StarAttributes(role))
+			{
+				rpc.Attribute attr = role.attrs.attr_extra.Find(a => a.type == star.Key);
+				if (attr == null)
+				{
+					role.attrs.attr_extra.Add(attr = new rpc.Attribute { type = star.Key });
+				}
+				attr.value += star.Value;
+			}
 			role.RoleDuty = (ERoleDuty)Table.Int(row, "duty");
 			role.MaxExp = pet ? Table.Int(Table.Find("pet/pet_upgrade", "level", role.Level), "exp") : Table.Int(row, "levelExperience");
 			role.MaxLife = role.CurLife = stats[AttrType.AT_Health];
 			role.PetStrengthenUpPoint = pet ? StrengthenUpPoint : 0;
+		}
+
+		/// <summary>
+		/// The fighting capacity of a role's stats: the mean damage, the defense, a tenth of the health and the four main stats.
+		/// </summary>
+		static float Capacity(Dictionary<AttrType, float> stats)
+		{
+			Func<AttrType, float> at = type => stats.ContainsKey(type) ? stats[type] : 0;
+			return (int)((at(AttrType.AT_DamageMin) + at(AttrType.AT_DamageMax)) / 2 + at(AttrType.AT_Defense) + at(AttrType.AT_Health) / 10
+				+ at(AttrType.AT_Strength) + at(AttrType.AT_Agility) + at(AttrType.AT_Intelligence) + at(AttrType.AT_Stamina));
 		}
 
 		/// <summary>

@@ -4,6 +4,7 @@
 // (Config/item/starstone/combine).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using rpc;
 
 namespace GameServer
@@ -80,6 +81,8 @@ namespace GameServer
 			// the value before the reply that makes the client look at it
 			SetTaskValue(StarZhenGroup, request.starId, 1);
 			Send(new S2C_ActivateStarPoint { starId = request.starId });
+			SendAttributes(Player.Info());
+			Fight();
 		}
 
 		/// <summary>
@@ -94,6 +97,59 @@ namespace GameServer
 				return;
 			SetTaskValue(StarZhenGroup, level, 1);
 			Send(new S2C_ActivateStarLevel { starLevel = level });
+			SendAttributes(Player.Info());
+			Fight();
+		}
+
+		/// <summary>
+		/// The star zhen's attributes, for the main role of the account that lit them (as StarZhen.InitAttribs sums them): level
+		/// by level its lit points, then the lit level's percent of what the points gave so far (fighting capacity as it is);
+		/// with the fighting capacity of them all by the roles' measure.
+		/// </summary>
+		internal static Dictionary<AttrType, float> StarAttributes(rpc.RoleInfo role)
+		{
+			Dictionary<AttrType, float> points = new Dictionary<AttrType, float>(), stars = new Dictionary<AttrType, float>();
+			ServerAccount owner = role.RoleType == ERoleType.ERT_MainRole ? ServerAccount.Find(each => each.roles.Exists(r => r.guid == role.GUID)) : null;
+			if (owner == null)
+			{
+				return stars;
+			}
+			Func<int, bool> lit = id => { int value; lock (owner.taskValues) return owner.taskValues.TryGetValue(StarZhenGroup << 16 | id, out value) && value != 0; };
+			foreach (Dictionary<string, string> level in Table.Rows("starzhen/starlevel"))
+			{
+				int n = Table.Int(level, "level");
+				foreach (Dictionary<string, string> point in Table.Rows("starzhen/starpoint").FindAll(r => Table.Int(r, "starLevel") == n && lit(Table.Int(r, "starGraph") << 8 | n << 4 | Table.Int(r, "starPoint"))))
+				{
+					foreach (KeyValuePair<AttrType, float> property in StarProperties(point))
+					{
+						points[property.Key] = (points.ContainsKey(property.Key) ? points[property.Key] : 0) + property.Value;
+						stars[property.Key] = (stars.ContainsKey(property.Key) ? stars[property.Key] : 0) + property.Value;
+					}
+				}
+				foreach (KeyValuePair<AttrType, float> property in lit(n) ? StarProperties(level) : new List<KeyValuePair<AttrType, float>>())
+				{
+					if (points.ContainsKey(property.Key))
+					{
+						stars[property.Key] += property.Key == AttrType.AT_FightCapacity ? property.Value : points[property.Key] * property.Value / 100;
+					}
+				}
+			}
+			stars[AttrType.AT_FightCapacity] = (stars.ContainsKey(AttrType.AT_FightCapacity) ? stars[AttrType.AT_FightCapacity] : 0) + Capacity(stars);
+			return stars;
+		}
+
+		/// <summary>
+		/// A star row's attributes: "type:kind,..." and their values ("-1": none).
+		/// </summary>
+		static List<KeyValuePair<AttrType, float>> StarProperties(Dictionary<string, string> row)
+		{
+			string[] types = row["propertyTypes"].Split(','), values = row["propertyValues"].Split(',');
+			List<KeyValuePair<AttrType, float>> properties = new List<KeyValuePair<AttrType, float>>();
+			for (int i = 0; types[0] != "-1" && i < types.Length; i++)
+			{
+				properties.Add(new KeyValuePair<AttrType, float>((AttrType)int.Parse(types[i].Split(':')[0]), float.Parse(values[i], CultureInfo.InvariantCulture)));
+			}
+			return properties;
 		}
 
 		// ---- the star stone adventure

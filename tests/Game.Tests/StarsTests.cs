@@ -39,6 +39,7 @@ namespace Game.Tests
 			Gm("money starchen 110");
 			Gm("money stardebris 10");
 			Gm("money gold 1300");
+			int capacity = Account.instance.mPlayer.mFightCapacity;
 			Click("MainPanel(Clone)/StarZhenBtn");
 			Until(() => Open(ePanelType.StarZhenPanel));
 			Click("StarZhenPanel(Clone)/ClickEnter");
@@ -77,6 +78,9 @@ namespace Game.Tests
 			Click("StarZhenPanel(Clone)/AttribBtn");
 			// strength 10 + 15 and defense 8 + 6 from the points, each 10% more from level 1; stamina 10
 			Assert.Equal("力量：27.5\n耐力：10\n防御：15.4\n", Text("StarZhenPanel(Clone)/TotalAttribLabel"));
+			// the main role takes them, its fighting capacity by the roles' measure
+			Until(() => Account.instance.mPlayer.getMainRole().getRoleValue(rpc.AttrType.AT_Strength, PropertyType.PT_Extra) == 27.5f);
+			Until(() => Account.instance.mPlayer.mFightCapacity == capacity + 52);
 			Click("StarZhenPanel(Clone)/BackBtn");
 		}
 
