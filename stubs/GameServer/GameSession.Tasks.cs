@@ -186,6 +186,8 @@ namespace GameServer
 			reply.mTaskID = next;
 			Send(reply);
 			SendTask(next, false);
+			// the main screen counts the achievements only once the task that opens them is over (MainPanel.NewAchievementIcon)
+			SendAchievementCount();
 		}
 
 		/// <summary>
