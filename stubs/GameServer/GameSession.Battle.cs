@@ -459,6 +459,8 @@ namespace GameServer
 			{
 				bool tower = Tower(Player.fighting) != null;
 				s2c_player_dungeon_rewards_info info = tower ? TowerRewards() : Rewards(Player.fighting, Player.won);
+				if (!tower && Player.won)
+					MysteryAfter(Player.fighting);
 				Player.fighting = 0;
 				Send(info);
 				if (tower)

@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the infinite tower (Config/level/level_wujinmigong, each tower's floors of monsters): the best
-// floor of each tower and the skips used, a run's floors fought one by one through the dungeon flow (GameSession.Battle.cs), its rewards.
+// floor of each tower and the skips used, a run's floors fought one by one through the dungeon flow (GameSession.Battle.cs), its rewards;
+// the timed mystery tower that won main-line dungeons open.
 using System;
 using System.Collections.Generic;
 using CydaVik;
@@ -17,6 +18,10 @@ namespace GameServer
 		/// The floor the tower run being fought started from (the floors skipped).
 		/// </summary>
 		public int towerStart;
+		/// <summary>
+		/// The main-line dungeons won, the second the timed mystery tower closes (0: none opened), the runs since it opened.
+		/// </summary>
+		public int mainWins, mysteryDue, mysteryEnters;
 	}
 
 	public partial class GameSession
@@ -25,6 +30,11 @@ namespace GameServer
 		/// The skips each tower allows (S2C_DungeonSkipWaveTimes.maxTimes).
 		/// </summary>
 		const int TowerSkips = 2;
+		/// <summary>
+		/// The server's own rule for the timed mystery tower (a row of level_wujinmigong that no tower list names): every
+		/// MysteryEvery-th main-line dungeon won opens it for MysteryTime seconds.
+		/// </summary>
+		const int MysteryTower = 5003, MysteryEvery = 3, MysteryTime = 1800;
 
 		static Dictionary<string, string> Tower(int dungeonId)
 		{
@@ -60,12 +70,18 @@ namespace GameServer
 			Player.skips.TryGetValue(request.dungeonID, out used);
 			List<int[]> floors = new List<int[]>(Array.ConvertAll(row["floors"].Split(';'), f => Array.ConvertAll(f.Split(','), int.Parse)));
 			EEnterDungeonResult result = EEnterDungeonResult.EEDR_Ok;
+			bool mystery = request.dungeonID == MysteryTower;
 			if (Player.level < Table.Int(row, "limitLevel"))
 				result = EEnterDungeonResult.EEDR_Role_Level_Limit;
-			else if (request.skipWave && (skip == 0 || skip >= floors.Count || used >= TowerSkips))
+			else if (request.skipWave && (mystery || skip == 0 || skip >= floors.Count || used >= TowerSkips))
 				result = EEnterDungeonResult.EEDR_Condition_Not_Enough;
-			else if (!AddMoney(CurrencyType.CT_Challenge, -(request.skipWave ? (int)GlobalConf(TowerKind(request.dungeonID) + "MysteriousSkipWaveConsume") : Table.Int(row, "needCurrency"))))
+			else if (mystery && Player.mysteryDue <= Now())
+				result = EEnterDungeonResult.EEDR_DungeonId_Error;
+			// the mystery tower costs by the runs since it opened (wjmg_consume, as Account.getMysteriousConsume reads it)
+			else if (!AddMoney(CurrencyType.CT_Challenge, -(mystery ? Table.Int(Table.Find("level/wjmg_consume", "times", Player.mysteryEnters), "cost") : request.skipWave ? (int)GlobalConf(TowerKind(request.dungeonID) + "MysteriousSkipWaveConsume") : Table.Int(row, "needCurrency"))))
 				result = EEnterDungeonResult.EEDR_Currency_Not_Enough;
+			if (result == EEnterDungeonResult.EEDR_Ok && mystery)
+				Notify(EModifiedAttributeType.MAT_MysteriousEnterTimes, 1, ++Player.mysteryEnters);
 			if (result == EEnterDungeonResult.EEDR_Ok && request.skipWave)
 			{
 				lock (Player) Player.skips[request.dungeonID] = used + 1;
@@ -105,6 +121,31 @@ namespace GameServer
 				Player.bestFloor[Player.fighting] = Math.Max(best, info.playerWinTimes);
 			}
 			return info;
+		}
+
+		/// <summary>
+		/// A dungeon won in the dungeon flow: every MysteryEvery-th of a main-line chapter (type digit 1 of the chapter id,
+		/// LevelManager's scheme) opens the mystery tower for MysteryTime seconds, told at once (GameClient.AddMysterious; it is
+		/// offered when the client is back at the chapter) and at login (MysteryInfo).
+		/// </summary>
+		void MysteryAfter(int dungeonId)
+		{
+			if (!Table.Rows("level/level_chapter").Exists(c => Table.Int(c, "id") % 10000 / 1000 == (int)EChapterType.ECT_Common && Array.Exists(c["dungeons"].Split(','), d => d.Split(':')[0] == dungeonId.ToString()))
+				|| ++Player.mainWins % MysteryEvery != 0)
+				return;
+			Player.mysteryDue = Now() + MysteryTime;
+			Player.mysteryEnters = 0;
+			Send(new S2C_MysteriousOpen { dungeonID = MysteryTower, enterTimes = 0, leftTime = MysteryTime });
+		}
+
+		/// <summary>
+		/// The mystery tower in the login's account info: its id and seconds left while open, else -1 (Account: none).
+		/// </summary>
+		public static void MysteryInfo(AccountInfo info, ServerRole role)
+		{
+			info.MysteriousDungeonID = role.mysteryDue > Now() ? MysteryTower : -1;
+			info.MysteriousLeftTime = Math.Max(0, role.mysteryDue - Now());
+			info.MysteriousEnterTimes = role.mysteryEnters;
 		}
 
 		/// <summary>

@@ -226,6 +226,7 @@ namespace GameServer
 			info.MaxPetNum = (int)GameSession.GlobalConf("MaxPetNum");
 			info.SocietyGuid = societyGuid;
 			info.SocietyCreateNum = societyCreateNum;
+			GameSession.MysteryInfo(info, current);
 			return info;
 		}
 

@@ -64,5 +64,33 @@ namespace Game.Tests
 			Assert.Equal(1, InfiniteSelectPanel.GetWinWave(5001));
 			Assert.Equal(Language.Lang(1570729, 2, 1, 2), Text("InfinitePanel(Clone)/JumpArea/JumpDescribe"));
 		}
+
+		[Fact]
+		public void TheThirdMainLineDungeonWonOffersTheTimedMysteryTowerRunAtItsOwnCostAndKeptAtLogin()
+		{
+			NewRole("mystery");
+			// two main-line dungeons won before, as the server counts them
+			GameServer.ServerAccount.FindBySession(Account.instance.mSessionId).current.mainWins = 2;
+			Gm("money vitality 6");
+			Gm("money challenge 1");
+			BattleTests.Enter("10101");
+			Assert.Equal("战斗胜利", BattleTests.FightEnd());
+			Until(() => GameObject.Find("BattleResultPanel(Clone)/BtnConfirm") != null);
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+			Assert.Equal(Language.Lang(1570111, "[FFFFFF]C", "生命药水[-]"), MsgBoxText());
+			Until(() => Open(ePanelType.InfinitePanel));
+			Assert.Equal("X1", Text("InfinitePanel(Clone)/BtnBattle/Consume"));
+			Click("InfinitePanel(Clone)/BtnBattle");
+			BattleTests.FightEnd();
+			Until(() => Open(ePanelType.ResultPanel) && Text("ResultPanel(Clone)/Pasees") == "1");
+			Assert.Equal(0, Account.instance.mChallengeTicket);
+			Click("ResultPanel(Clone)/Button");
+			// the next run costs the next row of wjmg_consume
+			Until(() => Open(ePanelType.InfinitePanel) && Text("InfinitePanel(Clone)/BtnBattle/Consume") == "X2");
+
+			LoginAs(ConfigManager.Instance.Username);
+			Assert.Equal(5003, Account.instance.getMysteriousDungeon());
+			Assert.InRange(Account.instance.getMysteriousLeftTime(), 1700, 1800);
+		}
 	}
 }
