@@ -130,8 +130,8 @@ namespace GameServer
 		/// </summary>
 		void MysteryAfter(int dungeonId)
 		{
-			if (!Table.Rows("level/level_chapter").Exists(c => Table.Int(c, "id") % 10000 / 1000 == (int)EChapterType.ECT_Common && Array.Exists(c["dungeons"].Split(','), d => d.Split(':')[0] == dungeonId.ToString()))
-				|| ++Player.mainWins % MysteryEvery != 0)
+			Dictionary<string, string> chapter = ChapterOf(dungeonId);
+			if (chapter == null || Table.Int(chapter, "id") % 10000 / 1000 != (int)EChapterType.ECT_Common || ++Player.mainWins % MysteryEvery != 0)
 				return;
 			Player.mysteryDue = Now() + MysteryTime;
 			Player.mysteryEnters = 0;
