@@ -84,9 +84,7 @@ namespace Game.Tests
 			NewRole("guest");
 			Gm("money challenge 1");
 			var lead = Friend(hostUser);
-			Click("MainPanel(Clone)/StartBtn");
-			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
-			Chapter chapter = LevelManager.Instance.GetChapterById(Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss").GetComponent<UIItemChapter>().chapter_id);
+			Chapter chapter = BossChapter();
 			Click("WorldMapPanel(Clone)/backBtn");
 			Until(() => Open(ePanelType.MainPanel));
 			lead.Send(new rpc.c2s_invite_player_team { accountguid = Account.instance.mAccountGUID, chapterID = chapter.id, dungeonID = System.Linq.Enumerable.First(chapter.dungeons.Keys) });
@@ -109,9 +107,7 @@ namespace Game.Tests
 			NewRole("matched");
 			Gm("money challenge 1");
 			var friend = Friend(pickerUser);
-			Click("MainPanel(Clone)/StartBtn");
-			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
-			Chapter chapter = LevelManager.Instance.GetChapterById(Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss").GetComponent<UIItemChapter>().chapter_id);
+			Chapter chapter = BossChapter();
 			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
 			Until(() => Open(ePanelType.BossPanel));
 			// the friend waits in the auto match, the game's player joins it: the fight begins for both
@@ -123,6 +119,14 @@ namespace Game.Tests
 			friend.Send(new rpc.c2s_select_reward_idx { rewardIdx = 2 });
 			BossResultPanel result = Panel<BossResultPanel>(ePanelType.BossResultPanel);
 			Until(() => result.Items[2].transform.Find("Head/HeadName")?.GetComponent<UILabel>().text == "1." + picker);
+		}
+
+		/// <summary>The world map opened from the main screen, and the chapter of its team boss entry.</summary>
+		static Chapter BossChapter()
+		{
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
+			return LevelManager.Instance.GetChapterById(Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss").GetComponent<UIItemChapter>().chapter_id);
 		}
 
 		/// <summary>Clicks the object once it is there (the placeholder view makes none that the prefab says is absent).</summary>
