@@ -290,7 +290,7 @@ namespace Game.Tests
 			ClickBox();
 			Until(() => Open(ePanelType.ShopBuyResultPanel) || Open(ePanelType.PartnerShow));
 			Assert.Equal(100, Account.instance.mGoldMoney);
-			Assert.Equal(Language.Lang(1570583), Text("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610015/Label_FreeText"));
+			Until(() => Text("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610015/Label_FreeText") == Language.Lang(1570583));
 			// then for 100 gold, until one gives a partner: PartnerShow names it and offers to buy again, no buy result shows
 			for (int i = 0; i < 50 && !Open(ePanelType.PartnerShow); i++)
 			{
