@@ -136,11 +136,8 @@ namespace Game.Tests
 			GameClient.instance.AddGuideStep(guide, step);
 			GameServer.ServerAccount account = GameServer.ServerAccount.FindBySession(Account.instance.mSessionId);
 			Until(() => { lock (account.guides) return account.guides.TryGetValue(guide, out int done) && done >= step; });
-			ToLogin();
-			Click("LoginInternalPanel(Clone)/m_login_game");
-			Until(RolesReady);
-			Click("CreateRolePanel(Clone)/StartBtn");
-			Until(() => Open(ePanelType.MainPanel) && GuidManager.Instance.CheckStep(guide, step));
+			LoginAs(ConfigManager.Instance.Username);
+			Until(() => GuidManager.Instance.CheckStep(guide, step));
 		}
 
 		/// <summary>

@@ -79,12 +79,9 @@ namespace Game.Tests
 		[Fact]
 		public void AnInvitationShowsItsButtonWhoseAnswerJoinsTheFriendsTeam()
 		{
-			NewRole("host");
-			string hostUser = ConfigManager.Instance.Username, host = Account.instance.mPlayer.getMainRole().mName;
-			NewRole("guest");
-			Gm("money challenge 1");
-			var lead = Friend(hostUser);
-			Chapter chapter = BossChapter();
+			string host;
+			Chapter chapter;
+			var lead = TwoPlayers("host", "guest", out host, out chapter);
 			Click("WorldMapPanel(Clone)/backBtn");
 			Until(() => Open(ePanelType.MainPanel));
 			lead.Send(new rpc.c2s_invite_player_team { accountguid = Account.instance.mAccountGUID, chapterID = chapter.id, dungeonID = System.Linq.Enumerable.First(chapter.dungeons.Keys) });
@@ -102,12 +99,9 @@ namespace Game.Tests
 		[Fact]
 		public void ABoxAnotherMemberPicksIsShownTakenByItsName()
 		{
-			NewRole("picker");
-			string pickerUser = ConfigManager.Instance.Username, picker = Account.instance.mPlayer.getMainRole().mName;
-			NewRole("matched");
-			Gm("money challenge 1");
-			var friend = Friend(pickerUser);
-			Chapter chapter = BossChapter();
+			string picker;
+			Chapter chapter;
+			var friend = TwoPlayers("picker", "matched", out picker, out chapter);
 			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
 			Until(() => Open(ePanelType.BossPanel));
 			// the friend waits in the auto match, the game's player joins it: the fight begins for both
@@ -121,12 +115,22 @@ namespace Game.Tests
 			Until(() => result.Items[2].transform.Find("Head/HeadName")?.GetComponent<UILabel>().text == "1." + picker);
 		}
 
-		/// <summary>The world map opened from the main screen, and the chapter of its team boss entry.</summary>
-		static Chapter BossChapter()
+		/// <summary>
+		/// A first role (its name), whose account then plays as the friend beside the game's player's second role with one boss
+		/// ticket; the world map opened from the main screen, and the chapter of its team boss entry.
+		/// </summary>
+		static ServerTests.Client TwoPlayers(string first, string second, out string firstName, out Chapter chapter)
 		{
+			NewRole(first);
+			string user = ConfigManager.Instance.Username;
+			firstName = Account.instance.mPlayer.getMainRole().mName;
+			NewRole(second);
+			Gm("money challenge 1");
+			var friend = Friend(user);
 			Click("MainPanel(Clone)/StartBtn");
 			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
-			return LevelManager.Instance.GetChapterById(Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss").GetComponent<UIItemChapter>().chapter_id);
+			chapter = LevelManager.Instance.GetChapterById(Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss").GetComponent<UIItemChapter>().chapter_id);
+			return friend;
 		}
 
 		/// <summary>Clicks the object once it is there (the placeholder view makes none that the prefab says is absent).</summary>
