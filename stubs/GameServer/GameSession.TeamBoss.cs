@@ -350,12 +350,13 @@ namespace GameServer
 
 		/// <summary>
 		/// A reward box picked after the fight: one a member, refused when another took it or the member took one; its item is
-		/// given and shown, and every member sees the box taken. The team parts once every member took its box.
+		/// given and shown, and every member sees the box taken. The team parts once every member took its box: each is told it left.
 		/// </summary>
 		void SelectRewardBox(c2s_select_reward_idx request)
 		{
 			s2c_select_reward_idx reply = new s2c_select_reward_idx { rewardIdx = request.rewardIdx, result = ESelectRewardIdxResult.ESRI_Ok };
 			List<GameSession> members;
+			bool parted;
 			lock (teams)
 			{
 				members = team == null ? null : new List<GameSession>(team.members);
@@ -366,7 +367,8 @@ namespace GameServer
 				else
 					team.boxes[request.rewardIdx] = this;
 				// the team parts once every member took its box
-				if (team != null && team.boxes.Count == team.members.Count)
+				parted = team != null && team.boxes.Count == team.members.Count;
+				if (parted)
 				{
 					teams.Remove(team);
 					team.members.ForEach(member => member.team = null);
@@ -381,6 +383,8 @@ namespace GameServer
 				s2c_team_reward_idx picked = new s2c_team_reward_idx();
 				picked.members.Add(new role_reward_idx { roleIdx = member == this ? 0 : members.IndexOf(this) + 1, rewardIdx = request.rewardIdx });
 				member.Send(picked);
+				if (parted)
+					member.Send(new s2c_leave_team { isOk = true });
 			}
 			GiveItem(TeamBossBoxItem, 1);
 			s2c_team_boss_reward reward = new s2c_team_boss_reward();

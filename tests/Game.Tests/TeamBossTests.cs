@@ -113,6 +113,9 @@ namespace Game.Tests
 			friend.Send(new rpc.c2s_select_reward_idx { rewardIdx = 2 });
 			BossResultPanel result = Panel<BossResultPanel>(ePanelType.BossResultPanel);
 			Until(() => result.Items[2].transform.Find("Head/HeadName")?.GetComponent<UILabel>().text == "1." + picker);
+			// the team parts once both picked: its chat channel is dropped
+			Click("BossResultPanel(Clone)/Items0(Clone)/Head");
+			Until(() => !ChatMsgManager.Instance.ChanelInfo.ContainsKey(rpc.ChannelType.CH_Team));
 		}
 
 		/// <summary>
