@@ -375,8 +375,11 @@ namespace GameServer
 			Send(reply);
 			if (reply.result != ESelectRewardIdxResult.ESRI_Ok)
 				return;
-			// every member sees the box taken, by the picker's number in its own team list (Place)
-			foreach (GameSession member in members)
+			// every member still in the game sees the box taken, by the picker's number in its own team list (Place)
+			List<GameSession> online;
+			lock (live)
+				online = members.FindAll(live.Contains);
+			foreach (GameSession member in online)
 			{
 				s2c_team_reward_idx picked = new s2c_team_reward_idx();
 				picked.members.Add(new role_reward_idx { roleIdx = member == this ? 0 : members.IndexOf(this) + 1, rewardIdx = request.rewardIdx });

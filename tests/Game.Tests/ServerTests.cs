@@ -61,6 +61,11 @@ namespace Game.Tests
 				connect.SendToServer(data.Pack().GetAvailableData());
 			}
 
+			public void Close()
+			{
+				connect.CloseConnect();
+			}
+
 			public T Receive<T>()
 			{
 				byte[] data = Next(S2CProtocol.S2C_ProtoBufMsg);

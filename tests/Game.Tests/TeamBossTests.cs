@@ -113,6 +113,11 @@ namespace Game.Tests
 			friend.Send(new rpc.c2s_select_reward_idx { rewardIdx = 2 });
 			BossResultPanel result = Panel<BossResultPanel>(ePanelType.BossResultPanel);
 			Until(() => result.Items[2].transform.Find("Head/HeadName")?.GetComponent<UILabel>().text == "1." + picker);
+			// the friend leaves the game; the player's own pick still gets its box
+			friend.Close();
+			System.Threading.Thread.Sleep(500);
+			Click("BossResultPanel(Clone)/Items0(Clone)/Head");
+			Until(() => GameObject.Find("BossResultPanel(Clone)/Items0(Clone)/Prop/item") != null);
 		}
 
 		/// <summary>
