@@ -274,6 +274,7 @@ namespace Game.Tests
 			Click("ChatPanel(Clone)/goTabs3");
 			Until(() => Popped(1570546));
 			Click("ChatPanel(Clone)/CloseBtn");
+			Until(() => !Open(ePanelType.ChatPanel));
 			Gm("level 10");
 			Gm("money gold 10000");
 			GameClient.instance.OnProtocol_C2S_SocietyCreate("聊" + Environment.ProcessId % 10000);
