@@ -23,8 +23,8 @@ namespace Game.Tests
 			Assert.True(done());
 		}
 
-		/// <summary>The attack (confirmed with fewer than four roles), the fight, and back to the panel from its result.</summary>
-		static void Attack(string panel)
+		/// <summary>The attack (confirmed with fewer than four roles), the fight, its result (checked by result), and back to the panel.</summary>
+		static void Attack(string panel, Action result = null)
 		{
 			Click(panel + "(Clone)/BtnAttack");
 			Until(() => Open(ePanelType.MsgBox));
@@ -32,6 +32,7 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1000000449), Text("MsgBoxPanel(Clone)/txtSingle"));
 			Click("MsgBoxPanel(Clone)/tsfBtnOk");
 			Long(() => GameObject.Find("BattleResultPanel(Clone)/BtnConfirm") != null);
+			result?.Invoke();
 			Click("BattleResultPanel(Clone)/BtnConfirm");
 			Until(() => GameObject.Find(panel + "(Clone)/BtnAttack") != null);
 		}
@@ -99,7 +100,15 @@ namespace Game.Tests
 			Until(() => Open(ePanelType.CashCowPanel) && Text("CashCowPanel(Clone)/cashCowAttackTimes/attackTimes") == "3/3");
 			Assert.Equal("0", Text("CashCowPanel(Clone)/damageValue"));
 
-			Attack("CashCowPanel");
+			// the fight's counter rolls up the hits played (one during a roll is counted by the next roll), the result's summary
+			// shows the fight's damage, the first one the best too
+			Attack("CashCowPanel", () =>
+			{
+				string hurt = CashCowManager.instance.GetHighestHurt().ToString();
+				Assert.InRange(long.Parse(Text("BattlePanel(Clone)/AttackPointBattleUI/AttackerDamage/FightingCapacity")), 1, AttackPointBattleUI.battleDamage);
+				Assert.Equal(hurt, Text("BattleResultPanel(Clone)/CashCowBattleResultPanel/CurrDamage/Value"));
+				Assert.Equal(hurt, Text("BattleResultPanel(Clone)/CashCowBattleResultPanel/HighestDamage/Value"));
+			});
 			long best = CashCowManager.instance.GetHighestHurt();
 			Assert.True(best > 0);
 			Until(() => Text("CashCowPanel(Clone)/cashCowAttackTimes/attackTimes") == "2/3");
