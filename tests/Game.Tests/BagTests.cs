@@ -320,6 +320,14 @@ namespace Game.Tests
 			Click("MsgBoxPanel(Clone)/tsfBtnOk");
 			Until(() => Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104));
 			ClickBox("tsfBtnCancel");
+			// short of gold, the single draw offers the shop's currency page
+			Gm("money gold -5000");
+			Click("ShopPanel(Clone)/partnerAndEquip_3rdPage/Guide_BtnGoods_Big_610015");
+			ClickBox();
+			Until(() => Open(ePanelType.MsgBox));
+			Assert.Equal(Language.Lang(1570497), Text("MsgBoxPanel(Clone)/txtSingle"));
+			ClickBox();
+			Assert.Equal(Goods.SubShopType.Currency, Panel<ShopPanel>(ePanelType.ShopPanel).curShopType);
 			Click("ShopPanel(Clone)/Close");
 			Until(() => Open(ePanelType.MainPanel) && !Panel<MainPanel>(ePanelType.MainPanel).shopFreePic.activeSelf);
 		}
