@@ -456,10 +456,10 @@ public class InitGame : MonoBehaviour
                 ShieldingPanel.ShowLoadingLayer(false);
                 Global.initState = InitState.None;
                 Debug.Log("InitState :InitState.Init_ConnectGameServerFailed");
-                MsgBox.Show(Language.Lang(1571091) /*连接服务器失败*/, ReturnLoginPanel, Language.Lang(1571092) /*等待重连*/, (param) =>
+                MsgBox.Show(Language.Lang(1571091) /*连接服务器失败*/, ReturnLoginPanel, Language.Lang(1571092) /*返回登录*/, (param) =>
                     {
                         Global.initState = InitState.Init_ConnectGameServer;
-                    }, Language.Lang(1571093) /* 返回登录 */);
+                    }, Language.Lang(1571093) /* 重新连接 */);
                 Util.ChangeMsgBoxDepth();
                 break;
             case InitState.Init_ConnectGameServerSuccess:
