@@ -139,6 +139,30 @@ namespace Game.Tests
 			return friend;
 		}
 
+		/// <summary>
+		/// A match that waits past the loading layer's 10 seconds: its box, whose reconnect closes it for good (the box's
+		/// timer fired once) and logs in again on a new connection.
+		/// </summary>
+		[Fact]
+		public void AMatchWaitedTenSecondsShowsTheNetworkBoxWhoseReconnectLogsInAgain()
+		{
+			NewRole("waiter");
+			Gm("money challenge 1");
+			Click("MainPanel(Clone)/StartBtn");
+			Until(() => Clicked("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss"));
+			Until(() => Open(ePanelType.BossPanel));
+			Click("BossPanel(Clone)/Btn_Match");
+			Until(() => Open(ePanelType.ShieldingPanel));
+			Click("BossPanel(Clone)/Btn_CancelMatch");
+
+			BattleTests.Wait(() => Open(ePanelType.MsgBox), 12);
+			Assert.Equal(Language.Lang(1571152), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Assert.Equal("重新连接", Text("MsgBoxPanel(Clone)/btnTxtCancel"));
+			Click("MsgBoxPanel(Clone)/tsfBtnCancel");
+			BattleTests.Wait(() => !Open(ePanelType.ShieldingPanel), 5);
+			Assert.False(Open(ePanelType.MsgBox));
+		}
+
 		/// <summary>Clicks the object once it is there (the placeholder view makes none that the prefab says is absent).</summary>
 		static bool Clicked(string path)
 		{
