@@ -357,8 +357,8 @@ namespace GameServer
 		/// Buys goods of Config/Shop: free while the goods has free claims left (normalFreeCount, not again before
 		/// freeColdTime has passed), else for currencyNum of its currencyType; refused over limitNum, with too little
 		/// money, or without storeNum free bag cells. An itemId of Itembase gives itemCount of it (a currency item gives
-		/// money); else it names an item_funlist row that is drawn from itemCount times (items, partners). The role's
-		/// record of the goods is synced, then S2C_BuyItem lists what was given.
+		/// money); else it names an item_funlist row that is drawn from itemCount times (items, partners; among several, a
+		/// partner at least). The role's record of the goods is synced, then S2C_BuyItem lists what was given.
 		/// </summary>
 		void BuyItem(C2S_BuyItem request)
 		{
@@ -394,6 +394,9 @@ namespace GameServer
 				for (int i = 0; pool == null ? false : i < count; i++)
 				{
 					string[] draws = pool["funlist"].Split(':');
+					// a draw of several (the ten draw) holds a partner: its last is drawn from the partners when none came before
+					if (count > 1 && i == count - 1 && reply.roleinfo.Count == 0)
+						draws = Array.FindAll(draws, draw => draw.StartsWith((int)ERewardType.ERewardType_Pet + ","));
 					string[] part = draws[new Random().Next(draws.Length)].Split(',');
 					Given(reply, (ERewardType)int.Parse(part[0]), int.Parse(part[1]), int.Parse(part[2]));
 				}
