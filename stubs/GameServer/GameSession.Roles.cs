@@ -668,33 +668,31 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A role's extra attributes from what it wears (Config/item/Itembase's attackMin, attackMax, defense and damageSpeed, the lower
-		/// value of a range), each sent even at 0 so that a taken-off item leaves none behind; the fighting capacity they add by the same measure.
+		/// A role's extra attributes from what it wears (the attack, defense and damage speed each item got when made: Attrs),
+		/// each sent even at 0 so that a taken-off item leaves none behind; the fighting capacity they add by the same measure.
 		/// </summary>
 		static List<rpc.Attribute> Worn(rpc.RoleInfo role, List<rpc.ItemData> items)
 		{
-			string[] columns = { "attackMin", "attackMax", "defense", "damageSpeed" };
 			AttrType[] types = { AttrType.AT_DamageMin, AttrType.AT_DamageMax, AttrType.AT_Defense, AttrType.AT_DamageSpeed };
-			float[] sums = new float[columns.Length];
+			float[] sums = new float[types.Length];
 			bool main = role.RoleType == ERoleType.ERT_MainRole;
 			foreach (rpc.ItemData item in items.FindAll(each => each.room == (int)(main ? RoomType.RoomType_Equip : RoomType.RoomType_PetEquip) && (main || each.owner_id == role.Index)))
 			{
-				Dictionary<string, string> row = Table.Find("item/Itembase", "id", item.item_id);
-				for (int i = 0; i < columns.Length; i++)
+				foreach (rpc.Attribute own in item.attrs == null ? new List<rpc.Attribute>() : item.attrs.attr_base)
 				{
-					float value;
-					if (row != null && float.TryParse(row[columns[i]].Split(',')[0], NumberStyles.Float, CultureInfo.InvariantCulture, out value) && value > 0)
+					int i = Array.IndexOf(types, own.type);
+					if (i >= 0)
 					{
-						sums[i] += value;
+						sums[i] += own.value;
 					}
 				}
 			}
 			List<rpc.Attribute> extra = new List<rpc.Attribute>();
-			for (int i = 0; i <= columns.Length; i++)
+			for (int i = 0; i <= types.Length; i++)
 			{
 				rpc.Attribute attr = new rpc.Attribute();
-				attr.type = i < columns.Length ? types[i] : AttrType.AT_FightCapacity;
-				attr.value = i < columns.Length ? sums[i] : (int)((sums[0] + sums[1]) / 2 + sums[2]);
+				attr.type = i < types.Length ? types[i] : AttrType.AT_FightCapacity;
+				attr.value = i < types.Length ? sums[i] : (int)((sums[0] + sums[1]) / 2 + sums[2]);
 				extra.Add(attr);
 			}
 			return extra;

@@ -98,6 +98,9 @@ namespace Game.Tests
 			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight") != null);
 			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
 			Until(() => main.GetEquipCount() == 1 && !Open(ePanelType.DetailsPanel));
+			// worn, it adds its own attack (made within its 5-10 and 10-20), as its details give it
+			Equip sword = main.GetEquip(eEquipWearPos.Weapon_Main);
+			Until(() => Account.instance.mPlayer.mFightCapacity == 111 + (int)((sword.m_RegularProperty[rpc.AttrType.AT_DamageMin] + sword.m_RegularProperty[rpc.AttrType.AT_DamageMax]) / 2));
 			Click(Info + "goBtnTakeOff");
 			Until(() => main.GetEquipCount() == 0 && BagManager.Instance.SortItemList.Count == 3);
 			for (int worn = 1; worn <= 2; worn++)
