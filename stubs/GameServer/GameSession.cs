@@ -97,6 +97,8 @@ namespace GameServer
 				Console.WriteLine("session closed: " + e.Message);
 			}
 			if (Player != null) lock (Player) Player.combat = null;
+			// a player who quit leaves a team that isn't fighting (one that fought keeps it for the boxes' count)
+			if (team != null && !team.fighting) LeaveTeam();
 			lock (live) live.Remove(this);
 			stream.Close();
 		}

@@ -100,13 +100,8 @@ namespace Game.Tests
 		public void ABoxAnotherMemberPicksIsShownTakenByItsName()
 		{
 			string picker;
-			Chapter chapter;
-			var friend = TwoPlayers("picker", "matched", out picker, out chapter);
-			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
-			Until(() => Open(ePanelType.BossPanel));
 			// the friend waits in the auto match, the game's player joins it: the fight begins for both
-			friend.Send(new rpc.c2s_team_automatch { chapterID = chapter.id, dungeonID = System.Linq.Enumerable.First(chapter.dungeons.Keys) });
-			Assert.Equal(rpc.EAutoMatchTeamResult.EAMTR_Pending, friend.Wait<rpc.s2c_team_automatch>().result);
+			var friend = Waiting("picker", "matched", out picker);
 			Click("BossPanel(Clone)/Btn_Match");
 			BattleTests.Wait(() => Open(ePanelType.BossResultPanel), 30);
 
@@ -119,6 +114,17 @@ namespace Game.Tests
 			Click("BossResultPanel(Clone)/Items0(Clone)/Head");
 			Until(() => GameObject.Find("BossResultPanel(Clone)/Items0(Clone)/Prop/item") != null);
 			Until(() => !ChatMsgManager.Instance.ChanelInfo.ContainsKey(rpc.ChannelType.CH_Team));
+		}
+
+		[Fact]
+		public void AFriendWhoQuitWhileWaitingInTheMatchLeavesNoTeamAndThePlayersMatchWaitsConnected()
+		{
+			var friend = Waiting("quitter", "waiter", out _);
+			// the friend quits while waiting: its team goes with it, and the player's match waits on a connection that still answers
+			friend.Close();
+			System.Threading.Thread.Sleep(500);
+			Click("BossPanel(Clone)/Btn_Match");
+			Assert.StartsWith("CT_Gold", Gm("money gold 1"));
 		}
 
 		/// <summary>
@@ -136,6 +142,20 @@ namespace Game.Tests
 			Click("MainPanel(Clone)/StartBtn");
 			Until(() => GameObject.Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss") != null);
 			chapter = LevelManager.Instance.GetChapterById(Find("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss").GetComponent<UIItemChapter>().chapter_id);
+			return friend;
+		}
+
+		/// <summary>
+		/// TwoPlayers with the game's player on the team boss's panel and the friend waiting in its auto match.
+		/// </summary>
+		static ServerTests.Client Waiting(string first, string second, out string firstName)
+		{
+			Chapter chapter;
+			var friend = TwoPlayers(first, second, out firstName, out chapter);
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
+			Until(() => Open(ePanelType.BossPanel));
+			friend.Send(new rpc.c2s_team_automatch { chapterID = chapter.id, dungeonID = System.Linq.Enumerable.First(chapter.dungeons.Keys) });
+			Assert.Equal(rpc.EAutoMatchTeamResult.EAMTR_Pending, friend.Wait<rpc.s2c_team_automatch>().result);
 			return friend;
 		}
 
