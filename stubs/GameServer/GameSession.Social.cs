@@ -722,7 +722,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Collecting the points a friend gave.
+		/// Collecting the points a friend gave (up to MaxFriendShip).
 		/// </summary>
 		void GetFriendShip(C2S_GetFriendShip request)
 		{
@@ -741,7 +741,7 @@ namespace GameServer
 			}
 			if (value > 0)
 			{
-				AddFriendPoints(other.guid, value);
+				AddFriendPoints(other.guid, Math.Max(0, Math.Min(value, (int)GlobalConf("MaxFriendShip") - Player.Money(CurrencyType.CT_Friendship))));
 			}
 			SendHelpInfo(other);
 		}

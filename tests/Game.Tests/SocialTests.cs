@@ -108,11 +108,12 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1570014, 1, 50), Text("FriendshipPanel(Clone)/friendCount"));
 
 			LoginAs(benUser);
+			Gm("money friendship 998");
 			friends = OpenFriends(0);
 			UICamera.Click(Row(friends, amy).btnReceive);
-			// the points float up from the row
-			Until(() => GameObject.Find("PopMsgReceivePoint(Clone)")?.GetComponent<UILabel>().text == "+5");
-			Until(() => Account.instance.mFriendShip == 5 && Row(friends, amy).btnAid.activeSelf);
+			// the points float up from the row, held at MaxFriendShip (1000)
+			Until(() => GameObject.Find("PopMsgReceivePoint(Clone)")?.GetComponent<UILabel>().text == "+2");
+			Until(() => Account.instance.mFriendShip == 1000 && Row(friends, amy).btnAid.activeSelf);
 			UICamera.Click(Row(friends, amy).btnDelete);
 			Until(() => Open(ePanelType.MsgBox));
 			Click("MsgBoxPanel(Clone)/tsfBtnOk");
