@@ -229,6 +229,7 @@ namespace GameServer
 				reply.fightRecords.Add(new fight_record { inteval = (uint)(reply.fightRecords.Count * 100), msgContent = data.ToArray() });
 			}
 			Send(reply);
+			HiredFought(left);
 			return won;
 		}
 

@@ -465,6 +465,7 @@ namespace GameServer
 				Send(info);
 				if (tower)
 					SendTower();
+				HiredFought(Player.team);
 			}
 			Send(new S2C_DoDungeonAction { EndDungeon = step >= 2 });
 		}

@@ -18,6 +18,10 @@ namespace GameServer
 		/// When this account called each society partner in (by its guid) to assist in a dungeon.
 		/// </summary>
 		public Dictionary<long, int> partnerAssistedAt = new Dictionary<long, int>();
+		/// <summary>
+		/// The roles the hired partners are among this account's roles, by their receive room's guid.
+		/// </summary>
+		public Dictionary<long, rpc.RoleInfo> hiredRoles = new Dictionary<long, rpc.RoleInfo>();
 	}
 
 	public partial class GameSession
@@ -91,11 +95,9 @@ namespace GameServer
 			info.bSelf = owner == reader;
 			info.index = partner != null ? partner.Index : 0;
 			info.FightPower = partner != null && partner.attrs != null ? (int)(partner.attrs.attr_base.Find(a => a.type == AttrType.AT_FightCapacity).value + partner.attrs.attr_extra.Find(a => a.type == AttrType.AT_FightCapacity).value) : 0;
-			// its one use (hired, or called in by the reader) counts until SocietyWarlordCollDown minutes from its time
+			// its one use (called in by the reader) counts until SocietyWarlordCollDown minutes from its time
 			int at;
-			info.nTime = room.ReceiveGuid != 0 ? room.BackTime - HireTime : 0;
-			if (reader != null && reader.partnerAssistedAt.TryGetValue(room.PartnerGuid, out at))
-				info.nTime = System.Math.Max(info.nTime, at);
+			info.nTime = reader != null && reader.partnerAssistedAt.TryGetValue(room.PartnerGuid, out at) ? at : 0;
 			info.ReceiveTimes = info.nTime + GlobalConf("SocietyWarlordCollDown") * 60 > Now() ? 1 : 0;
 			info.ReceiveTimesMax = 1;
 			return info;
@@ -152,6 +154,11 @@ namespace GameServer
 		/// </summary>
 		void PartnerSysInfo(C2S_SocietyGetPartnerSysInfo request)
 		{
+			lock (societies)
+			{
+				ServerSociety society = SocietyOf(account);
+				(society != null ? society.members : new List<ServerAccount> { account }).ForEach(ReturnHires);
+			}
 			int now = Now();
 			if ((request.mType & 1) != 0)
 			{
@@ -243,7 +250,7 @@ namespace GameServer
 				ServerAccount hirer = room.ReceiveGuid != 0 ? ServerAccount.Find(each => each.guid == room.ReceiveGuid) : null;
 				if (hirer != null)
 				{
-					ReceiveRooms(hirer).FindAll(each => each.PartnerGuid == guid).ForEach(each => { each.PartnerGuid = 0; each.CoolTime = 0; });
+					ReceiveRooms(hirer).FindAll(each => each.PartnerGuid == guid).ForEach(each => GiveBack(hirer, each));
 					GameSession session = SessionOf(hirer);
 					if (session != null)
 						session.Send(new S2C_SocietyNoticeCallBackPartner { PartnerGuid = guid });
@@ -265,7 +272,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Hires another member's published partner, not hired yet, into a free receive room, for HireBattles battles or HireTime.
+		/// Hires another member's published partner, not hired yet, into a free receive room, for HireBattles battles or HireTime:
+		/// the partner joins the role's roles (S2C_PlayerGetPet), owned by its member, numbered as the role's own.
 		/// </summary>
 		int ReceivePartner(long guid)
 		{
@@ -300,7 +308,99 @@ namespace GameServer
 				hired.BattleMax = HireBattles;
 				published.ReceiveGuid = account.guid;
 				published.ReceiveName = Player.name;
+				rpc.RoleInfo role;
+				lock (owner.Role) role = ProtoBuf.Serializer.DeepClone(owner.Role.partners.Find(each => each.GUID == guid));
+				lock (Player)
+				{
+					role.Index = ++Player.lastId;
+					role.GUID = role.Index;
+					role.Information = false;
+					role.InformationIdx = -1;
+					Player.partners.Add(role);
+				}
+				account.hiredRoles[hired.mGuid] = role;
+				S2C_PlayerGetPet gained = new S2C_PlayerGetPet();
+				gained.roleinfo.Add(role);
+				Send(gained);
 				return (int)EmSocietyResult.Em_Society_Success;
+			}
+		}
+
+		/// <summary>
+		/// The owner's publish room of a hired partner, or null.
+		/// </summary>
+		static Society_PartnerPublish Published(ServerAccount hirer, Society_PartnerReceive room)
+		{
+			ServerAccount owner = ServerAccount.Find(each => each.guid == room.PublishGuid);
+			return owner == null ? null : PublishRooms(owner).Find(each => each.PartnerGuid == room.PartnerGuid && each.ReceiveGuid == hirer.guid);
+		}
+
+		/// <summary>
+		/// A fight of the role's team: each hired partner in it counts it in both rooms (BattleCur); then those whose battles
+		/// or time are used up go back.
+		/// </summary>
+		void HiredFought(List<Fighter> team)
+		{
+			lock (societies)
+			{
+				foreach (Society_PartnerReceive room in ReceiveRooms(account).FindAll(each => each.PartnerGuid != 0 && account.hiredRoles.ContainsKey(each.mGuid)))
+				{
+					rpc.RoleInfo role = account.hiredRoles[room.mGuid];
+					if (!team.Exists(f => f.info.Index == role.Index && f.info.GUID == role.GUID))
+						continue;
+					Society_PartnerPublish published = Published(account, room);
+					room.BattleCur++;
+					if (published != null)
+						published.BattleCur = room.BattleCur;
+				}
+			}
+			ReturnHires(account);
+		}
+
+		/// <summary>
+		/// The hirer's hired partners whose battles or time are used up go back to their owners.
+		/// </summary>
+		static void ReturnHires(ServerAccount hirer)
+		{
+			lock (societies)
+				ReceiveRooms(hirer).FindAll(room => room.PartnerGuid != 0 && (room.BattleCur >= room.BattleMax || room.BackTime <= Now())).ForEach(room => GiveBack(hirer, room));
+		}
+
+		/// <summary>
+		/// A hired partner goes back: the owner's room may be hired again, the hirer's room is free, and the role leaves the
+		/// hirer's formation and roles (S2C_DelAccountPet).
+		/// </summary>
+		static void GiveBack(ServerAccount hirer, Society_PartnerReceive room)
+		{
+			Society_PartnerPublish published = Published(hirer, room);
+			if (published != null)
+			{
+				published.ReceiveGuid = 0;
+				published.ReceiveName = string.Empty;
+				published.BattleCur = 0;
+			}
+			room.PartnerGuid = 0;
+			room.CoolTime = 0;
+			rpc.RoleInfo role;
+			if (!hirer.hiredRoles.TryGetValue(room.mGuid, out role))
+				return;
+			hirer.hiredRoles.Remove(room.mGuid);
+			GameSession session = SessionOf(hirer);
+			if (session != null && role.Information)
+				session.Send(session.LeaveFormation(role.Index));
+			if (session != null && hirer.Role.reinforcement == role.Index)
+				session.ReinforcementOut(new C2S_PetReinforcementOutFormation { roleIdx = role.Index });
+			lock (hirer.Role)
+			{
+				hirer.Role.partners.Remove(role);
+				if (hirer.Role.reinforcement == role.Index)
+					hirer.Role.reinforcement = -1;
+			}
+			if (session != null)
+			{
+				S2C_DelAccountPet gone = new S2C_DelAccountPet();
+				gone.petGuid.Add((int)role.GUID);
+				session.Send(gone);
 			}
 		}
 

@@ -206,6 +206,7 @@ namespace GameServer
 			{
 				SendSkills();
 				SendTeamBossTimes();
+				ReturnHires(account);
 			}
 		}
 

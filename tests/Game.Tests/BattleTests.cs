@@ -181,7 +181,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>A press on a card, held a moment, its move by (dx, dy) and the release, as the host's drag.</summary>
-		static void Drag(string card, float dx, float dy)
+		internal static void Drag(string card, float dx, float dy)
 		{
 			GameObject go = Find(card);
 			UICamera.Press(go, true);

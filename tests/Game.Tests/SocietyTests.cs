@@ -279,15 +279,13 @@ namespace Game.Tests
 			Until(() => GameObject.Find("goBattlePanel(Clone)/0/txtStatus") != null && Text("goBattlePanel(Clone)/0/txtStatus").StartsWith("00:59:"));
 		}
 
-		[Fact]
-		public void AnotherMembersPartnerIsHiredAndOneIsPublishedFromTheLevelingTabsAndTheHiredOnesRowCountsDownBeforeADungeon()
+		/// <summary>
+		/// The society screen's partners, the leveling tabs, and the partner another member published hired there (UndertakeBtn,
+		/// its cell once listed, LeUndertake), up to the box that asks to go to the formation.
+		/// </summary>
+		static void Hire(long publisherGuid)
 		{
-			long chairmanGuid, memberGuid;
-			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
-			Publish();
-
-			LoginAs(users[1]);
-			Gm("addpet 1002");
+			string publisher = GameServer.ServerAccount.Find(each => each.guid == publisherGuid).current.name;
 			OpenSociety();
 			Click("SocietyPanel(Clone)/ExerciseBtn");
 			Until(() => Open(ePanelType.SocietyPartnerPanel));
@@ -296,23 +294,69 @@ namespace Game.Tests
 			Until(() => Open(ePanelType.PartnerLevelingPanel) && !Panel<PartnerLevelingPanel>(ePanelType.PartnerLevelingPanel).Undertake.activeSelf);
 			Click("PartnerLevelingPanel(Clone)/UndertakeBtn");
 			string partner = "PartnerLevelingPanel(Clone)/Undertake/societypartner/PartnerLevelingView/PartnerLevelingCell(Clone)";
-			Until(() => GameObject.Find(partner) != null && PartnerLevelingData.Instance.ReceiveEmptyPos > 0);
+			Until(() => GameObject.Find(partner + "/mLabel_Center")?.GetComponent<UILabel>().text == Language.Lang(1570696, publisher) && PartnerLevelingData.Instance.ReceiveEmptyPos > 0);
 			Click(partner);
 			Click("PartnerLevelingPanel(Clone)/LeUndertake");
 			Until(() => Open(ePanelType.MsgBox));
+		}
+
+		[Fact]
+		public void AnotherMembersPartnerIsHiredAndOneIsPublishedFromTheLevelingTabs()
+		{
+			long chairmanGuid, memberGuid;
+			string[] users = TwoMembers(out chairmanGuid, out memberGuid);
+			Publish();
+
+			LoginAs(users[1]);
+			Gm("addpet 1002");
+			Hire(chairmanGuid);
 			Click("MsgBoxPanel(Clone)/tsfBtnCancel");
 			Click("PartnerLevelingPanel(Clone)/LevelingBtn");
 			Click("PartnerLevelingPanel(Clone)/roleinfo/grid/RoleRoot1/Role(Clone)/box");
 			Click("PartnerLevelingPanel(Clone)/LeUndertake");
 			Until(() => Account.instance.mPlayer.getAllRoles().Exists(each => each.mSocietyGuid == Account.instance.mSocietyGuid));
+		}
 
+		[Fact]
+		public void AHiredPartnerIsAmongTheHirersRolesFightsFromItsFormationCountedAndIsGoneOnceRecalled()
+		{
+			string[] users = TwoMembers(out long chairmanGuid, out _);
+			long guid = Publish().mGUID;
+
+			LoginAs(users[1]);
+			Hire(chairmanGuid);
+			// the box's button to the formation: the partner waits there with the leveling mark of another account's role
+			Click("MsgBoxPanel(Clone)/tsfBtnCancel");
+			const string Waiting = "BattleFormationPanel(Clone)/tableView/ViewCell(Clone)/Guide_BattleFormation_Wait_Role_1001";
+			Until(() => Open(ePanelType.BattleFormationPanel) && GameObject.Find(Waiting) != null);
+			Assert.True(Find(Waiting + "/Leveling").activeSelf);
+			Role hired = Account.instance.mPlayer.getAllRoles().Find(each => each.mOwnerGuid == chairmanGuid);
+			BattleTests.Drag(Waiting, -600, -170);
+			Until(() => hired.mInFormation);
+			Click("BattleFormationPanel(Clone)/backBtn");
 			Click("PartnerLevelingPanel(Clone)/CloseBtn");
 			Click("SocietyPartnerPanel(Clone)/CloseBtn");
 			Click("SocietyPanel(Clone)/BackBtn");
 			Until(() => Open(ePanelType.MainPanel));
 			Gm("money vitality 30");
 			BattleTests.Enter("10101");
-			Until(() => GameObject.Find("goBattlePanel(Clone)/0/txtStatus") != null && Text("goBattlePanel(Clone)/0/txtStatus").StartsWith("00:59:"));
+			// the hire is not an assist: the row still offers its one
+			Until(() => GameObject.Find("goBattlePanel(Clone)/0/txtStatus") != null && Text("goBattlePanel(Clone)/0/txtStatus") == "可助战次数：1/1");
+			Click("goBattlePanel(Clone)/AidBattle");
+			Confirm();
+			string pet = "BattlePanel(Clone)/leftNode/RolesPanel(Clone)/tsfPet/Role(Clone)/name";
+			BattleTests.Wait(() => Open(ePanelType.BattlePanel) && GameObject.Find(pet) != null, 20);
+			Assert.Equal("[EBEBEB]1.小狼[-]", Text(pet));
+			BattleTests.FightEnd();
+			// its room counts the fight
+			PartnerLevelingControl.Instance.SocietyGetPartnerSysinfo(2);
+			Until(() => PartnerLevelingData.Instance.receivePartnerInfo.Exists(room => room.PartnerGuid == guid && room.BattleCur == 1));
+
+			LoginAs(users[0]);
+			PartnerLevelingControl.Instance.SocietyPowerBackPartner(guid);
+			Until(() => Account.instance.mPlayer.getAllRoles().Find(each => each.mGUID == guid).mSocietyGuid == 0);
+			LoginAs(users[1]);
+			Assert.DoesNotContain(Account.instance.mPlayer.getAllRoles(), each => each.mOwnerGuid == chairmanGuid);
 		}
 
 		/// <summary>A second of the war's day (Config/society/society_war), for the server stand-in's war schedule.</summary>
