@@ -208,6 +208,7 @@ namespace GameServer
 			{
 				SendSkills();
 				SendTeamBossTimes();
+				ReturnHires(account);
 			}
 		}
 
