@@ -329,7 +329,7 @@ public class ShopManager
 			else if (msg.err == EShopError.ESE_NotEnoughCurrency && GetGoods(msg.shopid) != null && GetGoods(msg.shopid).currencyType == CurrencyType.CT_Gem)
 				MsgBox.Show(Language.Lang(1570104), MsgBox.Null, GoGemShop);
 			else if (msg.err == EShopError.ESE_NotEnoughCurrency && GetGoods(msg.shopid) != null && GetGoods(msg.shopid).currencyType == CurrencyType.CT_Gold)
-				MsgBox.Show(Language.Lang(1570497), MsgBox.Null, (param) => (UIManager.Instance.ShowPanel(ePanelType.ShopPanel) as ShopPanel).ShowSub(Goods.SubShopType.Currency, 1));
+				MsgBox.Show(Language.Lang(1570497), MsgBox.Null, (param) => ShopPanel.OpenPanel());
 			else
 				Debug.LogWarning("buy goods " + msg.shopid + " failed: " + msg.err);
 			return;
