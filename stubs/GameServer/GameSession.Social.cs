@@ -641,7 +641,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Giving a friend points, once in HelpCd: the giver earns FriendSysGiveHelp, the friend may collect FriendSysGetHelp.
+		/// Giving a friend points, once in HelpCd: the giver earns FriendSysGiveHelp (up to MaxFriendShip), the friend may collect FriendSysGetHelp.
 		/// </summary>
 		void FriendHelp(C2S_FriendHelp request)
 		{
@@ -666,7 +666,7 @@ namespace GameServer
 				{
 					other.helpFrom[account.guid] = (int)GlobalConf("FriendSysGetHelp");
 				}
-				AddFriendPoints(other.guid, (int)GlobalConf("FriendSysGiveHelp"));
+				AddFriendPoints(other.guid, Math.Max(0, Math.Min((int)GlobalConf("FriendSysGiveHelp"), (int)GlobalConf("MaxFriendShip") - Player.Money(CurrencyType.CT_Friendship))));
 				GameSession session = SessionOf(other);
 				if (session != null)
 				{

@@ -102,9 +102,12 @@ namespace Game.Tests
 			friends = OpenFriends(2);
 			UICamera.Click(Row(friends, ben).btnAgree);
 			Until(() => Popped(1570019));
+			Gm("money friendship 998");
 			friends = OpenFriends(0);
 			UICamera.Click(Row(friends, ben).btnAid);
-			Until(() => Account.instance.mFriendShip == 5 && Row(friends, ben).btnForbiden.activeSelf);
+			// given at 998, the giver's points are held at MaxFriendShip (1000) as the collect's
+			Until(() => GameObject.Find("PopMsgReceivePoint(Clone)")?.GetComponent<UILabel>().text == "+2");
+			Until(() => Account.instance.mFriendShip == 1000 && Row(friends, ben).btnForbiden.activeSelf);
 			Assert.Equal(Language.Lang(1570014, 1, 50), Text("FriendshipPanel(Clone)/friendCount"));
 
 			LoginAs(benUser);
