@@ -318,7 +318,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Joins a team by its id (a recruit's), refused as TeamManager.OnEnterTeam reads.
+		/// Joins a team by its id (a recruit's), refused as TeamManager.OnEnterTeam reads; the joiner below the dungeon's level,
+		/// without a free fight or without its tickets is refused too, as BossPanel.OpenPanel checks them.
 		/// </summary>
 		void EnterTeam(C2S_EnterTeam request)
 		{
@@ -327,6 +328,7 @@ namespace GameServer
 			{
 				joined = teams.Find(t => t.id == request.teamIdx);
 			}
+			Dictionary<string, string> dungeon = joined != null ? Table.Find("level/level", "id", joined.dungeonId) : null;
 			S2C_EnterTeam reply = new S2C_EnterTeam { result = EEnterTeamResult.ETR_Ok, chapterID = joined != null ? joined.chapterId : 0 };
 			if (joined == null)
 				reply.result = EEnterTeamResult.ETR_TeamIdInvalid;
@@ -334,6 +336,12 @@ namespace GameServer
 				reply.result = EEnterTeamResult.ETR_TeamIsFight;
 			else if (joined.members.Count >= TeamSize)
 				reply.result = EEnterTeamResult.ETR_TeamFull;
+			else if (Player.level < Table.Int(dungeon, "limitLevel"))
+				reply.result = EEnterTeamResult.ETR_LevelLimit;
+			else if (Player.teamBossUsed >= TeamBossTimes)
+				reply.result = EEnterTeamResult.ETR_TimesLimit;
+			else if (Player.Money(CurrencyType.CT_Challenge) < Table.Int(dungeon, "needCurrency"))
+				reply.result = EEnterTeamResult.ETR_CurrencyNotEnough;
 			else
 			{
 				LeaveTeam();

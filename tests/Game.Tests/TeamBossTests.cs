@@ -215,5 +215,24 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1570245, 1), Text("MsgBoxPanel(Clone)/txtSingle"));
 			Click("MsgBoxPanel(Clone)/tsfBtnCancel");
 		}
+
+		/// <summary>
+		/// The friend, with no challenge ticket, joins through the player's recruit notice: refused for the ticket, it stays out
+		/// of the player's team.
+		/// </summary>
+		[Fact]
+		public void ARecruitJoinedWithoutATicketIsRefusedAndLeavesTheTeamAlone()
+		{
+			var friend = TwoPlayers("poor", "recruiter", out _, out _);
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
+			Until(() => Open(ePanelType.BossPanel));
+			Click("BossPanel(Clone)/CallBtn");
+			rpc.S2C_SendChat notice;
+			while ((notice = friend.Wait<rpc.S2C_SendChat>()).ex_type != 3) { }
+			friend.Send(new rpc.C2S_EnterTeam { teamIdx = notice.ex_id });
+			Assert.Equal(rpc.EEnterTeamResult.ETR_CurrencyNotEnough, friend.Wait<rpc.S2C_EnterTeam>().result);
+			Engine.Run(0.5f);
+			Assert.Equal(BossPanel.RoleCardType.Empty, BossPanel.CardInfos[1].type);
+		}
 	}
 }
