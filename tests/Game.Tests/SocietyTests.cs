@@ -325,11 +325,13 @@ namespace Game.Tests
 
 			LoginAs(users[1]);
 			Hire(chairmanGuid);
-			// the box's button to the formation: the partner waits there with the leveling mark of another account's role
+			// the box's button to the formation: the partner waits there with the leveling mark of another account's role, the
+			// main role's card (place 0) without it
 			Click("MsgBoxPanel(Clone)/tsfBtnCancel");
 			const string Waiting = "BattleFormationPanel(Clone)/tableView/ViewCell(Clone)/Guide_BattleFormation_Wait_Role_1001";
 			Until(() => Open(ePanelType.BattleFormationPanel) && GameObject.Find(Waiting) != null);
 			Assert.True(Find(Waiting + "/Leveling").activeSelf);
+			Assert.False(Find("BattleFormationPanel(Clone)/posSpriteList0/Role(Clone)").GetComponent<UIRole>().Leveling.gameObject.activeSelf);
 			Role hired = Account.instance.mPlayer.getAllRoles().Find(each => each.mOwnerGuid == chairmanGuid);
 			BattleTests.Drag(Waiting, -600, -170);
 			Until(() => hired.mInFormation);
