@@ -85,7 +85,8 @@ namespace Game.Tests
 			// the stand-in's capacity of the formation is the one the main screen shows
 			Assert.Equal(Account.instance.mPlayer.mFightCapacity.ToString(), Text("SnowmanPanel(Clone)/fightValue"));
 
-			Attack("SnowmanPanel");
+			// the fight's counter rolls up the hits played on its one label
+			Attack("SnowmanPanel", () => Assert.InRange(long.Parse(Text("BattlePanel(Clone)/SnowmanBattleUI/AttackerDamage/FightingCapacity")), 1, AttackPointBattleUI.battleDamage));
 			Until(() => Text("SnowmanPanel(Clone)/attackTimesPanel/attackTimes") == "2");
 			Click("SnowmanPanel(Clone)/BtnAttack");
 			Until(() => Open(ePanelType.MsgPopPanel));
