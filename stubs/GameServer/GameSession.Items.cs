@@ -138,6 +138,12 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The last partner guid: unique on the server, as the society's requests name a partner by its guid alone
+		/// (its Index is the role's own number).
+		/// </summary>
+		static long lastPet;
+
+		/// <summary>
 		/// A new partner from Config/pet/pet (its level-1 row), sent as S2C_PlayerGetPet (one bought from the shop with its
 		/// goods, to be exhibited as the goods' isShowResult says); null for an id the table lacks.
 		/// </summary>
@@ -161,7 +167,7 @@ namespace GameServer
 			lock (Player)
 			{
 				pet.Index = ++Player.lastId;
-				pet.GUID = pet.Index;
+				pet.GUID = System.Threading.Interlocked.Increment(ref lastPet);
 				pet.OwnAccountGuid = account.guid;
 				Player.partners.Add(pet);
 			}

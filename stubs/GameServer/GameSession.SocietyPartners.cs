@@ -313,7 +313,7 @@ namespace GameServer
 				lock (Player)
 				{
 					role.Index = ++Player.lastId;
-					role.GUID = role.Index;
+					role.GUID = System.Threading.Interlocked.Increment(ref lastPet);
 					role.Information = false;
 					role.InformationIdx = -1;
 					Player.partners.Add(role);
@@ -399,7 +399,7 @@ namespace GameServer
 			if (session != null)
 			{
 				S2C_DelAccountPet gone = new S2C_DelAccountPet();
-				gone.petGuid.Add((int)role.GUID);
+				gone.petGuid.Add(role.Index);
 				session.Send(gone);
 			}
 		}

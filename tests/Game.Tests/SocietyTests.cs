@@ -234,12 +234,12 @@ namespace Game.Tests
 			Until(() => Open(ePanelType.MsgBox) && Text("MsgBoxPanel(Clone)/txtSingle") == Language.Lang(1570104, 20));
 		}
 
-		/// <summary>A new partner 1001 published from the society screen's partners (ExerciseBtn); the role it is.</summary>
-		static Role Publish()
+		/// <summary>A new partner (1001 unless named) published from the society screen's partners (ExerciseBtn); the role it is.</summary>
+		static Role Publish(int id = 1001)
 		{
-			Gm("addpet 1001");
+			Gm("addpet " + id);
 			Click("SocietyPanel(Clone)/ExerciseBtn");
-			string pet = "SocietyPartnerPanel(Clone)/roleinfo/tableView/RoleCell(Clone)/Role_1001/box";
+			string pet = "SocietyPartnerPanel(Clone)/roleinfo/tableView/RoleCell(Clone)/Role_" + id + "/box";
 			Until(() => GameObject.Find(pet) != null);
 			Click(pet);
 			Confirm();
@@ -357,6 +357,22 @@ namespace Game.Tests
 			Until(() => Account.instance.mPlayer.getAllRoles().Find(each => each.mGUID == guid).mSocietyGuid == 0);
 			LoginAs(users[1]);
 			Assert.DoesNotContain(Account.instance.mPlayer.getAllRoles(), each => each.mOwnerGuid == chairmanGuid);
+		}
+
+		[Fact]
+		public void TheSecondMembersPublishedPartnerIsTheOneHiredThoughTheFirstPublishesToo()
+		{
+			string[] users = TwoMembers(out _, out long memberGuid);
+			Publish();
+			LoginAs(users[1]);
+			OpenSociety();
+			long guid = Publish(1014).mGUID;
+
+			LoginAs(users[0]);
+			PartnerLevelingControl.Instance.SocietyReceivePartner(guid);
+			Role hired = null;
+			Until(() => (hired = Account.instance.mPlayer.getAllRoles().Find(each => each.mOwnerGuid == memberGuid)) != null);
+			Assert.Equal(1014, hired.mRoleID);
 		}
 
 		/// <summary>A second of the war's day (Config/society/society_war), for the server stand-in's war schedule.</summary>
