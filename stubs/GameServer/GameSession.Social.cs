@@ -631,8 +631,12 @@ namespace GameServer
 			Send(reply);
 		}
 
+		/// <summary>
+		/// Friendship points earned from a friend, held at MaxFriendShip; the notice floats what was added.
+		/// </summary>
 		void AddFriendPoints(long from, int value)
 		{
+			value = Math.Max(0, Math.Min(value, (int)GlobalConf("MaxFriendShip") - Player.Money(CurrencyType.CT_Friendship)));
 			AddMoney(CurrencyType.CT_Friendship, value);
 			S2C_FriendSysAddFriPoint notice = new S2C_FriendSysAddFriPoint();
 			notice.m_FriGuid = from;
@@ -666,7 +670,7 @@ namespace GameServer
 				{
 					other.helpFrom[account.guid] = (int)GlobalConf("FriendSysGetHelp");
 				}
-				AddFriendPoints(other.guid, Math.Max(0, Math.Min((int)GlobalConf("FriendSysGiveHelp"), (int)GlobalConf("MaxFriendShip") - Player.Money(CurrencyType.CT_Friendship))));
+				AddFriendPoints(other.guid, (int)GlobalConf("FriendSysGiveHelp"));
 				GameSession session = SessionOf(other);
 				if (session != null)
 				{
@@ -716,7 +720,7 @@ namespace GameServer
 				lock (Player) Player.aid = aid;
 				string[] reward = File.ReadAllLines(Path.Combine(UnityEngine.Application.dataPath, "Resources", "Config", "global_conf.txt"))
 					.First(line => line.StartsWith("FriendSysAssistFight=")).Split('=')[1].Split(',');
-				AddFriendPoints(other.guid, Math.Max(0, Math.Min(int.Parse(reward[2]), (int)GlobalConf("MaxFriendShip") - Player.Money(CurrencyType.CT_Friendship))));
+				AddFriendPoints(other.guid, int.Parse(reward[2]));
 			}
 			Send(reply);
 		}
@@ -741,7 +745,7 @@ namespace GameServer
 			}
 			if (value > 0)
 			{
-				AddFriendPoints(other.guid, Math.Max(0, Math.Min(value, (int)GlobalConf("MaxFriendShip") - Player.Money(CurrencyType.CT_Friendship))));
+				AddFriendPoints(other.guid, value);
 			}
 			SendHelpInfo(other);
 		}
