@@ -238,6 +238,7 @@ namespace GameServer
 				reply.sessionId = account.sessionId;
 				reply.accountInfo = account.Info();
 				reply.accountDetailInfo = account.DetailInfo();
+				reply.accountDetailInfo.PetDisplayPos.AddRange(Formation().FindAll(idx => idx != 0));
 				reply.protoData.tasks.AddRange(ServerAccount.TaskValues(account.current.taskValues));
 			}
 			Send(reply);

@@ -222,6 +222,26 @@ namespace Game.Tests
 			Assert.False(Account.instance.mPlayer.getRoleByIdx(wolf.mIndex).mInFormation);
 		}
 
+		[Fact]
+		public void APartnerPlacedBeforeLoggingOutIsPlacedAgainAndMoves()
+		{
+			NewRole("placed");
+			Gm("addpet 1001");
+			Until(() => Account.instance.mPlayer.mRolesByIdx.Count == 2);
+			GameClient.instance.AddRoleFormation(System.Linq.Enumerable.First(Account.instance.mPlayer.mRolesByIdx.Keys, idx => idx != 0), 4);
+			Until(() => Account.instance.mPlayer.getFightPetList().Count == 1);
+			LoginAs(ConfigManager.Instance.Username);
+			Click("MainPanel(Clone)/PartnerBtn");
+			Until(() => Open(ePanelType.PartnerPanel));
+			Panel<PartnerPanel>(ePanelType.PartnerPanel).AddPetToFormation();
+			const string Form = "BattleFormationPanel(Clone)/";
+			Until(() => Open(ePanelType.BattleFormationPanel) && GameObject.Find(Form + "posSpriteList4/Role(Clone)") != null);
+			Assert.Equal("上阵 2 / 4", Text(Form + "formationRoleNumText"));
+			// from place 4 onto place 2
+			Drag(Form + "posSpriteList4/Role(Clone)", 150, 150);
+			Until(() => GameObject.Find(Form + "posSpriteList2/Role(Clone)") != null && GameObject.Find(Form + "posSpriteList4/Role(Clone)") == null);
+		}
+
 		static GameServer.Fighter Fighter(int index, int attack, int life)
 		{
 			return new GameServer.Fighter { attack = attack, info = new rpc.RoleInfo { Index = index, CurLife = life, MaxLife = life } };
