@@ -113,6 +113,8 @@ namespace GameServer
 			info.quality = 1;
 			info.con_win = role.arenaConWin;
 			info.last_time = role.arenaLastTime;
+			ServerSociety society = SocietyOf(ServerAccount.Find(each => each.roles.Contains(role)));
+			info.societyName = society != null ? society.info.Name : string.Empty;
 			return info;
 		}
 
@@ -336,6 +338,7 @@ namespace GameServer
 			record.iswin = win;
 			record.rankchanged = rankChanged;
 			record.con_win = info.con_win;
+			record.societyName = info.societyName;
 			record.c_info = info.c_info;
 			record.pets = Pets(other);
 			lock (role)

@@ -36,6 +36,30 @@ namespace Game.Tests
 			Assert.Equal("LV.1 " + Account.instance.mName, Util.getChildren(ranks.Grid.transform.GetChild(rank - 1).gameObject, "Info").GetComponent<UILabel>().text);
 		}
 
+		/// <summary>The player, raised to level 10, founds a society named for this test run; gives its name.</summary>
+		static string Chair(string name)
+		{
+			name += System.Environment.ProcessId % 10000;
+			Gm("level 10");
+			Gm("money gold 10000");
+			GameClient.instance.OnProtocol_C2S_SocietyCreate(name);
+			Until(() => Account.instance.mSocietyGuid != 0);
+			return name;
+		}
+
+		[Fact]
+		public void AChairmansSocietyShowsBesideItsNameInTheArenaRanks()
+		{
+			NewRole("chair");
+			string society = Chair("榜");
+			Click("MainPanel(Clone)/ArenaRankBtn");
+			Until(() => Open(ePanelType.ArenaGameRankPanel) && Panel<ArenaGameRankPanel>(ePanelType.ArenaGameRankPanel).MyRank.text != Language.Lang(1570320, 888));
+			ArenaGameRankPanel ranks = Panel<ArenaGameRankPanel>(ePanelType.ArenaGameRankPanel);
+			UnityEngine.GameObject mine = ranks.Grid.transform.GetChild(ranks.Grid.transform.childCount - 1).gameObject;
+			Assert.Equal("LV.10 " + Account.instance.mName, Util.getChildren(mine, "Info").GetComponent<UILabel>().text);
+			Assert.Equal(society, Util.getChildren(mine, "Gang").GetComponent<UILabel>().text);
+		}
+
 		/// <summary>An account's role made earlier, entered from the role list.</summary>
 		static void Login(string user, string name)
 		{
@@ -58,7 +82,7 @@ namespace Game.Tests
 			OpenArena();
 			int rank = int.Parse(Text("ArenaPanel(Clone)/MyRank"));
 			NewRole("rival");
-			string me = Account.instance.mPlayer.getMainRole().mName;
+			string me = Account.instance.mPlayer.getMainRole().mName, society = Chair("竞");
 			Gm("money challenge 1");
 			OpenArena();
 			ArenaPanel arena = Panel<ArenaPanel>(ePanelType.ArenaPanel);
@@ -78,7 +102,8 @@ namespace Game.Tests
 			Assert.Equal((rank + 1).ToString(), Text("ArenaPanel(Clone)/MyRank"));
 			Click("ArenaPanel(Clone)/RecordBtn");
 			Until(() => Open(ePanelType.ArenaGameRecordPanel));
-			Assert.Equal("LV.1 " + me, Text("ArenaGameRecordPanel(Clone)/ScrollView/Grid/Cell_Example(Clone)/Info"));
+			Assert.Equal("LV.10 " + me, Text("ArenaGameRecordPanel(Clone)/ScrollView/Grid/Cell_Example(Clone)/Info"));
+			Assert.Equal(society, Text("ArenaGameRecordPanel(Clone)/ScrollView/Grid/Cell_Example(Clone)/Gang"));
 			Assert.Equal("1", Text("ArenaGameRecordPanel(Clone)/ScrollView/Grid/Cell_Example(Clone)/RankNumber"));
 		}
 
