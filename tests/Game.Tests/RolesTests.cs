@@ -142,6 +142,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void APartnersDetailsShowTheOffHandOfItsJobAndGoBack()
+		{
+			NewRole("details");
+			Gm("addpet 1001");
+			Gm("addpet 1002");
+			OpenPartners(1);
+			// the warrior's shield and the mage's orb, as the main role of each job holds
+			foreach (var (pet, button, icon, weapon) in new[] { (1, "btnEquipment", "UI_slot_shield_icon", "盾牌"), (2, "btnSkill", "UI_slot_orb_icon", "宝珠") })
+			{
+				SelectPartner(pet);
+				Click(Partners + button);
+				Until(() => Open(ePanelType.RolesInfoPanel) && !Open(ePanelType.PartnerPanel));
+				RolesInfoPanel info = Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel);
+				Assert.Equal(icon, info.iconCells[5].spriteName);
+				Assert.Equal("[FFFF00]匕首+" + weapon + "[-]", info.txtWeapon.text);
+				Click(Info + "btnBack");
+				Until(() => Open(ePanelType.PartnerPanel) && !Open(ePanelType.RolesInfoPanel));
+			}
+		}
+
+		[Fact]
 		public void PartnerListSortsTheOwnedPartnersAndTheHandbookMakesOneFromItsDebris()
 		{
 			NewRole("partners");
