@@ -27,9 +27,10 @@ namespace GameServer
 	public partial class GameSession
 	{
 		/// <summary>
-		/// The server's own settings: players a team, free fights a day, the item in each reward box.
+		/// The server's own settings: players a team, free fights a day, the item in each reward box, the auto match's wait (ms)
+		/// for another team, well within the 10 seconds that BossPanel's loading layer waits for the answer.
 		/// </summary>
-		const int TeamSize = 4, TeamBossTimes = 3, TeamBossBoxItem = 10101;
+		const int TeamSize = 4, TeamBossTimes = 3, TeamBossBoxItem = 10101, MatchWait = 3000;
 		static readonly List<Team> teams = new List<Team>();
 		/// <summary>
 		/// Invitations waiting for their answer, by message id: the inviting session and the invited one.
@@ -236,7 +237,8 @@ namespace GameServer
 
 		/// <summary>
 		/// The header's auto match: joined with another team waiting for the same dungeon while both fit in one, and the fight
-		/// begins for every member; else the team waits (pending).
+		/// begins for every member; else the team waits (pending), and still waiting after MatchWait (not cancelled, not joined
+		/// by another team's match) it fights as it is.
 		/// </summary>
 		void AutoMatch(c2s_team_automatch request)
 		{
@@ -261,11 +263,31 @@ namespace GameServer
 			if (other == null)
 			{
 				Send(new s2c_team_automatch { result = EAutoMatchTeamResult.EAMTR_Pending });
+				System.Threading.Tasks.Task.Delay(MatchWait).ContinueWith(task =>
+				{
+					bool alone;
+					lock (teams)
+					{
+						alone = mine.matching && !mine.fighting && teams.Contains(mine);
+						if (alone)
+							mine.matching = false;
+					}
+					if (alone)
+						MatchFight(mine);
+				});
 				return;
 			}
-			SendMembers(mine);
-			mine.members.ForEach(member => member.Send(new s2c_team_automatch { result = EAutoMatchTeamResult.EAMTR_Ok }));
-			TeamFight(mine);
+			MatchFight(mine);
+		}
+
+		/// <summary>
+		/// The matched team's fight: every member gets the team and the match's answer, and the fight begins.
+		/// </summary>
+		static void MatchFight(Team team)
+		{
+			SendMembers(team);
+			team.members.ForEach(member => member.Send(new s2c_team_automatch { result = EAutoMatchTeamResult.EAMTR_Ok }));
+			TeamFight(team);
 		}
 
 		/// <summary>

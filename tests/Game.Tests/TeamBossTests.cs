@@ -234,5 +234,33 @@ namespace Game.Tests
 			Engine.Run(0.5f);
 			Assert.Equal(BossPanel.RoleCardType.Empty, BossPanel.CardInfos[1].type);
 		}
+
+		/// <summary>
+		/// The friend joins the player's team by its invitation; no other team waits in the auto match, and the player's match
+		/// begins the team's fight before the loading layer's 10 seconds end: both get it.
+		/// </summary>
+		[Fact]
+		public void ATeamNoOtherTeamJoinsInTheMatchFightsAsItIs()
+		{
+			string joiner;
+			var friend = TwoPlayers("joiner", "header", out joiner, out _);
+			FriendCall.Instance.ApplyFriendByName(joiner);
+			friend.Wait<rpc.S2C_NoticeNewRequest>();
+			friend.Send(new rpc.C2S_AddFriend { mFriendGuid = Account.instance.mAccountGUID });
+			friend.Wait<rpc.S2C_AddFriend>();
+			Click("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss");
+			Until(() => Open(ePanelType.BossPanel));
+			Click("BossPanel(Clone)/Roles0(Clone)");
+			Until(() => GameObject.Find("AidBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1") != null);
+			Click("AidBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1");
+			Click("AidBattlePanel(Clone)/BtnConfirm");
+			friend.Send(new rpc.c2s_player_invite_team { messageID = friend.Wait<rpc.s2c_player_invite_team>().messageID, accept = true });
+			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Existing);
+
+			Click("BossPanel(Clone)/Btn_Match");
+			BattleTests.Wait(() => Open(ePanelType.BossResultPanel) || Open(ePanelType.MsgBox), 30);
+			Assert.False(Open(ePanelType.MsgBox));
+			Assert.Equal(rpc.EAutoMatchTeamResult.EAMTR_Ok, friend.Wait<rpc.s2c_team_automatch>().result);
+		}
 	}
 }
