@@ -146,7 +146,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A match that waits past the loading layer's 10 seconds: its box, whose reconnect closes it for good (the box's
+		/// A match cancelled while it waits (so that no answer comes) past the loading layer's 10 seconds: its box, whose reconnect closes it for good (the box's
 		/// timer fired once) and logs in again on a new connection.
 		/// </summary>
 		[Fact]
