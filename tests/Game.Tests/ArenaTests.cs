@@ -36,22 +36,11 @@ namespace Game.Tests
 			Assert.Equal("LV.1 " + Account.instance.mName, Util.getChildren(ranks.Grid.transform.GetChild(rank - 1).gameObject, "Info").GetComponent<UILabel>().text);
 		}
 
-		/// <summary>The player, raised to level 10, founds a society named for this test run; gives its name.</summary>
-		static string Chair(string name)
-		{
-			name += System.Environment.ProcessId % 10000;
-			Gm("level 10");
-			Gm("money gold 10000");
-			GameClient.instance.OnProtocol_C2S_SocietyCreate(name);
-			Until(() => Account.instance.mSocietyGuid != 0);
-			return name;
-		}
-
 		[Fact]
 		public void AChairmansSocietyShowsBesideItsNameInTheArenaRanks()
 		{
 			NewRole("chair");
-			string society = Chair("榜");
+			string society = FoundSociety("榜" + System.Environment.ProcessId % 10000);
 			Click("MainPanel(Clone)/ArenaRankBtn");
 			Until(() => Open(ePanelType.ArenaGameRankPanel) && Panel<ArenaGameRankPanel>(ePanelType.ArenaGameRankPanel).MyRank.text != Language.Lang(1570320, 888));
 			ArenaGameRankPanel ranks = Panel<ArenaGameRankPanel>(ePanelType.ArenaGameRankPanel);
@@ -82,7 +71,7 @@ namespace Game.Tests
 			OpenArena();
 			int rank = int.Parse(Text("ArenaPanel(Clone)/MyRank"));
 			NewRole("rival");
-			string me = Account.instance.mPlayer.getMainRole().mName, society = Chair("竞");
+			string me = Account.instance.mPlayer.getMainRole().mName, society = FoundSociety("竞" + System.Environment.ProcessId % 10000);
 			Gm("money challenge 1");
 			OpenArena();
 			ArenaPanel arena = Panel<ArenaPanel>(ePanelType.ArenaPanel);

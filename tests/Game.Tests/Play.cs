@@ -177,5 +177,15 @@ namespace Game.Tests
 			Click("Panel_GM(Clone)/Close");
 			return gm.LabelContext.text.Substring(before.Length).Trim();
 		}
+
+		/// <summary>The player, raised to level 10 and given the gold, founds a society of this name; gives the name.</summary>
+		public static string FoundSociety(string name)
+		{
+			Gm("level 10");
+			Gm("money gold 10000");
+			GameClient.instance.OnProtocol_C2S_SocietyCreate(name);
+			Until(() => Account.instance.mSocietyGuid != 0);
+			return name;
+		}
 	}
 }

@@ -279,10 +279,7 @@ namespace Game.Tests
 			Until(() => Popped(1570546));
 			Click("ChatPanel(Clone)/CloseBtn");
 			Until(() => !Open(ePanelType.ChatPanel));
-			Gm("level 10");
-			Gm("money gold 10000");
-			GameClient.instance.OnProtocol_C2S_SocietyCreate("聊" + Environment.ProcessId % 10000);
-			Until(() => Account.instance.mSocietyGuid != 0);
+			FoundSociety("聊" + Environment.ProcessId % 10000);
 			Peer bea = new Peer("bea");
 			SocietyPanel.HaveRequestFlag = false;
 			bea.Say(new C2S_SocietyRequestByGuid { mGuid = { Account.instance.mSocietyGuid } });

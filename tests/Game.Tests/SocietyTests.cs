@@ -50,10 +50,7 @@ namespace Game.Tests
 			NewRole("soc");
 			string chairman = ConfigManager.Instance.Username;
 			chairmanGuid = Account.instance.mAccountGUID;
-			Gm("level 10");
-			Gm("money gold 10000");
-			GameClient.instance.OnProtocol_C2S_SocietyCreate(NewName());
-			Until(() => Account.instance.mSocietyGuid != 0);
+			FoundSociety(NewName());
 			long society = Account.instance.mSocietyGuid;
 			NewRole("mem");
 			string member = ConfigManager.Instance.Username;
