@@ -296,8 +296,10 @@ namespace Game.Tests
 			Until(() => Open(ePanelType.RolesInfoPanel));
 			Click(Info + "goBtnSkill");
 			Until(() => Open(ePanelType.SkillPanel) && GameObject.Find("SkillPanel(Clone)/activeSkillBar0/Skill(Clone)") != null);
-			// learn, then raise to level 2: one point each
+			// learn, then raise to level 2: one point each; each level tells its own details
 			Click("SkillPanel(Clone)/BtnLearn");
+			Until(() => Text("SkillPanel(Clone)/curLevelDetails").StartsWith("第1级"));
+			Assert.StartsWith("第2级", Text("SkillPanel(Clone)/nextLevelDetaisl"));
 			Click("SkillPanel(Clone)/BtnLearn");
 			Click("SkillPanel(Clone)/BtnReturn");
 			Assert.Equal(Language.Lang(1570059, 2), MsgBoxText());
