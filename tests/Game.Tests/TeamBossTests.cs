@@ -24,7 +24,7 @@ namespace Game.Tests
 
 		static string Card(int index)
 		{
-			return Text("BossPanel(Clone)/Roles0(Clone)" + (index > 1 ? "#" + (index - 1) : "") + "/levelAndNameAndStrength");
+			return Text("BossPanel(Clone)/Roles0(Clone)" + (index > 1 ? "#" + (index - 1) : "") + "/Info/LevelAndNameStrength");
 		}
 
 		[Fact]
@@ -53,11 +53,12 @@ namespace Game.Tests
 			Click("AidBattlePanel(Clone)/BtnConfirm");
 			rpc.s2c_player_invite_team invitation = friend.Wait<rpc.s2c_player_invite_team>();
 			Assert.Equal(Account.instance.mPlayer.getMainRole().mName, invitation.playerName);
-			Until(() => Card(1) == "1." + mate);
-			friend.Send(new rpc.c2s_player_invite_team { messageID = invitation.messageID, accept = false });
 			BossPanel boss = Panel<BossPanel>(ePanelType.BossPanel);
+			Until(() => boss.Roles[1].levelAndNameAndStrength.text == "1." + mate);
+			friend.Send(new rpc.c2s_player_invite_team { messageID = invitation.messageID, accept = false });
 			Until(() => boss.Roles[1].transform.Find("Refuse").gameObject.activeSelf);
 			Assert.Equal(BossPanel.RoleCardType.Empty, BossPanel.CardInfos[1].type);
+			Assert.False(boss.Roles[1].levelAndNameAndStrength.gameObject.activeInHierarchy);
 
 			Click("BossPanel(Clone)/Roles0(Clone)");
 			Until(() => GameObject.Find("AidBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1") != null);
@@ -66,6 +67,7 @@ namespace Game.Tests
 			friend.Send(new rpc.c2s_player_invite_team { messageID = friend.Wait<rpc.s2c_player_invite_team>().messageID, accept = true });
 			Assert.Equal(2, friend.Wait<rpc.s2c_team_member>().members.Count);
 			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Existing);
+			Until(() => boss.Roles[1].info.activeSelf);
 			Assert.Equal("1." + mate, Card(1));
 
 			friend.Send(new rpc.c2s_leave_team());
