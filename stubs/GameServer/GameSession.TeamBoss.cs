@@ -28,9 +28,10 @@ namespace GameServer
 	{
 		/// <summary>
 		/// The server's own settings: players a team, free fights a day, the item in each reward box, the auto match's wait (ms)
-		/// for another team, well within the 10 seconds that BossPanel's loading layer waits for the answer.
+		/// for another team, well within the 10 seconds that BossPanel's loading layer waits for the answer; an invitation's
+		/// wait (ms) for its answer, the 30 seconds that the invited player's BossButton keeps it.
 		/// </summary>
-		const int TeamSize = 4, TeamBossTimes = 3, TeamBossBoxItem = 10101, MatchWait = 3000;
+		const int TeamSize = 4, TeamBossTimes = 3, TeamBossBoxItem = 10101, MatchWait = 3000, InviteWait = 30000;
 		static readonly List<Team> teams = new List<Team>();
 		/// <summary>
 		/// Invitations waiting for their answer, by message id: the inviting session and the invited one.
@@ -128,7 +129,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Invites a friend in the game to this player's team, refused as BossPanel.doInviteFriend reads: not in the game, in a
-		/// team already, below the dungeon's level, the team full.
+		/// team already, below the dungeon's level, the team full; still unanswered after InviteWait it lapses, told as timed out.
 		/// </summary>
 		void InvitePlayer(c2s_invite_player_team request)
 		{
@@ -152,11 +153,23 @@ namespace GameServer
 				invitations[id = ++lastInvitation] = new[] { this, friend };
 			}
 			friend.Send(new s2c_player_invite_team { messageID = id, playerName = Player.name, chapterID = request.chapterID, dungeonID = request.dungeonID, currencyType = (CurrencyType)Table.Int(dungeon, "currencyType"), currencyNum = Table.Int(dungeon, "needCurrency") });
+			System.Threading.Tasks.Task.Delay(InviteWait).ContinueWith(task =>
+			{
+				bool waiting;
+				lock (invitations)
+				{
+					waiting = invitations.TryGetValue(id, out GameSession[] pair) && pair[0] == this && pair[1] == friend;
+					if (waiting)
+						invitations.Remove(id);
+				}
+				if (waiting)
+					Send(new s2c_invite_player_team { accountguid = request.accountguid, result = EInviteTeamResult.EITR_Timeout });
+			});
 		}
 
 		/// <summary>
 		/// The invited player's answer: the inviter is told; accepted, the invited joins the team and every member gets the
-		/// team. An invitation no longer waiting (cancelled, the team gone or full) is answered as failed.
+		/// team. An invitation no longer waiting (cancelled, lapsed, the team gone or full) is answered as failed.
 		/// </summary>
 		void ReplyInvitation(c2s_player_invite_team request)
 		{

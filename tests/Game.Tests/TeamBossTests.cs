@@ -242,9 +242,26 @@ namespace Game.Tests
 		[Fact]
 		public void ATeamNoOtherTeamJoinsInTheMatchFightsAsItIs()
 		{
-			string joiner;
-			var friend = TwoPlayers("joiner", "header", out joiner, out _);
-			FriendCall.Instance.ApplyFriendByName(joiner);
+			ServerTests.Client friend;
+			rpc.s2c_player_invite_team invitation = Invited("joiner", "header", out friend);
+			friend.Send(new rpc.c2s_player_invite_team { messageID = invitation.messageID, accept = true });
+			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Existing);
+
+			Click("BossPanel(Clone)/Btn_Match");
+			BattleTests.Wait(() => Open(ePanelType.BossResultPanel) || Open(ePanelType.MsgBox), 30);
+			Assert.False(Open(ePanelType.MsgBox));
+			Assert.Equal(rpc.EAutoMatchTeamResult.EAMTR_Ok, friend.Wait<rpc.s2c_team_automatch>().result);
+		}
+
+		/// <summary>
+		/// TwoPlayers made friends (the friend applies, the player agrees), the game's player on the team boss's panel with its
+		/// first empty card's invitation sent to the friend: the invitation the friend got.
+		/// </summary>
+		static rpc.s2c_player_invite_team Invited(string first, string second, out ServerTests.Client friend)
+		{
+			string name;
+			friend = TwoPlayers(first, second, out name, out _);
+			FriendCall.Instance.ApplyFriendByName(name);
 			friend.Wait<rpc.S2C_NoticeNewRequest>();
 			friend.Send(new rpc.C2S_AddFriend { mFriendGuid = Account.instance.mAccountGUID });
 			friend.Wait<rpc.S2C_AddFriend>();
@@ -254,13 +271,24 @@ namespace Game.Tests
 			Until(() => GameObject.Find("AidBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1") != null);
 			Click("AidBattlePanel(Clone)/friendCell(Clone)/itemsType3/btnInvite1");
 			Click("AidBattlePanel(Clone)/BtnConfirm");
-			friend.Send(new rpc.c2s_player_invite_team { messageID = friend.Wait<rpc.s2c_player_invite_team>().messageID, accept = true });
-			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Existing);
+			return friend.Wait<rpc.s2c_player_invite_team>();
+		}
 
-			Click("BossPanel(Clone)/Btn_Match");
-			BattleTests.Wait(() => Open(ePanelType.BossResultPanel) || Open(ePanelType.MsgBox), 30);
-			Assert.False(Open(ePanelType.MsgBox));
-			Assert.Equal(rpc.EAutoMatchTeamResult.EAMTR_Ok, friend.Wait<rpc.s2c_team_automatch>().result);
+		/// <summary>
+		/// An invitation the friend leaves unanswered lapses after the 30 seconds that the friend's invitation button keeps it:
+		/// the player is told of the timeout and the card is free; the friend's late answer is refused.
+		/// </summary>
+		[Fact]
+		public void AnInvitationLeftUnansweredTimesOutForTheInviter()
+		{
+			ServerTests.Client friend;
+			rpc.s2c_player_invite_team invitation = Invited("silent", "inviter", out friend);
+			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Inviting);
+			BattleTests.Wait(() => Open(ePanelType.MsgBox), 35);
+			Assert.Equal(Language.Lang(1570235), Text("MsgBoxPanel(Clone)/txtSingle"));
+			Assert.Equal(BossPanel.RoleCardType.Empty, BossPanel.CardInfos[1].type);
+			friend.Send(new rpc.c2s_player_invite_team { messageID = invitation.messageID, accept = true });
+			Assert.False(friend.Wait<rpc.s2c_player_reply_invite_team>().isOk);
 		}
 	}
 }
