@@ -158,9 +158,7 @@ namespace GameServer
 				bool waiting;
 				lock (invitations)
 				{
-					waiting = invitations.TryGetValue(id, out GameSession[] pair) && pair[0] == this && pair[1] == friend;
-					if (waiting)
-						invitations.Remove(id);
+					waiting = invitations.Remove(id);
 				}
 				if (waiting)
 					Send(new s2c_invite_player_team { accountguid = request.accountguid, result = EInviteTeamResult.EITR_Timeout });
