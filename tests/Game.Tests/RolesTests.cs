@@ -46,6 +46,15 @@ namespace Game.Tests
 			Assert.Equal(select, GameClient.instance.m_selectRoleIdx);
 		}
 
+		/// <summary>The skill screen from the main screen.</summary>
+		static void OpenSkills()
+		{
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			Click(Info + "goBtnSkill");
+			Until(() => Open(ePanelType.SkillPanel) && GameObject.Find("SkillPanel(Clone)/activeSkillBar0/Skill(Clone)") != null);
+		}
+
 		[Fact]
 		public void RoleInfoShowsTheTableStatsTheBagAndTheItemDetailsAndTheMainScreenTakesTheNewFightingCapacity()
 		{
@@ -278,10 +287,7 @@ namespace Game.Tests
 		public void SkillsAreLearnedAndRaisedByTheTablesSkillPointsAndKeptByTheServer()
 		{
 			NewRole("skill");
-			Click("MainPanel(Clone)/RoleBtn");
-			Until(() => Open(ePanelType.RolesInfoPanel));
-			Click(Info + "goBtnSkill");
-			Until(() => Open(ePanelType.SkillPanel) && GameObject.Find("SkillPanel(Clone)/activeSkillBar0/Skill(Clone)") != null);
+			OpenSkills();
 			// a new role has no skill points
 			Click("SkillPanel(Clone)/BtnLearn");
 			PopMsg(Language.Lang(1570055));
@@ -292,10 +298,7 @@ namespace Game.Tests
 
 			Gm("level 3");
 			Until(() => Account.instance.mPlayer.mSkillPoint == 2);
-			Click("MainPanel(Clone)/RoleBtn");
-			Until(() => Open(ePanelType.RolesInfoPanel));
-			Click(Info + "goBtnSkill");
-			Until(() => Open(ePanelType.SkillPanel) && GameObject.Find("SkillPanel(Clone)/activeSkillBar0/Skill(Clone)") != null);
+			OpenSkills();
 			// learn, then raise to level 2: one point each; each level tells its own details
 			Click("SkillPanel(Clone)/BtnLearn");
 			Until(() => Text("SkillPanel(Clone)/curLevelDetails").StartsWith("第1级"));
@@ -317,6 +320,28 @@ namespace Game.Tests
 			Click("SkillPanel(Clone)/goBtnReset");
 			CloseMsgBox();
 			Until(() => Account.instance.mPlayer.mSkillPoint == 2 && Account.instance.mGoldMoney == 0);
+		}
+
+		[Fact]
+		public void ThePassiveTellsItsRoleLevelThenIsLearnedAndKept()
+		{
+			NewRole("passive");
+			OpenSkills();
+			Click("SkillPanel(Clone)/passiveSkillBar0/Skill(Clone)/icon");
+			Assert.Equal("[FB0400]未解锁[-]", Text("SkillPanel(Clone)/curLevel"));
+			Assert.Equal("角色等级达到2后解锁", Text("SkillPanel(Clone)/curLevelDetails"));
+			Click("SkillPanel(Clone)/BtnReturn");
+			Click(Info + "btnBack");
+			Gm("level 3");
+			Until(() => Account.instance.mPlayer.mSkillPoint == 2);
+			OpenSkills();
+			Click("SkillPanel(Clone)/passiveSkillBar0/Skill(Clone)/icon");
+			Click("SkillPanel(Clone)/BtnLearn");
+			Assert.StartsWith("第2级", Text("SkillPanel(Clone)/nextLevelDetaisl"));
+			Click("SkillPanel(Clone)/BtnReturn");
+			Assert.Equal(Language.Lang(1570059, 2), MsgBoxText());
+			CloseMsgBox();
+			Until(() => Account.instance.mPlayer.getMainRole().GetSkill(SkillType.Passive, 0).level == 1);
 		}
 
 		[Fact]
