@@ -72,6 +72,7 @@ namespace Game.Tests
 
 			friend.Send(new rpc.c2s_leave_team());
 			Until(() => BossPanel.CardInfos[1].type == BossPanel.RoleCardType.Empty);
+			Assert.False(boss.Roles[1].job.gameObject.activeInHierarchy || boss.Roles[1].IsMainRole.gameObject.activeInHierarchy);
 		}
 
 		/// <summary>
