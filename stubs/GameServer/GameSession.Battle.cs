@@ -463,6 +463,7 @@ namespace GameServer
 					MysteryAfter(Player.fighting);
 				Player.fighting = 0;
 				Send(info);
+				RewardCountdown();
 				if (tower)
 					SendTower();
 				HiredFought(Player.team);

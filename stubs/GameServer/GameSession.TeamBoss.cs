@@ -390,6 +390,25 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The member's fight's result shown: its BossResultPanel counts down global_conf's BossRewardCountdown seconds for a box
+		/// and has no end of its own; a member of the team still without a box then is given a free one, as if it picked it.
+		/// </summary>
+		void RewardCountdown()
+		{
+			Team fought = team;
+			if (fought == null || !fought.fighting)
+				return;
+			System.Threading.Tasks.Task.Delay((int)(GlobalConf("BossRewardCountdown") * 1000)).ContinueWith(task =>
+			{
+				lock (teams)
+				{
+					if (team == fought && !fought.boxes.ContainsValue(this))
+						SelectRewardBox(new c2s_select_reward_idx { rewardIdx = Enumerable.Range(0, TeamSize).First(box => !fought.boxes.ContainsKey(box)) });
+				}
+			});
+		}
+
+		/// <summary>
 		/// A reward box picked after the fight: one a member, refused when another took it or the member took one; its item is
 		/// given and shown, and every member sees the box taken. The team parts once every member took its box: each is told it left.
 		/// </summary>

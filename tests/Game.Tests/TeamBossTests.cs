@@ -118,6 +118,25 @@ namespace Game.Tests
 			Until(() => !ChatMsgManager.Instance.ChanelInfo.ContainsKey(rpc.ChannelType.CH_Team));
 		}
 
+		/// <summary>
+		/// The friend picks a box, the game's player none: when its countdown ends it is given a free box as a pick (its item),
+		/// and its panel closes with the team parted.
+		/// </summary>
+		[Fact]
+		public void AMemberWhoPicksNoBoxIsGivenOneWhenTheCountdownEnds()
+		{
+			var friend = Waiting("taker", "idler", out _);
+			Click("BossPanel(Clone)/Btn_Match");
+			BattleTests.Wait(() => Open(ePanelType.BossResultPanel), 30);
+
+			friend.Send(new rpc.c2s_select_reward_idx { rewardIdx = 0 });
+			BossResultPanel result = Panel<BossResultPanel>(ePanelType.BossResultPanel);
+			BattleTests.Wait(() => result.Items[1].transform.Find("Head/HeadName")?.GetComponent<UILabel>().text == "1." + Account.instance.mPlayer.getMainRole().mName, GlobalConfig.Instance.BossRewardCountdown + 5);
+			Until(() => GameObject.Find("BossResultPanel(Clone)/Items0(Clone)/Prop/item") != null);
+			Until(() => !Open(ePanelType.BossResultPanel));
+			Until(() => !ChatMsgManager.Instance.ChanelInfo.ContainsKey(rpc.ChannelType.CH_Team));
+		}
+
 		[Fact]
 		public void AFriendWhoQuitWhileWaitingInTheMatchLeavesNoTeamAndThePlayersMatchWaitsConnected()
 		{
