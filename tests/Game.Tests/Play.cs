@@ -143,8 +143,9 @@ namespace Game.Tests
 		/// <summary>
 		/// Logs out of whatever is open (the settings' log-out) and logs in with the account name as the switch-account
 		/// field sets it; a new name is a new account, whose new role (named name and a number) enters the main screen.
+		/// creating, when given, acts on the create screen before the role is named.
 		/// </summary>
-		public static void Enter(string account)
+		public static void Enter(string account, Action creating = null)
 		{
 			ToLogin();
 			if (Global.curServerItem == null)
@@ -156,6 +157,7 @@ namespace Game.Tests
 			ConfigManager.Instance.Username = account + "_" + Environment.ProcessId + "_" + ++roles;
 			Click("LoginInternalPanel(Clone)/m_login_game");
 			Until(RolesReady);
+			creating?.Invoke();
 			Type("CreateRolePanel(Clone)/m_nameinput", account + roles);
 			Click("CreateRolePanel(Clone)/StartBtn");
 			Until(() => Panel<CreateRolePanel>(ePanelType.CreateRolePanel).m_mainCreateState == CreateRoleState.CRS_StartGame);

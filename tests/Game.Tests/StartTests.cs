@@ -56,21 +56,11 @@ namespace Game.Tests
 		[Fact]
 		public void AJobButtonOnTheCreateScreenGivesTheNewRoleThatJob()
 		{
-			ToLogin();
-			ConfigManager.Instance.Username = "job_" + System.Environment.ProcessId;
-			Click("LoginInternalPanel(Clone)/ServerLabel");
-			Until(() => GameObject.Find("SelectServerPanel(Clone)/ServerButtons0(Clone)") != null);
-			Click("SelectServerPanel(Clone)/ServerButtons0(Clone)");
-			Click("LoginInternalPanel(Clone)/m_login_game");
-			Until(RolesReady);
-
-			Click("CreateRolePanel(Clone)/m_character4Btn/Button");
-			Assert.Equal(Language.Lang(1100002), Text("CreateRolePanel(Clone)/jobTitle"));
-			Type("CreateRolePanel(Clone)/m_nameinput", "Rogue");
-			Click("CreateRolePanel(Clone)/StartBtn");
-			Until(() => Panel<CreateRolePanel>(ePanelType.CreateRolePanel).m_mainCreateState == CreateRoleState.CRS_StartGame);
-			Click("CreateRolePanel(Clone)/StartBtn");
-			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer != null);
+			Enter("job", () =>
+			{
+				Click("CreateRolePanel(Clone)/m_character4Btn/Button");
+				Assert.Equal(Language.Lang(1100002), Text("CreateRolePanel(Clone)/jobTitle"));
+			});
 			Assert.Equal(rpc.ERoleJob.ERJ_Assault, Account.instance.mJob);
 		}
 	}
