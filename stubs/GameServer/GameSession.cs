@@ -39,6 +39,7 @@ namespace GameServer
 			On<C2S_CreatePlayer>(CreatePlayer);
 			On<C2S_DeletePlayer>(DeletePlayer);
 			On<C2S_SelectPlayer>(SelectPlayer);
+			On<C2S_UnlockCreatePlayer>(UnlockCreatePlayer);
 			On<C2S_GetRoleDetailInfo>(GetRoleDetailInfo);
 			On<C2S_LoginBySessionId>(LoginBySessionId);
 			On<C2S_BackLogined>(request => { if (account != null) account.current = null; });
@@ -195,6 +196,22 @@ namespace GameServer
 			body.WriteByte((byte)(ServerAccount.DeleteRole(account, request.playerGUID) ? 1 : 0));
 			body.WriteLong(request.playerGUID);
 			SendRaw(S2CProtocol.S2C_DeleteRole, body);
+		}
+
+		/// <summary>
+		/// GameClient.OnBuyCreateRoleNum reads: the result byte (EBuyCreateRoleNumResult, as EUnlockCreatePlayerResult), then
+		/// on success the open slots; a slot costs global_conf's CreateRoleNeedGoldMoney gems.
+		/// </summary>
+		void UnlockCreatePlayer(C2S_UnlockCreatePlayer request)
+		{
+			EUnlockCreatePlayerResult result = ServerAccount.UnlockCreateRole(account, (int)GlobalConf("CreateRoleNeedGoldMoney"));
+			ByteArray body = new ByteArray();
+			body.WriteByte((byte)result);
+			if (result == EUnlockCreatePlayerResult.EUCR_Ok)
+			{
+				body.WriteInt(account.createRoleNum);
+			}
+			SendRaw(S2CProtocol.S2C_BuyCreateRoleNum, body);
 		}
 
 		void SelectPlayer(C2S_SelectPlayer request)

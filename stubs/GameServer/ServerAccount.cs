@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the accounts and their roles, kept in memory while the server runs.
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using rpc;
 
@@ -74,9 +75,10 @@ namespace GameServer
 	public partial class ServerAccount
 	{
 		/// <summary>
-		/// Role slots a new account has open; GameClient.OnLogin shows them out of at most 5.
+		/// Role slots a new account has open; GameClient.OnLogin shows them out of at most MaxCreateRoleNum.
 		/// </summary>
-		public const int CreateRoleNum = 5;
+		public const int CreateRoleNum = 3;
+		public const int MaxCreateRoleNum = 5;
 
 		static Dictionary<string, ServerAccount> accounts = new Dictionary<string, ServerAccount>();
 		/// <summary>
@@ -91,6 +93,10 @@ namespace GameServer
 		public long sessionId;
 		public List<ServerRole> roles = new List<ServerRole>();
 		public ServerRole current;
+		/// <summary>
+		/// The role slots this account has open.
+		/// </summary>
+		public int createRoleNum = CreateRoleNum;
 
 		/// <summary>
 		/// Finds the account by name, or opens a new one.
@@ -149,7 +155,7 @@ namespace GameServer
 						return ECreteRoleResult.ECR_NameIsExist;
 					}
 				}
-				if (account.roles.Count >= CreateRoleNum)
+				if (account.roles.Count >= account.createRoleNum)
 				{
 					return ECreteRoleResult.ECR_NumLimit;
 				}
@@ -170,12 +176,38 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// Opens one more role slot for price gems, paid from the account's roles' gems in turn.
+		/// </summary>
+		public static EUnlockCreatePlayerResult UnlockCreateRole(ServerAccount account, int price)
+		{
+			lock (accounts)
+			{
+				if (account.createRoleNum >= MaxCreateRoleNum)
+				{
+					return EUnlockCreatePlayerResult.EUCR_NumLimit;
+				}
+				if (account.roles.Sum(r => r.Money(CurrencyType.CT_Gem)) < price)
+				{
+					return EUnlockCreatePlayerResult.EUCR_GoldMoneyNotEnough;
+				}
+				foreach (ServerRole role in account.roles)
+				{
+					int paid = System.Math.Min(price, role.Money(CurrencyType.CT_Gem));
+					role.money[CurrencyType.CT_Gem] = role.Money(CurrencyType.CT_Gem) - paid;
+					price -= paid;
+				}
+				account.createRoleNum++;
+				return EUnlockCreatePlayerResult.EUCR_Ok;
+			}
+		}
+
 		public S2C_Login LoginReply()
 		{
 			S2C_Login reply = new S2C_Login();
 			reply.result = LoginResult.LoginOk;
 			reply.userID = guid.ToString();
-			reply.createrolenum = CreateRoleNum;
+			reply.createrolenum = createRoleNum;
 			// Until the guide is over, the role list shows the first role only.
 			reply.guideover = GuideOver();
 			reply.protoData = new AccountProtoDB();

@@ -58,10 +58,56 @@ namespace Game.Tests
 		{
 			Enter("job", () =>
 			{
-				Click("CreateRolePanel(Clone)/m_character4Btn/Button");
-				Assert.Equal(Language.Lang(1100002), Text("CreateRolePanel(Clone)/jobTitle"));
+				Click("CreateRolePanel(Clone)/4_Role/Button");
+				Assert.Equal(Language.Lang(1100002), Text("CreateRolePanel(Clone)/m_page1/jobTitle"));
 			});
 			Assert.Equal(rpc.ERoleJob.ERJ_Assault, Account.instance.mJob);
+		}
+
+		[Fact]
+		public void AnOpenSlotOfTheRoleListMakesASecondRoleAndEachRoleIsChosenThere()
+		{
+			string first = RoleList("slots");
+			Click("CreateRolePanel(Clone)/1_Role");
+			Until(() => Panel<CreateRolePanel>(ePanelType.CreateRolePanel).m_mainCreateState == CreateRoleState.CRS_Creating);
+			Click("CreateRolePanel(Clone)/1_Role/Button");
+			Type("CreateRolePanel(Clone)/m_nameinput", first + "b");
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => CreateRolePanel.m_roleList.Count == 2);
+
+			Click("CreateRolePanel(Clone)/1_Role");
+			Assert.Equal(first, Text("CreateRolePanel(Clone)/RoleNameText"));
+			Assert.Equal(Language.Lang(1100001), Text("CreateRolePanel(Clone)/m_Bglabel").Split('：')[0]);
+			Assert.False(Panel<CreateRolePanel>(ePanelType.CreateRolePanel).jobTitle.gameObject.activeInHierarchy);
+			Click("CreateRolePanel(Clone)/0_Role");
+			Assert.Equal(first + "b", Text("CreateRolePanel(Clone)/RoleNameText"));
+			Click("CreateRolePanel(Clone)/StartBtn");
+			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer != null);
+			Assert.Equal(first + "b", Account.instance.mName);
+			Assert.Equal(Language.Lang(1100008), Text("MainPanel(Clone)/rpNode/RolesPanel(Clone)/tsfRoleMain/Role(Clone)/title"));
+		}
+
+		[Fact]
+		public void ASlotThatIsNotOpenIsOpenedFromItsClick()
+		{
+			RoleList("unlock");
+			Characterinfo slot = Find("CreateRolePanel(Clone)/3_Role").GetComponent<Characterinfo>();
+			Assert.Equal(CreateRoleState.CRS_NotCreate, slot.m_CRState);
+			Click("CreateRolePanel(Clone)/3_Role");
+			Until(() => slot.m_CRState == CreateRoleState.CRS_ToCreate);
+			Assert.Equal(4, Account.instance.mCreateRoleNum);
+			Assert.Equal(CreateRoleState.CRS_NotCreate, Find("CreateRolePanel(Clone)/4_Role").GetComponent<Characterinfo>().m_CRState);
+		}
+
+		/// <summary>The role list of a new account whose role has done the guide, logged out and in again; gives the role's name.</summary>
+		static string RoleList(string account)
+		{
+			NewRole(account);
+			string name = Account.instance.mName;
+			ToLogin();
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(RolesReady);
+			return name;
 		}
 	}
 }
