@@ -116,13 +116,19 @@ namespace Game.Tests
 			return text;
 		}
 
-		/// <summary>Logs out and back in as an account NewRole made (its name as ConfigManager kept it), entering its role.</summary>
-		public static void LoginAs(string user)
+		/// <summary>Logs out and back in as an account NewRole made (its name as ConfigManager kept it), to its role list.</summary>
+		public static void ToRoles(string user)
 		{
 			ToLogin();
 			ConfigManager.Instance.Username = user;
 			Click("LoginInternalPanel(Clone)/m_login_game");
 			Until(RolesReady);
+		}
+
+		/// <summary>Logs out and back in as an account NewRole made, entering its role.</summary>
+		public static void LoginAs(string user)
+		{
+			ToRoles(user);
 			Click("CreateRolePanel(Clone)/StartBtn");
 			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer != null);
 		}

@@ -104,9 +104,7 @@ namespace Game.Tests
 		{
 			NewRole(account);
 			string name = Account.instance.mName;
-			ToLogin();
-			Click("LoginInternalPanel(Clone)/m_login_game");
-			Until(RolesReady);
+			ToRoles(ConfigManager.Instance.Username);
 			return name;
 		}
 	}
