@@ -75,10 +75,11 @@ namespace GameServer
 	public partial class ServerAccount
 	{
 		/// <summary>
-		/// Role slots a new account has open; GameClient.OnLogin shows them out of at most MaxCreateRoleNum.
+		/// Role slots a new account has open, and at most what the role list's pages hold
+		/// (CreateRolePanel's maxPage 3 of m_MaxNum 5 slots).
 		/// </summary>
 		public const int CreateRoleNum = 3;
-		public const int MaxCreateRoleNum = 5;
+		public const int MaxCreateRoleNum = 15;
 
 		static Dictionary<string, ServerAccount> accounts = new Dictionary<string, ServerAccount>();
 		/// <summary>

@@ -67,7 +67,7 @@ namespace Game.Tests
 			string role = Account.instance.mPlayer.mName;
 			Click("SettingPanel(Clone)/RoleListBtn");
 			Until(RolesReady);
-			Assert.Equal(role, Text("CreateRolePanel(Clone)/RoleNameText"));
+			Assert.Equal(role, Text("CreateRolePanel(Clone)/m_page0/RoleNameText"));
 		}
 
 		[Fact]
@@ -155,7 +155,7 @@ namespace Game.Tests
 			Click("LoginInternalPanel(Clone)/SwitchAccountPanel/OkBtn");
 			Click("LoginInternalPanel(Clone)/m_login_game");
 			Until(() => RolesReady() && Account.instance.mAllMainRolesInfo.Count == 1);
-			Assert.Equal(role, Text("CreateRolePanel(Clone)/RoleNameText"));
+			Assert.Equal(role, Text("CreateRolePanel(Clone)/m_page0/RoleNameText"));
 		}
 
 		[Fact]

@@ -50,7 +50,7 @@ namespace Game.Tests
 			Until(LoginReady);
 			Click("LoginInternalPanel(Clone)/m_login_game");
 			Until(RolesReady);
-			Assert.Equal("Alice", Text("CreateRolePanel(Clone)/RoleNameText"));
+			Assert.Equal("Alice", Text("CreateRolePanel(Clone)/m_page0/RoleNameText"));
 		}
 
 		[Fact]
@@ -76,11 +76,11 @@ namespace Game.Tests
 			Until(() => CreateRolePanel.m_roleList.Count == 2);
 
 			Click("CreateRolePanel(Clone)/1_Role");
-			Assert.Equal(first, Text("CreateRolePanel(Clone)/RoleNameText"));
+			Assert.Equal(first, Text("CreateRolePanel(Clone)/m_page0/RoleNameText"));
 			Assert.Equal(Language.Lang(1100001), Text("CreateRolePanel(Clone)/m_Bglabel").Split('：')[0]);
 			Assert.False(Panel<CreateRolePanel>(ePanelType.CreateRolePanel).jobTitle.gameObject.activeInHierarchy);
 			Click("CreateRolePanel(Clone)/0_Role");
-			Assert.Equal(first + "b", Text("CreateRolePanel(Clone)/RoleNameText"));
+			Assert.Equal(first + "b", Text("CreateRolePanel(Clone)/m_page0/RoleNameText"));
 			Click("CreateRolePanel(Clone)/StartBtn");
 			Until(() => Open(ePanelType.MainPanel) && Account.instance.mPlayer != null);
 			Assert.Equal(first + "b", Account.instance.mName);
@@ -97,6 +97,26 @@ namespace Game.Tests
 			Until(() => slot.m_CRState == CreateRoleState.CRS_ToCreate);
 			Assert.Equal(4, Account.instance.mCreateRoleNum);
 			Assert.Equal(CreateRoleState.CRS_NotCreate, Find("CreateRolePanel(Clone)/4_Role").GetComponent<Characterinfo>().m_CRState);
+		}
+
+		[Fact]
+		public void TheRoleListTurnsToItsSecondPageWhoseSlotIsOpenedThere()
+		{
+			RoleList("pages");
+			Click("CreateRolePanel(Clone)/3_Role");
+			Until(() => Account.instance.mCreateRoleNum == 4);
+			Click("CreateRolePanel(Clone)/4_Role");
+			Until(() => Account.instance.mCreateRoleNum == 5);
+			Click("CreateRolePanel(Clone)/PageNext");
+			Assert.Equal("2/2", Text("CreateRolePanel(Clone)/m_PageLabel"));
+			Characterinfo slot = Find("CreateRolePanel(Clone)/0_Role").GetComponent<Characterinfo>();
+			Assert.Equal(CreateRoleState.CRS_NotCreate, slot.m_CRState);
+			Click("CreateRolePanel(Clone)/0_Role");
+			Until(() => slot.m_CRState == CreateRoleState.CRS_ToCreate);
+			Assert.Equal(6, Account.instance.mCreateRoleNum);
+			Click("CreateRolePanel(Clone)/PagePre");
+			Assert.Equal("1/2", Text("CreateRolePanel(Clone)/m_PageLabel"));
+			Assert.Equal(CreateRoleState.CRS_Completed, slot.m_CRState);
 		}
 
 		/// <summary>The role list of a new account whose role has done the guide, logged out and in again; gives the role's name.</summary>
