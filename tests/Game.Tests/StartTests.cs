@@ -88,7 +88,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ASlotThatIsNotOpenIsOpenedFromItsClick()
+		public void ASlotThatIsNotOpenIsOpenedFromItsClickAndTheListTurnsToItsSecondPage()
 		{
 			RoleList("unlock");
 			Characterinfo slot = Find("CreateRolePanel(Clone)/3_Role").GetComponent<Characterinfo>();
@@ -97,19 +97,12 @@ namespace Game.Tests
 			Until(() => slot.m_CRState == CreateRoleState.CRS_ToCreate);
 			Assert.Equal(4, Account.instance.mCreateRoleNum);
 			Assert.Equal(CreateRoleState.CRS_NotCreate, Find("CreateRolePanel(Clone)/4_Role").GetComponent<Characterinfo>().m_CRState);
-		}
 
-		[Fact]
-		public void TheRoleListTurnsToItsSecondPageWhoseSlotIsOpenedThere()
-		{
-			RoleList("pages");
-			Click("CreateRolePanel(Clone)/3_Role");
-			Until(() => Account.instance.mCreateRoleNum == 4);
 			Click("CreateRolePanel(Clone)/4_Role");
 			Until(() => Account.instance.mCreateRoleNum == 5);
 			Click("CreateRolePanel(Clone)/PageNext");
 			Assert.Equal("2/2", Text("CreateRolePanel(Clone)/m_PageLabel"));
-			Characterinfo slot = Find("CreateRolePanel(Clone)/0_Role").GetComponent<Characterinfo>();
+			slot = Find("CreateRolePanel(Clone)/0_Role").GetComponent<Characterinfo>();
 			Assert.Equal(CreateRoleState.CRS_NotCreate, slot.m_CRState);
 			Click("CreateRolePanel(Clone)/0_Role");
 			Until(() => slot.m_CRState == CreateRoleState.CRS_ToCreate);
