@@ -282,7 +282,7 @@ public class Account
 
     /// <summary>
     /// The player is stored only when its index matches this account, but the unlock counts are
-    /// then written to mPlayer either way.
+    /// then written to any stored mPlayer either way.
     /// </summary>
     public void setPlayer(Player player)
     {
@@ -290,8 +290,11 @@ public class Account
         {
             mPlayer = player;
         }
-        mPlayer.mUnlockOrnamentsCell = mEquipClothingNum;
-        mPlayer.mUnlockMedicineCell = mEquipMedicineNum;
+        if (mPlayer != null)
+        {
+            mPlayer.mUnlockOrnamentsCell = mEquipClothingNum;
+            mPlayer.mUnlockMedicineCell = mEquipMedicineNum;
+        }
     }
 
     /// <summary>
