@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// 成就数据类
@@ -348,6 +349,8 @@ public class AchievementCache {
                 WeeklyCanGot--;
 			}else if(Achievementdata[AchieveID].Achievespecies == rpc.AchievementSpecies.AMS_Hero){
 				HeroCanGot--;
+			}else if(Achievementdata[AchieveID].Achievespecies == rpc.AchievementSpecies.AMS_SocietyWar){
+				SocietyBattleCanGot--;
 			}
 
             Achievementdata[AchieveID].rewardstate = rpc.RewardState.Rs_Got;
@@ -577,8 +580,8 @@ public class AchievementCache {
         }
 
         /// <summary>
-        /// Columns are level, money ratio, experience ratio, tab-separated. Parsing uses the
-        /// current culture and throws on a malformed field.
+        /// Columns are level, money ratio, experience ratio, tab-separated. Ratios are parsed with
+        /// the invariant culture; parsing throws on a malformed field.
         /// </summary>
         public static RatioData NewData(string data) {
             RatioData dd = new RatioData();
@@ -586,8 +589,8 @@ public class AchievementCache {
 
             int index = 0;
             dd.level = int.Parse(fields[index++]);
-            dd.moneyRatio = float.Parse(fields[index++]);
-            dd.expRatio = float.Parse(fields[index++]);
+            dd.moneyRatio = float.Parse(fields[index++], CultureInfo.InvariantCulture);
+            dd.expRatio = float.Parse(fields[index++], CultureInfo.InvariantCulture);
 
             return dd;
         }
