@@ -180,6 +180,10 @@ public class ActivityLottery : Activity
 
     public void OnClickBuy()
     {
+        if (goods == null)
+        {
+            return;
+        }
         MsgBox.Show(Language.Lang(1570106, goods.CurrencyNum, 
             ShopManager.Instance.GetCurrencyTypeName(goods.currencyType), Language.Lang(goods.nameId)), MsgBox.Null, ConfirmBuy);
     }
