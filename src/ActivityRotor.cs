@@ -237,8 +237,8 @@ public class ActivityRotor : Activity
 			return;
 		}
 		ActivityRotor.m_Instance.m_RaffleOne = (o as S2C_ActivityRotorRaffleOne);
-		// On ERT_End the spin is stopped and the input blocker lifted. On ERT_NoMoney the wheel
-		// keeps turning and forbid stays on until the 50 s fallback stop from OnRaffleOne fires.
+		// On ERT_End the spin is stopped and the input blocker lifted. On ERT_NoMoney the same is
+		// done and the shop prompt is shown.
 		if (ActivityRotor.m_Instance.m_RaffleOne.tips == EmActivityRotorTips.ERT_End)
 		{
 			MsgPopPanel.PopMsg(1820219, new object[0]);
@@ -248,6 +248,10 @@ public class ActivityRotor : Activity
 		}
 		if (ActivityRotor.m_Instance.m_RaffleOne.tips == EmActivityRotorTips.ERT_NoMoney)
 		{
+			ActivityRotor.m_Instance.m_NeedUpdateInfo = false;
+			ActivityRotor.m_Instance.turntableAim.StopImmediately();
+			ActivityRotor.m_Instance.forbid.SetActive(false);
+			ActivityRotor.m_Instance.CancelInvoke("TurntableAimStopImmediately");
 			OneParamCallback<string> gotoCB = new OneParamCallback<string>(MsgBox.Null);
 			OneParamCallback<string> yesCB = (string p) => (UIManager.Instance.ShowPanel(ePanelType.ShopPanel, 0f) as ShopPanel).ShowSub(Goods.SubShopType.Gem, 1);
 			MsgBox.Show(Language.Lang(1570925, new object[0]), gotoCB, yesCB);
@@ -288,6 +292,10 @@ public class ActivityRotor : Activity
 		}
 		if (ActivityRotor.m_Instance.m_RaffleTen.tips == EmActivityRotorTips.ERT_NoMoney)
 		{
+			ActivityRotor.m_Instance.m_NeedUpdateInfo = false;
+			ActivityRotor.m_Instance.turntableAim.StopImmediately();
+			ActivityRotor.m_Instance.forbid.SetActive(false);
+			ActivityRotor.m_Instance.CancelInvoke("TurntableAimStopImmediately");
 			OneParamCallback<string> gotoCB = new OneParamCallback<string>(MsgBox.Null);
 			OneParamCallback<string> yesCB = (string p) => (UIManager.Instance.ShowPanel(ePanelType.ShopPanel, 0f) as ShopPanel).ShowSub(Goods.SubShopType.Gem, 1);
 			MsgBox.Show(Language.Lang(1570925, new object[0]), gotoCB, yesCB);
@@ -468,13 +476,17 @@ public class ActivityRotor : Activity
 			}
 			num++;
 		}
+		foreach (Transform trans in ActivityRotor.m_Instance.myEndRewardRoots)
+		{
+			MyTools.ClearItems(trans);
+		}
 		ActivityRotor.m_Instance.next.SetActive(true);
 		int key = ActivityRotor.K(num);
 		Dictionary<int, RewardData.Reward[]>.KeyCollection keys = ActivityRotor.m_EndRewards[ActivityRotor.m_Level].Keys;
 		if (num < keys.Count)
 		{
 			// myEndRewardRoots has 3 roots, so a tier with more than 3 rewards would index past
-			// the end. Earlier children are not cleared before these are added.
+			// the end. Earlier children are cleared above before these are added.
 			for (int i = 0; i < ActivityRotor.m_EndRewards[ActivityRotor.m_Level][key].Length; i++)
 			{
 				RewardData component2 = NGUITools.AddChild(ActivityRotor.m_Instance.myEndRewardRoots[i].gameObject, ActivityRotor.m_Instance.endRewardPrefab).GetComponent<RewardData>();
