@@ -183,7 +183,7 @@ public class AidBattlePanel : ViewPanel
     static UITableView.ReturnVector2Delegate oo;
     /// <summary>
     /// Cells are recycled. Focus is restored from curFriend by guid rather than by index, so the
-    /// selection survives a redraw. The first cell drawn for a guid is kept in dictFriend.
+    /// selection survives a redraw. The latest cell drawn for a guid is kept in dictFriend.
     /// </summary>
     public void UpdateCell(UITableViewCell cell)
     {
@@ -200,10 +200,7 @@ public class AidBattlePanel : ViewPanel
             uif = item;
             item.SetFocus(true);
         }
-        if (!dictFriend.ContainsKey(item.friend.mFriendGuid))
-        {
-            dictFriend.Add(item.friend.mFriendGuid, item);
-        }
+        dictFriend[item.friend.mFriendGuid] = item;
 
         if (aidType == eFriendItemType.AidBoss)
         {
