@@ -316,7 +316,7 @@ public class BagPanel : ViewPanel
 			{
 				// The star stone one id above the target stands for the next tier; with none, the
 				// target is treated as maxed.
-				ItemBase itemData = ItemFactory.Instance.GetItemData(combineStarStonePanel.equipCombine.m_Id + 1);
+				ItemBase itemData = (combineStarStonePanel != null) ? ItemFactory.Instance.GetItemData(combineStarStonePanel.equipCombine.m_Id + 1) : null;
 				if (combineStarStonePanel != null && itemData == null)
 				{
 					MsgManager.Instance.ShowPopMsg(1570296);
@@ -339,18 +339,17 @@ public class BagPanel : ViewPanel
 				}
 				else
 				{
-					combineStarStonePanel.manualSeleted = true;
 					BeChooseItemIds.Add(ib.m_GlobalId);
 					SetBiaoJiActive(uiItem, true);
 					if (combineStarStonePanel != null)
 					{
+						combineStarStonePanel.manualSeleted = true;
 						combineStarStonePanel.GetPreData();
 					}
 				}
 			}
 			else
 			{
-				combineStarStonePanel.manualSeleted = true;
 				BeChooseItemIds.Remove(ib.m_GlobalId);
 				Transform transform2 = uiItem.transform.FindChild("choosePic");
 				if (transform2 != null)
@@ -359,6 +358,7 @@ public class BagPanel : ViewPanel
 				}
 				if (combineStarStonePanel != null)
 				{
+					combineStarStonePanel.manualSeleted = true;
 					combineStarStonePanel.GetPreData();
 				}
 			}
@@ -582,18 +582,6 @@ public class BagPanel : ViewPanel
 						itemAssets2.name = "item";
 					}
 					UIItem component2 = itemAssets2.GetComponent<UIItem>();
-					// Lock and drag state are set only when the object is first created, when
-					// m_globalId is still its prefab value, and it is not reset when the slot is
-					// reused.
-					if (lockStrengthenId == component2.m_globalId || lockMeterialId == component2.m_globalId)
-					{
-						itemAssets2.GetComponent<UIDragObject>().enabled = false;
-						itemAssets2.GetComponent<UIButtonScale>().enabled = false;
-						component2.mask.gameObject.SetActive(true);
-						component2.disabled = true;
-						component2.handler = null;
-						component2.dropHandler = null;
-					}
 					itemsGo[i] = itemAssets2;
 				}
 				itemsGo[i].transform.parent = backpackerBar.transform;
@@ -606,6 +594,9 @@ public class BagPanel : ViewPanel
 				itemsGo[i].SetActive(true);
 				UIItem component3 = itemsGo[i].GetComponent<UIItem>();
 				component3.m_globalId = itemBase.m_GlobalId;
+				itemsGo[i].GetComponent<UIButtonScale>().enabled = true;
+				component3.mask.gameObject.SetActive(false);
+				component3.disabled = false;
 				component3.Init(itemBase, curRole, false);
 				if (Account.instance.isNewItem(itemBase.m_GlobalId))
 				{
@@ -645,6 +636,17 @@ public class BagPanel : ViewPanel
 						itemsGo[i].GetComponent<UIDragObject>().enabled = false;
 						component3.btnItem.onDrag = null;
 					}
+				}
+				// Lock and drag state follow the item now in the slot and are applied after the
+				// handlers are set.
+				if (lockStrengthenId == component3.m_globalId || lockMeterialId == component3.m_globalId)
+				{
+					itemsGo[i].GetComponent<UIDragObject>().enabled = false;
+					itemsGo[i].GetComponent<UIButtonScale>().enabled = false;
+					component3.mask.gameObject.SetActive(true);
+					component3.disabled = true;
+					component3.handler = null;
+					component3.dropHandler = null;
 				}
 				if (bAnim || animItemId == itemBase.m_GlobalId)
 				{
@@ -911,9 +913,8 @@ public class BagPanel : ViewPanel
 		SkillAdd skillAdd = SkillManager.Instance.GetSkillAdd(skill.id);
 		Skill skill2 = (skillAdd != null) ? SkillManager.Instance.GetSkill(skillAdd.id) : null;
 		// When the added skill's base is already at its cap, this requires FindActiveNormalPos to
-		// find it in activeFinal; a null result here throws, so the final slots must be filled
-		// before this runs.
-		if (skillAdd != null && skill2 != null && mSkillPoint >= skillAdd.needSkillPoint && role.mLevel >= skillAdd.limitRoleLevel && (skill2.level != skill2.levelMax || (skill2.level == skill2.levelMax && FindActiveNormalPos(skill2.id).level == FindActiveNormalPos(skill2.id).levelMax)))
+		// find it in activeFinal; while the final slots are still unfilled the condition is not met.
+		if (skillAdd != null && skill2 != null && mSkillPoint >= skillAdd.needSkillPoint && role.mLevel >= skillAdd.limitRoleLevel && (skill2.level != skill2.levelMax || (skill2.level == skill2.levelMax && FindActiveNormalPos(skill2.id) != null && FindActiveNormalPos(skill2.id).level == FindActiveNormalPos(skill2.id).levelMax)))
 		{
 			NewSkill = true;
 		}
