@@ -1019,9 +1019,9 @@ public class BattlePanel : ViewPanel
 					// 手动战斗
 					if (mrs.CDing == false)
 					{
-						// a is used before its null check here, unlike the auto branch below.
+						// a is checked for null before use, as in the auto branch below.
 						a = SceneController.instance.GetActor(curRole.mIndex);
-						if (a.myActorVo.dead)
+						if (a != null && a.myActorVo.dead)
 						{
 							MsgPopPanel.PopMsg(Language.Lang(1571026), 1, true);
 							return;
