@@ -121,6 +121,7 @@ public class BgMgr : MonoBehaviour {
 
     public  void Awake()
     {
-        Load();
+        if (transform.Find(bgType.ToString()) == null)
+            Load();
     }
 }
