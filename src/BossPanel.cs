@@ -677,11 +677,11 @@ public class BossPanel : ViewPanel {
 
         switch(msg.result) {
             // For Ok nothing is done here because the fight starts without matching. For Pending
-            // the loading layer is shown again while waiting.
+            // the match progress is shown while waiting.
             case rpc.EAutoMatchTeamResult.EAMTR_Ok://无需匹配，直接开始战斗
                 break;
             case rpc.EAutoMatchTeamResult.EAMTR_Pending://等待匹配
-                ShieldingPanel.ShowLoadingLayer(true);
+                showMatchRate(true);
                 break;
             case rpc.EAutoMatchTeamResult.EAMTR_Failure://匹配失败
                 ShieldingPanel.ShowLoadingLayer(false);

@@ -168,27 +168,28 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A match cancelled while it waits (so that no answer comes) past the loading layer's 10 seconds: its box, whose reconnect closes it for good (the box's
-		/// timer fired once) and logs in again on a new connection.
+		/// A match waiting (pending) shows its progress bar and cancel button, and no loading layer stays; cancelled (before the
+		/// stand-in's wait starts the fight), the bar goes, and past the loading layer's 10 seconds no network box comes.
 		/// </summary>
 		[Fact]
-		public void AMatchWaitedTenSecondsShowsTheNetworkBoxWhoseReconnectLogsInAgain()
+		public void AMatchWaitsWithItsProgressBarWhoseCancelLeavesNoNetworkBoxAfterTenSeconds()
 		{
 			NewRole("waiter");
 			Gm("money challenge 1");
 			Click("MainPanel(Clone)/StartBtn");
 			Until(() => Clicked("WorldMapPanel(Clone)/tsfMainland/1(Clone)/Boss"));
 			Until(() => Open(ePanelType.BossPanel));
+			BossPanel boss = Panel<BossPanel>(ePanelType.BossPanel);
+			System.Func<bool> loading = () => Panel<ShieldingPanel>(ePanelType.ShieldingPanel)?.Loading.gameObject.activeSelf == true;
 			Click("BossPanel(Clone)/Btn_Match");
-			Until(() => Open(ePanelType.ShieldingPanel));
+			Until(() => boss.MatchRate.transform.Find("Strip").GetComponent<Strip>() != null && !loading());
+			Assert.True(boss.MatchRate.activeSelf && boss.Btn_CancelMatch.gameObject.activeSelf);
 			Click("BossPanel(Clone)/Btn_CancelMatch");
 
-			BattleTests.Wait(() => Open(ePanelType.MsgBox), 12);
-			Assert.Equal(Language.Lang(1571152), Text("MsgBoxPanel(Clone)/txtSingle"));
-			Assert.Equal("重新连接", Text("MsgBoxPanel(Clone)/btnTxtCancel"));
-			Click("MsgBoxPanel(Clone)/tsfBtnCancel");
-			BattleTests.Wait(() => !Open(ePanelType.ShieldingPanel), 5);
+			Until(() => !boss.MatchRate.activeSelf && !boss.Shielding.gameObject.activeSelf);
+			Engine.Run(11f);
 			Assert.False(Open(ePanelType.MsgBox));
+			Assert.False(loading());
 		}
 
 		/// <summary>
