@@ -324,8 +324,8 @@ public class BossResultPanel : ViewPanel
         if (msg.result == rpc.ESelectRewardIdxResult.ESRI_Ok)
         {
             // When moving from an earlier slot, the old head is replaced by a copy of an untouched
-            // head so it returns to its empty look. swapIndex is any slot that is neither the old
-            // one nor the new one, which always exists with four slots.
+            // head so it returns to its empty look. swapIndex is any other slot that nobody holds
+            // yet; the new slot qualifies, since it is still empty at this point.
             if (myIndex != INVALID_INDEX)
             {
                 //swap
@@ -333,7 +333,7 @@ public class BossResultPanel : ViewPanel
                 int i = 0;
                 for (; i < ITEM_NUMBER; ++i)
                 {
-                    if (i != myIndex && i != msg.rewardIdx)
+                    if (i != myIndex && roleIndexs[i] == INVALID_INDEX)
                     {
                         swapIndex = i;
                         break;
