@@ -146,6 +146,11 @@ public class BtnGoods : MonoBehaviour
     public void SetGoods(Goods goods)
     {
         this.goods = goods;
+        BoxCollider boxCollider = base.GetComponent<BoxCollider>();
+        if (boxCollider != null)
+        {
+            boxCollider.enabled = true;
+        }
         foreach (Transform transform in this.bgRoot.transform)
         {
             transform.gameObject.SetActive(false);
@@ -196,8 +201,8 @@ public class BtnGoods : MonoBehaviour
             {
                 this.currencyNum.text = "[FFFF26]" + Language.Lang(1570613, new object[0]) + "[-]" + this.name.text;
             }
-            this.freePic.SetActive(this.bFree);
         }
+        this.freePic.SetActive(this.bFree);
         if (!this.bFree)
         {
             this.describe.color = Color.black;
@@ -290,8 +295,8 @@ public class BtnGoods : MonoBehaviour
             if (((StoreHouseManager.Instance.GetItemByTemplateId(goods.itemId) != null) || (BagManager.Instance.GetItemByTemplateId(goods.itemId) != null)) || (Account.instance.mPlayer.getMainRole().GetEquipByTemplateId(goods.itemId) != null))
             {
                 this.describe.text = Language.Lang(1570336, new object[0]);
-                // Disabling the collider blocks clicks; nothing in this method turns it back on,
-                // so a rebind does not re-enable it.
+                // Disabling the collider blocks clicks; the start of this method turns it back on,
+                // so a rebind re-enables it.
                 base.GetComponent<BoxCollider>().enabled = false;
                 UISprite componentInChildren = base.transform.Find("color").gameObject.GetComponentInChildren<UISprite>();
                 componentInChildren.color = new Color32(0x9a, 0x9a, 0x9a, 0xff);
