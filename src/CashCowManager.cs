@@ -37,6 +37,7 @@ public class CashCowManager
     private Object m_BattleOutTimeTimer;
     private Object m_PlayRecordTimer;
     private Object m_ShowHomeButtonTimer;
+    private Object m_RecordFinishTimer;
 
     private S2C_CashCowOpenInfo m_OpenInfo;
     public S2C_CashCowOpenInfo openInfo { get { return m_OpenInfo; } }
@@ -234,7 +235,7 @@ public class CashCowManager
         {
             // A dungeon result record ends the fight 3 seconds later, before the time limit runs
             // out.
-            MyTimer.SetTimeout(3f, (p) => { OnBattleFinish(); }, null);
+            m_RecordFinishTimer = MyTimer.SetTimeout(3f, (p) => { OnBattleFinish(); }, null);
         }
     }
 
@@ -276,6 +277,7 @@ public class CashCowManager
         // Removing must tolerate timers that were never set, since Quit can run before PlayRecord.
         MyTimer.Remove(m_ShowHomeButtonTimer);
         MyTimer.Remove(m_BattleOutTimeTimer);
+        MyTimer.Remove(m_RecordFinishTimer);
 
         var battlePanel = UIManager.Instance.GetPanel(ePanelType.BattlePanel) as BattlePanel;
         if (battlePanel == null)

@@ -64,6 +64,8 @@ public class WorldBossManager
 
 	private object m_ShowHomeButtonTimer;
 
+	private object m_RecordFinishTimer;
+
 	private S2C_WorldBossOpenInfo m_OpenInfo;
 
 	public S2C_WorldBossOpenInfo openInfo
@@ -272,7 +274,7 @@ public class WorldBossManager
 		// A dungeon result record ends the fight 3 s later; the timeout timer can also end it.
 		if (type == typeof (S2C_DungeonResult))
 		{
-			MyTimer.SetTimeout(3f, delegate(object o)
+			m_RecordFinishTimer = MyTimer.SetTimeout(3f, delegate(object o)
 			{
 				OnBattleFinish();
 			});
@@ -355,6 +357,7 @@ public class WorldBossManager
 	{
 		MyTimer.Remove(m_ShowHomeButtonTimer);
 		MyTimer.Remove(m_BattleOutTimeTimer);
+		MyTimer.Remove(m_RecordFinishTimer);
 		var battlePanel = UIManager.Instance.GetPanel(ePanelType.BattlePanel) as BattlePanel;
 		if (battlePanel == null)
 		{
