@@ -243,7 +243,8 @@ public class CashCowPanel : ViewPanel
         {
             return;
         }
-        RolesInfoPanel.Show(eRolesInfoPanelType.MultipleRole, role, ePanelType.SnowmanPanel, 0);
+        m_ShowRolesInfoPanel = true;
+        RolesInfoPanel.Show(eRolesInfoPanelType.MultipleRole, role, ePanelType.CashCowPanel, 0);
 
         GameClient.instance.m_selectRoleIdx = role.mIndex;
         if (UIManager.Instance.hasPanel(ePanelType.ChatPanel))
