@@ -69,6 +69,11 @@ public class ChapterPanel : ViewPanel
 
     private GetAwardResult curType;
 
+    private List<GameObject> stageObjects = new List<GameObject>();
+    private List<GameObject> rewardCells = new List<GameObject>();
+    private Transform newLabelParent;
+    private Vector3 lastAreaShift = Vector3.zero;
+
     #endregion Control Fields
 
     #region Interface
@@ -171,6 +176,7 @@ public class ChapterPanel : ViewPanel
             instance.transform.parent = DungeonArea.transform;
             instance.transform.localPosition = position;
             instance.transform.localScale = Vector3.one;
+            stageObjects.Add(instance);
         }
         return instance;
     }
@@ -215,6 +221,21 @@ public class ChapterPanel : ViewPanel
         // lower.
         int width = 140;
         int offset_y = -160;
+
+        if (newLabelParent == null)
+        {
+            newLabelParent = NewLabel.transform.parent;
+        }
+        NewLabel.transform.parent = newLabelParent;
+        NewLabel.SetActive(false);
+        for (int i = 0; i < stageObjects.Count; i++)
+        {
+            if (stageObjects[i] != null)
+            {
+                UnityEngine.Object.Destroy(stageObjects[i]);
+            }
+        }
+        stageObjects.Clear();
 
         
         // 设置当前状态
@@ -336,8 +357,10 @@ public class ChapterPanel : ViewPanel
         SetNewresultData(chapter);
 
 		// Centres the grid on 6 columns: x from 0 to 3 gives (6-4)*140/2, a shift of 140. The
-		// shift adds to the current position, so each init moves it again.
-		DungeonArea.transform.localPosition += new Vector3((6 - (mMaxResult + mResult + 1)) * width / 2,0,0);
+		// shift replaces the one applied by the last init.
+		Vector3 areaShift = new Vector3((6 - (mMaxResult + mResult + 1)) * width / 2,0,0);
+		DungeonArea.transform.localPosition += areaShift - lastAreaShift;
+		lastAreaShift = areaShift;
         ChapterName.text = Language.Lang(chapter.name_id);
         ChapterMode.text = Chapter.DifficultyColorFormat(Chapter.GetDifficultyText(chapter.difficulty), chapter.difficulty);
         Introduce.text = Language.Lang(chapter.descrip1_id);
@@ -385,9 +408,19 @@ public class ChapterPanel : ViewPanel
 
         ItemCell.SetActive(false);  // 隐藏原版
 
+        for (int i = 0; i < rewardCells.Count; i++)
+        {
+            if (rewardCells[i] != null)
+            {
+                UnityEngine.Object.Destroy(rewardCells[i]);
+            }
+        }
+        rewardCells.Clear();
+
         for (int i = 0; i < items.Count; i++)
         {
             GameObject go = UnityEngine.Object.Instantiate(ItemCell) as GameObject;
+            rewardCells.Add(go);
             go.SetActive(true);
             go.transform.parent = ItemCell.transform.parent;
             // Scales 122-unit cells down to 110, spaced 115 apart. Dragging is turned on only when
