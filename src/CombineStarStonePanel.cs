@@ -389,7 +389,8 @@ public class CombineStarStonePanel : ViewPanel
                 ////判断强化成显示那种特效
                 //如果equip id 没改变那说明没强化成功
                 //改变id说明强化成功
-                if (equipCombine.m_Id != equip.m_Id)
+                resultFlag = equipCombine.m_Id != equip.m_Id;
+                if (resultFlag)
                 {
                     ItemFactory.Instance.ShowItem(equip);
                 }
@@ -564,12 +565,12 @@ public class CombineStarStonePanel : ViewPanel
                 if (preData.bMax) continue;
                 if (!bag.BeChooseItemIds.Contains(instanceId))
                 {
+                    if (bag.BeChooseItemIds.Count >= MAX_CHOOSESTRENG) continue;
                     bag.BeChooseItemIds.Add(instanceId);
                 }
                 bag.SetBiaoJiActive(uiItem.gameObject, true);
                 // The preview is recomputed after each addition, so bMax stops further picks once
-                // the cap is reached. The filter does not check the MAX_CHOOSESTRENG limit on
-                // count.
+                // the cap is reached. No new item is added once MAX_CHOOSESTRENG are chosen.
                 GetPreData();
             }
             
