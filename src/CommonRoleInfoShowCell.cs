@@ -104,11 +104,15 @@ public class CommonRoleInfoShowCell : CommonRoleShowCell
             jobIcon.spriteName = UIRole.GetFunctionAsset(job);
         }
 
-        // The main-role label is only set, never cleared here; SetNullInfo empties it.
+        // The main-role label is set for the main role and emptied otherwise; SetNullInfo empties it too.
         if (isMainRole && IsMainRole)
         {
             IsMainRole.text = ConstantManager.Instance.mColorDict[6] + Language.Lang(1570720);
             IsMainRole.color = Color.red;
+        }
+        else if (IsMainRole)
+        {
+            IsMainRole.text = string.Empty;
         }
 
         if (info)
