@@ -59,7 +59,7 @@ public class UIBattleDrug : MonoBehaviour
         // flipped one.
         if (index <= 3)
         {
-            iconHighlight.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            iconHighlight.transform.localRotation = Quaternion.identity;
         }
         else
         {
@@ -73,7 +73,7 @@ public class UIBattleDrug : MonoBehaviour
         if (index >= arrHighlight.Length)
         {
             index = 0;
-            iconHighlight.transform.localRotation = new Quaternion(0, 0, 0, 0);            
+            iconHighlight.transform.localRotation = Quaternion.identity;
             iconHighlight.gameObject.SetActive(false);
             CancelInvoke("Highlight");
         }
