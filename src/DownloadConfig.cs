@@ -405,14 +405,19 @@ public class DownloadConfig
             }
             curResTable.downloadSize += m_www.size;
             speeder.update(curResTable.downloadSize);
-            SaveFile(m_www, m_sCurDownLoadFileName);
+            if (!SaveFile(m_www, m_sCurDownLoadFileName))
+            {
+                isFinished = false;
+                m_www.Dispose();
+                break;
+            }
             m_www.Dispose();
             m_www = null;
             _tasknum_finished++;
             percent = (float)_tasknum_finished / (float)_tasknum_total;
         }
         isDownLoading = false;
-        if (isFinished && m_nCurWriteFileNum == 0)
+        if (isFinished && m_nCurWriteFileNum == 0 && _state != UpdateState.UpdateState_DownLoadFailed)
         {
             percent = 1;
             CheckDownload();
@@ -477,8 +482,6 @@ public class DownloadConfig
             File.Delete(strFileName);
 			FileStream fs = new FileStream(strFileName, FileMode.Create);
             fs.BeginWrite((byte[])www.bytes.Clone(), 0, www.bytes.Length, WriteOkCallback, fs);
-            fs.Flush();
-			fs.Close();
 			addWriteFileNumSafe(1);
 		} 
 		catch(Exception ex)
@@ -494,6 +497,7 @@ public class DownloadConfig
 			{
 				msg = "手机内存存储错误，请检查手机内存容量:" + ex.Message;
 			}
+			return false;
 		}
 		return true;
     }
@@ -509,13 +513,16 @@ public class DownloadConfig
 
     private void WriteOkCallback(IAsyncResult result)
     {
+        FileStream fStream = (FileStream)result.AsyncState;
         try
         {
-            FileStream fStream = (FileStream)result.AsyncState;
             fStream.EndWrite(result);
+            fStream.Flush();
         }
         catch (Exception ex)
         {
+            downloadError = MyDownload.ErrorCode.Error_Storage;
+            Retry();
             if (Global.mPath_Asset.ToLower().Contains("sd"))
             {
                 msg = "SD卡存储错误，请检查SD容量:" + ex.Message;
@@ -525,6 +532,10 @@ public class DownloadConfig
                 msg = "手机内存存储错误，请检查手机内存容量:" + ex.Message;
             }
         }  
+        finally
+        {
+            fStream.Close();
+        }
         _tasknum_finished++;
         addWriteFileNumSafe(-1);
     }
