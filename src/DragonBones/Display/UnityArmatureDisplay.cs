@@ -107,6 +107,11 @@ namespace DragonBones.Display
 				_drawcalls[i].UpdateDisplay();
 			}
 
+			if (displayBehaviour.isCalculateCollider)
+			{
+				minX = minY = float.MaxValue;
+				maxX = maxY = float.MinValue;
+			}
 			for (int i = 0; i != slotList.Count; i++)
 			{
 				boneDisplay = slotList[i].Display;
