@@ -1291,7 +1291,7 @@ public class DungeonManager
 
         Actor actor = SceneController.instance.GetActor(roleInfo.Index);
 
-        actor.actor.initAction = "ChangeFormation";
+        if (actor != null) actor.actor.initAction = "ChangeFormation";
         if(actor != null)
         { 
             SceneController.instance.SetActorPosition(actor);
