@@ -201,10 +201,9 @@ public class Equip : ItemBase
 
                     float equipStr = GetWearPosProperty(role, rpc.AttrType.AT_Defense, m_CurWearPos);
 
-                    // Here the percent bonus is used as 1 + value, while _GetProperty uses (100 +
-                    // value)/100. The two agree only if getRolePercentValue returns different
-                    // scales.
-                    float rolePrecent = 1 + role.getRolePercentValue(rpc.AttrType.AT_Defense);
+                    // Here the percent bonus is used as (100 + value)/100, the same scale that
+                    // _GetProperty uses.
+                    float rolePrecent = (100f + role.getRolePercentValue(rpc.AttrType.AT_Defense)) / 100f;
                     float roleAllDef = role.getRoleAllValue(rpc.AttrType.AT_Defense);
                     float rolePropertyValue = roleAllDef - equipStr * rolePrecent;
 
@@ -236,7 +235,7 @@ public class Equip : ItemBase
                     // same way defence does above.
                     float equipStr = GetWearPosProperty(role, rpc.AttrType.AT_Intelligence, m_CurWearPos);
 
-                    float rolePrecent = 1 + role.getRolePercentValue(rpc.AttrType.AT_Intelligence);
+                    float rolePrecent = (100f + role.getRolePercentValue(rpc.AttrType.AT_Intelligence)) / 100f;
                     float roleAllDef = role.getRoleAllValue(rpc.AttrType.AT_Intelligence);
                     float rolePropertyValue1 = roleAllDef - equipStr * rolePrecent;
 
@@ -247,9 +246,9 @@ public class Equip : ItemBase
                     rpc.AttrType temp = (rpc.AttrType)((int)type - (int)rpc.AttrType.AT_ResistanceFire + (int)rpc.AttrType.AT_AntiFireValue);
 
                     float rolePropertyValue = role.getRoleAllValue(temp) - GetWearPosProperty(role, temp, m_CurWearPos);
-                    // The role's all-element value, minus the worn piece's share, is subtracted
+                    // The role's all-element value, minus the worn piece's share, is added
                     // here. Meanwhile this piece's all-element value is added on the next line.
-                    rolePropertyValue -= (role.getRoleAllValue(rpc.AttrType.AT_AntiAllValue) - GetWearPosProperty(role, rpc.AttrType.AT_AntiAllValue, m_CurWearPos));
+                    rolePropertyValue += (role.getRoleAllValue(rpc.AttrType.AT_AntiAllValue) - GetWearPosProperty(role, rpc.AttrType.AT_AntiAllValue, m_CurWearPos));
 
                     float itemPropertyValue = rolePropertyValue + this._GetProperty(temp, role) + this._GetProperty(rpc.AttrType.AT_AntiAllValue, role);
                     // The curve constant is 300 per level. The doubled "+ +" is only a unary plus
