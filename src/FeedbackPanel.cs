@@ -85,6 +85,7 @@ public class FeedbackPanel : ViewPanel
     {
         // The reply arrived, so the 30-second fallback unlock is cancelled.
         CancelInvoke("UnForbid");
+        UnForbid();
 
         m_SumbitedIn30Sec = true;
         // m_Langs must contain every result the server can send; a missing key throws
