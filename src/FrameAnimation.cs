@@ -30,7 +30,7 @@ public class FrameAnimation : MonoBehaviour
     {
         Vector2 unit = new Vector2(1 / Tiles.x, 1 / Tiles.y);
         int x = index % (int)Tiles.x;
-        int y = (int)Tiles.y - (index / (int)Tiles.y) - 1;
+        int y = (int)Tiles.y - (index / (int)Tiles.x) - 1;
         Texture.uvRect = new Rect(x * unit.x, y * unit.y, unit.x, unit.y);
     }
 
