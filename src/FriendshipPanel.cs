@@ -431,13 +431,17 @@ public class FriendshipPanel : ViewPanel
 	public void DeleteFriend(long id)
 	{
 		UIItemFriendship uiitemByGuid = this.getUIItemByGuid(id);
-		// Only friends with a visible cell are removed; an id without a cell leaves listFriend
-		// unchanged.
+		// A friend without a visible cell is removed from listFriend by its id.
 		if (uiitemByGuid != null)
 		{
 			this.dictFriend.Remove(uiitemByGuid.friend.mFriendGuid);
 			this.listFriend.Remove(uiitemByGuid.friend);
 			FriendshipPanel.curFriend = null;
+			this.DrawItems();
+		}
+		else if (this.listFriend.RemoveAll((PlayerFriendInfo f) => f.mFriendGuid == id) > 0)
+		{
+			this.dictFriend.Remove(id);
 			this.DrawItems();
 		}
 	}
