@@ -100,8 +100,11 @@ namespace Game2D {
 			item = ItemFactory.Instance.CreateItem(info.clothing_w_id) as Equip;
 			if( item != null ) item.OnTimeLimit = info.clothing_w_t;
 			string[] names = Role.GetClothName(eEquipWearPos.Clothing_Weapons, item, roleData);
-			mainWeaponTextureName = names[0];
-			deputyWeaponTextureName = names[1];
+			if( item != null )
+			{
+				mainWeaponTextureName = names[0];
+				deputyWeaponTextureName = names[1];
+			}
 			
 			item = ItemFactory.Instance.CreateItem(info.clothing_c_id) as Equip;
 			if( item != null ) item.OnTimeLimit = info.clothing_c_t;
