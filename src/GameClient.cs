@@ -826,7 +826,10 @@ public class GameClient
             logInfo.AddField("zoneName", Global.curServerItem.Name);
             logInfo.AddField("userId", Account.instance.mUserID);
             logInfo.AddField("userName", Account.instance.mAccountName);
-            GameClient.instance.ntModule.submitPlatformExtendData(logInfo.ToString(), null);
+            if (null != GameClient.instance.ntModule)
+            {
+                GameClient.instance.ntModule.submitPlatformExtendData(logInfo.ToString(), null);
+            }
 
 
             GetInitData();
