@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class GuideMethod
 {
@@ -57,7 +58,7 @@ public class GuideMethod
                 textIds.Add(int.Parse(methedParamArr[0]));
                 this.btnName = methedParamArr[1];
                 // float.Parse rejects an empty string, so the third parameter is required here.
-                this.deadTime = float.Parse(methedParamArr[2]);
+                this.deadTime = float.Parse(methedParamArr[2], CultureInfo.InvariantCulture);
                 break;
             case "NPC说明框":
                 this.methodType = eMethodType.TextBox;
