@@ -728,6 +728,7 @@ public class InfinitePanel : ViewPanel
         }
 
         bMystery = !bMystery;
+        curInfiniteId = bMystery ? Account.instance.getMysteriousDungeon() : (InfiniteId == 0 ? GlobalConfig.Instance.NormalMysteriousDungeonIDs[0] : InfiniteId);
         _Initial();
 
         int newMapId = getMapId();
