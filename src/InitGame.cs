@@ -720,8 +720,17 @@ public class InitGame : MonoBehaviour
         if (!UnityNetWork.instance.IsNetConnect())
         {
             UnityNetWork.instance.Port = Global.curServerItem.Port;
-            System.Net.IPAddress[] ips = System.Net.Dns.GetHostAddresses(Global.curServerItem.Ip);
-            UnityNetWork.instance.IPAddress = ips[0].ToString();
+            try
+            {
+                System.Net.IPAddress[] ips = System.Net.Dns.GetHostAddresses(Global.curServerItem.Ip);
+                UnityNetWork.instance.IPAddress = ips[0].ToString();
+            }
+            catch (System.Exception err)
+            {
+                Debug.Log(err.Message);
+                Global.initState = InitState.Init_ConnectGameServerFailed;
+                return;
+            }
             UnityNetWork.instance.StartNetWork();
         }
         else
