@@ -283,10 +283,15 @@ public class ItemParse
         ShieldingPanel.ShowLoadingLayer(false);
         rpc.S2C_SyncItems s_syncItems = (rpc.S2C_SyncItems)o;
 
-        // An empty list returns before anything is cleared, so the room's local data stays as it
-        // was.
+        // An empty list clears the room's local data, except partner equipment, whose owner
+        // cannot be told from an empty list.
         if (s_syncItems.itemdatas.Count == 0)
         {
+            if (s_syncItems.room != rpc.RoomType.RoomType_PetEquip)
+            {
+                ClearLocalData(s_syncItems.room);
+                FlashUI(s_syncItems.room);
+            }
             return;
         }
 
@@ -660,7 +665,8 @@ public class ItemParse
             Upgrade.callback(ss);
         }
         PartnerPanel p = UIManager.Instance.GetPanel(ePanelType.PartnerPanel) as PartnerPanel;
-        p.refreshPartner();
+        if (p != null)
+            p.refreshPartner();
     }
 
 }
