@@ -179,9 +179,14 @@ public class ItemPartner : MonoBehaviour
 	private void RunCountdownInvite()
 	{
 		// Remaining seconds equal the start time plus the cooldown minus the current time. A
-		// negative value leaves the countdown inert.
+		// value of zero or less re-enables inviting at once.
 		int num = this.timeInvite + this.timeInviteCD - GlobalManager.Instance.GetTimeSecond();
 		this.mCountdownTime = num;
+		if (num <= 0)
+		{
+			this.SetBtneble();
+			return;
+		}
 		this.txtStatus.text = ConstantManager.Instance.GetCountDownTimeString(num);
 	}
 
@@ -192,6 +197,7 @@ public class ItemPartner : MonoBehaviour
 		this.btnCountdown.SetActive(false);
 		// Reset locally, so the label shows the full count again.
 		this.societyPartner.ReceiveTimes = 0;
+		this.timeInviteCD = 0;
 		this.txtStatus.text = Language.Lang(1571014, new object[]
 		{
 			this.societyPartner.ReceiveTimesMax - this.societyPartner.ReceiveTimes,
@@ -260,8 +266,8 @@ public class ItemPartner : MonoBehaviour
 
 	public bool SetFocus(bool flag)
 	{
-		// Once a cooldown has ever been set, timeInviteCD stays positive and invites and cancels
-		// are refused from then on.
+		// While a cooldown is active, timeInviteCD is positive and invites and cancels
+		// are refused.
 		if (this.timeInviteCD > 0)
 		{
 			return false;
