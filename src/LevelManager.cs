@@ -307,10 +307,10 @@ public class LevelManager
                 }
                 else if (i == 6)
                 {
-                    // Guild rows whose id is already a dungeon do not create a dungeon and also
-                    // add no batch entry.
+                    // Guild rows whose id is already a dungeon from another table do not create a
+                    // dungeon and also add no batch entry.
                     int id = int.Parse(words[0]);
-                    if (dictDungeon.ContainsKey(id))
+                    if (dictDungeon.ContainsKey(id) && !dictSocietyDungeon.ContainsKey(id))
                         continue;
                     Dungeon dg = new Dungeon();
                     dg.id = int.Parse(words[index++]);
@@ -320,7 +320,8 @@ public class LevelManager
                     dg.currencyType = CurrencyType.CT_SocietyScore;
                     dg.bgmName = words[13];
                     dg.map_id = int.Parse(words[14]);
-                    dictDungeon.Add(dg.id, dg);
+                    if (!dictDungeon.ContainsKey(dg.id))
+                        dictDungeon.Add(dg.id, dg);
 
                     // Each id keeps its guild rows in file order, so list position n is batch n+1
                     // for getSocietyDungeonById and getSocietyDungeons.
