@@ -1,6 +1,7 @@
 using rpc;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public class ActivityRotor : Activity
@@ -219,8 +220,8 @@ public class ActivityRotor : Activity
 				});
 				int num = 0;
 				int key = int.Parse(array2[num++]);
-				ActivityRotor.m_King1Ratio[key] = float.Parse(array2[num++]);
-				ActivityRotor.m_King2Ratio[key] = float.Parse(array2[num++]);
+				ActivityRotor.m_King1Ratio[key] = float.Parse(array2[num++], CultureInfo.InvariantCulture);
+				ActivityRotor.m_King2Ratio[key] = float.Parse(array2[num++], CultureInfo.InvariantCulture);
 				ActivityRotor.m_RaffleOneGem[key] = int.Parse(array2[num++]);
 				// The column holds a per-spin price and is multiplied into the ten-spin total,
 				// e.g. 50 becomes 500. The server path in OnActivityRotorMyInfo stores

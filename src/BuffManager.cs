@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Game2D;
 using QtUtilities;
+using System.Globalization;
 
 /// <summary>
 /// Holds the parsed buff tables and the buffs currently active on each actor index.
@@ -234,10 +235,10 @@ public class BuffManager
 			for (int n = 0; n != useTypeArr.Length; n++) {
 				buffEffect.useTypeArr.Add ((BuffEffectUseType)int.Parse (useTypeArr [n]));
 			}
-			buffEffect.useInterval = float.Parse (lineData [j++]);
+			buffEffect.useInterval = float.Parse (lineData [j++], CultureInfo.InvariantCulture);
 			buffEffect.seId = int.Parse (lineData [j++]);
-			buffEffect.seValue = float.Parse (lineData [j++]);
-			buffEffect.fadeoutTime = float.Parse (lineData [j++]);
+			buffEffect.seValue = float.Parse (lineData [j++], CultureInfo.InvariantCulture);
+			buffEffect.fadeoutTime = float.Parse (lineData [j++], CultureInfo.InvariantCulture);
 			m_BuffEffectDic.Add (buffEffect.id, buffEffect);
 		}
 	}
@@ -303,7 +304,7 @@ public class BuffManager
 			BianShen buffEffer = new BianShen ();
 			buffEffer.id = int.Parse (lineData [0]);
 			buffEffer.boneName = lineData [2];
-			buffEffer.scale = float.Parse (lineData [3]);
+			buffEffer.scale = float.Parse (lineData [3], CultureInfo.InvariantCulture);
 			m_BianShenDic.Add (buffEffer.id, buffEffer);
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 public class EffectData
 {
@@ -34,7 +35,7 @@ public class EffectData
         tmpData.position = (EffectPosition)int.Parse(objStr[index++]);
         tmpData.isLoop = int.Parse(objStr[index++]) == 1;
         tmpData.bulletType = (EffectBulletType)int.Parse(objStr[index++]);
-        tmpData.bulletSpeed = float.Parse(objStr[index++]);
+        tmpData.bulletSpeed = float.Parse(objStr[index++], CultureInfo.InvariantCulture);
         tmpData.isFollowActor = int.Parse(objStr[index++]) == 1;
 		// The last column drops "\r", left there when rows were split on "\n" only.
 		tmpData.seName = objStr[index++].Replace("\r",string.Empty);

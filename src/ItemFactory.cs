@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using rpc;
+using System.Globalization;
 
 public class ItemFactory
 {
@@ -91,7 +92,7 @@ public class ItemFactory
             item.m_CurrencyType_Sell = (CurrencyType)Convert.ToInt32(Values[11]);
             item.m_SellPrice = Convert.ToInt32(Values[12]);
             item.m_OverlayNumber_MAX = Convert.ToInt32(Values[13]);
-            item.m_CoolingTime_Use = Convert.ToSingle(Values[14]);
+            item.m_CoolingTime_Use = Convert.ToSingle(Values[14], CultureInfo.InvariantCulture);
             item.m_CoolingTime_Public = GlobalSetting.Instance.CoolingTime_Public;
 
             if (item.m_ItemType == eItemType.Equip)
@@ -106,26 +107,26 @@ public class ItemFactory
                 // must be present or the second index throws.
                 if ("-1" != attackMinRange[0])
                 {
-                    equip.m_AttackMinRange.min = Convert.ToSingle(attackMinRange[0]);
-                    equip.m_AttackMinRange.max = Convert.ToSingle(attackMinRange[1]);
+                    equip.m_AttackMinRange.min = Convert.ToSingle(attackMinRange[0], CultureInfo.InvariantCulture);
+                    equip.m_AttackMinRange.max = Convert.ToSingle(attackMinRange[1], CultureInfo.InvariantCulture);
                 }
                 string[] attackMaxRange = ParseListString(Values[20]);
                 if ("-1" != attackMaxRange[0])
                 {
-                    equip.m_AttackMaxRange.min = Convert.ToSingle(attackMaxRange[0]);
-                    equip.m_AttackMaxRange.max = Convert.ToSingle(attackMaxRange[1]);
+                    equip.m_AttackMaxRange.min = Convert.ToSingle(attackMaxRange[0], CultureInfo.InvariantCulture);
+                    equip.m_AttackMaxRange.max = Convert.ToSingle(attackMaxRange[1], CultureInfo.InvariantCulture);
                 }
                 string[] defenseRange = ParseListString(Values[21]);
                 if ("-1" != defenseRange[0])
                 {
-                    equip.m_DefenseRange.min = Convert.ToSingle(defenseRange[0]);
-                    equip.m_DefenseRange.max = Convert.ToSingle(defenseRange[1]);
+                    equip.m_DefenseRange.min = Convert.ToSingle(defenseRange[0], CultureInfo.InvariantCulture);
+                    equip.m_DefenseRange.max = Convert.ToSingle(defenseRange[1], CultureInfo.InvariantCulture);
                 }
                 // The damage-speed column may be the last field of a row in some exports, so a
                 // stray tab can remain attached to the "-1" marker.
                 if (Values[22] != "-1" && Values[22] != "-1\t")
                 {
-                    equip.m_RegularProperty.Add(AttrType.AT_DamageSpeed, Convert.ToSingle(Values[22]));
+                    equip.m_RegularProperty.Add(AttrType.AT_DamageSpeed, Convert.ToSingle(Values[22], CultureInfo.InvariantCulture));
                 }
                 // Star stones start at level 0; this relies on the StartStone enum values being
                 // contiguous from Ice to Dark.
@@ -509,8 +510,8 @@ public class ItemFactory
                     string[] temp = ParseListString(Values[j]);
                     sRange range;
                     range = default(sRange);
-                    range.min = Convert.ToSingle(temp[0]);
-                    range.max = Convert.ToSingle(temp[1]);
+                    range.min = Convert.ToSingle(temp[0], CultureInfo.InvariantCulture);
+                    range.max = Convert.ToSingle(temp[1], CultureInfo.InvariantCulture);
                     // Each cell is "min,max" for the attribute named by the same column in the
                     // second row.
                     magicProperty.m_PropertyDic.Add(attrs[j - 3], range);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 public class LoginConfigData
 {
@@ -68,9 +69,9 @@ public class LoginConfigData
 		loginConfigData.m_PrimaryClothes = array[num++];
 		loginConfigData.m_AdvancedClothes = array[num++];
 		loginConfigData.m_SuperClothes = array[num++];
-		// float.Parse uses the current culture, so a decimal comma locale changes how this column
-		// reads.
-		loginConfigData.scale = float.Parse(array[num++]);
+		// float.Parse uses the invariant culture, so a decimal comma locale does not change how this
+		// column reads.
+		loginConfigData.scale = float.Parse(array[num++], CultureInfo.InvariantCulture);
 		loginConfigData.initAction = array[num++];
 		// The last column of a CRLF line keeps the carriage return after splitting on tabs, so it
 		// is removed here.

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Game2D;
+using System.Globalization;
 
 public class OP : MonoBehaviour
 {
@@ -191,7 +192,7 @@ public class OP : MonoBehaviour
         }
         if (Param.Length >= 4)
         {
-            speed = float.Parse(Param[3]);
+            speed = float.Parse(Param[3], CultureInfo.InvariantCulture);
         }
         if (index < 0 || index > 4) return;
         HeroActor[index].Play(ActionName, repeat, speed);
@@ -216,7 +217,7 @@ public class OP : MonoBehaviour
         float StartDelay = 0;
         if (Param.Length >= 2)
         {
-            StartDelay = float.Parse(Param[1]);
+            StartDelay = float.Parse(Param[1], CultureInfo.InvariantCulture);
         }
         if (index < 0 || index > 4) return;
         Util.FadeTo(Hero[index], 0f, StartDelay);

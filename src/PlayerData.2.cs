@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 
 /// <summary>
@@ -60,14 +61,14 @@ public class PlayerData
         tmpItem.mMinAttack = Int32.Parse(objStr[index++]);
         tmpItem.mMaxAttack = Int32.Parse(objStr[index++]);
         tmpItem.mDefense = Int32.Parse(objStr[index++]);
-        tmpItem.mAttackSpeed = float.Parse(objStr[index++]);
+        tmpItem.mAttackSpeed = float.Parse(objStr[index++], CultureInfo.InvariantCulture);
         tmpItem.mMaxLife = Int32.Parse(objStr[index++]);
         tmpItem.mSkillPoint = Int32.Parse(objStr[index++]);
         tmpItem.mCritical = Int32.Parse(objStr[index++]);
-        tmpItem.mCriticalRate = float.Parse(objStr[index++]);
+        tmpItem.mCriticalRate = float.Parse(objStr[index++], CultureInfo.InvariantCulture);
         tmpItem.mDefenseRate = Int32.Parse(objStr[index++]);
         tmpItem.mDodgeRate = Int32.Parse(objStr[index++]);
-        tmpItem.mHitrate = float.Parse(objStr[index++]);
+        tmpItem.mHitrate = float.Parse(objStr[index++], CultureInfo.InvariantCulture);
         tmpItem.mAntiFire = Int32.Parse(objStr[index++]);
         tmpItem.mAntiIce = Int32.Parse(objStr[index++]);
         tmpItem.mAntiLightning = Int32.Parse(objStr[index++]);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class RoleData
 {
@@ -62,8 +63,8 @@ public class RoleData
 			{
 				roleData.skinName = text;
 			}
-			roleData.scale = float.Parse(array[num++]);
-			roleData.uiScale = float.Parse(array[num++]);
+			roleData.scale = float.Parse(array[num++], CultureInfo.InvariantCulture);
+			roleData.uiScale = float.Parse(array[num++], CultureInfo.InvariantCulture);
 			string[] array2 = array[num++].Split(new char[]
 				{
 					','

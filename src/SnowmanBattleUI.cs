@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class SnowmanBattleUI : AttackPointBattleUI
 {
@@ -63,7 +64,7 @@ public class SnowmanBattleUI : AttackPointBattleUI
             }
             string[] items = lines[i].Split('\t');
             int j = 0;
-            float time = float.Parse(items[j++]);
+            float time = float.Parse(items[j++], CultureInfo.InvariantCulture);
             string boxSpriteName = items[j++];
             int minDrop = int.Parse(items[j++]);
             int maxDrop = int.Parse(items[j++]);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class SnowmanTalk : MonoBehaviour
 {
@@ -44,7 +45,7 @@ public class SnowmanTalk : MonoBehaviour
 			if (i == tLines.Length - 1) continue;
 			string[] tLine = tLines[i].Split('\t');
 			var tIndex = 0;
-			var time = float.Parse(tLine[tIndex++]);
+			var time = float.Parse(tLine[tIndex++], CultureInfo.InvariantCulture);
 			var langId = int.Parse(tLine[tIndex++]);
 			m_TalkInfos.Add(new TalkInfo(time, langId));
 		}

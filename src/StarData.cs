@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using rpc;
 using UnityEngine;
 using System;
+using System.Globalization;
 
 
 #pragma warning disable 0618
@@ -243,7 +244,7 @@ public class StarZhen
             {
                 foreach (string value in propertyValues)
                 {
-                    starPointData.starProperty.PropertyValueList.Add(System.Convert.ToSingle(value));
+                    starPointData.starProperty.PropertyValueList.Add(System.Convert.ToSingle(value, CultureInfo.InvariantCulture));
                 }
             }
             starPointData.activateCost1 = int.Parse(values[i++]);
@@ -314,7 +315,7 @@ public class StarZhen
             {
                 foreach (string value in propertyValues)
                 {
-                    starLevelData.starProperty.PropertyValueList.Add(System.Convert.ToSingle(value));
+                    starLevelData.starProperty.PropertyValueList.Add(System.Convert.ToSingle(value, CultureInfo.InvariantCulture));
                 }
             }
             starLevelData.addSkillPoint = int.Parse(values[i++]);

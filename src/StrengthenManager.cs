@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Loads the four strengthening tables once, on first access of Instance.
@@ -56,15 +57,15 @@ public class StrengthenManager {
 			   {
 				   EquipLevel el = new EquipLevel();
 				   el.level = int.Parse(cells[z++]);
-				   el.rate = float.Parse(cells[z++]);
+				   el.rate = float.Parse(cells[z++], CultureInfo.InvariantCulture);
 				   dictEquipLevel.Add(el.level, el);
 			   }
 			   else if(i == 1)
 			   {
 				   StrengthenLevel sl = new StrengthenLevel();
 				   sl.level = int.Parse(cells[z++]);
-				   sl.goldRate = float.Parse(cells[z++]);
-				   sl.abilityRate = float.Parse(cells[z++]);
+				   sl.goldRate = float.Parse(cells[z++], CultureInfo.InvariantCulture);
+				   sl.abilityRate = float.Parse(cells[z++], CultureInfo.InvariantCulture);
 				   dictStrengthenLevel.Add(sl.level, sl);
 			   }
 			   else if(i == 2)
@@ -75,7 +76,7 @@ public class StrengthenManager {
 				   sq.maxStrengthen = int.Parse(cells[z++]);
 				   sq.breakStrengthen = int.Parse(cells[z++]);
 				   sq.strengthPointBase = int.Parse(cells[z++]);
-				   sq.inheritRatio = float.Parse(cells[z++]);
+				   sq.inheritRatio = float.Parse(cells[z++], CultureInfo.InvariantCulture);
 				   // After the six fixed columns come exactly maxStrengthen experience values, one
 				   // for each level; a shorter row throws.
 				   for (int traceQ = 0; traceQ != sq.maxStrengthen; ++traceQ)

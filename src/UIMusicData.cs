@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 //************************** 数据结构 **************************
 public class UIMusicData
@@ -46,7 +47,7 @@ public class UIMusicData
 		// The second column (the note) is skipped, so name always stays null.
 		index++;
 		ba.musicName = str_array[index++];
-		ba.delay = float.Parse(str_array[index++]);
+		ba.delay = float.Parse(str_array[index++], CultureInfo.InvariantCulture);
 
 		return ba;
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Game2D;
 using rpc;
@@ -347,8 +348,8 @@ public class Plot : MonoBehaviour
         // is. An explicit X offset therefore always disables base positioning, and omitting it
         // places the actor at the base actor's initPosition when getActorId found one.
         bool isBasedActorPosition = data[6] == DEFAULT ? true : false;
-        float offsetX = data[6] == DEFAULT ? 0 : float.Parse(data[6]);
-        float offsetY = data[7] == DEFAULT ? 0 : float.Parse(data[7]);
+        float offsetX = data[6] == DEFAULT ? 0 : float.Parse(data[6], CultureInfo.InvariantCulture);
+        float offsetY = data[7] == DEFAULT ? 0 : float.Parse(data[7], CultureInfo.InvariantCulture);
 		bool isShowName = data[8] == DEFAULT ? false : bool.Parse(data[8]);
 		RoleData role = RoleCache.instance.GetRoleData(id);
         if (UIActors.ContainsKey(name) && role != null)
@@ -410,9 +411,9 @@ public class Plot : MonoBehaviour
         param = reviseString(param);
         string[] data = param.Split(SEPARATOR.ToCharArray());
         string name = data[0];
-        float time = float.Parse(data[1]);
-        float toX = data[2] == DEFAULT ? 0 : float.Parse(data[2]);
-        float toY = data[3] == DEFAULT ? 0 : float.Parse(data[3]);
+        float time = float.Parse(data[1], CultureInfo.InvariantCulture);
+        float toX = data[2] == DEFAULT ? 0 : float.Parse(data[2], CultureInfo.InvariantCulture);
+        float toY = data[3] == DEFAULT ? 0 : float.Parse(data[3], CultureInfo.InvariantCulture);
 
         Actor actor = getActor(name);
         if (actor != null)
@@ -492,8 +493,8 @@ public class Plot : MonoBehaviour
         string[] data = param.Split(SEPARATOR.ToCharArray());
         string name = data[0];
         string actionName = data[1] == DEFAULT ? "Idle" : data[1];
-        float enterTime = data[2] == DEFAULT? 0 : float.Parse(data[2]);
-        float loop = data[3] == DEFAULT? -1 : float.Parse(data[3]);
+        float enterTime = data[2] == DEFAULT? 0 : float.Parse(data[2], CultureInfo.InvariantCulture);
+        float loop = data[3] == DEFAULT? -1 : float.Parse(data[3], CultureInfo.InvariantCulture);
 
         Actor actor = getActor(name);
         if (actor != null)
@@ -520,7 +521,7 @@ public class Plot : MonoBehaviour
         string name = data[0];
         string effectId = data[1];
         string targetName = data[2];
-        float time = data[3] == DEFAULT ? 0 : float.Parse(data[3]);
+        float time = data[3] == DEFAULT ? 0 : float.Parse(data[3], CultureInfo.InvariantCulture);
 		
 		Actor actor = getActor(name);
         if (actor != null)
@@ -637,7 +638,7 @@ public class Plot : MonoBehaviour
         string name = data[0];
         string content = Language.Lang(int.Parse(data[1]));
         int bubble = data[2] == DEFAULT ? (int)default(Actor.BubbleType) : int.Parse(data[2]);
-        float lifeTime = data[3] == DEFAULT ? 0 : float.Parse(data[3]);
+        float lifeTime = data[3] == DEFAULT ? 0 : float.Parse(data[3], CultureInfo.InvariantCulture);
 
         Actor actor = getActor(name);
         if (actor != null)
@@ -658,7 +659,7 @@ public class Plot : MonoBehaviour
         string name = data[0];
         string content = data[1];
         int bubble = data[2] == DEFAULT ? (int)default(Actor.BubbleType) : int.Parse(data[2]);
-        float lifeTime = data[3] == DEFAULT ? 0 : float.Parse(data[3]);
+        float lifeTime = data[3] == DEFAULT ? 0 : float.Parse(data[3], CultureInfo.InvariantCulture);
 
         Actor actor = getActor(name);
         if (actor != null)
@@ -771,9 +772,9 @@ public class Plot : MonoBehaviour
         param = reviseString(param);
         string[] data = param.Split(SEPARATOR.ToCharArray());
         string name = data[0];
-		float time = data[1] == DEFAULT ? 0 : float.Parse(data[1]);
-        float x = data[2] == DEFAULT ? 0 : float.Parse(data[2]);
-        float y = data[3] == DEFAULT ? 0 : float.Parse(data[3]);
+		float time = data[1] == DEFAULT ? 0 : float.Parse(data[1], CultureInfo.InvariantCulture);
+        float x = data[2] == DEFAULT ? 0 : float.Parse(data[2], CultureInfo.InvariantCulture);
+        float y = data[3] == DEFAULT ? 0 : float.Parse(data[3], CultureInfo.InvariantCulture);
         GameObject p = Util.LoadGameObject("Effects/" + name);
         if (p != null)
         {
@@ -794,8 +795,8 @@ public class Plot : MonoBehaviour
         param = reviseString(param);
         string[] data = param.Split(SEPARATOR.ToCharArray());
         string content = Language.Lang(int.Parse(data[0]));
-        float time = data[1] == DEFAULT ? 0 : float.Parse(data[1]);
-        float waitTime = data[2] == DEFAULT ? 0.1f : float.Parse(data[2]);
+        float time = data[1] == DEFAULT ? 0 : float.Parse(data[1], CultureInfo.InvariantCulture);
+        float waitTime = data[2] == DEFAULT ? 0.1f : float.Parse(data[2], CultureInfo.InvariantCulture);
         Actor.BubbleType bubble = (Actor.BubbleType)(data[3] == DEFAULT ? (int)Actor.BubbleType.Normal_W : int.Parse(data[3]));
         if (shieldingPanel != null)
         {
@@ -826,7 +827,7 @@ public class Plot : MonoBehaviour
         string[] data = param.Split(SEPARATOR.ToCharArray());
         string type1 = data[0] == DEFAULT ? "inside" : data[0];
         string type2 = data[1] == DEFAULT ? "border" : data[1];
-        float time = data[2] == DEFAULT ? 0 : float.Parse(data[2]);
+        float time = data[2] == DEFAULT ? 0 : float.Parse(data[2], CultureInfo.InvariantCulture);
         if (shieldingPanel != null)
         {
             // The first state is applied instantly and the second is tweened over time. The skip
@@ -849,9 +850,9 @@ public class Plot : MonoBehaviour
     {
         param = reviseString(param);
         string[] data = param.Split(SEPARATOR.ToCharArray());
-        float alpha1 = data[0] == DEFAULT ? 0.0f : float.Parse(data[0]);
-        float alpha2 = data[1] == DEFAULT ? 1.0f - alpha1 : float.Parse(data[1]);
-        float time = data[2] == DEFAULT ? 1.0f :  float.Parse(data[2]);
+        float alpha1 = data[0] == DEFAULT ? 0.0f : float.Parse(data[0], CultureInfo.InvariantCulture);
+        float alpha2 = data[1] == DEFAULT ? 1.0f - alpha1 : float.Parse(data[1], CultureInfo.InvariantCulture);
+        float time = data[2] == DEFAULT ? 1.0f :  float.Parse(data[2], CultureInfo.InvariantCulture);
         if (shieldingPanel != null)
         {
             // The alpha jumps to the start value, then fades to the end value. An omitted end
@@ -866,7 +867,7 @@ public class Plot : MonoBehaviour
     {
         param = reviseString(param);
         string[] data = param.Split(SEPARATOR.ToCharArray());
-        float time = data[0] == DEFAULT ? 0 : float.Parse(data[0]);
+        float time = data[0] == DEFAULT ? 0 : float.Parse(data[0], CultureInfo.InvariantCulture);
         bool preventTouch = data[1] == "true"? true : false;
         setAnimationSuspend(true);
 		if (shieldingPanel != null)
@@ -884,7 +885,7 @@ public class Plot : MonoBehaviour
         string[] data = param.Split(SEPARATOR.ToCharArray());
         string titleText = Language.Lang(int.Parse(data[0]));
         string contentText = Language.Lang(int.Parse(data[1]));
-        float time = data[2] == DEFAULT ? 0 : float.Parse(data[2]);
+        float time = data[2] == DEFAULT ? 0 : float.Parse(data[2], CultureInfo.InvariantCulture);
         bool preventTouch = data[3] == "true" ? true : false;
         bool showSkipButton = data[4] == "true" ? true : false;
 		if (shieldingPanel != null)
@@ -910,7 +911,7 @@ public class Plot : MonoBehaviour
         string[] data = param.Split(SEPARATOR.ToCharArray());
         bool isUp = data[0] == "up" ? true : false;
         string text = data[1] == DEFAULT ? string.Empty : Language.Lang(int.Parse(data[1]));
-        float time = data[2] == DEFAULT ? 3 : (float) Convert.ToDouble(data[2]);
+        float time = data[2] == DEFAULT ? 3 : (float) Convert.ToDouble(data[2], CultureInfo.InvariantCulture);
 		if (shieldingPanel != null)
 		{
             if (isUp)
@@ -935,10 +936,10 @@ public class Plot : MonoBehaviour
     {
         param = reviseString(param);
         string[] data = param.Split(SEPARATOR.ToCharArray());
-        float time = data[0] == DEFAULT ? 0.1f : (float) Convert.ToDouble(data[0]);
-        float space = data[1] == DEFAULT ? 0.02f : (float) Convert.ToDouble(data[1]);
-        float offsetY = data[2] == DEFAULT ? 8 : (float) Convert.ToDouble(data[2]);
-		float offsetX = data[3] == DEFAULT ? 0 : (float) Convert.ToDouble(data[3]);
+        float time = data[0] == DEFAULT ? 0.1f : (float) Convert.ToDouble(data[0], CultureInfo.InvariantCulture);
+        float space = data[1] == DEFAULT ? 0.02f : (float) Convert.ToDouble(data[1], CultureInfo.InvariantCulture);
+        float offsetY = data[2] == DEFAULT ? 8 : (float) Convert.ToDouble(data[2], CultureInfo.InvariantCulture);
+		float offsetX = data[3] == DEFAULT ? 0 : (float) Convert.ToDouble(data[3], CultureInfo.InvariantCulture);
 		// A shake already running is cancelled and the camera restored first. Otherwise cameraPos
 		// would capture a position that is already offset and the camera would drift.
 		if (shakeTimer != null)
@@ -995,7 +996,7 @@ public class Plot : MonoBehaviour
         param = reviseString(param);
         string[] data = param.Split(SEPARATOR.ToCharArray());
         // An empty argument pads to DEFAULT, so the plot closes over 1 second.
-        float time = data[0] == DEFAULT ? 1.0f :  float.Parse(data[0]);
+        float time = data[0] == DEFAULT ? 1.0f :  float.Parse(data[0], CultureInfo.InvariantCulture);
         PlotManager.Instance.ClosePlot(time);
     }
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using DragonBones;
 using DragonBones.Animation;
 using DragonBones.Events;
@@ -720,7 +721,7 @@ namespace Game2D
                     float val = 0.0f;
                     // Sing sounds are played looped and remembered in singSound so release can
                     // stop them. Entries whose delay does not parse are skipped.
-                    if (float.TryParse(skillses.yinchangDelay[j], out val))
+                    if (float.TryParse(skillses.yinchangDelay[j], NumberStyles.Float, CultureInfo.InvariantCulture, out val))
                     {
                         MusicManager.Instance.PlaySE(skillses.yinchang[j], val, true, 10f);
                         singSound.Add(skillses.yinchang[j]);
@@ -807,7 +808,7 @@ namespace Game2D
                 for (int j = 0; j != skillses.shifang.Count; j++)
                 {
                     float val = 0.0f;
-                    if (float.TryParse(skillses.shifangDelay[j], out val))
+                    if (float.TryParse(skillses.shifangDelay[j], NumberStyles.Float, CultureInfo.InvariantCulture, out val))
                     {
                         MusicManager.Instance.PlaySE(skillses.shifang[j], val, false, 0f);
                     }
@@ -1090,7 +1091,7 @@ namespace Game2D
                         for (int j = 0; j != skillses.mingzhong.Count; j++)
                         {
                             float val = 0.0f;
-                            if (float.TryParse(skillses.mingzhongDelay[j], out val))
+                            if (float.TryParse(skillses.mingzhongDelay[j], NumberStyles.Float, CultureInfo.InvariantCulture, out val))
                             {
                                 MusicManager.Instance.PlaySE(skillses.mingzhong[j], val, false, 0f);
                             }
