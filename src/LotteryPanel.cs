@@ -149,6 +149,12 @@ public class LotteryPanel : ViewPanel
             // and appears 0.9 s after the first item.
             ShowRole(i,i+itemCount);
         }
+        if (msgBuyItem.roleinfo.Count == 0)
+        {
+            MyTimer.SetTimeout(LocalTimer, itemCount * 0.3f, (object param) => {
+                ShowOkBtn();
+            });
+        }
     }
 
     private GameObject CreatItem(ItemBase item)
