@@ -265,6 +265,7 @@ public class MailPanel : ViewPanel
     public void UpdateCell(UITableViewCell cell)
     {
         GameObject obj = cell.gameObject;
+        cell.Tag = null;
         // Padding rows beyond the data stay hidden.
         if(cell.Index>=mMyMailList.Count)
         {

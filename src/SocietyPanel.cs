@@ -776,6 +776,7 @@ public class SocietyPanel : ViewPanel
 		int index = cell.Index;
 		GameObject go = cell.gameObject;
 		go.SetActive(true);
+		cell.Tag = null;
 
 		rpc.Society_Request request = RequestList[index];
 		RoleData role = RoleCache.instance.GetRoleData(request.mJob);
