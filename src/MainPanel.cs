@@ -930,7 +930,7 @@ public class MainPanel : ViewPanel
 				NewItem = true;
 				NewItemIcon = true;
 			}
-			else if (skill2.level == skill2.levelMax && FindActiveNormalPos(skill2.id).level == FindActiveNormalPos(skill2.id).levelMax)
+			else if (skill2.level == skill2.levelMax && FindActiveNormalPos(skill2.id) != null && FindActiveNormalPos(skill2.id).level == FindActiveNormalPos(skill2.id).levelMax)
 			{
 				NewItem = true;
 				NewItemIcon = true;

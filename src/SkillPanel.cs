@@ -287,7 +287,7 @@ public class SkillPanel : ViewPanel
                             // normal skill) is only marked new when the normal skill in the same
                             // slot index is also maxed. A target below max needs just points and
                             // role level.
-                            if (addSkill.level != addSkill.levelMax || (addSkill.level == addSkill.levelMax && FindActiveNormalPos(addSkill.id).level == FindActiveNormalPos(addSkill.id).levelMax))
+                            if (addSkill.level != addSkill.levelMax || (addSkill.level == addSkill.levelMax && FindActiveNormalPos(addSkill.id) != null && FindActiveNormalPos(addSkill.id).level == FindActiveNormalPos(addSkill.id).levelMax))
                             {
                                 showNew = true;
                             }
@@ -417,7 +417,7 @@ public class SkillPanel : ViewPanel
             if (learnSkill.level == learnSkill.levelMax)
             {
                 Skill maxNormalSkill = FindActiveNormalPos(learnSkill.id);
-                if (m_Role.mLevel >= add.limitRoleLevel && maxNormalSkill.level == maxNormalSkill.levelMax)
+                if (m_Role.mLevel >= add.limitRoleLevel && maxNormalSkill != null && maxNormalSkill.level == maxNormalSkill.levelMax)
                 {
                     curLevel.text = "[FFFFFF]" + Language.Lang(1570046) + "[-]";
                     curLevelDetails.text = string.Empty;
@@ -430,7 +430,7 @@ public class SkillPanel : ViewPanel
                     else
                         curLevelDetails.text = Language.Lang(1570048);
                 }
-                bool canLearn = countSurplus >= add.needSkillPoint && m_Role.mLevel >= add.limitRoleLevel && maxNormalSkill.level == maxNormalSkill.levelMax;
+                bool canLearn = countSurplus >= add.needSkillPoint && m_Role.mLevel >= add.limitRoleLevel && maxNormalSkill != null && maxNormalSkill.level == maxNormalSkill.levelMax;
                 color = canLearn ? "[03FE94]" : "[FC3F00]";
             }
             else
@@ -625,7 +625,7 @@ public class SkillPanel : ViewPanel
             // Learning has the same rule as the new-marker: points and role level must suffice,
             // and a max-level target also needs the normal skill in the same slot to be maxed.
             if (countSurplus >= add.needSkillPoint && m_Role.mLevel >= add.limitRoleLevel
-                && (learnSkill.level != learnSkill.levelMax || (learnSkill.level == learnSkill.levelMax && FindActiveNormalPos(learnSkill.id).level == FindActiveNormalPos(learnSkill.id).levelMax)))
+                && (learnSkill.level != learnSkill.levelMax || (learnSkill.level == learnSkill.levelMax && FindActiveNormalPos(learnSkill.id) != null && FindActiveNormalPos(learnSkill.id).level == FindActiveNormalPos(learnSkill.id).levelMax)))
             {
                 countSurplus -= add.needSkillPoint;
                 countUsed = countAll - countSurplus;
@@ -645,7 +645,7 @@ public class SkillPanel : ViewPanel
                 {
                     MsgPopPanel.PopMsg(Language.Lang(1570055), 1, true);
                 }
-                else if (learnSkill.level == learnSkill.levelMax && FindActiveNormalPos(learnSkill.id).level < FindActiveNormalPos(learnSkill.id).levelMax)
+                else if (learnSkill.level == learnSkill.levelMax && FindActiveNormalPos(learnSkill.id) != null && FindActiveNormalPos(learnSkill.id).level < FindActiveNormalPos(learnSkill.id).levelMax)
                 {
                     MsgPopPanel.PopMsg(Language.Lang(1570058), 1, true);
                 }
