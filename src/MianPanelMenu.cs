@@ -279,7 +279,10 @@ public class MainPanelMenu : MonoBehaviour
 		
 		// tp is the last tween started and is null if the open folder has no child in a slot. The
 		// finish callback hangs off that one tween, because all tweens share the same duration.
-		tp.SetOnFinished(OnOutTween1);
+		if ( tp != null )
+			tp.SetOnFinished(OnOutTween1);
+		else
+			OnOutTween1();
 	}
 	
 	void OnOutTween1()
@@ -383,7 +386,7 @@ public class MainPanelMenu : MonoBehaviour
 			m_Hierarchy.RemoveAt(m_Hierarchy.Count - 1);
 		}
 		Each(m_KeyFolder, delegate(RelationShip rs) {
-			if ( rs.id.Equals ( m_KeyFolder ) )
+			if ( rs.id.Equals ( m_KeyFolder ) || !m_Positions.ContainsKey(rs.index + offset) )
 			{
 				return;
 			}
@@ -694,6 +697,10 @@ public class MainPanelMenu : MonoBehaviour
 
 		TweenPosition tp = null;
 		Each(m_KeyFolder, delegate(RelationShip rs) {
+			if ( !m_Positions.ContainsKey(rs.index + 1) )
+			{
+				return;
+			}
 			if ( rs.id.StartsWith ( "i" ))
 			{
 				Transform itemTrans = m_ItemObjects[rs.id].transform;
@@ -736,7 +743,10 @@ public class MainPanelMenu : MonoBehaviour
 			}
 		});
 		
-		tp.SetOnFinished(OnInTween3);
+		if ( tp != null )
+			tp.SetOnFinished(OnInTween3);
+		else
+			OnInTween3();
 	}
 	
 	void OnInTween3()
@@ -784,7 +794,7 @@ public class MainPanelMenu : MonoBehaviour
 				}
 				else if ( rs.id.StartsWith("f"))
 				{
-					return NewNum(rs.id, baseNum);
+					baseNum = NewNum(rs.id, baseNum);
 				}
 			}
 		}
