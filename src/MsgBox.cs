@@ -203,7 +203,7 @@ public class MsgBox
         // While auto-close is on, this does nothing, because the panel closes itself after its
         // tween.
         if (mbp.flag == true) return;
-        UIManager.Instance.ClosePanel(ePanelType.MsgBox);
+        mbp.Close();
         msgBox = null;
     }
 
