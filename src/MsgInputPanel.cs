@@ -97,8 +97,7 @@ public class MsgInputPanel : ViewPanel
 	public void OnClick_Cancel()
 	{
 		this.mct = MsgInputPanel.MsgCloseType.Cancel;
-		// NotifyEvent only invokes callOK, so cancelling closes the dialog without calling
-		// callCancel.
+		// NotifyEvent invokes callCancel once the tween finishes.
 		this.PlayTween();
 	}
 
@@ -115,6 +114,10 @@ public class MsgInputPanel : ViewPanel
 		if (this.mct == MsgInputPanel.MsgCloseType.OK && this.ctx.callOK != null)
 		{
 			this.ctx.callOK.Invoke(this.txtInputValue.value);
+		}
+		else if (this.mct == MsgInputPanel.MsgCloseType.Cancel && this.ctx.callCancel != null)
+		{
+			this.ctx.callCancel.Invoke(this.txtInputValue.value);
 		}
 	}
 
