@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class MyDebug
 {
@@ -104,13 +105,13 @@ public class MyDebug
 
         float f32;
         prefix = "f";
-        if (param.EndsWith(prefix) && float.TryParse(param.Substring(0, param.Length - prefix.Length), out f32))
+        if (param.EndsWith(prefix) && float.TryParse(param.Substring(0, param.Length - prefix.Length), NumberStyles.Float, CultureInfo.InvariantCulture, out f32))
         {
             return f32;
         }
 
         double f64;
-        if (double.TryParse(param, out f64))
+        if (double.TryParse(param, NumberStyles.Float, CultureInfo.InvariantCulture, out f64))
         {
             return f64;
         }
@@ -477,7 +478,7 @@ public class MyDebug
             for (int i = 0; i < arrParam.Length; i++)
             {
                 arrParam[i] = handle(param[i]);
-                arrParamType[i] = arrParam[i].GetType();
+                arrParamType[i] = arrParam[i] == null ? typeof(object) : arrParam[i].GetType();
             }
             Match genericMatch = Regex.Match(funcName, "(.+?)<(.+)>$");
             if (genericMatch.Success)
@@ -494,7 +495,7 @@ public class MyDebug
             {
                 type = GetType(match.Groups[1].Value.Trim());
                 System.Reflection.ConstructorInfo construct = type.GetConstructor(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, arrParamType, null);
-                result = construct.Invoke(arrParam);
+                result = construct != null ? construct.Invoke(arrParam) : Activator.CreateInstance(type, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, arrParam, null);
             }
             else
             {
