@@ -52,6 +52,8 @@ public class MyDownload
 
     int allCount;
 
+    int checkCount;
+
     public MyDownload()
     {
         
@@ -148,7 +150,9 @@ public class MyDownload
                 if (!Global.isPlaying)
                 {
                     count = allCount;
-                    break;
+                    closeStream(httpStream);
+                    m_state = State.Failed;
+                    return;
                 }
                 size = httpStream.Read(data, 0, SIZE);
                 m_currentSize += size;
@@ -190,6 +194,13 @@ public class MyDownload
             else
             {
                 File.Delete(path);
+                File.Delete(tempPath);
+                File.Delete(md5Path);
+                checkCount++;
+                if (checkCount >= allCount)
+                {
+                    count = allCount;
+                }
                 retry(ErrorCode.Error_Net);
             }
         }
