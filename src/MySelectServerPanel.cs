@@ -91,6 +91,17 @@ public class SelectServerPanel : ViewPanel
         if (string.IsNullOrEmpty(www.error))
         {
             Parse(www.text);
+            if (serverList.Count <= 0)
+            {
+                UIManager.Instance.ClosePanel(ePanelType.SelectServerPanel);
+                MsgBox.Show(1570977, (string param) =>
+                {
+                    if (panelState == ServerListPanelState.InitServerItem)
+                    {
+                        Global.initState = InitState.Init_SelectServer;
+                    }
+                });
+            }
             if (!File.Exists(localUrl))
             {
                 Util.CreateDirectory(Global.mPath_Asset);
@@ -106,15 +117,15 @@ public class SelectServerPanel : ViewPanel
             Debug.Log(www.error);
             Debug.Log("load " + localUrl);
             ShieldingPanel.ShowLoadingLayer(false);
-            // On failure the panel closes before falling back to the cache; an empty or absent
-            // cache only shows a message, and during initial setup that also sends init back to
+            // On failure the cached list is parsed; an empty or absent cache closes the panel and
+            // shows a message, and during initial setup that also sends init back to
             // server selection.
-            UIManager.Instance.ClosePanel(ePanelType.SelectServerPanel);
             if (File.Exists(localUrl))
             {
                 Parse(Util.ReadText(localUrl));
                 if (serverList.Count <= 0)
                 {
+                    UIManager.Instance.ClosePanel(ePanelType.SelectServerPanel);
                     MsgBox.Show(1570977, (string param) =>
                     {
                         if (panelState == ServerListPanelState.InitServerItem)
@@ -126,6 +137,7 @@ public class SelectServerPanel : ViewPanel
             } 
             else
             {
+                UIManager.Instance.ClosePanel(ePanelType.SelectServerPanel);
                 MsgBox.Show(1570977, (string param) =>
                 {
                     if (panelState == ServerListPanelState.InitServerItem)
