@@ -238,7 +238,10 @@ public class MyTimer : MonoBehaviour
 			}
 			// Resets at the end so a looping run replays all points.
 			if(delta == duration)index = 0;
-		}, endCallback, null, delay, loop);
+		}, (object p) => {
+			index = 0;
+			if(endCallback != null)endCallback(p);
+		}, null, delay, loop);
 	}
 
 	/// <summary>
