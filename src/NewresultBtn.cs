@@ -28,7 +28,7 @@ public class NewresultBtn : MonoBehaviour
 
     void Awake()
     {
-        NewresultManager.Instance.ChoeseBoxStata = ShowNewresultIcon;
+        NewresultManager.Instance.ChoeseBoxStata += ShowNewresultIcon;
     }
 
     void OnDestroy()
