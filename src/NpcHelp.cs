@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Game2D;
 using UnityEngine;
 
@@ -63,7 +64,7 @@ public class NpcHelp
 				// of the load.
 				string[] string_Array = words [index++].Split (',');
 				data.Npc_TalkId = int.Parse (string_Array [0]);
-				data.Npc_TalkDuration = float.Parse (string_Array[1]);
+				data.Npc_TalkDuration = float.Parse (string_Array[1], CultureInfo.InvariantCulture);
 				data.Npc_TalkBubbleType = (Actor.BubbleType)int.Parse (string_Array[2]);
 
 				if (!m_NpcHelpDic.ContainsKey (dungeonID))
@@ -102,7 +103,7 @@ public class NpcHelp
 				data.Boss_Id = int.Parse(words[index++]);
 				string[] string_Array = words[index++].Split(',');
 				data.Boss_TalkId = int.Parse(string_Array[0]);
-				data.Boss_TalkDuration = float.Parse(string_Array[1]);
+				data.Boss_TalkDuration = float.Parse(string_Array[1], CultureInfo.InvariantCulture);
 				data.Boss_TalkBubbleType = (Actor.BubbleType)int.Parse(string_Array[2]);
 
 				if (!m_NpcHelpDic.ContainsKey(dungeonID))
