@@ -23,6 +23,17 @@ public class NtModule : MonoBehaviour
         OnBackCallList = new Dictionary<string, PBackCall>();
     }
 
+    long lastKeyTime;
+
+    private string NewKey()
+    {
+        long t = System.DateTime.Now.ToFileTime();
+        if (t <= lastKeyTime)
+            t = lastKeyTime + 1;
+        lastKeyTime = t;
+        return t.ToString();
+    }
+
     /// <summary>
     /// 初始化平台SDK
     /// </summary>
@@ -38,9 +49,10 @@ public class NtModule : MonoBehaviour
         // token-invalid and account-switch replies, which carry no request key.
         this.OnTokenInvalid = OnTokenInvalid;
         this.OnBaiduSwitchAccount = OnBaiduSwitchAccount;
-        // The current time in file-time ticks becomes the request key. The native side echoes it
+        // The current time in file-time ticks, moved past the last key issued, becomes the request
+        // key. The native side echoes it
         // back so OnPlatformCallback can find the caller. Add throws if that key is still pending.
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         // init also fills the Java handles. Every other bridge call assumes initPlatform has
         // already run.
@@ -62,7 +74,7 @@ public class NtModule : MonoBehaviour
         // callbacks are never called.
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         login(jsonStr, key);
     }
@@ -76,7 +88,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         anonymousLogin(jsonStr, key);
     }
@@ -89,7 +101,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         logout(key);
     }
@@ -101,7 +113,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         switchAccount(jsonStr, key);
     }
@@ -124,7 +136,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         enterAppBBS(key);
     }
@@ -144,7 +156,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         submitExtendData(jsonStr, key);
     }
@@ -153,7 +165,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         addRole(jsonStr, key);
     }
@@ -162,7 +174,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         upgradeRole(jsonStr, key);
     }
@@ -174,7 +186,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         requestUserInfoWithUserID(userId, key);
     }
@@ -185,7 +197,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         requestUserListWithUserIDs(jsonStr, key);
     }
@@ -215,7 +227,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         iapGetProductInfo(jsonStr, key);
     }
@@ -228,7 +240,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         iapBuyProduct(jsonStr, key);
     }
@@ -257,7 +269,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         openWifi(key);
     }
@@ -274,7 +286,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         exitGame(key);
     }
@@ -290,7 +302,7 @@ public class NtModule : MonoBehaviour
     {
         if (!InitGame.instance.UseSDK)
             return;
-        string key = System.DateTime.Now.ToFileTime().ToString();
+        string key = NewKey();
         OnBackCallList.Add(key, callback);
         updatePkg(jsonStr, key);
     }
