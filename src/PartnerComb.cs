@@ -129,10 +129,12 @@ public class PartnerComb : ViewPanel
         m_Money.text = string.Format(Language.Lang(1510019) + "{0}", Info.mMoney);
         m_StrengthenAdd.text = string.Format(Language.Lang(1510020) + "{0:P0}", Info.mStrengthenAdd / 100f);
         needMoney = Info.mMoney;
-        // Runs after displayLabel has already set the strengthen state, so a money shortfall only
-        // recolours the button text and leaves m_EStrenthenPetTips unchanged.
+        // Runs after displayLabel has already set the strengthen state, so a money shortfall
+        // recolours the button text and replaces only an Ok state with the money state.
         if (Info.mMoney > Account.instance.mMoney)
         {
+            if (m_EStrenthenPetTips == EStrenthenPetTips.EPT_Ok)
+                m_EStrenthenPetTips = EStrenthenPetTips.EPT_NotEnoughMoney;
             SetQhLabel();
         }
     }
@@ -275,13 +277,16 @@ public class PartnerComb : ViewPanel
         {
             if (GameClient.instance.mPartnerType == PartnerType.Combine)
             {
-                // Having enough money resets the combine state to ECP_Ok even if displayLabel had
-                // set a different failure.
-                m_ECombinePet = ECombinePetResult.ECP_Ok;
+                // Having enough money clears only the money state; other failures set by
+                // displayLabel are kept.
+                if (m_ECombinePet == ECombinePetResult.ECP_NotEnoughMoney)
+                    m_ECombinePet = ECombinePetResult.ECP_Ok;
                 m_Combine.text = Language.Lang(1510009);
             }
             if (GameClient.instance.mPartnerType == PartnerType.Strengthen)
             {
+                if (m_EStrenthenPetTips == EStrenthenPetTips.EPT_NotEnoughMoney)
+                    m_EStrenthenPetTips = EStrenthenPetTips.EPT_Ok;
                 m_Combine.text = Language.Lang(1510008);
             }
 
