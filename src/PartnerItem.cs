@@ -99,6 +99,8 @@ public class PartnerItem : MonoBehaviour
             mLabel_Center.text = Language.Lang(1570608);
         mLabel_Center.transform.localPosition = new Vector3(50, 0, 0);
         mLabel_Center.fontSize = 30;
+        mPublishTime = 0;
+        mReceiveTime = 0;
         partnerState = PartnerState.PTS_NoData;
         mToggle.enabled = false;
         mSelect.gameObject.SetActive(false);
@@ -126,6 +128,8 @@ public class PartnerItem : MonoBehaviour
         mVip.gameObject.SetActive(true);
         mTitle5.text = Language.Lang(1570691, vipLevel);
         mLabel_Center.transform.localPosition = new Vector3(53, 0, 0);
+        mPublishTime = 0;
+        mReceiveTime = 0;
         partnerState = PartnerState.PTS_Lock;
         mToggle.enabled = false;
         mSelect.gameObject.SetActive(false);
@@ -158,6 +162,8 @@ public class PartnerItem : MonoBehaviour
         mTitle2.transform.localPosition = new Vector3(235, 0, 0);
         mCloodTime = time;
         mTitle1.text = Language.Lang(1570853, GetBuildCDTimeString(mCloodTime));
+        mPublishTime = 0;
+        mReceiveTime = 0;
         partnerState = PartnerState.PTS_CoolDown;
         mToggle.enabled = false;
         mSelect.gameObject.SetActive(false);
@@ -345,9 +351,11 @@ public class PartnerItem : MonoBehaviour
         mTitle5.text = string.Empty;
         mBtnCD.text = string.Empty;
         mLabel_Center.text = string.Empty;
-        // Clears any cool-down left over from reuse of this item, so its tick does not fire a
+        // Clears any countdowns left over from reuse of this item, so their ticks do not fire a
         // refresh.
         mCloodTime = 0;
+        mPublishTime = 0;
+        mReceiveTime = 0;
         if (o.ReceiveGuid == 0)
         {
             mTitle1.text = Language.Lang(1570694);
@@ -394,6 +402,7 @@ public class PartnerItem : MonoBehaviour
         mDiban1.SetDimensions(280, 58);
         mDiban1.transform.localPosition = new Vector3(-30, 29, 0);
         mCloodTime = 0;
+        mPublishTime = 0;
         mTitle1.text = Language.Lang(1570696, o.PublishName);
         mTitle3.text = Language.Lang(1570721);
         // Seconds until return; a past BackTime makes the countdown never fire a refresh.
@@ -434,6 +443,8 @@ public class PartnerItem : MonoBehaviour
         mDiban1.spriteName = "UI_Gild_dailian_diban_chengjie2";
         mDiban1.SetDimensions(393, 33);
         mDiban1.transform.localPosition = new Vector3(62, 38, 0);
+        mPublishTime = 0;
+        mReceiveTime = 0;
         mTitle1.text = Language.Lang(1570698, o.Intimacy, o.IntimacyMax);
         mLabel_Center.text = Language.Lang(1570696, o.PublishName);
         mLabel_Center.transform.localPosition = new Vector3(50, -18, 0);
