@@ -633,6 +633,10 @@ public class PartnerPanel : ViewPanel {
     private void Composite_Click(GameObject go)
     {
         Role role = Account.instance.mPlayer.getRoleByIdx(GameClient.instance.m_selectRoleIdx);
+        if (role == null)
+        {
+            return;
+        }
 
         if (role.mOwnerGuid != Account.instance.mAccountGUID && role.mRoleTye != ERoleType.ERT_MainRole)
         {
@@ -1673,8 +1677,8 @@ public class PartnerPanel : ViewPanel {
     private void setBettle(bool InFormation)
     {
 
-        // An out-of-lineup partner turns into a replacement once 3 or more partners are already in
-        // the lineup, so the action button swaps one out instead of adding.
+        // An out-of-lineup partner turns into a replacement once every unlocked lineup place is
+        // filled, so the action button swaps one out instead of adding.
         if (InFormation)
         {
             _FtType = FormationType.FT_OffFormation;
@@ -1682,7 +1686,7 @@ public class PartnerPanel : ViewPanel {
         else
         {
             _FtType = FormationType.FT_OnFormation;
-            if (m_formationNum >= 3)
+            if (m_formationNum >= Account.instance.mCurMaxFormationRoleNum - 1)
             {
                 _FtType = FormationType.FT_Replace;
             }
