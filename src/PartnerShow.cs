@@ -185,6 +185,7 @@ public class PartnerShow : ViewPanel
 		{
 			_Actor.Release();
 			UnityEngine.Object.Destroy(_Actor.gameObject);
+			_Actor = null;
 		}
 		// The shown entry is dropped from the front of the queue before closing, so the close mode
 		// depends on whether more entries remain.
