@@ -699,6 +699,8 @@ public class PartnerStrengthPanel : ViewPanel
             if(chooseRolesIndex.Contains(allSortRoles[index].role.mIndex))
             {
                 UIRole uiRole = go.GetComponent<UIRole>();
+                int pickedIndex = allSortRoles[index].role.mIndex;
+                chooseUIRole.RemoveAll(r => r == null || r.Role.mIndex == pickedIndex);
                 chooseUIRole.Add(uiRole);
                 UISprite sp = NGUITools.AddSprite(go, BottomCommonAtlas, "UI_common_biaoji");
                 sp.name = "choosePic";
@@ -909,9 +911,10 @@ public class PartnerStrengthPanel : ViewPanel
         {
             autoSelected = false;
             chooseRolesIndex.Clear();
+            chooseUIRole.Clear();
             int childCount = tableView.transform.childCount;
-            // Marks are removed by walking the cell objects, because chooseUIRole is not cleared
-            // here.
+            // Marks are removed by walking the cell objects, so every card shown in the table is
+            // covered.
             for (int i = 0; i < childCount; i++) 
             {
                 Transform cell = tableView.transform.GetChild(i);
@@ -942,6 +945,16 @@ public class PartnerStrengthPanel : ViewPanel
         {
             return;
         }
+        foreach (UIRole picked in chooseUIRole)
+        {
+            Transform pickedMark = picked != null ? picked.transform.FindChild("choosePic") : null;
+            if (pickedMark)
+            {
+                Destroy(pickedMark.gameObject);
+            }
+        }
+        chooseUIRole.Clear();
+        chooseRolesIndex.Clear();
         autoSelected = true;
         PetCall.Instance.GetStrengthenPetInfoEx(beStrengthRole.mIndex, chooseIndexs);
     }
