@@ -105,10 +105,10 @@ public class PartnerUpgradeBag : ViewPanel
 					}
 					this.pup.ProcessLine.GetComponent<TweenProcess>().stopPlay();
 					BeChooseItemInfo beChooseItemInfo = new BeChooseItemInfo(component.ib.m_GlobalId, component.ib.m_Id, component.m_page, component.m_position);
-					// The selection key is page number then slot index as text, matching
-					// beChooseItemKey set in LoadItems, so selections survive paging and are
-					// restored when a page is rebuilt.
-					this.BeChooseItemDict.Add(component.m_page.ToString() + component.m_position.ToString(), beChooseItemInfo);
+					// The selection key is page number and slot index as text joined by an
+					// underscore, taken from beChooseItemKey set in LoadItems, so selections
+					// survive paging and are restored when a page is rebuilt.
+					this.BeChooseItemDict.Add(component.beChooseItemKey, beChooseItemInfo);
 					UISprite uisprite = NGUITools.AddSprite(this.uiItemList[i], this.BottomCommonAtlas, "UI_common_biaoji");
 					uisprite.name = "choosePic";
 					uisprite.transform.localPosition = Vector3.zero;
@@ -138,16 +138,18 @@ public class PartnerUpgradeBag : ViewPanel
 
 	public void MovetoItemPage(int globalId)
 	{
+		int itemIndex = 0;
 		for (int i = 0; i != this.ExpMedicineList.Count; i++)
 		{
 			if (this.ExpMedicineList[i] == globalId)
 			{
-				// Converts the item's index in the stack list to a 1-based page of 16, e.g. index
-				// 17 gives page 2; this counts stacks, not expanded items.
-				this.currentPage = i / 16 + 1;
+				// Converts the item's index among expanded items to a 1-based page of 16, e.g. index
+				// 17 gives page 2; this counts expanded items, not stacks.
+				this.currentPage = itemIndex / 16 + 1;
 				this.LoadItems(false, globalId);
 				break;
 			}
+			itemIndex += BagManager.Instance.GetItem(this.ExpMedicineList[i]).m_OverlayNumber;
 		}
 	}
 
@@ -173,7 +175,7 @@ public class PartnerUpgradeBag : ViewPanel
 				return;
 			}
 			BeChooseItemInfo beChooseItemInfo = new BeChooseItemInfo(ib.m_GlobalId, ib.m_Id, component.m_page, component.m_position);
-			this.BeChooseItemDict.Add(component.m_page.ToString() + component.m_position.ToString(), beChooseItemInfo);
+			this.BeChooseItemDict.Add(component.beChooseItemKey, beChooseItemInfo);
 			UISprite uisprite = NGUITools.AddSprite(uiItem, this.BottomCommonAtlas, "UI_common_biaoji");
 			uisprite.name = "choosePic";
 			uisprite.transform.localPosition = Vector3.zero;
@@ -271,7 +273,7 @@ public class PartnerUpgradeBag : ViewPanel
 				component.Init(item2, this.curRole, false);
 				component.positionType = ePositionType.Strengthen;
 				component.sidePositionType = ePositionType.Strengthen;
-				component.beChooseItemKey = this.currentPage.ToString() + j;
+				component.beChooseItemKey = this.currentPage.ToString() + "_" + j;
 				component.m_page = this.currentPage;
 				component.m_position = j;
 				gameObject.GetComponent<UIDragObject>().enabled = false;
@@ -287,7 +289,7 @@ public class PartnerUpgradeBag : ViewPanel
 					// item waits a fixed 0.09 s.
 					tweenScale.delay = ((!bAnim) ? 0.09f : (0.03f * (float)j));
 				}
-				if (this.BeChooseItemDict.ContainsKey(this.currentPage.ToString() + j))
+				if (this.BeChooseItemDict.ContainsKey(component.beChooseItemKey))
 				{
 					UISprite uisprite = NGUITools.AddSprite(gameObject, this.BottomCommonAtlas, "UI_common_biaoji");
 					uisprite.name = "choosePic";
