@@ -633,6 +633,10 @@ public class PartnerUpgradePanel : ViewPanel
                 Account.instance.mPlayer.feedInfo.feed_exp += (int) this.preUpgradeData.addExp;
             }
         }
+        else
+        {
+            this.bUpgradeing = false;
+        }
         ShieldingPanel.ShowLoadingLayer(false);
     }
 
