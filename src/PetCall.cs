@@ -697,11 +697,10 @@ public class PetCall
                 showInfo.role = role;
                 showInfo.goodsId = retData.nShopId;
                 // When the reward manager does not route through the partner show manager, the
-                // method returns from inside the loop. Any later roles in this reply and the
-                // strength panel refresh below are then skipped.
+                // show for this role is skipped and the loop moves on to the next role.
                 if (!RewardPopManager.Instance.ShowPartnerWithPartnerShowManager)
                 {
-                    return;
+                    continue;
                 }
                 // forceShow is set to 2 whenever a battle panel exists, even one that is inactive.
                 if (UIManager.Instance.hasPanel(ePanelType.BattlePanel))
@@ -740,7 +739,7 @@ public class PetCall
             }
         }
 
-        // This runs after both branches unless the early return above was taken.
+        // This runs after both branches.
         PartnerStrengthPanel psp = UIManager.Instance.GetPanel(ePanelType.PartnerStrengthPanel) as PartnerStrengthPanel;
         if (psp != null)
         {
