@@ -261,6 +261,11 @@ public class PetCombinePanel : ViewPanel
 	/// </summary>
 	private void FlashMeteralItem()
 	{
+		if (this.metItem == null)
+		{
+			this.DoCanCombine(this.CanCombine());
+			return;
+		}
 		if (this.curRole.mRoleTye == ERoleType.ERT_MainRole)
 		{
 			this.needdirectCount = this.rci.DirectionalMeteralCount;
@@ -629,8 +634,8 @@ public class PetCombinePanel : ViewPanel
 			{
 				c2S_CompoundPlayer.meterialPet.Add(current.mGUID);
 			}
-			// The item id goes into the request only when curIb is set.
-			if (this.curIb != null)
+			// The item id goes into the request only when the merge needs the directional item.
+			if (this.hasMeteral())
 			{
 				c2S_CompoundPlayer.memterialId = RoleCombineManager.DirectionalMeteralId;
 			}
@@ -644,7 +649,7 @@ public class PetCombinePanel : ViewPanel
 			{
 				c2S_CompoundPet.meterialPet.Add(current2.mGUID);
 			}
-			if (this.curIb != null)
+			if (this.hasMeteral())
 			{
 				c2S_CompoundPet.memterialId = RoleCombineManager.DirectionalMeteralId;
 			}
