@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 /// <summary>
 /// One row of the pet table, one record per pet type and level.
@@ -87,16 +88,16 @@ public class PetData
         tmpItem.mMinAttack = int.Parse(objStr[index++]);
         tmpItem.mMaxAttack = int.Parse(objStr[index++]);
         tmpItem.mDefense = int.Parse(objStr[index++]);
-        // float.Parse uses the current culture, so the decimal mark in the table must suit the
+        // float.Parse uses the invariant culture, so the table's decimal mark does not depend on the
         // device culture.
-        tmpItem.mAttackSpeed = float.Parse(objStr[index++]);
+        tmpItem.mAttackSpeed = float.Parse(objStr[index++], CultureInfo.InvariantCulture);
         tmpItem.mMaxLife = int.Parse(objStr[index++]);
         tmpItem.mSkillPoint = int.Parse(objStr[index++]);
         tmpItem.mCritical = int.Parse(objStr[index++]);
-        tmpItem.mCriticalRate = float.Parse(objStr[index++]);
-        tmpItem.mDefenseRate = float.Parse(objStr[index++]);
-        tmpItem.mDodgeRate = float.Parse(objStr[index++]);
-        tmpItem.mHitrate = float.Parse(objStr[index++]);
+        tmpItem.mCriticalRate = float.Parse(objStr[index++], CultureInfo.InvariantCulture);
+        tmpItem.mDefenseRate = float.Parse(objStr[index++], CultureInfo.InvariantCulture);
+        tmpItem.mDodgeRate = float.Parse(objStr[index++], CultureInfo.InvariantCulture);
+        tmpItem.mHitrate = float.Parse(objStr[index++], CultureInfo.InvariantCulture);
         tmpItem.mAntiFire = int.Parse(objStr[index++]);
         tmpItem.mAntiIce = int.Parse(objStr[index++]);
         tmpItem.mAntiLightning = int.Parse(objStr[index++]);
