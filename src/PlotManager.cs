@@ -157,9 +157,13 @@ public class PlotManager
 		backCallback = null;
 		curPlotId = 0;
 		delayEvent = null;
-		// Restores the music captured when loading began; if no cutscene had started, the stored
-		// name is the initial empty string.
-		MusicManager.Instance.PlayBGM(lastBGM_Name, lastLoop);
+		// Restores the music captured when loading began, once; nothing is played when no music
+		// was captured.
+		if (!string.IsNullOrEmpty(lastBGM_Name))
+		{
+			MusicManager.Instance.PlayBGM(lastBGM_Name, lastLoop);
+		}
+		lastBGM_Name = string.Empty;
 	}
 
 	void loadPlotDelay(System.Object param)
