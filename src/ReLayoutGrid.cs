@@ -116,7 +116,7 @@ public class ReLayoutGrid : MonoBehaviour
 			foreach (Transform item in modifys) {
 				T[] ms = item.GetComponentsInChildren<T> (true);
 				if (ms.Length == 0)
-					return;
+					continue;
 				ms = TryRemoveSelf<T> (item, ms);
 				for (int i = 0; i < ms.Length; i++) {
 					string path = GetParentPath(item, ms[i].transform);
