@@ -61,12 +61,13 @@ public class RemoteCall
 		List<object> params_list = new List<object> ();
 		foreach(rpc.RemoteCallParam param in recvmsg.param)
 		{
-			// Unknown tags, including "N", are dropped, which shifts later arguments into the
-			// wrong slots.
+			// Unknown tags, including "N", are passed as null, so later arguments keep their
+			// slots.
 			if(param.type_name == "d") params_list.Add(param.int_value);
 			else if(param.type_name == "f") params_list.Add(param.float_value);
 			else if(param.type_name == "b") params_list.Add(param.bool_value);
 			else if(param.type_name == "s") params_list.Add(param.str_value);
+			else params_list.Add(null);
 		}
 		
 		// Any public static method of RemoteCall with the name the server sends can be called, and
