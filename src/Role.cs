@@ -600,10 +600,11 @@ public class Role
     {
         int count = 0;
 
-        // Checks only slots 16 and 17.
-        for (int i = 16; i != 18; i++)
+        // Checks the three star stone slots.
+        eEquipWearPos[] starPos = { eEquipWearPos.StarStone1, eEquipWearPos.StarStone2, eEquipWearPos.StarStone3 };
+        for (int i = 0; i != starPos.Length; i++)
         {
-            if (m_EquipArr[i] != null)
+            if (GetEquip(starPos[i]) != null)
                 count++;
         }
         return count;
