@@ -65,7 +65,7 @@ public class RoleItem : MonoBehaviour
 			if (monsterconfig != null)
 			{
 				name.text = ConstantManager.Instance.mColorDict[o.Quality] + string.Format("{0}.{1}", o.Level, Language.Lang(monsterconfig.nameId)) +"[-]";
-				if (o.StrengthenTime >= coll.MaxUpgrade)
+				if (coll != null && o.StrengthenTime >= coll.MaxUpgrade)
 				{
 					strengthen.text = ConstantManager.Instance.mColorDict[o.Quality] + " +MAX[-]";
 				}
@@ -121,7 +121,7 @@ public class RoleItem : MonoBehaviour
 			if (monsterconfig != null)
 			{
 				name.text = ConstantManager.Instance.mColorDict[o.Quality] + string.Format("{0}.{1}", o.Level, Language.Lang(monsterconfig.nameId)) +"[-]";
-				if (o.StrengthenTime >= coll.MaxUpgrade)
+				if (coll != null && o.StrengthenTime >= coll.MaxUpgrade)
 				{
 					strengthen.text = ConstantManager.Instance.mColorDict[o.Quality] + " +MAX[-]";
 				}
@@ -172,7 +172,7 @@ public class RoleItem : MonoBehaviour
 			if (monsterconfig != null)
 			{
 				name.text = ConstantManager.Instance.mColorDict[o.Quality] + string.Format("{0}.{1}", o.Level, Language.Lang(monsterconfig.nameId)) +"[-]";
-				if (o.StrengthenTime >= coll.MaxUpgrade)
+				if (coll != null && o.StrengthenTime >= coll.MaxUpgrade)
 				{
 					strengthen.text = ConstantManager.Instance.mColorDict[o.Quality] + " +MAX[-]";
 				}
