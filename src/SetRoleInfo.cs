@@ -545,6 +545,10 @@ public class SetRoleInfo : MonoBehaviour
 	/// </summary>
 	public void setLabel(Colleague col, int strengthentime)
 	{
+		if (col == null)
+		{
+			return;
+		}
 		SetAttr(col, strengthentime);
 		Dispaly();
 	}
