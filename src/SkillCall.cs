@@ -50,11 +50,12 @@ public class SkillCall
                 role.RemoveAllSkill();
                 foreach (pet_skill_info petSkill in msg.active_skills)
                 {
-                    // The shared object from SkillManager is passed to the role without a copy,
-                    // and pet_limit_level is written onto it.
+                    // The object from SkillManager is copied before pet_limit_level is written,
+                    // so each role gets its own skill.
                     Skill skill = SkillManager.Instance.GetSkill(petSkill.skill_id);
                     if (skill != null)
                     {
+                        skill = new Skill().Copy(skill);
                         skill.pet_limit_level = petSkill.pet_level_limit;
                         role.AddSkill(skill);
                     }
@@ -65,6 +66,7 @@ public class SkillCall
                     Skill skill = SkillManager.Instance.GetSkill(petSkill.skill_id);
                     if (skill != null)
                     {
+                        skill = new Skill().Copy(skill);
                         skill.pet_limit_level = petSkill.pet_level_limit;
                         role.AddSkill(skill);
                     }
