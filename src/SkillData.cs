@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -154,10 +155,10 @@ public class SkillData
                 continue;
             Effect effect = new Effect();
             effect.id = view_effect_array[l];
-            effect.delayTime = (view_effect_delay_array.Length > l && view_effect_delay_array[l] != "-1") ? float.Parse(view_effect_delay_array[l]) : 0.0f;
+            effect.delayTime = (view_effect_delay_array.Length > l && view_effect_delay_array[l] != "-1") ? float.Parse(view_effect_delay_array[l], CultureInfo.InvariantCulture) : 0.0f;
             result.singEffect.Add(effect);
         }
-        result.releaseTime = float.Parse(str_array[index++]);
+        result.releaseTime = float.Parse(str_array[index++], CultureInfo.InvariantCulture);
         result.releaseAction.action = str_array[index++];
         // Brackets are stripped so "(1,0,0.3,0.5,0.8)" splits into type, stealth flag, delay, then
         // any number of node times.
@@ -166,7 +167,7 @@ public class SkillData
         string[] release_action_details = str_array[index++].Split(new char[]{','});
         result.releaseAction.type = (ReleaseActionType)int.Parse(release_action_details[0]);
         result.releaseAction.isStealth = int.Parse(release_action_details[1]) == 1 ? true : false;
-        result.releaseAction.delayTime = float.Parse(release_action_details[2]);
+        result.releaseAction.delayTime = float.Parse(release_action_details[2], CultureInfo.InvariantCulture);
         result.releaseAction.nodeTimeScale = new List<float>();
         if (release_action_details.Length > 3)
         {
@@ -174,7 +175,7 @@ public class SkillData
             {
                 // Node times become fractions of releaseTime, e.g. 0.5 with a releaseTime of 2
                 // gives 0.25. A releaseTime of 0 gives infinity or NaN rather than an exception.
-                result.releaseAction.nodeTimeScale.Add(float.Parse(release_action_details[l]) / result.releaseTime);
+                result.releaseAction.nodeTimeScale.Add(float.Parse(release_action_details[l], CultureInfo.InvariantCulture) / result.releaseTime);
             }
         }
         // The bullet column has the form "id1,id2(show1,show2)". Ids come before the bracket and
@@ -196,10 +197,10 @@ public class SkillData
             effect.id = release_bullet_array[l];
             effect.delayTime = (release_bullet_delay_array.Length > l &&
                                 release_bullet_delay_array[l] != "-1") ?
-                float.Parse(release_bullet_delay_array[l]) : 0.0f;
+                float.Parse(release_bullet_delay_array[l], CultureInfo.InvariantCulture) : 0.0f;
             if( release_bullet_show_array != null &&	release_bullet_show_array.Length > l)
             {
-                effect.delayShow = float.Parse(release_bullet_show_array[l]);
+                effect.delayShow = float.Parse(release_bullet_show_array[l], CultureInfo.InvariantCulture);
             }
             else
             {
@@ -216,7 +217,7 @@ public class SkillData
                 continue;
             Effect effect = new Effect();
             effect.id = release_effect_array[l];
-            effect.delayTime = (release_effect_delay_array.Length > l && release_effect_delay_array[l] != "-1") ? float.Parse(release_effect_delay_array[l]) : 0.0f;
+            effect.delayTime = (release_effect_delay_array.Length > l && release_effect_delay_array[l] != "-1") ? float.Parse(release_effect_delay_array[l], CultureInfo.InvariantCulture) : 0.0f;
             result.releaseEffect.Add(effect);
         }
 
@@ -226,7 +227,7 @@ public class SkillData
         {
             Effect effect = new Effect();
             effect.id = release_effect_hit_array[0];
-            effect.delayTime = release_effect_hit_array.Length > 1 ? float.Parse(release_effect_hit_array[1]) : 0.0f;
+            effect.delayTime = release_effect_hit_array.Length > 1 ? float.Parse(release_effect_hit_array[1], CultureInfo.InvariantCulture) : 0.0f;
             result.releaseEffectHit.Add(effect);
         }
 
@@ -235,7 +236,7 @@ public class SkillData
         for (int l = 0; l != hit_delay_array.Length; ++l)
         {
 
-            result.hitDelay.Add(float.Parse(hit_delay_array[l]));
+            result.hitDelay.Add(float.Parse(hit_delay_array[l], CultureInfo.InvariantCulture));
         }
         string[] hit_effect_array = str_array[index++].Split(new char[] { ',' });
         for (int l = 0; l != hit_effect_array.Length; ++l)
@@ -257,9 +258,9 @@ public class SkillData
                 continue;
             string[] shake_string = shake_array[l].Split(new char[] { ',' });
             Shake shake = new Shake();
-            shake.duration = float.Parse(shake_string[0]);
-            shake.value = float.Parse(shake_string[1]);
-            shake.delayTime = float.Parse(shake_string[2]);
+            shake.duration = float.Parse(shake_string[0], CultureInfo.InvariantCulture);
+            shake.value = float.Parse(shake_string[1], CultureInfo.InvariantCulture);
+            shake.delayTime = float.Parse(shake_string[2], CultureInfo.InvariantCulture);
             if (shake.delayTime == -1.0f)
             {
                 result.hitShake.Add(shake);
@@ -270,10 +271,10 @@ public class SkillData
             }
         }
         
-        result.frameDelayTime = float.Parse(str_array[index++]);
+        result.frameDelayTime = float.Parse(str_array[index++], CultureInfo.InvariantCulture);
         // Only the value 1 counts as true.
         result.isHitRed = int.Parse(str_array[index++]) == 1 ? true : false;
-        result.endTime = float.Parse(str_array[index++]);
+        result.endTime = float.Parse(str_array[index++], CultureInfo.InvariantCulture);
 
         result.endAction.action = str_array[index++];
         // Same bracket format as the release action; node times are scaled by endTime instead.
@@ -282,13 +283,13 @@ public class SkillData
         string[] end_action_details = str_array[index++].Split(new char[]{','});
         result.endAction.type = (EndActionType)int.Parse(end_action_details[0]);
         result.endAction.isStealth = int.Parse(end_action_details[1]) == 1 ? true : false;
-        result.endAction.delayTime = float.Parse(end_action_details[2]);
+        result.endAction.delayTime = float.Parse(end_action_details[2], CultureInfo.InvariantCulture);
         result.endAction.nodeTimeScale = new List<float>();
         if (end_action_details.Length > 3)
         {
             for (int l = 3; l != end_action_details.Length; ++l)
             {
-                result.endAction.nodeTimeScale.Add(float.Parse(end_action_details[l])/result.endTime);
+                result.endAction.nodeTimeScale.Add(float.Parse(end_action_details[l], CultureInfo.InvariantCulture)/result.endTime);
             }
         }
 
@@ -300,7 +301,7 @@ public class SkillData
                 continue;
             Effect effect = new Effect();
             effect.id = end_effect_array[l];
-            effect.delayTime = (end_effect_delay_array.Length > l && end_effect_delay_array[l] != "-1") ? float.Parse(end_effect_delay_array[l]) : 0.0f;
+            effect.delayTime = (end_effect_delay_array.Length > l && end_effect_delay_array[l] != "-1") ? float.Parse(end_effect_delay_array[l], CultureInfo.InvariantCulture) : 0.0f;
             result.endEffect.Add(effect);
         }
 
@@ -311,9 +312,9 @@ public class SkillData
         {
             result.bReleaseMovePos = true;
             Vector3 movePos = Vector3.zero;
-            movePos.x = float.Parse(release_move_array[0]);
-            movePos.y = float.Parse(release_move_array[1]);
-            movePos.z = float.Parse(release_move_array[2]);
+            movePos.x = float.Parse(release_move_array[0], CultureInfo.InvariantCulture);
+            movePos.y = float.Parse(release_move_array[1], CultureInfo.InvariantCulture);
+            movePos.z = float.Parse(release_move_array[2], CultureInfo.InvariantCulture);
             result.releaseMovePos = movePos;
         }
         //小心，技能导表，换行在末尾有时会多导一个表格数字\r，有时不会有，需强制判断！
