@@ -142,7 +142,7 @@ public class SnowmanAttackTimes : MonoBehaviour
         int attack = SnowmanPanel.instance.attackTimes;
         if (m_CurrTimes == attack)
         {
-            addAttackTimes.gameObject.SetActive(false);
+            addAttackTimes.gameObject.SetActive(true);
         }
         else
         {
