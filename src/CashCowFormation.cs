@@ -128,7 +128,14 @@ public class CashCowFormation : MonoBehaviour
 
     void UpdateFormationCell(Role role, bool select)
     {
-        var cell = cells[role.mGUID];
+        FormationCell cell;
+        if (!cells.TryGetValue(role.mGUID, out cell))
+        {
+            AddFormationCell(role, select);
+            cells[role.mGUID].gameObject.SetActive(true);
+            grid.Reposition();
+            return;
+        }
         cell.Init(role);
         cell.selectFlag.SetActive(select);
     }

@@ -129,12 +129,18 @@ public class SnowmanFormation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only guids registered in Awake can be looked up. A role gained later throws
-	/// KeyNotFoundException.
+	/// A role gained after Awake has no cell yet, so one is created for it.
 	/// </summary>
 	void UpdateFormationCell(Role role, bool select)
 	{
-		var cell = cells[role.mGUID];
+		FormationCell cell;
+		if (!cells.TryGetValue(role.mGUID, out cell))
+		{
+			AddFormationCell(role, select);
+			cells[role.mGUID].gameObject.SetActive(true);
+			grid.Reposition();
+			return;
+		}
 		cell.Init(role);
 		cell.selectFlag.SetActive(select);
 	}
