@@ -162,6 +162,7 @@ public class SnowmanPanel : ViewPanel
 
         if (role == null) return;
 
+        m_ShowRolesInfoPanel = true;
         RolesInfoPanel.Show(eRolesInfoPanelType.MultipleRole, role, ePanelType.SnowmanPanel, 0);
         GameClient.instance.m_selectRoleIdx = role.mIndex;
 
