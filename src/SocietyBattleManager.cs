@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 #region manager
 /// <summary>
@@ -70,9 +71,9 @@ public class SocietyBattleManager
 		ShowOwnMaxSecond = Util.IntParse(dict["ShowOwnMaxHour"]) * 3600;
 		MaxWarTimes = Util.IntParse(dict["MaxWarTimes"]);
 		ShopSecond = Util.IntParse(dict["ShopSecond"]);
-		ChairmanGain = float.Parse(dict["ChairmanGain"]);
-		ElderGain = float.Parse(dict["ElderGain"]);
-		MemberGain = float.Parse(dict["MemberGain"]);
+		ChairmanGain = float.Parse(dict["ChairmanGain"], CultureInfo.InvariantCulture);
+		ElderGain = float.Parse(dict["ElderGain"], CultureInfo.InvariantCulture);
+		MemberGain = float.Parse(dict["MemberGain"], CultureInfo.InvariantCulture);
 	}
 	
 	public int societyWarTimes
