@@ -68,13 +68,13 @@ public class SocietyPartnerItem : MonoBehaviour {
             var monstrer = MonsterManager.Instance.getMonsterConfigById(SocietyPartner.RoleID);
             if (monstrer!=null)
             {
-                if (SocietyPartner.StrengthenTime >= Row.MaxUpgrade)
+                if (Row != null && SocietyPartner.StrengthenTime >= Row.MaxUpgrade)
                 {
                     uplabel.text = ConstantManager.Instance.mColorDict[SocietyPartner.Quality] + string.Format("{0}.{1} +MAX", SocietyPartner.Level, Language.Lang(Row.Name)) + "[-]";
                 }
                 else if (SocietyPartner.StrengthenTime > 0)
                 {
-                    uplabel.text = ConstantManager.Instance.mColorDict[SocietyPartner.Quality] + string.Format("{0}.{1} +{2}", SocietyPartner.Level, Language.Lang(Row.Name) , SocietyPartner.StrengthenTime) + "[-]";
+                    uplabel.text = ConstantManager.Instance.mColorDict[SocietyPartner.Quality] + string.Format("{0}.{1} +{2}", SocietyPartner.Level, SocietyPartner.PartnerName , SocietyPartner.StrengthenTime) + "[-]";
                 }
                 else
                 {
