@@ -139,6 +139,7 @@ public class SocietyPartnerView : MonoBehaviour
         }
 
         LoadScrollViewData();
+        tableView.ReloadData();
     }
     /// <summary>
     /// Pressing the button again flips the quality sort direction. Coming from a level sort, it
@@ -160,6 +161,7 @@ public class SocietyPartnerView : MonoBehaviour
         }
 
         LoadScrollViewData();
+        tableView.ReloadData();
     }
 
     #endregion
