@@ -597,8 +597,12 @@ public class StarZhen
                 }
             }
         }
-        // If no listed type exists in the base totals, nothing is stored for the level and this
-        // lookup throws KeyNotFoundException.
+        // If no listed type exists in the base totals, nothing is stored for the level and an
+        // empty dictionary is returned.
+        if (!m_dicStarLevelExtraAttr.ContainsKey(starLevel))
+        {
+            return new Dictionary<AttrType, float>();
+        }
         return m_dicStarLevelExtraAttr[starLevel];
     }
 
