@@ -58,7 +58,7 @@ public class TaskValue
         m_Tasks[key] = value;
             
         // The value is always stored locally. Only keys flagged 1 are sent.
-        if (m_CanC2S[key] == false)
+        if (m_CanC2S[key] == false || !bTrySync)
             return;
 
         this.C2S(key, value);
