@@ -131,6 +131,7 @@ public class UIItem : MonoBehaviour
 		{
 			vOldPos.x = go.transform.localPosition.x;
 			vOldPos.y = go.transform.localPosition.y;
+			vStep = Vector2.zero;
 		}
 	}
 
