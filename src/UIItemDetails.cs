@@ -302,12 +302,15 @@ public class UIItemDetails : MonoBehaviour
 			itemBase = ((posType != ePositionType.Bag) ? StoreHouseManager.Instance.GetSideItem(this.ib.m_GlobalId) : BagManager.Instance.GetSideItem(this.ib.m_GlobalId));
 			if (itemBase == null)
 			{
-				return;
+				UIManager.Instance.ClosePanel(ePanelType.DetailsPanel);
 			}
-			DetailsPanel.Show(curRole, itemBase, posType, sidePosType);
-			if (ib == itemBase)
+			else
 			{
-				RoleManager.Instance.UpdateAttrbute();
+				DetailsPanel.Show(curRole, itemBase, posType, sidePosType);
+				if (ib == itemBase)
+				{
+					RoleManager.Instance.UpdateAttrbute();
+				}
 			}
 		}
 		else if (UIManager.Instance.hasPanel(ePanelType.DetailsPanel))
