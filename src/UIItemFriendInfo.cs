@@ -26,14 +26,15 @@ public class UIItemFriendInfo : MonoBehaviour
                 maxY = y;
             }
         }
+        line.transform.localPosition = new Vector3(0, -maxY - label.fontSize / -2, 0);
         Destroy(label.gameObject);
         return maxY;
     }
 
     private int CreateUILabel(string text, bool isCut, int x = 0)
     {
-        // Wrap width is the line width less 20, plus the entry's x offset.
-        int width = line.width - 20 + x;
+        // Wrap width is the line width less 20, minus the entry's x offset.
+        int width = line.width - 20 - x;
         SetLabelStyle(label, width);
         string summary = string.Empty;
         NGUIText.WrapText(text, out summary);
