@@ -294,8 +294,12 @@ public class UIItemFriendship : MonoBehaviour
     {
         iconStatus.spriteName = flag ? "UI_common_access_alarm_1" : "UI_common_access_alarm_0";
         // The branch uses this GameObject's name, not the account, to choose the text; both
-        // branches read friend, so the friend overload must have been used.
-        if (Util.IsMoMoAccount(name))
+        // branches read friend, so rows without a friend record leave the text empty.
+        if (friend == null)
+        {
+            txtStatus.text = string.Empty;
+        }
+        else if (Util.IsMoMoAccount(name))
         {
             txtStatus.text = flag ? Language.Lang(1570075, 0) : Language.Lang(1570076, GetRecentTime(friend.mCurTime - friend.mLoginTime));
         }
