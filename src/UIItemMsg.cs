@@ -164,7 +164,7 @@ public class UIItemMsg : MonoBehaviour
                             _sendml.ex_level = cmsg.ex_level;
                             _sendml.masterSociety = cmsg.masterSociety;
                             _sendml.ex_quality = cmsg.ex_quality;
-                            _sendml.msg = temp[infoTextIndex];
+                            _sendml.msg = temp[j];
                             listChatMsg.Add(_sendml);
                         }
                         infoTextArray[infoTextIndex] = temp[temp.Length - 1];
@@ -566,7 +566,10 @@ public class UIItemMsg : MonoBehaviour
                 positionY = positionY - label.fontSize - btnHeightAdd - lineHeight;
                 lines++;
                 if (maxLine > 0 && lines > maxLine)
+                {
+                    Destroy(bj);
                     return;
+                }
             }
             bj.transform.localPosition = new Vector3(positionX, positionY, 0);
             positionX = positionX + spriteIcon.width;
@@ -645,7 +648,10 @@ public class UIItemMsg : MonoBehaviour
             positionY = positionY - (int)(icon.height * scale);
             lines++;
             if (maxLine > 0 && lines > maxLine)
+            {
+                Destroy(icon.gameObject);
                 return;
+            }
         }
         icon.transform.localPosition = new Vector3(positionX + (int)(icon.width * scale / 2), positionY + 5, 0);
         positionX = positionX + (int)(icon.width * scale);
