@@ -61,7 +61,7 @@ public class UIMainRoleSkill : MonoBehaviour
 	private void Highlight()
 	{
 		if (index <= 3)
-			iconHighlight.transform.localRotation = new Quaternion(0, 0, 0,0);
+			iconHighlight.transform.localRotation = Quaternion.identity;
 		else
 			iconHighlight.transform.localRotation = new Quaternion(0, 0, 180,0);
 		
@@ -72,7 +72,7 @@ public class UIMainRoleSkill : MonoBehaviour
 		{
 			// Index and rotation are reset so the next RunHighlight starts from the first frame.
 			index = 0;
-			iconHighlight.transform.localRotation = new Quaternion(0, 0, 0,0);
+			iconHighlight.transform.localRotation = Quaternion.identity;
 			iconHighlight.gameObject.SetActive(false);
 			CancelInvoke("Highlight");
 		}
