@@ -846,6 +846,13 @@ public class UIManager
         {
             m_PanelDic.Add(ePanelType.DebugPanel, debugPanel);
         }
+        ePanelType[] stacked = m_PanelStack.ToArray();
+        m_PanelStack.Clear();
+        for (int i = stacked.Length - 1; i >= 0; i--)
+        {
+            if (m_PanelDic.ContainsKey(stacked[i]))
+                m_PanelStack.Push(stacked[i]);
+        }
     }
 
     //正在使用的面板，调此函数，更新UICount
@@ -959,10 +966,14 @@ public class UIManager
         }
 
         // A type on the stack can already be missing from m_PanelDic if ClosePanel or CloseAll
-        // removed it; then the call returns and the stack entry stays, blocking every later
-        // Panel_Close for the types beneath it.
+        // removed it; then only the stack entry is popped and the panel beneath gets OnShow.
         if (!m_PanelDic.ContainsKey(panelType))
         {
+            m_PanelStack.Pop();
+            if (m_PanelStack.Count > 0)
+            {
+                _ShowPanel(m_PanelStack.Peek());
+            }
             return;
         }
 
