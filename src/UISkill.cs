@@ -15,14 +15,17 @@ public class UISkill : MonoBehaviour
 	
 	private string iconNormal;
 	private string iconPressed;
+	private bool isActive;
 	
 	void Start()
 	{
-		// Read back from the button, so the names agree with Init whether Start runs before or
-		// after it.
-		iconNormal = btnPressed.background.spriteName;
-		iconPressed = btnPressed.pressName;
-		border.gameObject.SetActive(false);
+		// Read back from the button only when Init has not already set the names.
+		if (skill == null)
+		{
+			iconNormal = btnPressed.background.spriteName;
+			iconPressed = btnPressed.pressName;
+		}
+		border.gameObject.SetActive(isActive);
 	}
 	
 	public void Init(Skill skill)
@@ -47,6 +50,7 @@ public class UISkill : MonoBehaviour
 		{
 			// While active, the pressed sprite becomes the resting look (OldName) and the border
 			// shows; false restores the normal sprite.
+			isActive = value;
 			if (value)
 			{
 				btnPressed.background.spriteName = iconPressed;
