@@ -56,7 +56,7 @@ public class UISpriteMove : MonoBehaviour
         }
         if (from.y > to.y && pos.y < to.y || from.y < to.y && pos.y > to.y)
         {
-            pos.y = to.y;
+            pos.y = from.y;
         }
         
         // On the axes that move, from and to are then set to the current position.
@@ -112,7 +112,7 @@ public class UISpriteMove : MonoBehaviour
         }
         if (from.y > to.y && pos.y < to.y || from.y < to.y && pos.y > to.y)
         {
-            pos.y = to.y;
+            pos.y = from.y;
         }
 
         transform.localPosition = pos;
