@@ -109,12 +109,13 @@ public class UITableView : UIScrollView
 		idx = idx >= count ? count - 1 : idx;
 		
 		float pos = this._getCellPostion(idx);
+		Vector2 offset = this._Panel.clipOffset;
 		Vector3 vec;
 		if (movement == Movement.Horizontal) {
-			vec = new Vector3(-pos, 0);
+			vec = new Vector3(offset.x - pos, 0);
 		}
 		else {
-			vec = new Vector3(0, -pos);
+			vec = new Vector3(0, offset.y - pos);
 		}
 		this.MoveRelative(vec);
 	}
