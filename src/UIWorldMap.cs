@@ -220,6 +220,10 @@ public class UIWorldMap : MonoBehaviour
     {
         for(int i=0; i<itemChapters.Length; i++)
         {
+            if(itemChapters[i] == null)
+            {
+                continue;
+            }
             Chapter raw_chapter = LevelManager.Instance.GetChapterById(itemChapters[i].chapter_id);
             if(raw_chapter == null)
             {
