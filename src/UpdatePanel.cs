@@ -125,14 +125,15 @@ public class UpdatePanel : ViewPanel
 			switch (InitGame.instance.packageState)
 			{
 			case InitGame.PackageState.PackageState_ConfirmDownload:
-				// On Wi-Fi the download starts at once; otherwise the size prompt is shown each
-				// tick while the state stays ConfirmDownload.
+				// On Wi-Fi the download starts at once; otherwise the state is set to None and the
+				// size prompt is shown once, until a callback sets the state again.
 				if (GameClient.instance.ntModule.getPlatformWifiState())
 				{
 					InitGame.instance.packageState = InitGame.PackageState.PackageState_DownLoadFiles;
 				}
 				else
 				{
+					InitGame.instance.packageState = InitGame.PackageState.PackageState_None;
 					MsgBox.Show(Language.Lang(1570452, Util.getSizeStr(DownloadConfig.instance.totalSize)), continueDownloadPackage, Language.Lang(1570448), openWifiPackage, Language.Lang(1570449));
 				}
 				break;
