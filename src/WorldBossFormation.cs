@@ -15,8 +15,8 @@ public class WorldBossFormation : MonoBehaviour {
 	public GameObject forbid;
 
 	/// <summary>
-	/// Keyed by role GUID. Every role of the player gets exactly one cell in Awake, so
-	/// UpdateFormationCell can index without checking.
+	/// Keyed by role GUID. Every role of the player gets exactly one cell, made in Awake or,
+	/// for roles gained later, in UpdateFormationCell.
 	/// </summary>
 	Dictionary<long,FormationCell> cells = new Dictionary<long,FormationCell>();
 	List<RoleShowAsCell> showCells = new List<RoleShowAsCell>();
@@ -108,6 +108,7 @@ public class WorldBossFormation : MonoBehaviour {
 	void AddFormationCell(Role role,bool select){
 		GameObject parent = grid.gameObject;
 		GameObject go = NGUITools.AddChild (parent, actorCell);
+		go.SetActive (true);
 		FormationCell cell = go.GetComponent<FormationCell> ();
 		cell.Init (role);
 		cell.selectFlag.SetActive (select);
@@ -116,7 +117,12 @@ public class WorldBossFormation : MonoBehaviour {
 	}
 
 	void UpdateFormationCell(Role role, bool select){
-		FormationCell cell = this.cells [role.mGUID];
+		FormationCell cell;
+		if (!this.cells.TryGetValue (role.mGUID, out cell)) {
+			AddFormationCell (role, select);
+			grid.Reposition ();
+			return;
+		}
 		cell.Init (role);
 		cell.selectFlag.SetActive (select);
 	}
