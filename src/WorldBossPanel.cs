@@ -259,7 +259,8 @@ public class WorldBossPanel : ViewPanel
 		if (role == null)
 			return;
 		
-		RolesInfoPanel.Show(eRolesInfoPanelType.MultipleRole, role, ePanelType.SnowmanPanel);
+		this.m_ShowRolesInfoPanel = true;
+		RolesInfoPanel.Show(eRolesInfoPanelType.MultipleRole, role, ePanelType.WorldBossPanel);
 		
 		GameClient.instance.m_selectRoleIdx = role.mIndex;
 		if (UIManager.Instance.hasPanel(ePanelType.ChatPanel))
