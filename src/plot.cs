@@ -71,8 +71,8 @@ public class Plot : MonoBehaviour
         float scaleY = 1f;
 		float uiWidth = 1280f;
 		float uiHeight = 720f;
-        // Both branches overwrite this starting value. The computed nScale is never written back
-        // to the transform.
+        // Both branches overwrite this starting value. The computed nScale is written back
+        // to the transform at the end.
         float scaleMin = Screen.height / 2f;
         float uiScale = (uiWidth / uiHeight);
         float screenScale = (float)Screen.width / (float)Screen.height;
@@ -102,6 +102,7 @@ public class Plot : MonoBehaviour
         }
         nScale.x = scaleX;
         nScale.y = scaleY;
+        gameObject.transform.localScale = nScale;
     }
 
     // get actor by the id from actor list
@@ -378,8 +379,11 @@ public class Plot : MonoBehaviour
                 actor.SetBloodBarVisible(isBloodVisible);
                 actor.SetBlood(null);
             }
-            // actor is used here without a null check, so a CreateActorUI call that returns null
-            // will throw on this line.
+            // Nothing is placed when CreateActorUI returns null.
+            if (actor == null)
+            {
+                return;
+            }
             if (isBasedActorPosition && baseActor != null)
             {
                 actor.position = baseActor.initPosition;
