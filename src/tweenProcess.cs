@@ -47,12 +47,13 @@ public class TweenProcess : MonoBehaviour
             if(Cur == Total)
             {
                 bPlayTween = false;
-                // The check at the top never sees the final step, so a finish on a multiple is
-                // reported here.
-                if (TweenToMaxWideHandle != null && Cur % MaxWide == 0)
+                // The check at the top never sees the final step, so an upward finish on a
+                // multiple is reported here.
+                if (TweenToMaxWideHandle != null && tmp == 1 && Cur > 0 && Cur % MaxWide == 0)
                 {
                     TweenToMaxWideHandle(this);
                 }
+                tmp = 0;
                 if (TweenFinishedHandle != null)
                 {
                     TweenFinishedHandle(this);
