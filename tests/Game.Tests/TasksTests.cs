@@ -279,6 +279,21 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1570925), Text("MsgBoxPanel(Clone)/txtSingle"));
 			Assert.Equal("1", rotor.myScore.text);
 			Assert.Equal(gems, Account.instance.mGoldMoney);
+			Click("MsgBoxPanel(Clone)/tsfBtnCancel");
+			Until(() => !Open(ePanelType.MsgBox));
+
+			// a spin the server refuses for too few gems (the client's count above the server's, as when they were spent
+			// elsewhere): the code's message, the wheel stopped and the screen free again, no reward shown
+			Account.instance.mGoldMoney = 1000;
+			foreach (UIButton spin in new[] { rotor.one, rotor.ten })
+			{
+				UICamera.Click(spin.gameObject);
+				Assert.Equal(Language.Lang(1570925), MsgBoxText("tsfBtnCancel"));
+				Engine.Run(2f);
+				Assert.False(rotor.forbid.activeSelf);
+				Assert.False(Open(ePanelType.RewardPopPanel));
+				Assert.Equal("1", rotor.myScore.text);
+			}
 		}
 
 		static string ContentPath(string name) { return "ActivityListPanel(Clone)/Content/ContentList/" + name; }
