@@ -112,6 +112,26 @@ namespace Game.Tests
 			Assert.Equal(CreateRoleState.CRS_Completed, slot.m_CRState);
 		}
 
+		[Fact]
+		public void AServerNameThatDoesNotResolveOffersToConnectAgainAndTheRightNameThenLogsIn()
+		{
+			ToLogin();
+			if (Global.curServerItem == null)
+			{
+				Click("LoginInternalPanel(Clone)/ServerLabel");
+				Until(() => GameObject.Find("SelectServerPanel(Clone)/ServerButtons0(Clone)") != null);
+				Click("SelectServerPanel(Clone)/ServerButtons0(Clone)");
+			}
+			ServerItem server = Global.curServerItem;
+			// a server list line whose host name does not resolve
+			Global.curServerItem = new ServerItem(string.Join("\t", "1", server.Id.ToString(), server.Name, "no-such-server.invalid", server.Port.ToString(), server.WebAPIUrl, "1", "0", "0", "[]"));
+			Click("LoginInternalPanel(Clone)/m_login_game");
+			Until(() => Open(ePanelType.MsgBox));
+			Global.curServerItem = server;
+			Assert.Equal(Language.Lang(1571091), MsgBoxText());
+			Until(RolesReady);
+		}
+
 		/// <summary>The role list of a new account whose role has done the guide, logged out and in again; gives the role's name.</summary>
 		static string RoleList(string account)
 		{
