@@ -77,6 +77,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void APartnerGainedWhileTheWorldBossFormationIsClosedIsListedWhenItOpensAgain()
+		{
+			NewRole("bossteam");
+			Gm("level 40");
+			Until(() => Account.instance.mPlayer.getMainRole().mLevel == 40);
+			Click("MainPanel(Clone)/WorldBossBtn");
+			Until(() => Open(ePanelType.WorldBossPanel) && Text("WorldBossPanel(Clone)/rank") == "-");
+			Click("WorldBossPanel(Clone)/BtnFormation");
+			Until(() => GameObject.Find("WorldBossPanel(Clone)/formation/BtnBack") != null);
+			Click("WorldBossPanel(Clone)/formation/BtnBack");
+			Until(() => GameObject.Find("WorldBossPanel(Clone)/formation/BtnBack") == null);
+
+			Gm("addpet 1001");
+			Until(() => Account.instance.mPlayer.getAllRoles().Count == 2);
+			long pet = Account.instance.mPlayer.getAllRoles().Find(role => role.mRoleTye != rpc.ERoleType.ERT_MainRole).mGUID;
+			// the reopened formation lists the new partner, not yet picked
+			Click("WorldBossPanel(Clone)/BtnFormation");
+			Until(() => GameObject.Find("WorldBossPanel(Clone)/formation/BtnBack") != null);
+			FormationCell cell = System.Array.Find(Find("WorldBossPanel(Clone)/formation").GetComponentsInChildren<FormationCell>(), c => c.guid == pet);
+			Assert.NotNull(cell);
+			Assert.True(cell.gameObject.activeInHierarchy);
+			Assert.False(cell.selectFlag.activeSelf);
+		}
+
+		[Fact]
 		public void SnowmanRestsAfterAFightAndRefusesTheNextAttack()
 		{
 			NewRole("snowman");
