@@ -143,6 +143,31 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ACashCowFightLeftByTheHomeButtonShowsItsResultOnce()
+		{
+			NewRole("cowhome");
+			Click("MainPanel(Clone)/CashCowBtn");
+			Until(() => Open(ePanelType.CashCowPanel) && Text("CashCowPanel(Clone)/cashCowAttackTimes/attackTimes") == "3/3");
+			Click("CashCowPanel(Clone)/BtnAttack");
+			Until(() => Open(ePanelType.MsgBox));
+			Engine.Run(0.2f);
+			Click("MsgBoxPanel(Clone)/tsfBtnOk");
+			// the replay (5 s) watched to its result record, then left by the home button (shown after 3 s) before the record
+			// ends the fight itself; the result is confirmed at once
+			Long(() => Panel<BattlePanel>(ePanelType.BattlePanel)?.HomeButton.activeSelf == true);
+			for (int i = 0; i < 30; i++)
+				Engine.Frame(0.1f);
+			Panel<BattlePanel>(ePanelType.BattlePanel).Home_Click();
+			Until(() => GameObject.Find("BattleResultPanel(Clone)/BtnConfirm") != null);
+			Click("BattleResultPanel(Clone)/BtnConfirm");
+			Until(() => GameObject.Find("CashCowPanel(Clone)/BtnAttack") != null);
+			// the result record's own finish, 3 s after it, opens nothing again
+			for (int i = 0; i < 40; i++)
+				Engine.Frame(0.1f);
+			Assert.False(Open(ePanelType.BattleResultPanel));
+		}
+
+		[Fact]
 		public void ACashCowAttackBoughtWhenTheDaysAreUsedIsFought()
 		{
 			NewRole("cowbuy");
