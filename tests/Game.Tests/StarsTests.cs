@@ -168,5 +168,31 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1401118), Text("RolesInfoPanel(Clone)/iconCells6/Guide_Hero_Cell_16/textName"));
 			Assert.Equal(new[] { 51700001 }, Stones());
 		}
+
+		[Fact]
+		public void SelectAllOverTwoPagesChoosesNoMoreThanTheSixteenStonesACombineTakes()
+		{
+			NewRole("combineall");
+			Gm("level 60");
+			Gm("item 51600001 20");
+			Gm("item 51600003 1");
+			Click("MainPanel(Clone)/RoleBtn");
+			Until(() => Open(ePanelType.RolesInfoPanel));
+			StoneDetails(Panel<RolesInfoPanel>(ePanelType.RolesInfoPanel).bag.backpackerBar, 51600003, "tsfLeft");
+			Until(() => Open(ePanelType.CombineStarStonePanel));
+			CombineStarStonePanel panel = Panel<CombineStarStonePanel>(ePanelType.CombineStarStonePanel);
+			// twenty level-1 stones of 10 toward the 180 of level 3, sixteen a page: all of the first page chosen, one of them
+			// put back, then all of the second chosen up to the sixteen a combine takes, 160 of it
+			Click("CombineStarStonePanel(Clone)/SelectAllBtn");
+			Until(() => panel.Btn_Strength.isEnabled);
+			ClickCell(panel.bag.backpackerBar, 51600001);
+			Click("CombineStarStonePanel(Clone)/PageNext");
+			Click("CombineStarStonePanel(Clone)/SelectAllBtn");
+			Assert.Equal(16, panel.bag.BeChooseItemIds.Count);
+			Click("CombineStarStonePanel(Clone)/Btn_Strength");
+			Until(() => Stones().Count == 5);
+			Assert.Equal(new[] { 51600003, 51600001, 51600001, 51600001, 51600001 }, Stones());
+			Click("CombineStarStonePanel(Clone)/btnBack");
+		}
 	}
 }
