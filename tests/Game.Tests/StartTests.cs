@@ -54,6 +54,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void WhenTheServerListCannotBeFetchedTheListFetchedBeforeIsOffered()
+		{
+			ToLogin();
+			Click("LoginInternalPanel(Clone)/ServerLabel");
+			Until(() => GameObject.Find("SelectServerPanel(Clone)/ServerButtons0(Clone)") != null);
+			Click("SelectServerPanel(Clone)/ServerButtons0(Clone)");
+			Until(() => GameObject.Find("SelectServerPanel(Clone)") == null);
+			string list = CydaVik.UnityNetWork.instance.ServerListUrl;
+			try
+			{
+				// the server's list is not there: the one kept from the last fetch is offered
+				CydaVik.UnityNetWork.instance.ServerListUrl = list.Replace("serverlist.txt", "nolist.txt");
+				Click("LoginInternalPanel(Clone)/ServerLabel");
+				Until(() => GameObject.Find("SelectServerPanel(Clone)/ServerButtons0(Clone)") != null);
+				Click("SelectServerPanel(Clone)/ServerButtons0(Clone)");
+				Until(() => GameObject.Find("SelectServerPanel(Clone)") == null);
+			}
+			finally
+			{
+				CydaVik.UnityNetWork.instance.ServerListUrl = list;
+			}
+		}
+
+		[Fact]
 		public void AJobButtonOnTheCreateScreenGivesTheNewRoleThatJob()
 		{
 			Enter("job", () =>
