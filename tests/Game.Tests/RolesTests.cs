@@ -247,6 +247,30 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void UpgradePotionsPickedOnPage1AndPage11AreBothKept()
+		{
+			NewRole("pages");
+			Gm("addpet 1001");
+			Gm("level 20");
+			GuideStep(8, 4);
+			Gm("item 10200002 170");
+			Until(() => Account.instance.mPlayer.getMainRole().mLevel == 20);
+			OpenPartners(1);
+			Click(Partners + "btnUpgrade");
+			string bar = "PartnerUpgradePanel(Clone)/backpackerBar/Guide_RoleUpgrade_Item_";
+			Until(() => Open(ePanelType.PartnerUpgradePanel) && GameObject.Find(bar + "11") != null);
+			Click(bar + "11");
+			PartnerUpgradeBag bag = Find("PartnerUpgradePanel(Clone)").GetComponent<PartnerUpgradeBag>();
+			for (int i = 0; i < 10; i++)
+				bag.OnClick_PageNext();
+			// page 11 holds potions 161 to 170; its slot 1 is picked beside page 1's slot 11
+			Until(() => GameObject.Find(bar + "9") != null && GameObject.Find(bar + "10") == null);
+			Click(bar + "1");
+			Assert.NotNull(Find(bar + "1").transform.FindChild("choosePic"));
+			Assert.Equal(2, bag.BeChooseItemDict.Count);
+		}
+
+		[Fact]
 		public void SellRaisesTheMoneyByThePetTableAndSmeltTurnsTheExperienceIntoPotions()
 		{
 			NewRole("sell");
