@@ -119,6 +119,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ADownloadWhoseChecksumDoesNotMatchFailsAfterItsTries()
+		{
+			Scene();
+			string path = Global.mPath_Asset + "nomatch.txt";
+			try
+			{
+				MyDownload download = MyDownload.Start(CydaVik.UnityNetWork.instance.ServerListUrl, path, "0");
+				Until(() => download.state == MyDownload.State.Failed);
+				Assert.Equal(MyDownload.ErrorCode.Error_Net, download.errorCode);
+				Assert.False(File.Exists(path));
+			}
+			finally
+			{
+				File.Delete(path + ".temp");
+				File.Delete(path + ".list");
+			}
+		}
+
+		[Fact]
 		public void TheSettingsListTheServersNoticesForThisServerAndTheRunningActivitiesByPriority()
 		{
 			NewRole("notice");
