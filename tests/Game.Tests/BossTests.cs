@@ -119,6 +119,39 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheSnowmansCapacityAndFormationFollowARoleChangedWhileTheyAreHidden()
+		{
+			NewRole("snowmanrole");
+			Gm("item 50101");
+			Click("MainPanel(Clone)/SnowmanBtn");
+			Until(() => Open(ePanelType.SnowmanPanel) && Text("SnowmanPanel(Clone)/fightValue") == "111");
+			const string roles = "SnowmanPanel(Clone)/rpNode/RolesPanel(Clone)/";
+			// the formation opened and closed unchanged
+			Click(roles + "holderListners1");
+			Until(() => GameObject.Find("SnowmanPanel(Clone)/formation/BtnBack") != null);
+			Click("SnowmanPanel(Clone)/formation/BtnBack");
+			Until(() => GameObject.Find("SnowmanPanel(Clone)/formation/BtnBack") == null);
+
+			// the main role's info: the sword worn there raises the capacity shown on the way back
+			Click(roles + "tsfRoleMain/Role(Clone)/box");
+			Until(() => Open(ePanelType.RolesInfoPanel) && GameObject.Find("RolesInfoPanel(Clone)/backpackerBar/Guide_Hero_Item_Sprite_00") != null);
+			Click("RolesInfoPanel(Clone)/backpackerBar/Guide_Hero_Item_Sprite_00");
+			Until(() => GameObject.Find("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight") != null);
+			Click("DetailsPanel(Clone)/ItemDetails(Clone)/tsfRight");
+			Until(() => Account.instance.mPlayer.mFightCapacity > 111);
+			Click("RolesInfoPanel(Clone)/btnBack");
+			Until(() => Open(ePanelType.SnowmanPanel) && Text("SnowmanPanel(Clone)/fightValue") == Account.instance.mPlayer.mFightCapacity.ToString());
+
+			// a partner gained since is listed when the formation opens again
+			Gm("addpet 1001");
+			Role pet = null;
+			Until(() => (pet = Account.instance.mPlayer.getAllRoles().Find(role => role.mRoleID == 1001)) != null);
+			Click(roles + "holderListners1");
+			Until(() => GameObject.Find("SnowmanPanel(Clone)/formation/BtnBack") != null);
+			Assert.Contains(Find("SnowmanPanel(Clone)/formation").GetComponentsInChildren<FormationCell>(), cell => cell.guid == pet.mGUID);
+		}
+
+		[Fact]
 		public void CashCowPaysItsDamageInGoldAndKeepsTheBest()
 		{
 			NewRole("cow");
