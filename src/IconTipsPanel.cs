@@ -17,9 +17,8 @@ public class IconTipsPanel : ViewPanel
 
 	public static int GetCurrencyItemId(CurrencyType type)
 	{
-		int num = (int)type;
 		// Currency ids map to item ids by a fixed offset: enum value 3 gives 60100303.
-		return num + 60100300;
+		return (int)type + 60100300;
 	}
 
 	private void init(int type, int id, int num)
@@ -27,14 +26,14 @@ public class IconTipsPanel : ViewPanel
 		this.Icon.SetData(type, id, num);
 		// The tooltip always hides the count, whatever num is.
 		this.Icon.Num.gameObject.SetActive(false);
-		int num2 = id;
+		int itemId = id;
 		// Type 2 means id holds a CurrencyType rather than an item id, so it is turned into the
 		// currency's item id.
 		if (type == 2)
 		{
-			num2 = IconTipsPanel.GetCurrencyItemId((CurrencyType)id);
+			itemId = IconTipsPanel.GetCurrencyItemId((CurrencyType)id);
 		}
-		ItemBase itemData = ItemFactory.Instance.GetItemData(num2);
+		ItemBase itemData = ItemFactory.Instance.GetItemData(itemId);
 		this.Describe.text = Language.Lang(itemData.TipsId, new object[0]);
 		this.Name.text = Language.Lang(itemData.m_NameId, new object[0]);
 	}
