@@ -37,48 +37,46 @@ public class RoleData
 	public static RoleData NewData(string data)
 	{
 		RoleData roleData = new RoleData();
-		string[] array = data.Split(new char[]
+		string[] columns = data.Split(new char[]
 			{
 				'\t'
 			});
 		// Strips a trailing carriage return so the last column parses on rows with Windows line
 		// endings.
-		array[array.Length - 1] = array[array.Length - 1].Replace("\r", string.Empty);
-		int num = 0;
-		bool flag = array.Length <= 1;
+		columns[columns.Length - 1] = columns[columns.Length - 1].Replace("\r", string.Empty);
+		int column = 0;
 		RoleData result;
-		if (flag)
+		if (columns.Length <= 1)
 		{
 			result = null;
 		} else
 		{
-			roleData.id = int.Parse(array[num++]);
-			roleData.name = array[num++];
-			roleData.job = (rpc.ERoleJob)int.Parse(array[num++]);
-			roleData.bonesName = array[num++];
-			roleData.avatorName = array[num++];
-			string text = array[num++];
+			roleData.id = int.Parse(columns[column++]);
+			roleData.name = columns[column++];
+			roleData.job = (rpc.ERoleJob)int.Parse(columns[column++]);
+			roleData.bonesName = columns[column++];
+			roleData.avatorName = columns[column++];
+			string skin = columns[column++];
 			// A skin column of "0" leaves skinName null.
-			if (text != "0")
+			if (skin != "0")
 			{
-				roleData.skinName = text;
+				roleData.skinName = skin;
 			}
-			roleData.scale = float.Parse(array[num++], CultureInfo.InvariantCulture);
-			roleData.uiScale = float.Parse(array[num++], CultureInfo.InvariantCulture);
-			string[] array2 = array[num++].Split(new char[]
+			roleData.scale = float.Parse(columns[column++], CultureInfo.InvariantCulture);
+			roleData.uiScale = float.Parse(columns[column++], CultureInfo.InvariantCulture);
+			string[] effects = columns[column++].Split(new char[]
 				{
 					','
 				});
-			for (int i = 0; i != array2.Length; i++)
+			for (int i = 0; i != effects.Length; i++)
 			{
 				// "-1" marks "no effect", so a column of "-1" yields an empty bornEffect list.
-				bool flag2 = array2[i] == "-1";
-				if (!flag2)
+				if (effects[i] != "-1")
 				{
-					roleData.bornEffect.Add(array2[i]);
+					roleData.bornEffect.Add(effects[i]);
 				}
 			}
-			roleData.voiceId = int.Parse(array[num++]);
+			roleData.voiceId = int.Parse(columns[column++]);
 			result = roleData;
 		}
 		return result;
