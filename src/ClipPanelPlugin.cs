@@ -32,31 +32,31 @@ public class ClipPanelPlugin : MonoBehaviour
 
     private void resetPanel()
     {
-        Transform transform = base.transform.parent;
-        List<Transform> list = new List<Transform>();
-        Transform transform2 = null;
-        int num;
-        int num2;
-        for (num = 0, num2 = base.transform.childCount; num < num2; num++)
+        Transform parent = base.transform.parent;
+        List<Transform> children = new List<Transform>();
+        Transform child = null;
+        int i;
+        int count;
+        for (i = 0, count = base.transform.childCount; i < count; i++)
         {
             // Always takes child 0, because detaching shrinks the list; childCount is read once
             // before the loop.
-            transform2 = base.transform.GetChild(0);
-            transform2.parent = null;
-            list.Add(transform2);
+            child = base.transform.GetChild(0);
+            child.parent = null;
+            children.Add(child);
         }
         // Children and parent are detached first so setting a uniform scale does not rescale them;
         // they are then reattached in the same order.
         base.transform.parent = null;
-        Vector3 vector = base.transform.localScale;
+        Vector3 scale = base.transform.localScale;
         // All axes copy y for vertical scrolling and x otherwise.
-        vector.y = vector.z = vector.x = (this.direction != ScrollDirection.vertical) ? vector.x : vector.y;
-        base.transform.localScale = vector;
-        foreach (Transform transform3 in list)
+        scale.y = scale.z = scale.x = (this.direction != ScrollDirection.vertical) ? scale.x : scale.y;
+        base.transform.localScale = scale;
+        foreach (Transform detached in children)
         {
-            transform3.parent = base.transform;
+            detached.parent = base.transform;
         }
-        base.transform.parent = transform;
+        base.transform.parent = parent;
         base.enabled = false;
     }
 
