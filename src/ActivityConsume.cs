@@ -74,24 +74,24 @@ public class ActivityConsume : Activity
         // entries.
         for (int i = 0; i < ac.m_award.Count; i++)
         {
-            ActivityAwardItem item1 = NGUITools.AddChild(m_Grid.gameObject, prefab).GetComponent<ActivityAwardItem>();
-            item1.lables[0].text = (i + 1).ToString();
-            item1.lables[1].text = ac.m_awardConsume[i].ToString();
+            ActivityAwardItem awardItem = NGUITools.AddChild(m_Grid.gameObject, prefab).GetComponent<ActivityAwardItem>();
+            awardItem.lables[0].text = (i + 1).ToString();
+            awardItem.lables[1].text = ac.m_awardConsume[i].ToString();
 
             //Reward
-            item1.rewardCount = ac.m_award[i].m_Item.Count;
+            awardItem.rewardCount = ac.m_award[i].m_Item.Count;
             // Only the first four items fit, matching the four reward slots in ActivityAwardItem.
             for (int j = 0; j < 4 && j < ac.m_award[i].m_Item.Count; j ++)
             {
                 rpc.Attachment attachment = ac.m_award[i].m_Item[j];
-                item1.rewardDatas[j].SetData(attachment.m_type, attachment.m_Id, attachment.m_num);
+                awardItem.rewardDatas[j].SetData(attachment.m_type, attachment.m_Id, attachment.m_num);
             }
 
-            item1.ButtonStatus = ac.m_award[i].m_status;
+            awardItem.ButtonStatus = ac.m_award[i].m_status;
 
-            item1.activityId = 2;
-            item1.awardId = ac.m_award[i].m_awardId;
-			item1.RegGetButtonEvent();
+            awardItem.activityId = 2;
+            awardItem.awardId = ac.m_award[i].m_awardId;
+			awardItem.RegGetButtonEvent();
         }
 
         // Rows are added as new children each time the reply arrives, without clearing earlier
