@@ -74,14 +74,14 @@ public class BtnGoods_Big : MonoBehaviour
         {
             // Seconds left, e.g. last 1000 + cold 600 - now 1300 = 300; at zero or below the
             // button refreshes into the free state.
-            int num = (this.shopGoodsInfo.mShopFreeLastTime + this.goods.freeColdTime) - GlobalManager.Instance.GetTimeSecond();
-            if (num <= 0)
+            int secondsLeft = (this.shopGoodsInfo.mShopFreeLastTime + this.goods.freeColdTime) - GlobalManager.Instance.GetTimeSecond();
+            if (secondsLeft <= 0)
             {
                 this.FlashBtnFreeData();
             }
             else
             {
-                this.Label_FreeTime.text = ConstantManager.Instance.GetCountDownTimeString(num);
+                this.Label_FreeTime.text = ConstantManager.Instance.GetCountDownTimeString(secondsLeft);
             }
         }
     }
@@ -100,8 +100,8 @@ public class BtnGoods_Big : MonoBehaviour
             this.bFree = false;
             if (this.goods.LimitNum > 0)
             {
-                int num2 = (this.shopGoodsInfo == null) ? 0 : this.shopGoodsInfo.mShopBuyCount;
-                this.Label_FreeText.text = "(" + (this.goods.LimitNum - num2) + "/" + this.goods.LimitNum + ")";
+                int boughtCount = (this.shopGoodsInfo == null) ? 0 : this.shopGoodsInfo.mShopBuyCount;
+                this.Label_FreeText.text = "(" + (this.goods.LimitNum - boughtCount) + "/" + this.goods.LimitNum + ")";
                 // Goods with no free claims reuse the free-text label as the limit counter.
                 this.Label_FreeText.transform.localPosition = new Vector3(100f, -215f, 0f);
             }
@@ -165,13 +165,13 @@ public class BtnGoods_Big : MonoBehaviour
             // currency, and single draw versus otherwise.
             this.Label_Title.text = (goods.currencyType != CurrencyType.CT_Gem) ? ((goods.shopActiveType != EShopActiveType.ESAT_LotteryOnce) ? Language.Lang(1570580, new object[0]) : Language.Lang(1570579, new object[0])) : ((goods.shopActiveType != EShopActiveType.ESAT_LotteryOnce) ? Language.Lang(1570578, new object[0]) : Language.Lang(1570577, new object[0]));
             this.Label_Price.text = string.Empty + goods.CurrencyNum;
-            int num = ShopManager.Instance.GetCountItemDesc(goods.id, 0);
+            int descriptionId = ShopManager.Instance.GetCountItemDesc(goods.id, 0);
             // Description comes from the count-based table when it has an entry for zero buys;
             // otherwise from a fixed text.
-            if (num > 0)
+            if (descriptionId > 0)
             {
-                num = goods.DescriptionId;
-                this.Label_Content.text = Language.Lang(num, new object[0]);
+                descriptionId = goods.DescriptionId;
+                this.Label_Content.text = Language.Lang(descriptionId, new object[0]);
             }
             else
             {
