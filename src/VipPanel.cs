@@ -79,10 +79,10 @@ public class VipPanel : ViewPanel
 		Label_VipExp.text = Account.instance.VipInfo.VipExp + " / " + vipData.needGem;
 		Label_VipExp.gameObject.SetActive(!VipConfig.Instance.IsMax(vipLevel));
 		Label_Describ.text = ((!VipConfig.Instance.IsMax(vipLevel)) ? Language.Lang(1570870, vipData.needGem - Account.instance.VipInfo.VipExp, level) : Language.Lang(1000001006));
-		float num = (!VipConfig.Instance.IsMax(vipLevel)) ? Account.instance.VipInfo.VipExp : vipData.needGem;
+		float shownExp = (!VipConfig.Instance.IsMax(vipLevel)) ? Account.instance.VipInfo.VipExp : vipData.needGem;
 		// 350 px is the full bar width: 600 of 1200 exp gives 175 px. A needGem of 0 would divide
 		// by zero.
-		Sprite_VipExpLine.width = (int)(350f * num / (float)vipData.needGem);
+		Sprite_VipExpLine.width = (int)(350f * shownExp / (float)vipData.needGem);
 		Sprite_VipExpLine.gameObject.SetActive(Account.instance.VipInfo.VipExp > 0);
 		vipIcon.FlashVip(vipLevel);
 	}
@@ -102,7 +102,7 @@ public class VipPanel : ViewPanel
 		Label_Next.text = Language.Lang(1570873) + "\n" + "VIP" + (level + 1);
 		Sprite_NewPre.gameObject.SetActive(false);
 		Sprite_NewNext.gameObject.SetActive(false);
-		int[] array = new int[3]
+		int[] levels = new int[3]
 		{
 			level - 1,
 			level,
@@ -112,8 +112,8 @@ public class VipPanel : ViewPanel
 		// button; the neighbours light a badge when their gift is unlocked and not yet claimed.
 		for (int i = 0; i != 3; i++)
 		{
-			int num = array[i];
-			if (Account.instance.VipInfo.VipLevel < num)
+			int tierLevel = levels[i];
+			if (Account.instance.VipInfo.VipLevel < tierLevel)
 			{
 				if (i == 1)
 				{
@@ -122,7 +122,7 @@ public class VipPanel : ViewPanel
 					Btn_GetGift.SetActive(false);
 				}
 			}
-			else if (Account.instance.VipInfo.VipGiftGetLevel.Contains(num))
+			else if (Account.instance.VipInfo.VipGiftGetLevel.Contains(tierLevel))
 			{
 				if (i == 1)
 				{
@@ -150,38 +150,38 @@ public class VipPanel : ViewPanel
 		Label_PrivilegeContent.text = string.Empty;
 		// Fifteen slots, but only fourteen are filled; the last stays null and would throw on
 		// .Length below.
-		string[] array2 = new string[15];
-		int num2 = 0;
-		int num3 = 0;
-		// num3 numbers only the non-empty lines, so the list stays 1, 2, 3 … with no gaps.
-		array2[num2++] = ++num3 + "." + Language.Lang(1570854, vipData.needGem, vipData.level);
-		array2[num2++] = ((vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyMove] > 0) ? (++num3 + "." + Language.Lang(1570855, vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyMove])) : string.Empty);
-		array2[num2++] = ((vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyChallenge] > 0) ? (++num3 + "." + Language.Lang(1570856, vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyChallenge])) : string.Empty);
-		array2[num2++] = ((vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyGold] > 0) ? (++num3 + "." + Language.Lang(1570857, vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyGold])) : string.Empty);
-		array2[num2++] = string.Empty;
-		string text = string.Empty;
+		string[] lines = new string[15];
+		int lineIndex = 0;
+		int lineNumber = 0;
+		// lineNumber numbers only the non-empty lines, so the list stays 1, 2, 3 … with no gaps.
+		lines[lineIndex++] = ++lineNumber + "." + Language.Lang(1570854, vipData.needGem, vipData.level);
+		lines[lineIndex++] = ((vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyMove] > 0) ? (++lineNumber + "." + Language.Lang(1570855, vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyMove])) : string.Empty);
+		lines[lineIndex++] = ((vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyChallenge] > 0) ? (++lineNumber + "." + Language.Lang(1570856, vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyChallenge])) : string.Empty);
+		lines[lineIndex++] = ((vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyGold] > 0) ? (++lineNumber + "." + Language.Lang(1570857, vipData.addBuyCountDic[VipData.EVipAddShopBuyCount.EVASC_AddBuyGold])) : string.Empty);
+		lines[lineIndex++] = string.Empty;
+		string doubleDays = string.Empty;
 		for (int j = 0; j != vipData.signInDoubleGiftDays.Count; j++)
 		{
-			text = text + vipData.signInDoubleGiftDays[j] + ",";
+			doubleDays = doubleDays + vipData.signInDoubleGiftDays[j] + ",";
 		}
-		if (text.Length > 0)
+		if (doubleDays.Length > 0)
 		{
-			text = text.Remove(text.Length - 1, 1);
+			doubleDays = doubleDays.Remove(doubleDays.Length - 1, 1);
 		}
 		// A list of just "0" means there are no double sign-in days, so the line is left out.
-		array2[num2++] = ((text != "0") ? (++num3 + "." + Language.Lang(1570859, text)) : string.Empty);
-		array2[num2++] = ((vipData.addArenaChanllengeCount > 0) ? (++num3 + "." + Language.Lang(1570860, vipData.addArenaChanllengeCount)) : string.Empty);
-		array2[num2++] = ((vipData.addEndlessFightCount > 0) ? (++num3 + "." + Language.Lang(1570861, vipData.addEndlessFightCount)) : string.Empty);
-		array2[num2++] = ((vipData.addSociatyAdventure_BuyCount > 0) ? (++num3 + "." + Language.Lang(1570862, vipData.addSociatyAdventure_BuyCount)) : string.Empty);
-		array2[num2++] = ((vipData.addSociatyLeveling_PublishCellCount > 0) ? (++num3 + "." + Language.Lang(1570863, vipData.addSociatyLeveling_PublishCellCount)) : string.Empty);
-		array2[num2++] = ((vipData.addSociatyLeveling_UndertakeCellCount > 0) ? (++num3 + "." + Language.Lang(1570864, vipData.addSociatyLeveling_UndertakeCellCount)) : string.Empty);
-		array2[num2++] = ((vipData.addPartnerCount_TopLimit > 0) ? (++num3 + "." + Language.Lang(1570865, vipData.addPartnerCount_TopLimit)) : string.Empty);
-		array2[num2++] = ((!vipData.open_FreeResetSkill) ? string.Empty : (++num3 + "." + Language.Lang(1570866)));
-		array2[num2++] = ((!vipData.open_FreeOrnamentCell) ? string.Empty : (++num3 + "." + Language.Lang(1570867)));
-		array2[num2++] = ((!vipData.open_FreeMedicineCell) ? string.Empty : (++num3 + "." + Language.Lang(1570868)));
-		for (int k = 0; k != array2.Length; k++)
+		lines[lineIndex++] = ((doubleDays != "0") ? (++lineNumber + "." + Language.Lang(1570859, doubleDays)) : string.Empty);
+		lines[lineIndex++] = ((vipData.addArenaChanllengeCount > 0) ? (++lineNumber + "." + Language.Lang(1570860, vipData.addArenaChanllengeCount)) : string.Empty);
+		lines[lineIndex++] = ((vipData.addEndlessFightCount > 0) ? (++lineNumber + "." + Language.Lang(1570861, vipData.addEndlessFightCount)) : string.Empty);
+		lines[lineIndex++] = ((vipData.addSociatyAdventure_BuyCount > 0) ? (++lineNumber + "." + Language.Lang(1570862, vipData.addSociatyAdventure_BuyCount)) : string.Empty);
+		lines[lineIndex++] = ((vipData.addSociatyLeveling_PublishCellCount > 0) ? (++lineNumber + "." + Language.Lang(1570863, vipData.addSociatyLeveling_PublishCellCount)) : string.Empty);
+		lines[lineIndex++] = ((vipData.addSociatyLeveling_UndertakeCellCount > 0) ? (++lineNumber + "." + Language.Lang(1570864, vipData.addSociatyLeveling_UndertakeCellCount)) : string.Empty);
+		lines[lineIndex++] = ((vipData.addPartnerCount_TopLimit > 0) ? (++lineNumber + "." + Language.Lang(1570865, vipData.addPartnerCount_TopLimit)) : string.Empty);
+		lines[lineIndex++] = ((!vipData.open_FreeResetSkill) ? string.Empty : (++lineNumber + "." + Language.Lang(1570866)));
+		lines[lineIndex++] = ((!vipData.open_FreeOrnamentCell) ? string.Empty : (++lineNumber + "." + Language.Lang(1570867)));
+		lines[lineIndex++] = ((!vipData.open_FreeMedicineCell) ? string.Empty : (++lineNumber + "." + Language.Lang(1570868)));
+		for (int k = 0; k != lines.Length; k++)
 		{
-			Label_PrivilegeContent.text += ((array2[k].Length == 0) ? string.Empty : (array2[k] + "\n \n"));
+			Label_PrivilegeContent.text += ((lines[k].Length == 0) ? string.Empty : (lines[k] + "\n \n"));
 		}
 		// Trims the trailing "\n \n" separator, which is 3 characters long. If every line were
 		// empty, this would throw.
@@ -207,21 +207,21 @@ public class VipPanel : ViewPanel
 			{
 				ItemBase itemData = ItemFactory.Instance.GetItemData(vipData.giftItemIds[m].mId);
 				GameObject itemAssets = BagPanel.GetItemAssets(eUIItemType.Item);
-				UIItem component = itemAssets.GetComponent<UIItem>();
-				component.handler = null;
-				component.dropHandler = null;
-				component.Init(itemData, Account.instance.mPlayer.getMainRole(), false);
-				component.textCount.gameObject.SetActive(false);
-				component.textLevel.gameObject.SetActive(false);
-				component.textName.fontSize = 24;
-				component.textName.height = 24;
-				component.textName.overflowMethod = UILabel.Overflow.ShrinkContent;
-				component.textName.transform.localPosition = new Vector3(0f, -77f, 0f);
-				component.textName.width = 200;
-				component.textName.text = component.textName.text + " X" + vipData.giftItemIds[m].mNum;
+				UIItem uiItem = itemAssets.GetComponent<UIItem>();
+				uiItem.handler = null;
+				uiItem.dropHandler = null;
+				uiItem.Init(itemData, Account.instance.mPlayer.getMainRole(), false);
+				uiItem.textCount.gameObject.SetActive(false);
+				uiItem.textLevel.gameObject.SetActive(false);
+				uiItem.textName.fontSize = 24;
+				uiItem.textName.height = 24;
+				uiItem.textName.overflowMethod = UILabel.Overflow.ShrinkContent;
+				uiItem.textName.transform.localPosition = new Vector3(0f, -77f, 0f);
+				uiItem.textName.width = 200;
+				uiItem.textName.text = uiItem.textName.text + " X" + vipData.giftItemIds[m].mNum;
 				itemAssets.GetComponent<UIButtonScale>().enabled = false;
 				itemAssets.GetComponent<UIDragObject>().enabled = false;
-				component.btnItem.onDrag = null;
+				uiItem.btnItem.onDrag = null;
 				itemAssets.transform.parent = Sprite_GiftItems[m].transform;
 				itemAssets.transform.localPosition = Vector3.zero;
 				itemAssets.transform.localScale = Vector3.one;
@@ -229,20 +229,20 @@ public class VipPanel : ViewPanel
 			}
 			case 2:
 			{
-				GameObject gameObject = Object.Instantiate(ResourceManager.Instance.LoadSync("NewUI/GameUI/ElementsForUI/VipItem")) as GameObject;
+				GameObject vipItem = Object.Instantiate(ResourceManager.Instance.LoadSync("NewUI/GameUI/ElementsForUI/VipItem")) as GameObject;
 				CurrencyType currencyType = (CurrencyType)vipData.giftItemIds[m].mId;
-				UISprite component2 = gameObject.GetComponent<UISprite>();
-				component2.spriteName = ConstantManager.Instance.mCurrencyIcon[currencyType];
-				component2.GetComponentInChildren<UILabel>().text = vipData.giftItemIds[m].mNum + string.Empty;
-				gameObject.transform.parent = Sprite_GiftItems[m].transform;
-				gameObject.transform.localPosition = Vector3.zero;
-				gameObject.transform.localScale = Vector3.one;
+				UISprite icon = vipItem.GetComponent<UISprite>();
+				icon.spriteName = ConstantManager.Instance.mCurrencyIcon[currencyType];
+				icon.GetComponentInChildren<UILabel>().text = vipData.giftItemIds[m].mNum + string.Empty;
+				vipItem.transform.parent = Sprite_GiftItems[m].transform;
+				vipItem.transform.localPosition = Vector3.zero;
+				vipItem.transform.localScale = Vector3.one;
 				// Adds a collider so the currency icon can receive the click that opens its
 				// tooltip.
-				gameObject.AddComponent<BoxCollider>().size = new Vector2(122f, 122f);
-				UIEventListener uIEventListener = gameObject.AddComponent<UIEventListener>();
+				vipItem.AddComponent<BoxCollider>().size = new Vector2(122f, 122f);
+				UIEventListener listener = vipItem.AddComponent<UIEventListener>();
 				// currencyType is captured per loop pass, so each icon shows its own currency.
-				uIEventListener.onClick = delegate
+				listener.onClick = delegate
 				{
 					IconTipsPanel.ShowPanel(2, (int)currencyType, 1);
 				};
@@ -279,9 +279,9 @@ public class VipPanel : ViewPanel
 
 	public void OnClick_GetGift()
 	{
-		C2S_VipGetGiftRequest c2S_VipGetGiftRequest = new C2S_VipGetGiftRequest();
-		c2S_VipGetGiftRequest.nVipLevel = curContentLevel;
+		C2S_VipGetGiftRequest request = new C2S_VipGetGiftRequest();
+		request.nVipLevel = curContentLevel;
 		// Claims the gift of the tier being viewed, which may differ from the player's own level.
-		CydaVik.UnityNetWork.instance.SendRPC(c2S_VipGetGiftRequest);
+		CydaVik.UnityNetWork.instance.SendRPC(request);
 	}
 }
