@@ -30,8 +30,7 @@ public class SceneManager
 	{
 		get
 		{
-			bool flag = SceneManager.mInstance == null;
-			if (flag)
+			if (SceneManager.mInstance == null)
 			{
 				SceneManager.mInstance = new SceneManager();
 				SceneManager.mInstance.scene = GameObject.Find("Scene").GetComponent<Game2D.Scene>();
@@ -67,19 +66,18 @@ public class SceneManager
 	/// </summary>
 	public void UnloadCurScene()
 	{
-		bool flag = this.scene.map == null;
-		if (!flag)
+		if (this.scene.map != null)
 		{
-			List<Transform> list = new List<Transform>();
+			List<Transform> children = new List<Transform>();
 			for (int i = 0; i != this.scene.sceneRoot.transform.childCount; i++)
 			{
-				list.Add(this.scene.sceneRoot.transform.GetChild(i));
+				children.Add(this.scene.sceneRoot.transform.GetChild(i));
 			}
-			for (int i = 0; i != list.Count; i++)
+			for (int i = 0; i != children.Count; i++)
 			{
-				UnityEngine.Object.Destroy(list[i].gameObject);
+				UnityEngine.Object.Destroy(children[i].gameObject);
 			}
-			list.Clear();
+			children.Clear();
 			this.scene.sceneRoot.transform.parent = null;
 			this.scene.removeAllMap();
 			this.scene.gameObject.SetActive(false);
@@ -102,8 +100,7 @@ public class SceneManager
 		SceneController.instance.Clear();
 		this.UnloadCurScene();
 		Dungeon dungeonById = LevelManager.Instance.GetDungeonById(id);
-		bool flag = dungeonById != null;
-		if (flag)
+		if (dungeonById != null)
 		{
 			this.mapId = id;
 			this.LoadMap("Map_" + dungeonById.map_id, new ResourceLoadCallBack(this.LoadSceneComplite), null);
@@ -123,12 +120,12 @@ public class SceneManager
 		SceneGlobal.scaleType = MapScaleType.Dungeon;
 		SceneController.instance.Clear();
 		this.UnloadCurScene();
-		string[] array = mIdAndEffects.Split(new char[]
+		string[] parts = mIdAndEffects.Split(new char[]
 			{
 				'/'
 			});
-		this.mapId = int.Parse(array[0]);
-		this.LoadMap("Map_" + this.mapId, new ResourceLoadCallBack(this.LoadSceneComplite), array);
+		this.mapId = int.Parse(parts[0]);
+		this.LoadMap("Map_" + this.mapId, new ResourceLoadCallBack(this.LoadSceneComplite), parts);
 	}
 
 	public void LoadSceneByMapId(int mapId, bool needLoadPanel = true)
@@ -149,11 +146,11 @@ public class SceneManager
 		SceneController.instance.Clear();
 		this.UnloadCurScene();
 		MusicManager.Instance.PlayBGM("BGM_Town", true);
-		GameObject gameObject = new GameObject();
+		GameObject placeholder = new GameObject();
 		// Town uses a placeholder GameObject as the asset so Map_Legacy is instantiated through
 		// the normal completion path; the placeholder is destroyed afterwards.
-		this.LoadSceneComplite("Map_Legacy", "Map_Legacy", gameObject, null);
-		UnityEngine.Object.Destroy(gameObject);
+		this.LoadSceneComplite("Map_Legacy", "Map_Legacy", placeholder, null);
+		UnityEngine.Object.Destroy(placeholder);
 		this.FlashHomeScene();
 		// Event 101 fires once per home load, and its listeners are unregistered right after.
 		OZEventManager.Instance.notify(101, new object[0]);
@@ -174,8 +171,7 @@ public class SceneManager
 		npcRole.mRoleID = 2001;
 		npcRole.mIndex = -1;
 		rpc.SocietyChairmanInfo societyChairman = SocietyBattleManager.Instance.societyChairmanInfo;
-		bool flag = societyChairman != null && societyChairman.chairman != null;
-		if (flag)
+		if (societyChairman != null && societyChairman.chairman != null)
 		{
 			npcRole.mJob = societyChairman.chairman.RoleJob;
 			npcRole.mRoleID = societyChairman.chairman.RoleId;
@@ -184,14 +180,12 @@ public class SceneManager
 		for (int i = 0; i < Account.instance.mCurMaxFormationRoleNum + 1; i++)
 		{
 			Role roleOut;
-			bool flag2 = i == 0;
-			if (flag2)
+			if (i == 0)
 			{
 				roleOut = player.getMainRole();
 			} else
 			{
-				bool flag3 = i >= 1 && i < Account.instance.mCurMaxFormationRoleNum;
-				if (flag3)
+				if (i >= 1 && i < Account.instance.mCurMaxFormationRoleNum)
 				{
 					roleOut = player.getRoleByIdx(player.mPetDisplayPos[i - 1]);
 				} else
@@ -199,20 +193,18 @@ public class SceneManager
 					roleOut = npcRole;
 				}
 			}
-			bool flag4 = roleOut == null;
-			if (!flag4)
+			if (roleOut != null)
 			{
 				ActorVo actorVo = new ActorVo();
 				actorVo.index = roleOut.mIndex;
 				actorVo.name = roleOut.mName;
 				actorVo.job = roleOut.mJob;
 				// Main roles are identified by job, and other roles by role id.
-				actorVo.id = (int)((roleOut.mRoleTye != rpc.ERoleType.ERT_MainRole) ? roleOut.mRoleID : ((int)roleOut.mJob));
+				actorVo.id = (roleOut.mRoleTye != rpc.ERoleType.ERT_MainRole) ? roleOut.mRoleID : ((int)roleOut.mJob);
 				actorVo.level = roleOut.mLevel;
 				actorVo.isLeft = (i != Account.instance.mCurMaxFormationRoleNum);
 				actorVo.position = ((i != Account.instance.mCurMaxFormationRoleNum) ? i : 0);
-				bool flag5 = i == 0;
-				if (flag5)
+				if (i == 0)
 				{
 					actorVo.SetClothing(Account.instance.mPlayer.getMainRole().actorVo);
 				}
@@ -221,16 +213,14 @@ public class SceneManager
 		}
 		object timer = null;
 		Game2D.Actor npcActor = SceneController.instance.GetActor(npcRole.mIndex);
-		bool flag6 = societyChairman != null && societyChairman.chairman != null && npcActor != null;
-		if (flag6)
+		if (societyChairman != null && societyChairman.chairman != null && npcActor != null)
 		{
 			// Polls every 0.1 s until the NPC has a non-zero display size, then attaches the
 			// chairman label once and removes the timer.
 			timer = MyTimer.SetInterval(npcActor.gameObject, 0.1f, delegate(object param)
 			{
 				GameObject effect_Head = npcActor.GetActorBehaviour().Effect_Head;
-				bool flag12 = object.Equals(npcActor.GetDisplaySize(), Vector2.zero);
-				if (!flag12)
+				if (!object.Equals(npcActor.GetDisplaySize(), Vector2.zero))
 				{
 					TopInfo1 topInfo = TopInfo1.Create(effect_Head, societyChairman.chairman.Name, societyChairman.chairman.Level, (eQuality)societyChairman.chairman.PetQuality, societyChairman.societyName);
 					topInfo.transform.localScale = new Vector3(-1f, 1f, 1f);
@@ -243,11 +233,9 @@ public class SceneManager
 
 	public void FlashHomeScene()
 	{
-		bool flag = SceneGlobal.scaleType != MapScaleType.City;
-		if (!flag)
+		if (SceneGlobal.scaleType == MapScaleType.City)
 		{
-			bool flag2 = SceneManager.instance.needLoadPanel;
-			if (flag2)
+			if (SceneManager.instance.needLoadPanel)
 			{
 				UIManager.Instance.ClosePanel(ePanelType.MainPanel, 0f);
 				UIManager.Instance.ShowPanel(ePanelType.MainPanel, 0f);
@@ -277,8 +265,7 @@ public class SceneManager
 
 	private void LoadSceneComplite(string pkg, string name, UnityEngine.Object obj, object arg)
 	{
-		bool flag = this == null || obj == null;
-		if (flag)
+		if (this == null || obj == null)
 		{
 			Global.LogWarning(">> LoadScene not find Name = " + name);
 		} else
@@ -287,8 +274,7 @@ public class SceneManager
 			SceneController.instance.scene = this.scene;
 			this.CreateMap(name, obj, arg);
 			Dungeon dungeonById = LevelManager.Instance.GetDungeonById(this.mapId);
-			bool flag2 = dungeonById != null;
-			if (flag2)
+			if (dungeonById != null)
 			{
 				MusicManager.Instance.PlayBGM(dungeonById.bgmName, true);
 			}
@@ -297,38 +283,35 @@ public class SceneManager
 
 	private void CreateMap(string name, UnityEngine.Object obj, object arg)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(obj) as GameObject;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.name = name;
+		GameObject mapObject = UnityEngine.Object.Instantiate(obj) as GameObject;
+		mapObject.transform.localScale = Vector3.one;
+		mapObject.name = name;
 		this.scene.removeMap();
-		Game2D.Map map = gameObject.GetComponent<Game2D.Map>();
-		bool flag = map == null;
-		if (flag)
+		Game2D.Map map = mapObject.GetComponent<Game2D.Map>();
+		if (map == null)
 		{
-			map = gameObject.AddComponent<Game2D.Map>();
+			map = mapObject.AddComponent<Game2D.Map>();
 		}
 		this.scene.AddMap(map);
 		this.scene.position = Vector2.zero;
 		SceneGlobal.stats = SceneStatus.Normal;
 		SceneController.instance.Init();
 		this.scene.map.ResetTiles();
-		this.scene.sceneRoot.transform.parent = gameObject.transform;
+		this.scene.sceneRoot.transform.parent = mapObject.transform;
 		this.scene.sceneRoot.transform.localScale = Vector3.one;
-		bool flag2 = Util.checkScaleOnWidth();
-		if (flag2)
+		if (Util.checkScaleOnWidth())
 		{
 			// When scaling by width, the root is offset by half of a 1280x720 layout.
 			this.scene.sceneRoot.transform.localPosition = new Vector3(-640f, -360f, -10f);
 		}
-		bool flag3 = arg != null;
-		if (flag3)
+		if (arg != null)
 		{
 			// arg is the split "mapId/effects" array; index 0 is the map id, so effects start at
 			// index 1.
-			string[] array = (string[])arg;
-			string[] array2 = new string[array.Length - 1];
-			System.Array.Copy(array, 1, array2, 0, array2.Length);
-			this.AddEffects(gameObject, array2);
+			string[] parts = (string[])arg;
+			string[] effects = new string[parts.Length - 1];
+			System.Array.Copy(parts, 1, effects, 0, effects.Length);
+			this.AddEffects(mapObject, effects);
 		}
 	}
 
@@ -344,19 +327,18 @@ public class SceneManager
 	/// </summary>
 	public void AddMap(string mIdAndEffects, bool bLoopMove = false)
 	{
-		string[] array = mIdAndEffects.Split(new char[]
+		string[] parts = mIdAndEffects.Split(new char[]
 			{
 				'/'
 			});
-		string text = array[0];
-		string text2 = "Map_" + text;
-		this.loadList.Add(text2);
+		string mapName = "Map_" + parts[0];
+		this.loadList.Add(mapName);
 		object[] param = new object[]
 			{
 				bLoopMove,
-				array
+				parts
 			};
-		this.LoadMap(text2, new ResourceLoadCallBack(this.LoadMapComplite), param);
+		this.LoadMap(mapName, new ResourceLoadCallBack(this.LoadMapComplite), param);
 	}
 
 	private void LoadMapComplite(string pkg, string name, UnityEngine.Object obj, object arg)
@@ -364,41 +346,37 @@ public class SceneManager
 		this.loadList.Remove(name);
 		// A removal was requested while this map was loading, so the asset is dropped instead of
 		// instantiated.
-		bool flag2 = this.removeList.Contains(name);
-		if (flag2)
+		if (this.removeList.Contains(name))
 		{
 			this.removeList.Remove(name);
 		} else
 		{
-			bool flag3 = obj == null;
-			if (flag3)
+			if (obj == null)
 			{
 				Global.LogWarning(">> LoadMap not find Name = " + name);
 			} else
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(obj) as GameObject;
-				gameObject.transform.localScale = Vector3.one;
-				gameObject.name = name;
-				Game2D.Map map = gameObject.GetComponent<Game2D.Map>();
-				bool flag4 = map == null;
-				if (flag4)
+				GameObject mapObject = UnityEngine.Object.Instantiate(obj) as GameObject;
+				mapObject.transform.localScale = Vector3.one;
+				mapObject.name = name;
+				Game2D.Map map = mapObject.GetComponent<Game2D.Map>();
+				if (map == null)
 				{
-					map = gameObject.AddComponent<Game2D.Map>();
+					map = mapObject.AddComponent<Game2D.Map>();
 				}
 				this.scene.AddMap(map);
-				object[] array = (object[])arg;
-				bool flag5 = (bool)array[0];
-				if (flag5)
+				object[] param = (object[])arg;
+				bool loopMove = (bool)param[0];
+				if (loopMove)
 				{
 					map.LoopMove();
 				}
-				string[] array2 = (string[])array[1];
-				bool flag6 = array2.Length > 1;
-				if (flag6)
+				string[] parts = (string[])param[1];
+				if (parts.Length > 1)
 				{
-					string[] array3 = new string[array2.Length - 1];
-					System.Array.Copy(array2, 1, array3, 0, array3.Length);
-					this.AddEffects(gameObject, array3);
+					string[] effects = new string[parts.Length - 1];
+					System.Array.Copy(parts, 1, effects, 0, effects.Length);
+					this.AddEffects(mapObject, effects);
 				}
 			}
 		}
@@ -411,11 +389,11 @@ public class SceneManager
 			string effectName = "Effects/" + effects[i];
 
 			UnityEngine.Object effectObj = ResourceManager.Instance.LoadSync(effectName,"Effect");
-			GameObject gameObject = UnityEngine.Object.Instantiate(effectObj) as GameObject;
+			GameObject effect = UnityEngine.Object.Instantiate(effectObj) as GameObject;
 			// Keeps the effect prefab's own local position after reparenting it under the map.
-			Vector3 localPosition = gameObject.transform.localPosition;
-			gameObject.transform.parent = go.transform;
-			gameObject.transform.localPosition = localPosition;
+			Vector3 localPosition = effect.transform.localPosition;
+			effect.transform.parent = go.transform;
+			effect.transform.localPosition = localPosition;
 		}
 	}
 
@@ -426,14 +404,12 @@ public class SceneManager
 	public void RemoveMap(string mId)
 	{
 		string key = "Map_" + mId;
-		bool flag = this.loadList.Contains(key);
-		if (flag)
+		if (this.loadList.Contains(key))
 		{
 			this.removeList.Add(key);
 		} else
 		{
-			bool flag2 = this.scene.map != null && this.scene.map.gameObject.name == "Map_" + mId;
-			if (flag2)
+			if (this.scene.map != null && this.scene.map.gameObject.name == "Map_" + mId)
 			{
 				this.scene.removeMap();
 			}
