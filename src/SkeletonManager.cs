@@ -46,35 +46,30 @@ public class SkeletonParser
 	{
 		while (true)
 		{
-			SkeletonParserTask skeletonParserTask = null;
-			Queue<SkeletonParserTask> obj = this.tasks;
-			lock (obj)
+			SkeletonParserTask task = null;
+			lock (this.tasks)
 			{
-				bool flag = this.tasks.Count > 0;
-				if (flag)
+				if (this.tasks.Count > 0)
 				{
-					skeletonParserTask = this.tasks.Dequeue();
+					task = this.tasks.Dequeue();
 				}
 			}
-			bool flag2 = skeletonParserTask != null;
-			if (flag2)
+			if (task != null)
 			{
-				bool flag3 = !skeletonParserTask.parserd;
-				if (flag3)
+				if (!task.parserd)
 				{
-					TextReader reader = new StringReader(skeletonParserTask.jsonReader_skeleton);
-					Dictionary<string, object> rawObject = Json.Deserialize(reader) as Dictionary<string, object>;
-					skeletonParserTask.skeletonData = ObjectDataParser.ParseSkeletonData(rawObject);
-					skeletonParserTask.skeletonData.Name = skeletonParserTask.tagName;
-					TextReader reader2 = new StringReader(skeletonParserTask.jsonReader_texture);
-					Dictionary<string, object> rawObject2 = Json.Deserialize(reader2) as Dictionary<string, object>;
-					skeletonParserTask.atlasData = AtlasDataParser.ParseAtlasData(rawObject2);
-					skeletonParserTask.atlasData.Name = skeletonParserTask.tagName;
+					TextReader skeletonReader = new StringReader(task.jsonReader_skeleton);
+					Dictionary<string, object> rawSkeleton = Json.Deserialize(skeletonReader) as Dictionary<string, object>;
+					task.skeletonData = ObjectDataParser.ParseSkeletonData(rawSkeleton);
+					task.skeletonData.Name = task.tagName;
+					TextReader textureReader = new StringReader(task.jsonReader_texture);
+					Dictionary<string, object> rawTexture = Json.Deserialize(textureReader) as Dictionary<string, object>;
+					task.atlasData = AtlasDataParser.ParseAtlasData(rawTexture);
+					task.atlasData.Name = task.tagName;
 				}
-				Queue<SkeletonParserTask> obj2 = this.results;
-				lock (obj2)
+				lock (this.results)
 				{
-					this.results.Enqueue(skeletonParserTask);
+					this.results.Enqueue(task);
 				}
 			}
 			Thread.Sleep(33);
@@ -86,24 +81,22 @@ public class SkeletonParser
 	/// </summary>
 	public bool AddTask(bool _parserd, string _tagName, string _jsonReader_skeleton, string _jsonReader_texture, Texture _texture, SkeletonParseCallBack _callback)
 	{
-		SkeletonParserTask obj = new SkeletonParserTask();
-		bool flag = obj == null;
+		SkeletonParserTask task = new SkeletonParserTask();
 		bool result;
-		if (flag)
+		if (task == null)
 		{
 			result = false;
 		} else
 		{
-			obj.parserd = _parserd;
-			obj.tagName = _tagName;
-			obj.jsonReader_skeleton = _jsonReader_skeleton;
-			obj.jsonReader_texture = _jsonReader_texture;
-			obj.texture = _texture;
-			obj.callback = _callback;
-			Queue<SkeletonParserTask> obj2 = this.tasks;
-			lock (obj2)
+			task.parserd = _parserd;
+			task.tagName = _tagName;
+			task.jsonReader_skeleton = _jsonReader_skeleton;
+			task.jsonReader_texture = _jsonReader_texture;
+			task.texture = _texture;
+			task.callback = _callback;
+			lock (this.tasks)
 			{
-				this.tasks.Enqueue(obj);
+				this.tasks.Enqueue(task);
 			}
 			result = true;
 		}
@@ -112,12 +105,10 @@ public class SkeletonParser
 
 	public SkeletonParserTask GetResult()
 	{
-		Queue<SkeletonParserTask> obj = this.results;
 		SkeletonParserTask result;
-		lock (obj)
+		lock (this.results)
 		{
-			bool flag = this.results.Count > 0;
-			if (flag)
+			if (this.results.Count > 0)
 			{
 				result = this.results.Dequeue();
 			} else
@@ -166,8 +157,7 @@ public class SkeletonManager : MonoBehaviour
 
 	public void ParseAsync(string _tagName, string _jsonReader_skeleton, string _jsonReader_texture, Texture _texture, SkeletonParseCallBack _callback)
 	{
-		bool flag = _tagName == string.Empty;
-		if (!flag)
+		if (_tagName != string.Empty)
 		{
 			this._SkeletonParser.AddTask(this.IsParsed(_tagName), _tagName, _jsonReader_skeleton, _jsonReader_texture, _texture, _callback);
 		}
@@ -180,18 +170,15 @@ public class SkeletonManager : MonoBehaviour
 	private void Update()
 	{
 		SkeletonParserTask result = this._SkeletonParser.GetResult();
-		bool flag = result != null;
-		if (flag)
+		if (result != null)
 		{
-			bool flag2 = !result.parserd;
-			if (flag2)
+			if (!result.parserd)
 			{
 				TextureAtlas textureAtlas = new TextureAtlas(result.texture, result.atlasData);
 				this.factory.AddSkeletonData(result.skeletonData, null);
 				this.factory.AddTextureAtlas(textureAtlas, null);
 			}
-			bool flag3 = result.callback != null && this.IsParsed(result.tagName);
-			if (flag3)
+			if (result.callback != null && this.IsParsed(result.tagName))
 			{
 				result.callback(result.tagName);
 			}
@@ -203,8 +190,7 @@ public class SkeletonManager : MonoBehaviour
 	/// </summary>
 	public void ResourceLoad(string boneName, string tagName, SkeletonParseCallBack _callback, bool bNew = false)
 	{
-		bool flag = boneName == string.Empty;
-		if (!flag)
+		if (boneName != string.Empty)
 		{
 			this.Retain(tagName);
 			base.StartCoroutine(this._ResourceLoad(boneName, tagName, _callback, bNew));
@@ -214,17 +200,15 @@ public class SkeletonManager : MonoBehaviour
 	public IEnumerator _ResourceLoad(string boneName, string tagName, SkeletonParseCallBack _callback, bool bNew = false)
 	{
 		string path = "Role/" + boneName;
-		bool flag = this.IsParsed(tagName);
-		if (flag)
+		if (this.IsParsed(tagName))
 		{
 			DragonBones.Objects.SkeletonData sd = this.factory.GetSkeletonData(tagName);
-			TextureAtlas ta = this.factory.GetTextureAtlas(tagName);
-			bool flag2 = ta.Texture == null;
-			if (flag2)
+			TextureAtlas textureAtlas = this.factory.GetTextureAtlas(tagName);
+			if (textureAtlas.Texture == null)
 			{
 				Texture texture = ResourceManager.Instance.LoadSync(path,"texture") as Texture;
-				ta.Texture = texture;
-				ta.FlashMaterial();
+				textureAtlas.Texture = texture;
+				textureAtlas.FlashMaterial();
 			}
 			// Already parsed: queues a task with no JSON so the callback still arrives through
 			// Update on a later frame.
@@ -236,14 +220,13 @@ public class SkeletonManager : MonoBehaviour
 			ResourceManager.Instance.Retain(path);
 			TextAsset jsonReader_skeleton = ResourceManager.Instance.LoadSync(path,"skeleton.json") as TextAsset;
 			TextAsset jsonReader_texture = ResourceManager.Instance.LoadSync(path,"texture.json") as TextAsset;
-			Texture textures = ResourceManager.Instance.LoadSync(path,"texture") as Texture;
+			Texture texture = ResourceManager.Instance.LoadSync(path,"texture") as Texture;
 			ResourceManager.Instance.Release(path);
-			bool flag3 = jsonReader_skeleton == null || jsonReader_texture == null || textures == null;
-			if (flag3)
+			if (jsonReader_skeleton == null || jsonReader_texture == null || texture == null)
 			{
 				yield break;
 			}
-			SkeletonManager.instance.ParseAsync(tagName, jsonReader_skeleton.text, jsonReader_texture.text, textures, _callback);
+			SkeletonManager.instance.ParseAsync(tagName, jsonReader_skeleton.text, jsonReader_texture.text, texture, _callback);
 		}
 		yield return 0;
 	}
@@ -255,8 +238,7 @@ public class SkeletonManager : MonoBehaviour
 	public bool DirectParse(string boneName, string tagName, bool bNew = false)
 	{
 		bool result;
-		bool flag = boneName == string.Empty || this.IsParsed(tagName);
-		if (flag)
+		if (boneName == string.Empty || this.IsParsed(tagName))
 		{
 			result = false;
 		} else
@@ -264,32 +246,29 @@ public class SkeletonManager : MonoBehaviour
 			string path = "Role/" + boneName;
 			DragonBones.Objects.SkeletonData skeletonData = null;
 			TextAsset textAsset = ResourceManager.Instance.LoadSync(path,"skeleton.json") as TextAsset;
-			bool flag2 = textAsset == null;
-			if (flag2)
+			if (textAsset == null)
 			{
 				Global.LogWarning(">> SkeletonManager, DirectParse is error, not found the skeleton.json");
 				result = false;
 			} else
 			{
 				TextReader reader = new StringReader(textAsset.text);
-				Dictionary<string, object> rawObject = Json.Deserialize(reader) as Dictionary<string, object>;
-				skeletonData = ObjectDataParser.ParseSkeletonData(rawObject);
+				Dictionary<string, object> rawSkeleton = Json.Deserialize(reader) as Dictionary<string, object>;
+				skeletonData = ObjectDataParser.ParseSkeletonData(rawSkeleton);
 				skeletonData.Name = tagName;
 				textAsset = (ResourceManager.Instance.LoadSync(path,"texture.json") as TextAsset);
-				bool flag3 = textAsset == null;
-				if (flag3)
+				if (textAsset == null)
 				{
 					Global.LogWarning(">> SkeletonManager, DirectParse is error, not found the texture.json");
 					result = false;
 				} else
 				{
 					reader = new StringReader(textAsset.text);
-					Dictionary<string, object> rawObject2 = Json.Deserialize(reader) as Dictionary<string, object>;
-					DragonBones.Objects.AtlasData atlasData = AtlasDataParser.ParseAtlasData(rawObject2);
+					Dictionary<string, object> rawTexture = Json.Deserialize(reader) as Dictionary<string, object>;
+					DragonBones.Objects.AtlasData atlasData = AtlasDataParser.ParseAtlasData(rawTexture);
 					atlasData.Name = tagName;
 					Texture texture = ResourceManager.Instance.LoadSync(path,"texture") as Texture;
-					bool flag4 = texture == null;
-					if (flag4)
+					if (texture == null)
 					{
 						Global.LogWarning(">> SkeletonManager, DirectParse is error, not found the texture");
 						result = false;
@@ -314,15 +293,13 @@ public class SkeletonManager : MonoBehaviour
 	public DragonBones.Armature BuildArmature(string skeletonName)
 	{
 		DragonBones.Armature result;
-		bool flag = !this.IsParsed(skeletonName);
-		if (flag)
+		if (!this.IsParsed(skeletonName))
 		{
 			result = null;
 		} else
 		{
 			DragonBones.Objects.SkeletonData skeletonData = this.factory.GetSkeletonData(skeletonName);
-			bool flag2 = skeletonData.armatureDataList.Count < 1;
-			if (flag2)
+			if (skeletonData.armatureDataList.Count < 1)
 			{
 				result = null;
 			} else
@@ -340,12 +317,10 @@ public class SkeletonManager : MonoBehaviour
 	/// </summary>
 	public void Dispose(string name)
 	{
-		bool flag = name == string.Empty || !this.IsParsed(name);
-		if (!flag)
+		if (name != string.Empty && this.IsParsed(name))
 		{
 			TextureAtlas textureAtlas = this.factory.GetTextureAtlas(name);
-			bool flag2 = textureAtlas != null;
-			if (flag2)
+			if (textureAtlas != null)
 			{
 				textureAtlas.Texture = null;
 				UnityEngine.Object.Destroy(textureAtlas.Material);
@@ -355,31 +330,27 @@ public class SkeletonManager : MonoBehaviour
 
 	public void Retain(string name)
 	{
-		bool flag = name == string.Empty;
-		if (!flag)
+		if (name != string.Empty)
 		{
-			bool flag2 = !this.retainCountDic.ContainsKey(name);
-			if (flag2)
+			if (!this.retainCountDic.ContainsKey(name))
 			{
 				this.retainCountDic.Add(name, 0);
 			}
 			this.retainCountDic[name] = this.retainCountDic[name] + 1;
 			// Once more than 20 names are tracked, names whose count is 0 or less are disposed.
 			// Keys are collected first because the dictionary cannot change during enumeration.
-			bool flag3 = this.retainCountDic.Count > MAX_SKELETON_COUNT;
-			if (flag3)
+			if (this.retainCountDic.Count > MAX_SKELETON_COUNT)
 			{
-				List<string> list = new List<string>();
+				List<string> disposed = new List<string>();
 				Dictionary<string, int>.Enumerator enumerator = this.retainCountDic.GetEnumerator();
 				try
 				{
 					while (enumerator.MoveNext())
 					{
 						KeyValuePair<string, int> current = enumerator.Current;
-						bool flag4 = current.Value <= 0;
-						if (flag4)
+						if (current.Value <= 0)
 						{
-							list.Add(current.Key);
+							disposed.Add(current.Key);
 							this.Dispose(current.Key);
 						}
 					}
@@ -388,9 +359,9 @@ public class SkeletonManager : MonoBehaviour
 				{
 				    ((IDisposable)enumerator).Dispose();
 				}
-				for (int i = 0; i != list.Count; i++)
+				for (int i = 0; i != disposed.Count; i++)
 				{
-					this.retainCountDic.Remove(list[i]);
+					this.retainCountDic.Remove(disposed[i]);
 				}
 			}
 		}
@@ -401,11 +372,9 @@ public class SkeletonManager : MonoBehaviour
 	/// </summary>
 	public void Release(string name)
 	{
-		bool flag = name == string.Empty;
-		if (!flag)
+		if (name != string.Empty)
 		{
-			bool flag2 = !this.retainCountDic.ContainsKey(name);
-			if (!flag2)
+			if (this.retainCountDic.ContainsKey(name))
 			{
 				this.retainCountDic[name] = this.retainCountDic[name] - 1;
 			}
@@ -424,8 +393,7 @@ public class SkeletonManager : MonoBehaviour
 			while (enumerator.MoveNext())
 			{
 				KeyValuePair<string, int> current = enumerator.Current;
-				bool flag = current.Value <= 0;
-				if (flag)
+				if (current.Value <= 0)
 				{
 					this.Dispose(current.Key);
 				}
