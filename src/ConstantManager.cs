@@ -243,11 +243,11 @@ public class ConstantManager
 	{
 		for (int i = 0; i < target.transform.childCount; i++)
 		{
-			GameObject gameObject = target.transform.GetChild(i).gameObject;
-			if (gameObject.activeSelf)
+			GameObject child = target.transform.GetChild(i).gameObject;
+			if (child.activeSelf)
 			{
-				gameObject.SetActive(false);
-				UnityEngine.Object.Destroy(gameObject);
+				child.SetActive(false);
+				UnityEngine.Object.Destroy(child);
 			}
 		}
 	}
@@ -260,9 +260,9 @@ public class ConstantManager
 	{
 		for (int i = 0; i < target.transform.childCount; i++)
 		{
-			GameObject gameObject = target.transform.GetChild(i).gameObject;
-			gameObject.SetActive(false);
-			UnityEngine.Object.Destroy(gameObject);
+			GameObject child = target.transform.GetChild(i).gameObject;
+			child.SetActive(false);
+			UnityEngine.Object.Destroy(child);
 		}
 	}
 
@@ -304,15 +304,14 @@ public class ConstantManager
 	/// </summary>
 	public int StrLenB(string vstrValue)
 	{
-		int num = 0;
-		int num2 = 0;
-		num = 0;
-		while (num < vstrValue.Length)
+		int i = 0;
+		int total = 0;
+		while (i < vstrValue.Length)
 		{
-			num2 += this.CharByte(vstrValue.Substring(num, 1));
-			num++;
+			total += this.CharByte(vstrValue.Substring(i, 1));
+			i++;
 		}
-		return num2;
+		return total;
 	}
 
 	/// <summary>
@@ -325,28 +324,28 @@ public class ConstantManager
 		{
 			return 0;
 		}
-		int num = str.Length;
-		int num2 = num;
-		for (int i = 0; i < num; i++)
+		int length = str.Length;
+		int total = length;
+		for (int i = 0; i < length; i++)
 		{
 			if (str[i] > '\u0080')
 			{
-				num2++;
+				total++;
 			}
 		}
-		return num2;
+		return total;
 	}
 
 	/// <summary>
 	/// Zero or negative time yields an empty string rather than "00:00:00".
 	/// </summary>
-	public string GetBuildCDTimeString(int num)
+	public string GetBuildCDTimeString(int nTime)
 	{
-		if (num <= 0)
+		if (nTime <= 0)
 		{
 			return string.Empty;
 		}
-		return this.GetCountDownTime(num, false);
+		return this.GetCountDownTime(nTime, false);
 	}
 
 	/// <summary>
@@ -364,46 +363,43 @@ public class ConstantManager
 	/// </summary>
 	public string GetCountDownTimeString(int nTime)
 	{
-		string empty = string.Empty;
-		string text = "00";
-		string text2 = "00";
-		string text3 = "00";
-		int num = nTime % 60;
-		if (num >= 10)
+		string ss = "00";
+		string mm = "00";
+		string hh = "00";
+		int seconds = nTime % 60;
+		if (seconds >= 10)
 		{
-			text = num.ToString();
+			ss = seconds.ToString();
 		}
 		else
 		{
-			text = "0" + num.ToString();
+			ss = "0" + seconds.ToString();
 		}
 		if (nTime >= 60)
 		{
-			int num2 = nTime / 60 % 60;
-			if (num2 >= 10)
+			int minutes = nTime / 60 % 60;
+			if (minutes >= 10)
 			{
-				text2 = num2.ToString();
+				mm = minutes.ToString();
 			}
 			else
 			{
-				text2 = "0" + num2.ToString();
+				mm = "0" + minutes.ToString();
 			}
 		}
 		if (nTime >= 3600)
 		{
-			int num3 = nTime / 3600;
-			if (num3 >= 10)
+			int hours = nTime / 3600;
+			if (hours >= 10)
 			{
-				text3 = num3.ToString();
+				hh = hours.ToString();
 			}
 			else
 			{
-				text3 = "0" + num3.ToString();
+				hh = "0" + hours.ToString();
 			}
 		}
-		string str = empty;
-		empty = str + text3 + ":" + text2 + ":" + text;
-		return empty;
+		return hh + ":" + mm + ":" + ss;
 	}
 
 	/// <summary>
@@ -411,47 +407,43 @@ public class ConstantManager
 	/// </summary>
 	public string GetCountDownTime(int nTime, string szColor)
 	{
-		string empty = string.Empty;
-		string text = "00";
-		string text2 = "00";
-		string text3 = "00";
-		int num = nTime % 60;
-		if (num >= 10)
+		string ss = "00";
+		string mm = "00";
+		string hh = "00";
+		int seconds = nTime % 60;
+		if (seconds >= 10)
 		{
-			text = num.ToString();
+			ss = seconds.ToString();
 		}
 		else
 		{
-			text = "0" + num.ToString();
+			ss = "0" + seconds.ToString();
 		}
 		if (nTime >= 60)
 		{
-			int num2 = nTime / 60 % 60;
-			if (num2 >= 10)
+			int minutes = nTime / 60 % 60;
+			if (minutes >= 10)
 			{
-				text2 = num2.ToString();
+				mm = minutes.ToString();
 			}
 			else
 			{
-				text2 = "0" + num2.ToString();
+				mm = "0" + minutes.ToString();
 			}
 		}
 		if (nTime >= 3600)
 		{
-			int num3 = nTime / 3600;
-			if (num3 >= 10)
+			int hours = nTime / 3600;
+			if (hours >= 10)
 			{
-				text3 = num3.ToString();
+				hh = hours.ToString();
 			}
 			else
 			{
-				text3 = "0" + num3.ToString();
+				hh = "0" + hours.ToString();
 			}
 		}
-		empty = szColor;
-		string str = empty;
-		empty = str + text3 + ":" + text2 + ":" + text;
-		return empty;
+		return szColor + hh + ":" + mm + ":" + ss;
 	}
 
 	/// <summary>
@@ -459,8 +451,7 @@ public class ConstantManager
 	/// </summary>
 	public string GetQualityAsset(eQuality quality)
 	{
-		eQuality eQuality = quality;
-		switch (eQuality)
+		switch (quality)
 		{
 		case eQuality.C:
 			return "UI_Common_Clothes_C";
