@@ -43,15 +43,15 @@ public class IntegrationRankManager{
 		if (next) {
 			if((int)curRank+1==(int)RankType.End)
 				return;
-			int next_Rank=(int)curRank+1;
-			curRank=(RankType)next_Rank;
-			OpenRank((RankType)next_Rank);
+			int nextRank=(int)curRank+1;
+			curRank=(RankType)nextRank;
+			OpenRank((RankType)nextRank);
 		} else {
 			if((int)curRank-1==(int)RankType.Begin)
 					return;
-			int Up_Rank=(int)curRank-1;
-			curRank=(RankType)Up_Rank;
-			OpenRank((RankType)Up_Rank);
+			int prevRank=(int)curRank-1;
+			curRank=(RankType)prevRank;
+			OpenRank((RankType)prevRank);
 		}
 	}
 	
@@ -79,12 +79,12 @@ public class IntegrationRankManager{
 		}
 	}
 
-	public void BottonPole(GameObject obj1,GameObject obj2){
+	public void BottonPole(GameObject pressed,GameObject other){
 		if((int)curRank-1==(int)RankType.Begin)
-		obj1.SetActive(false);
+		pressed.SetActive(false);
 		else if((int)curRank+1==(int)RankType.End)
-			obj1.SetActive(false);
-		else obj2.SetActive(true);
+			pressed.SetActive(false);
+		else other.SetActive(true);
 	}
 	//--竞技场排行  请求同步
 	public void OnProtocol_c2s_arena_rank_info(int index)
@@ -186,14 +186,14 @@ public class IntegrationRankManager{
 			info.roleInfo.c_info.clothing_c_id = rankInfo.clothing_c_id;
 			infos.Add(info);
 		}
-		RankPanel rp=RankPanel.OpenPanel(Language.Lang(1000000423), infos);
-		panel=rp;
+		RankPanel rankPanel=RankPanel.OpenPanel(Language.Lang(1000000423), infos);
+		panel=rankPanel;
 		// A myRank of -1 is shown as "-". Otherwise it is shifted like the list, so 4 is shown as
 		// 5.
 		if (msg.myRank == -1) {
-			rp.initBottomInfo(string.Empty, string.Empty, Language.Lang(1000000419) + "-");
+			rankPanel.initBottomInfo(string.Empty, string.Empty, Language.Lang(1000000419) + "-");
 		} else {
-			rp.initBottomInfo(string.Empty, string.Empty, Language.Lang(1000000419) + (msg.myRank + 1));
+			rankPanel.initBottomInfo(string.Empty, string.Empty, Language.Lang(1000000419) + (msg.myRank + 1));
 		}
 	}
 
@@ -245,11 +245,11 @@ public class IntegrationRankManager{
 			rInfo.thirdLine = Language.Lang(1000000506) + "  " + rankInfo.score;
 			infos.Add(rInfo);
 		}
-		RankPanel rp=RankPanel.OpenPanel(Language.Lang(1000000505), infos, null, finishCallback);
-		panel=rp;
+		RankPanel rankPanel=RankPanel.OpenPanel(Language.Lang(1000000505), infos, null, finishCallback);
+		panel=rankPanel;
 		// The 30-unit shift is added to the current position, not set to a fixed value.
-		rp.MiddleText.transform.localPosition += new Vector3(30,0,0);
-			rp.initBottomInfo(Language.Lang(1000000507)+"："+info.mySociety.societyName, Language.Lang(1000000506)+"："+info.mySociety.score, Language.Lang(1000000508)+"："+info.mySociety.rank);
+		rankPanel.MiddleText.transform.localPosition += new Vector3(30,0,0);
+			rankPanel.initBottomInfo(Language.Lang(1000000507)+"："+info.mySociety.societyName, Language.Lang(1000000506)+"："+info.mySociety.score, Language.Lang(1000000508)+"："+info.mySociety.rank);
 	}
 	/// <summary>
 	/// 把3个榜单 关掉关闭按钮
