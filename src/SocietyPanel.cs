@@ -235,9 +235,9 @@ public class SocietyPanel : ViewPanel
 	}
 
 	/////////////////////////// NewRequestIcon ///////////////////////////
-	public static void SetNoticeCallBackPartner(bool flag)
+	public static void SetNoticeCallBackPartner(bool notice)
 	{
-		NoticeCallBackPartner = flag;
+		NoticeCallBackPartner = notice;
 		SetNewIconOfSociety();
 	}
 
@@ -352,9 +352,9 @@ public class SocietyPanel : ViewPanel
 	/// Marquee play callback. The chairman always sees the announcement block at full alpha, so it
 	/// stays clickable for editing. For others it fades out when nothing is playing.
 	/// </summary>
-	void showAnnouncement(bool flag)
+	void showAnnouncement(bool playing)
 	{
-		float end = (!flag && !isChairman) ? 0 : 1;
+		float end = (!playing && !isChairman) ? 0 : 1;
 		TweenAlpha.Begin(AnnouncementTitle.transform.parent.gameObject, 0.2f, end);
 	}
 
@@ -1108,10 +1108,10 @@ public class SocietyPanel : ViewPanel
 	/// Sub-panels call this when they hide or restore this panel. On return, both lists are rebuilt
 	/// because they may have changed while hidden, and queued commands run.
 	/// </summary>
-	void setPanelActive(bool flag)
+	void setPanelActive(bool active)
 	{
-		UIManager.Instance.SetPanelActive(ePanelType.SocietyPanel, flag);
-		if (flag)
+		UIManager.Instance.SetPanelActive(ePanelType.SocietyPanel, active);
+		if (active)
 		{
 			updateBasicPanel(null);
 			initManagePanel(RequestList);
