@@ -105,7 +105,7 @@ namespace Game.Tests
 			ArenaGameRankPanel ranks = Panel<ArenaGameRankPanel>(ePanelType.ArenaGameRankPanel);
 			Assert.Equal(Language.Lang(1570320, ranks.Grid.transform.childCount), ranks.MyRank.text);
 
-			// the society tab (its own issue's request), then the world boss tab
+			// the society tab (its own request), then the world boss tab
 			Click("IntegrationRankPanel(Clone)/btn_Right");
 			Until(() => Open(ePanelType.RankPanel) && Panel<RankPanel>(ePanelType.RankPanel).Title.text == Language.Lang(1000000505));
 			Click("IntegrationRankPanel(Clone)/btn_Right");

@@ -333,7 +333,7 @@ namespace Game.Tests
 		}
 	
 		/// <summary>
-		/// The war's steps (C2S_SocietyWarDoAction) belong to the society issue: here the client hears the server stand-in's
+		/// The war's steps (C2S_SocietyWarDoAction) are the society tests' part: here the client hears the server stand-in's
 		/// shop and the shop step as the war would send them.
 		/// </summary>
 		[Fact]
