@@ -58,7 +58,7 @@ public class PartnerUpgradePanel : ViewPanel
             packet.pet_globalid = this.BeUpgradeRole.mIndex;
         }
         FeedItem item = null;
-        bool flag = false;
+        bool merged = false;
         // Merges the chosen items by item id so each id is sent once with a count; each entry in
         // the dictionary adds one to that count.
         using (Dictionary<string, BeChooseItemInfo>.ValueCollection.Enumerator enumerator = this.bag.BeChooseItemDict.Values.GetEnumerator())
@@ -66,17 +66,17 @@ public class PartnerUpgradePanel : ViewPanel
             while (enumerator.MoveNext())
             {
                 BeChooseItemInfo current = enumerator.Current;
-                flag = false;
+                merged = false;
                 for (int i = 0; i < packet.items.Count; i++)
                 {
                     if (packet.items[i].item_id == current.itemID)
                     {
                         packet.items[i].item_num++;
-                        flag = true;
+                        merged = true;
                         break;
                     }
                 }
-                if (!flag)
+                if (!merged)
                 {
                     item = new FeedItem();
                     item.item_id = current.itemID;
@@ -97,48 +97,48 @@ public class PartnerUpgradePanel : ViewPanel
 
     private void FlashBeUpgradeRoleInfo()
     {
-        float num;
+        float fraction;
         if (this.preUpgradeData.bMax)
         {
-            this.ProcessLine.SetDimensions(0x1b5, 0x16);
+            this.ProcessLine.SetDimensions(MAX_LINE_WIDE, MAX_LINE_HEIGHT);
             this.ProcessLine.gameObject.SetActive(true);
             this.Label_Process.text = "MAX";
         }
         else
         {
-            num = ((float) this.BeUpgradeRole.mCurExperience) / ((float) this.BeUpgradeRole.mMaxExperience);
-            this.Label_Process.text = (num * 100f).ToString("f1") + "%";
+            fraction = ((float) this.BeUpgradeRole.mCurExperience) / ((float) this.BeUpgradeRole.mMaxExperience);
+            this.Label_Process.text = (fraction * 100f).ToString("f1") + "%";
         }
         this.Label_AddExp.text = Language.Lang(0x17f79a, new object[] { "[f2d796]" + this.preUpgradeData.addExp + "[-]" });
         this.Label_AddLevel.text = Language.Lang(0x17f79b, new object[] { "[f2d796]" + this.preUpgradeData.addLevel + "[-]" });
         this.Label_CurLevel.text = Language.Lang(0x17f79c, new object[] { "[f2d796]" + this.BeUpgradeRole.mLevel + "[-]", "[f2d796]" + this.beUpgradeRoleMaxLevel + "[-]" });
-        long num2 = 0L;
+        long cost = 0L;
         if (this.isMainRole)
         {
             // Free exp left today after this feed, floored at 0 so the label never shows a
             // negative amount.
-            long num3 = (Account.instance.mPlayer.feedInfo.feed_freeexp - Account.instance.mPlayer.feedInfo.feed_exp) - this.preUpgradeData.addExp;
-            if (num3 < 0L)
+            long freeExpLeft = (Account.instance.mPlayer.feedInfo.feed_freeexp - Account.instance.mPlayer.feedInfo.feed_exp) - this.preUpgradeData.addExp;
+            if (freeExpLeft < 0L)
             {
-                num3 = 0L;
+                freeExpLeft = 0L;
             }
-            this.Label_FreeExp.text = Language.Lang(0x17f88a, new object[] { "[f2d796]" + num3 + "[-]", "[f2d796]" + Account.instance.mPlayer.feedInfo.feed_freeexp + "[-]" });
-            num2 = this.GetFeedExpCost(Account.instance.mPlayer.feedInfo.feed_exp, Account.instance.mPlayer.feedInfo.feed_freeexp, this.preUpgradeData.addExp);
+            this.Label_FreeExp.text = Language.Lang(0x17f88a, new object[] { "[f2d796]" + freeExpLeft + "[-]", "[f2d796]" + Account.instance.mPlayer.feedInfo.feed_freeexp + "[-]" });
+            cost = this.GetFeedExpCost(Account.instance.mPlayer.feedInfo.feed_exp, Account.instance.mPlayer.feedInfo.feed_freeexp, this.preUpgradeData.addExp);
         }
         else
         {
             // Companions pay a flat rate per exp point with no free allowance.
-            num2 = (long) (this.preUpgradeData.addExp * GlobalConfig.Instance.ExpToGold);
+            cost = (long) (this.preUpgradeData.addExp * GlobalConfig.Instance.ExpToGold);
         }
-        if (Account.instance.mMoney < num2)
+        if (Account.instance.mMoney < cost)
         {
-            this.Label_NeedMoney.text = Language.Lang(0x17f7b2, new object[] { "[ff0000]" + num2 + "[-]" });
+            this.Label_NeedMoney.text = Language.Lang(0x17f7b2, new object[] { "[ff0000]" + cost + "[-]" });
             this.Label_Upgrade.color = Color.red;
         }
         else
         {
             this.Label_Upgrade.color = Color.white;
-            this.Label_NeedMoney.text = Language.Lang(0x17f7b2, new object[] { "[0097DA]" + num2 + "[-]" });
+            this.Label_NeedMoney.text = Language.Lang(0x17f7b2, new object[] { "[0097DA]" + cost + "[-]" });
         }
         this.ProcessLine_Green.gameObject.SetActive(false);
     }
@@ -148,42 +148,42 @@ public class PartnerUpgradePanel : ViewPanel
         this.Label_AddExp.text = Language.Lang(0x17f79a, new object[] { "[f2d796]" + this.preUpgradeData.addExp + "[-]" });
         this.Label_AddLevel.text = Language.Lang(0x17f79b, new object[] { "[f2d796]" + this.preUpgradeData.addLevel + "[-]" });
         this.Label_CurLevel.text = Language.Lang(0x17f79c, new object[] { "[f2d796]" + this.BeUpgradeRole.mLevel + "[-]", "[f2d796]" + this.beUpgradeRoleMaxLevel + "[-]" });
-        long num = 0L;
+        long cost = 0L;
         if (this.isMainRole)
         {
-            long num2 = (Account.instance.mPlayer.feedInfo.feed_freeexp - Account.instance.mPlayer.feedInfo.feed_exp) - this.preUpgradeData.addExp;
-            if (num2 < 0L)
+            long freeExpLeft = (Account.instance.mPlayer.feedInfo.feed_freeexp - Account.instance.mPlayer.feedInfo.feed_exp) - this.preUpgradeData.addExp;
+            if (freeExpLeft < 0L)
             {
-                num2 = 0L;
+                freeExpLeft = 0L;
             }
-            this.Label_FreeExp.text = Language.Lang(0x17f88a, new object[] { "[f2d796]" + num2 + "[-]", "[f2d796]" + Account.instance.mPlayer.feedInfo.feed_freeexp + "[-]" });
-            num = this.GetFeedExpCost(Account.instance.mPlayer.feedInfo.feed_exp, Account.instance.mPlayer.feedInfo.feed_freeexp, this.preUpgradeData.addExp);
+            this.Label_FreeExp.text = Language.Lang(0x17f88a, new object[] { "[f2d796]" + freeExpLeft + "[-]", "[f2d796]" + Account.instance.mPlayer.feedInfo.feed_freeexp + "[-]" });
+            cost = this.GetFeedExpCost(Account.instance.mPlayer.feedInfo.feed_exp, Account.instance.mPlayer.feedInfo.feed_freeexp, this.preUpgradeData.addExp);
         }
         else
         {
-            num = (long) (this.preUpgradeData.addExp * GlobalConfig.Instance.ExpToGold);
+            cost = (long) (this.preUpgradeData.addExp * GlobalConfig.Instance.ExpToGold);
         }
-        if (Account.instance.mMoney < num)
+        if (Account.instance.mMoney < cost)
         {
-            this.Label_NeedMoney.text = Language.Lang(0x17f7b2, new object[] { "[ff0000]" + num + "[-]" });
+            this.Label_NeedMoney.text = Language.Lang(0x17f7b2, new object[] { "[ff0000]" + cost + "[-]" });
             this.Label_Upgrade.color = Color.red;
         }
         else
         {
             this.Label_Upgrade.color = Color.white;
-            this.Label_NeedMoney.text = Language.Lang(0x17f7b2, new object[] { "[0097DA]" + num + "[-]" });
+            this.Label_NeedMoney.text = Language.Lang(0x17f7b2, new object[] { "[0097DA]" + cost + "[-]" });
         }
-        float num3 = 0f;
+        float fraction = 0f;
         if (this.preUpgradeData.addLevel > 0)
         {
             this.ProcessLine.gameObject.SetActive(false);
             // Bar fraction in "levels": whole levels gained plus the leftover fraction, so 2
             // levels and half of the next gives 2.5, shown as 250.0%.
-            num3 = this.preUpgradeData.addLevel + ((this.preUpgradeData.curExp * 1f) / ((float) this.preUpgradeData.maxExp));
+            fraction = this.preUpgradeData.addLevel + ((this.preUpgradeData.curExp * 1f) / ((float) this.preUpgradeData.maxExp));
         }
         else
         {
-            num3 = (this.preUpgradeData.curExp * 1f) / ((float) this.preUpgradeData.maxExp);
+            fraction = (this.preUpgradeData.curExp * 1f) / ((float) this.preUpgradeData.maxExp);
             if (this.currUpgradeData.curExp != 0)
             {
                 this.ProcessLine.gameObject.SetActive(true);
@@ -203,8 +203,8 @@ public class PartnerUpgradePanel : ViewPanel
         }
         // Green preview bar is clamped to one full width (437) even when several levels are
         // gained.
-        this.ProcessLine_Green.SetDimensions((int) (((num3 >= 1f) ? 1f : num3) * 437f), 0x16);
-        this.Label_Process.text = (num3 * 100f).ToString("f1") + "%";
+        this.ProcessLine_Green.SetDimensions((int) (((fraction >= 1f) ? 1f : fraction) * MAX_LINE_WIDE), MAX_LINE_HEIGHT);
+        this.Label_Process.text = (fraction * 100f).ToString("f1") + "%";
     }
 
     public void FlashPreUpgradeData()
@@ -213,20 +213,20 @@ public class PartnerUpgradePanel : ViewPanel
         {
             // Previous addLevel, kept so the preview flash plays only when the new selection gains
             // more levels than before.
-            int num = this.preUpgradeData.addLevel;
-            int num2 = 0;
+            int prevAddLevel = this.preUpgradeData.addLevel;
+            int expLeft = 0;
             using (Dictionary<string, BeChooseItemInfo>.ValueCollection.Enumerator enumerator = this.bag.BeChooseItemDict.Values.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     BeChooseItemInfo current = enumerator.Current;
-                    num2 += ItemFactory.Instance.getExppotionByItemId(current.itemID).exp;
+                    expLeft += ItemFactory.Instance.getExppotionByItemId(current.itemID).exp;
                 }
             }
-            this.preUpgradeData.addExp = num2;
+            this.preUpgradeData.addExp = expLeft;
             this.preUpgradeData.curExp = this.BeUpgradeRole.mCurExperience;
-            PetData data = null;
-            PlayerData data2 = null;
+            PetData petData = null;
+            PlayerData playerData = null;
             this.preUpgradeData.addLevel = 0;
             // Walks levels from the current one, consuming the pooled exp level by level; each
             // level that fits bumps addLevel and resets curExp to 0, and the first level that does
@@ -235,38 +235,38 @@ public class PartnerUpgradePanel : ViewPanel
             {
                 if (this.isMainRole)
                 {
-                    data2 = PlayerDataManager.Instance.GetPlayerData(this.quality, i, this.BeUpgradeRole.mJob);
-                    if ((data2.levelExperience - this.preUpgradeData.curExp) <= num2)
+                    playerData = PlayerDataManager.Instance.GetPlayerData(this.quality, i, this.BeUpgradeRole.mJob);
+                    if ((playerData.levelExperience - this.preUpgradeData.curExp) <= expLeft)
                     {
                         this.preUpgradeData.addLevel++;
-                        num2 -= data2.levelExperience - this.preUpgradeData.curExp;
+                        expLeft -= playerData.levelExperience - this.preUpgradeData.curExp;
                         this.preUpgradeData.curExp = 0;
                     }
                     else
                     {
-                        this.preUpgradeData.curExp += num2;
-                        this.preUpgradeData.maxExp = data2.levelExperience;
+                        this.preUpgradeData.curExp += expLeft;
+                        this.preUpgradeData.maxExp = playerData.levelExperience;
                         break;
                     }
                     continue;
                 }
-                data = PetCache.instance.GetPetData(this.BeUpgradeRole.mRoleID, i);
-                if ((data.levelExperience - this.preUpgradeData.curExp) <= num2)
+                petData = PetCache.instance.GetPetData(this.BeUpgradeRole.mRoleID, i);
+                if ((petData.levelExperience - this.preUpgradeData.curExp) <= expLeft)
                 {
                     this.preUpgradeData.addLevel++;
-                    num2 -= data.levelExperience - this.preUpgradeData.curExp;
+                    expLeft -= petData.levelExperience - this.preUpgradeData.curExp;
                     this.preUpgradeData.curExp = 0;
                 }
                 else
                 {
-                    this.preUpgradeData.curExp += num2;
-                    this.preUpgradeData.maxExp = data.levelExperience;
+                    this.preUpgradeData.curExp += expLeft;
+                    this.preUpgradeData.maxExp = petData.levelExperience;
                     break;
                 }
             }
             // Fade-in then a second TweenAlpha fading out after 0.6s; PreEffectFinished removes
             // all TweenAlpha components so they do not stack on later selections.
-            if ((this.preUpgradeData.addLevel > 0) && (num < this.preUpgradeData.addLevel))
+            if ((this.preUpgradeData.addLevel > 0) && (prevAddLevel < this.preUpgradeData.addLevel))
             {
                 TweenAlpha.Begin(this.PreEffect, 0.5f, 1f).from = 0f;
                 TweenAlpha alpha = this.PreEffect.AddComponent<TweenAlpha>();
@@ -298,21 +298,21 @@ public class PartnerUpgradePanel : ViewPanel
     {
         // Exp beyond today's free allowance; zero or less means the whole feed is free and costs
         // nothing.
-        long num = (nAddExp + nExpToday) - nFreeExpToday;
-        if (num <= 0L)
+        long lastPaid = (nAddExp + nExpToday) - nFreeExpToday;
+        if (lastPaid <= 0L)
         {
             return 0L;
         }
         float expToGold = GlobalConfig.Instance.ExpToGold;
-        float num3 = GlobalConfig.Instance.ExpToGold2;
+        float expToGold2 = GlobalConfig.Instance.ExpToGold2;
         // Index of the first paid exp point today: one past what was already spent above the free
         // amount, or 1 if the free amount is not yet used up. Example: 120 fed, 100 free gives 21.
-        long num4 = (nExpToday > nFreeExpToday) ? ((nExpToday - nFreeExpToday) + 1L) : 1L;
-        // Arithmetic-series sum over the paid exp points num4..num: first term costs ExpToGold,
-        // each later point adds ExpToGold2, times the count (num - num4 + 1), halved. Example:
-        // ExpToGold 1, ExpToGold2 0.5, nothing used today, free 0, add 4 gives num4 1, num 4, cost
-        // (2 + 3*0.5)*4/2 = 7.
-        return (long) (((2f * expToGold) + ((num4 + num) - 2) * num3) * ((num - num4) + 1) / 2f);
+        long firstPaid = (nExpToday > nFreeExpToday) ? ((nExpToday - nFreeExpToday) + 1L) : 1L;
+        // Arithmetic-series sum over the paid exp points firstPaid..lastPaid: first term costs
+        // ExpToGold, each later point adds ExpToGold2, times the count (lastPaid - firstPaid + 1),
+        // halved. Example: ExpToGold 1, ExpToGold2 0.5, nothing used today, free 0, add 4 gives
+        // firstPaid 1, lastPaid 4, cost (2 + 3*0.5)*4/2 = 7.
+        return (long) (((2f * expToGold) + ((firstPaid + lastPaid) - 2) * expToGold2) * ((lastPaid - firstPaid) + 1) / 2f);
     }
 
     public void Init()
@@ -343,17 +343,17 @@ public class PartnerUpgradePanel : ViewPanel
 
     private void InitBeUpgradeRoleHeadIcon()
     {
-        Transform transform = this.HeadIcon.transform.FindChild("BeUpgradeRole");
-        if (transform != null)
+        Transform oldIcon = this.HeadIcon.transform.FindChild("BeUpgradeRole");
+        if (oldIcon != null)
         {
-            Object.Destroy(transform.gameObject);
+            Object.Destroy(oldIcon.gameObject);
         }
-        GameObject obj2 = UIRole.New();
-        obj2.name = "BeUpgradeRole";
-        obj2.transform.parent = this.HeadIcon.transform;
-        obj2.transform.localPosition = Vector3.zero;
-        obj2.transform.localScale = Vector3.one;
-        this.BeUpgradeRoleUIItem = obj2.GetComponent<UIRole>();
+        GameObject roleIcon = UIRole.New();
+        roleIcon.name = "BeUpgradeRole";
+        roleIcon.transform.parent = this.HeadIcon.transform;
+        roleIcon.transform.localPosition = Vector3.zero;
+        roleIcon.transform.localScale = Vector3.one;
+        this.BeUpgradeRoleUIItem = roleIcon.GetComponent<UIRole>();
         Vector3 size = this.BeUpgradeRoleUIItem.GetComponent<BoxCollider>().size;
         size.x = size.y = 122f;
         this.BeUpgradeRoleUIItem.GetComponent<BoxCollider>().size = size;
@@ -363,10 +363,10 @@ public class PartnerUpgradePanel : ViewPanel
     private void InitBeUpgradeRoleInfo()
     {
         float f = ((float) this.BeUpgradeRole.mCurExperience) / ((float) this.BeUpgradeRole.mMaxExperience);
-        int num = (int) (f * 437f);
+        int width = (int) (f * MAX_LINE_WIDE);
         // Minimum width 7 keeps the sprite drawable at low fractions; it is hidden anyway when the
         // fraction is 0.
-        this.ProcessLine.SetDimensions((num < 7) ? 7 : num, 0x16);
+        this.ProcessLine.SetDimensions((width < 7) ? 7 : width, MAX_LINE_HEIGHT);
         this.ProcessLine.gameObject.SetActive(f != 0f);
         this.ProcessLine.GetComponent<TweenProcess>().Init(this.ProcessLine.width);
         this.ProcessLine.GetComponent<TweenProcess>().TweenFinishedHandle = new TweenFinished(this.TweenFinished);
@@ -399,16 +399,16 @@ public class PartnerUpgradePanel : ViewPanel
             }
             else
             {
-                long num = 0L;
+                long cost = 0L;
                 if (this.isMainRole)
                 {
-                    num = this.GetFeedExpCost(Account.instance.mPlayer.feedInfo.feed_exp, Account.instance.mPlayer.feedInfo.feed_freeexp, this.preUpgradeData.addExp);
+                    cost = this.GetFeedExpCost(Account.instance.mPlayer.feedInfo.feed_exp, Account.instance.mPlayer.feedInfo.feed_freeexp, this.preUpgradeData.addExp);
                 }
                 else
                 {
-                    num = (long) (this.preUpgradeData.addExp * GlobalConfig.Instance.ExpToGold);
+                    cost = (long) (this.preUpgradeData.addExp * GlobalConfig.Instance.ExpToGold);
                 }
-                if (num > Account.instance.mMoney)
+                if (cost > Account.instance.mMoney)
                 {
                     MsgBox.Show(Language.Lang(0x17f7b7, new object[0]), null, new OneParamCallback<string>(this.openShopPanel));
                 }
@@ -440,19 +440,19 @@ public class PartnerUpgradePanel : ViewPanel
     {
         try
         {
-            float num = ((float) this.preUpgradeData.curExp) / ((float) this.preUpgradeData.maxExp);
+            float fraction = ((float) this.preUpgradeData.curExp) / ((float) this.preUpgradeData.maxExp);
             // Tweens to the previewed width in whole-bar units, so each extra level makes the bar
             // pass its full width once more, firing TweenToMaxWide each time.
-            this.ProcessLine.GetComponent<TweenProcess>().Play((int) ((num + this.preUpgradeData.addLevel) * 437f));
+            this.ProcessLine.GetComponent<TweenProcess>().Play((int) ((fraction + this.preUpgradeData.addLevel) * MAX_LINE_WIDE));
             this.ProcessLine.gameObject.SetActive(true);
             for (int i = 0; i < this.bag.uiItemList.Count; i++)
             {
-                UIItem component = this.bag.uiItemList[i].GetComponent<UIItem>();
-                if (this.bag.BeChooseItemDict.ContainsKey(component.beChooseItemKey))
+                UIItem uiItem = this.bag.uiItemList[i].GetComponent<UIItem>();
+                if (this.bag.BeChooseItemDict.ContainsKey(uiItem.beChooseItemKey))
                 {
-                    component.playeffect();
+                    uiItem.playeffect();
                     // The item icons are destroyed after 0.4s so their effect can play first.
-                    Object.Destroy(component.gameObject, 0.4f);
+                    Object.Destroy(uiItem.gameObject, 0.4f);
                 }
             }
             this.bag.BeChooseItemDict.Clear();
@@ -494,10 +494,10 @@ public class PartnerUpgradePanel : ViewPanel
         this.preUpgradeData.curExp = this.BeUpgradeRole.mCurExperience;
         this.preUpgradeData.maxExp = this.BeUpgradeRole.mMaxExperience;
         // Clears the selection and reloads the bag so consumed items vanish from the list.
-        PartnerUpgradeBag component = base.GetComponent<PartnerUpgradeBag>();
-        component.BeChooseItemDict.Clear();
-        component.LoadItems(false, -1);
-        component.beSelectAllPageNum.Clear();
+        PartnerUpgradeBag upgradeBag = base.GetComponent<PartnerUpgradeBag>();
+        upgradeBag.BeChooseItemDict.Clear();
+        upgradeBag.LoadItems(false, -1);
+        upgradeBag.beSelectAllPageNum.Clear();
         this.FlashBeUpgradeRoleInfo();
         this.InitBeUpgradeRoleHeadIcon();
         if (UIManager.Instance.hasPanel(ePanelType.RolesInfoPanel))
@@ -516,10 +516,10 @@ public class PartnerUpgradePanel : ViewPanel
 
     public void StopOverUpgradeAnim()
     {
-        TweenProcess component = this.ProcessLine.GetComponent<TweenProcess>();
-        if (component.IsPlaying())
+        TweenProcess tween = this.ProcessLine.GetComponent<TweenProcess>();
+        if (tween.IsPlaying())
         {
-            component.stopPlay();
+            tween.stopPlay();
             // Skipping the animation jumps straight to the final state.
             this.ResetData();
         }
@@ -544,7 +544,7 @@ public class PartnerUpgradePanel : ViewPanel
             this.tmpAddLevel = 0;
             if (this.preUpgradeData.bMax)
             {
-                this.ProcessLine.SetDimensions(0x1b5, 0x16);
+                this.ProcessLine.SetDimensions(MAX_LINE_WIDE, MAX_LINE_HEIGHT);
                 this.ProcessLine.gameObject.SetActive(true);
                 this.Label_Process.text = "MAX";
             }
@@ -587,17 +587,17 @@ public class PartnerUpgradePanel : ViewPanel
                 }
                 else
                 {
-                    MonsterManager.MonsterConfig config3 = MonsterManager.Instance.getMonsterConfigById(this.role.mRoleID);
-                    if (config3 != null)
+                    MonsterManager.MonsterConfig monsterConfig = MonsterManager.Instance.getMonsterConfigById(this.role.mRoleID);
+                    if (monsterConfig != null)
                     {
-                        this.BeUpgradeRoleUIItem.name.text = ConstantManager.Instance.mColorDict[(int) this.role.getRoleBaseValue(AttrType.AT_Quality)] + string.Format("{0}.{1}", this.role.mLevel - this.tmpAddLevel, Language.Lang(config3.nameId, new object[0])) + "[-]";
+                        this.BeUpgradeRoleUIItem.name.text = ConstantManager.Instance.mColorDict[(int) this.role.getRoleBaseValue(AttrType.AT_Quality)] + string.Format("{0}.{1}", this.role.mLevel - this.tmpAddLevel, Language.Lang(monsterConfig.nameId, new object[0])) + "[-]";
                     }
                 }
             }
             // Pops the name label; TSEnd restores its scale when the tween ends.
-            TweenScale component = TweenScale.Begin(this.BeUpgradeRoleUIItem.name.gameObject, 0.5f, new Vector3(3f, 3f, 1f));
-            component.method = UITweener.Method.EaseOut;
-            EventDelegate.Add(component.onFinished, new EventDelegate.Callback(this.TSEnd));
+            TweenScale scale = TweenScale.Begin(this.BeUpgradeRoleUIItem.name.gameObject, 0.5f, new Vector3(3f, 3f, 1f));
+            scale.method = UITweener.Method.EaseOut;
+            EventDelegate.Add(scale.onFinished, new EventDelegate.Callback(this.TSEnd));
             // Toggled off then on so the effect restarts each time.
             this.ProcessLineEffect.SetActive(false);
             this.ProcessLineEffect.SetActive(true);
