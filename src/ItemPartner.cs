@@ -50,21 +50,21 @@ public class ItemPartner : MonoBehaviour
 		iconRoleQuality.spriteName = ConstantManager.Instance.GetQualityAsset((eQuality)this.societyPartner.Quality);
 		iconAvatar.gameObject.SetActive(true);
 		string texName = RoleCache.instance.GetRoleData(this.societyPartner.RoleID).avatorName;
-		UnityEngine.Object obj = ResourceManager.Instance.LoadSync("Texture/" + texName);
-		if (obj != null)
+		UnityEngine.Object asset = ResourceManager.Instance.LoadSync("Texture/" + texName);
+		if (asset != null)
 		{
-			Texture texture = obj as Texture;
+			Texture texture = asset as Texture;
 			iconAvatar.mainTexture = texture;
 		}
 		txtProfession.text = Language.Lang(1571005, societyPartner.FightPower);
 		txtName.text = Language.Lang(1571006, societyPartner.PublishName);
 		TxtTitle.text = Role.GetRoleJob(((ERoleJob)this.societyPartner.PartnerJob));
 
-		Colleague _ColleageData1 = ColleagueManager.Instance.GetColleagueById(this.societyPartner.RoleID);
-		if (_ColleageData1 != null)
+		Colleague colleague = ColleagueManager.Instance.GetColleagueById(this.societyPartner.RoleID);
+		if (colleague != null)
 		{
 			TxtName.text = ConstantManager.Instance.mColorDict[this.societyPartner.Quality] + 
-				string.Format("{0}.{1}", this.societyPartner.Level, Language.Lang(_ColleageData1.Name)) + "[-]";
+				string.Format("{0}.{1}", this.societyPartner.Level, Language.Lang(colleague.Name)) + "[-]";
 		}
 		else
 		{
@@ -75,11 +75,11 @@ public class ItemPartner : MonoBehaviour
 					string.Format("{0}.{1}", this.societyPartner.Level, Language.Lang(config.nameId)) + "[-]";
 			}
 		}
-		PetData tag2 = PetCache.instance.GetPetData(this.societyPartner.RoleID, this.societyPartner.Level);
+		PetData petData = PetCache.instance.GetPetData(this.societyPartner.RoleID, this.societyPartner.Level);
 		// Blank when the partner is not strengthened. At or above the pet's strengthenLimit it
 		// shows MAX instead of the number.
 		TxtMAX.text = (this.societyPartner.StrengthenTime <= 0) ? string.Empty : (ConstantManager.Instance.mColorDict[this.societyPartner.Quality] + "+" +
-			((this.societyPartner.StrengthenTime < tag2.strengthenLimit) ? this.societyPartner.StrengthenTime.ToString() : "MAX") + "[-]");
+			((this.societyPartner.StrengthenTime < petData.strengthenLimit) ? this.societyPartner.StrengthenTime.ToString() : "MAX") + "[-]");
 	}
 
 	private void SetBtnStatus(Society_Partner partner)
@@ -118,27 +118,27 @@ public class ItemPartner : MonoBehaviour
 		string result = string.Empty;
 		// Only the largest unit is shown and days are capped at 7. For example, 90000 s is 25 h,
 		// giving "1" plus the day unit.
-		int num = time / 60;
-		int num2 = time / 3600;
-		int num3 = time / 3600 / 24;
-		if (num3 > 0)
+		int minutes = time / 60;
+		int hours = time / 3600;
+		int days = time / 3600 / 24;
+		if (days > 0)
 		{
-			if (num3 >= 7)
+			if (days >= 7)
 			{
 				result = 7 + Language.Lang(1570188, new object[0]);
 			}
 			else
 			{
-				result = num3.ToString() + Language.Lang(1570188, new object[0]);
+				result = days.ToString() + Language.Lang(1570188, new object[0]);
 			}
 		}
-		else if (num2 > 0)
+		else if (hours > 0)
 		{
-			result = num2.ToString() + Language.Lang(1570187, new object[0]);
+			result = hours.ToString() + Language.Lang(1570187, new object[0]);
 		}
 		else
 		{
-			result = num.ToString() + Language.Lang(1570186, new object[0]);
+			result = minutes.ToString() + Language.Lang(1570186, new object[0]);
 		}
 		return result;
 	}
@@ -146,48 +146,48 @@ public class ItemPartner : MonoBehaviour
 	private string GetAidCDTime(int time)
 	{
 		string result = string.Empty;
-		int num = time / 3600;
+		int hours = time / 3600;
 		// Leftover minutes after whole hours. For example, 3725 s gives 1 h and 2 min, but only
 		// the hours are shown.
-		int num2 = time % 3600 / 60;
-		if (num > 0)
+		int minutes = time % 3600 / 60;
+		if (hours > 0)
 		{
-			result = num.ToString() + Language.Lang(1570187, new object[0]);
+			result = hours.ToString() + Language.Lang(1570187, new object[0]);
 		}
-		else if (num2 >= 0)
+		else if (minutes >= 0)
 		{
-			result = num2.ToString() + Language.Lang(1570186, new object[0]);
+			result = minutes.ToString() + Language.Lang(1570186, new object[0]);
 		}
 		return result;
 	}
 
 	private void RunCountdownAid()
 	{
-		int num = this.timeAid + this.timeAidCD - GlobalManager.Instance.GetTimeSecond();
-		this.txtStatus.text = "\u51b7\u5374\u65f6\u95f4\uff1a" + this.GetAidCDTime(num);
+		int secondsLeft = this.timeAid + this.timeAidCD - GlobalManager.Instance.GetTimeSecond();
+		this.txtStatus.text = "\u51b7\u5374\u65f6\u95f4\uff1a" + this.GetAidCDTime(secondsLeft);
 		this.btnCountdown.SetActive(true);
 	}
 
 	private string GetInviteCDTime(int time)
 	{
-		int num = time / 3600;
-		int num2 = time % 3600 / 60;
+		int hours = time / 3600;
+		int minutes = time % 3600 / 60;
 		// Zero-padded hh:mm. For example, 3725 gives "01:02".
-		return ((num.ToString().Length <= 1) ? "0" : string.Empty) + num.ToString() + ":" + ((num2.ToString().Length <= 1) ? "0" : string.Empty) + num2.ToString();
+		return ((hours.ToString().Length <= 1) ? "0" : string.Empty) + hours.ToString() + ":" + ((minutes.ToString().Length <= 1) ? "0" : string.Empty) + minutes.ToString();
 	}
 
 	private void RunCountdownInvite()
 	{
 		// Remaining seconds equal the start time plus the cooldown minus the current time. A
 		// value of zero or less re-enables inviting at once.
-		int num = this.timeInvite + this.timeInviteCD - GlobalManager.Instance.GetTimeSecond();
-		this.mCountdownTime = num;
-		if (num <= 0)
+		int secondsLeft = this.timeInvite + this.timeInviteCD - GlobalManager.Instance.GetTimeSecond();
+		this.mCountdownTime = secondsLeft;
+		if (secondsLeft <= 0)
 		{
 			this.SetBtneble();
 			return;
 		}
-		this.txtStatus.text = ConstantManager.Instance.GetCountDownTimeString(num);
+		this.txtStatus.text = ConstantManager.Instance.GetCountDownTimeString(secondsLeft);
 	}
 
 	public void SetBtneble()
@@ -264,7 +264,7 @@ public class ItemPartner : MonoBehaviour
 		MsgManager.Instance.ShowPopMsg(1571018);
 	}
 
-	public bool SetFocus(bool flag)
+	public bool SetFocus(bool invite)
 	{
 		// While a cooldown is active, timeInviteCD is positive and invites and cancels
 		// are refused.
@@ -272,7 +272,7 @@ public class ItemPartner : MonoBehaviour
 		{
 			return false;
 		}
-		if (flag)
+		if (invite)
 		{
 			this.btnInvite.SetActive(false);
 			this.btnCancelInvite.SetActive(true);
