@@ -97,14 +97,14 @@ public class CombineStarStonePanel : ViewPanel
         }
 
         Label_OldProperty.text = GetProperty(equip);
-        ItemBase item2 = ItemFactory.Instance.GetItemData(equip.m_Id + 1);
-        if (item2 == null)
+        ItemBase nextItem = ItemFactory.Instance.GetItemData(equip.m_Id + 1);
+        if (nextItem == null)
         {
             Label_NewProperty.text = string.Empty;
         }
         else
         {
-            Label_NewProperty.text = GetTmpProperty((Equip)item2);
+            Label_NewProperty.text = GetTmpProperty((Equip)nextItem);
         }
     }
 
@@ -325,13 +325,13 @@ public class CombineStarStonePanel : ViewPanel
         go.name = "itemStrengthen";
         go.GetComponent<UIDragObject>().enabled = false;
         go.GetComponent<UIButtonScale>().enabled = false;
-        UIItem item2 = go.GetComponent<UIItem>();
-        item2.btnItem.onDrag = null;
-        item2.Init(item, 0);
-        item2.textLevel.text = string.Empty;
-        item2.disabled = true;
-        item2.positionType = ePositionType.Strengthen;
-        item2.sidePositionType = ePositionType.Bag;
+        UIItem uiItem = go.GetComponent<UIItem>();
+        uiItem.btnItem.onDrag = null;
+        uiItem.Init(item, 0);
+        uiItem.textLevel.text = string.Empty;
+        uiItem.disabled = true;
+        uiItem.positionType = ePositionType.Strengthen;
+        uiItem.sidePositionType = ePositionType.Bag;
         go.transform.parent = t;
         go.transform.localPosition = new Vector3(0f, 0f, 0f);
         go.transform.localScale = Vector3.one;
