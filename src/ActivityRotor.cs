@@ -90,69 +90,69 @@ public class ActivityRotor : Activity
 
 	public static void ParseAwardConfig(string tData)
 	{
-		string[] array = tData.Split(new char[]
+		string[] rows = tData.Split(new char[]
 		{
 			'\n'
 		});
-		if (array.Length <= 0)
+		if (rows.Length <= 0)
 		{
 			return;
 		}
 		ActivityRotor.m_Rewards.Clear();
 		ActivityRotor.m_ShowBarrage.Clear();
 		ActivityRotor.m_ShowEffect.Clear();
-		List<string> list = null;
-		List<bool> list2 = null;
-		List<bool> list3 = null;
+		List<string> rewards = null;
+		List<bool> showBarrage = null;
+		List<bool> showEffect = null;
 		// Row 0 is a header and is never parsed; the last row is also skipped, so the text is
 		// expected to end with a newline that leaves an empty final element.
-		for (int i = 1; i != array.Length; i++)
+		for (int i = 1; i != rows.Length; i++)
 		{
-			if (i != array.Length - 1)
+			if (i != rows.Length - 1)
 			{
-				string[] array2 = array[i].Split(new char[]
+				string[] columns = rows[i].Split(new char[]
 				{
 					'\t'
 				});
-				int num = 0;
+				int column = 0;
 				// Columns are: level key, two ignored columns, reward string, barrage flag, effect
-				// flag. Rows for one level must be contiguous, because list, list2 and list3 are
-				// only reassigned when a new key first appears.
-				int key = int.Parse(array2[num++]);
-				num++;
-				num++;
+				// flag. Rows for one level must be contiguous, because rewards, showBarrage and
+				// showEffect are only reassigned when a new key first appears.
+				int key = int.Parse(columns[column++]);
+				column++;
+				column++;
 				if (!ActivityRotor.m_Rewards.ContainsKey(key))
 				{
-					list = new List<string>();
-					list2 = new List<bool>();
-					list3 = new List<bool>();
-					ActivityRotor.m_Rewards.Add(key, list);
-					ActivityRotor.m_ShowBarrage.Add(key, list2);
-					ActivityRotor.m_ShowEffect.Add(key, list3);
+					rewards = new List<string>();
+					showBarrage = new List<bool>();
+					showEffect = new List<bool>();
+					ActivityRotor.m_Rewards.Add(key, rewards);
+					ActivityRotor.m_ShowBarrage.Add(key, showBarrage);
+					ActivityRotor.m_ShowEffect.Add(key, showEffect);
 				}
 				// The position in this list is the wheel slot index, so the rows for a level must
 				// be in slot order and number at least 16 for the wheel build in
 				// OnActivityRotorMyInfo.
-				list.Add(array2[num++]);
-				int num2 = 0;
-				if (int.TryParse(array2[num++], out num2))
+				rewards.Add(columns[column++]);
+				int barrage = 0;
+				if (int.TryParse(columns[column++], out barrage))
 				{
 					// Any nonzero integer enables the barrage, while the effect flag below is only
 					// on for exactly 1; a blank or non-numeric cell turns either flag off.
-					list2.Add(num2 != 0);
+					showBarrage.Add(barrage != 0);
 				}
 				else
 				{
-					list2.Add(false);
+					showBarrage.Add(false);
 				}
-				int num3 = 0;
-				if (int.TryParse(array2[num++], out num3))
+				int effect = 0;
+				if (int.TryParse(columns[column++], out effect))
 				{
-					list3.Add(num3 == 1);
+					showEffect.Add(effect == 1);
 				}
 				else
 				{
-					list3.Add(false);
+					showEffect.Add(false);
 				}
 			}
 		}
@@ -160,73 +160,73 @@ public class ActivityRotor : Activity
 
 	public static void ParseEndAwardConfig(string tData)
 	{
-		string[] array = tData.Split(new char[]
+		string[] rows = tData.Split(new char[]
 		{
 			'\n'
 		});
-		if (array.Length <= 0)
+		if (rows.Length <= 0)
 		{
 			return;
 		}
 		ActivityRotor.m_EndRewards.Clear();
-		Dictionary<int, RewardData.Reward[]> dictionary = null;
+		Dictionary<int, RewardData.Reward[]> levelRewards = null;
 		// Same layout as ParseAwardConfig: header row and trailing empty row skipped. Columns are
 		// level key, an ignored column, rank threshold, and a reward list.
-		for (int i = 1; i != array.Length; i++)
+		for (int i = 1; i != rows.Length; i++)
 		{
-			if (i != array.Length - 1)
+			if (i != rows.Length - 1)
 			{
-				string[] array2 = array[i].Split(new char[]
+				string[] columns = rows[i].Split(new char[]
 				{
 					'\t'
 				});
-				int num = 0;
-				int key = int.Parse(array2[num++]);
+				int column = 0;
+				int key = int.Parse(columns[column++]);
 				// Rows for one level must be contiguous; a repeated key after another level's rows
 				// would add to that other level's dictionary.
 				if (!ActivityRotor.m_EndRewards.ContainsKey(key))
 				{
-					dictionary = new Dictionary<int, RewardData.Reward[]>();
-					ActivityRotor.m_EndRewards.Add(key, dictionary);
+					levelRewards = new Dictionary<int, RewardData.Reward[]>();
+					ActivityRotor.m_EndRewards.Add(key, levelRewards);
 				}
-				num++;
+				column++;
 				// Thresholds must appear in ascending order per level. GetAwardKey and K walk Keys
 				// in insertion order and take the first key at or above the rank.
-				int rank = int.Parse(array2[num++]);
-				ActivityRotor.AddEndRewards(dictionary, rank, array2[num++]);
+				int rank = int.Parse(columns[column++]);
+				ActivityRotor.AddEndRewards(levelRewards, rank, columns[column++]);
 			}
 		}
 	}
 
 	public static void ParseConfig(string tData)
 	{
-		string[] array = tData.Split(new char[]
+		string[] rows = tData.Split(new char[]
 		{
 			'\n'
 		});
-		if (array.Length <= 0)
+		if (rows.Length <= 0)
 		{
 			return;
 		}
 		// Unlike the other parsers, nothing is cleared here; rows overwrite by key and keys absent
 		// from the new data are kept.
-		for (int i = 1; i != array.Length; i++)
+		for (int i = 1; i != rows.Length; i++)
 		{
-			if (i != array.Length - 1)
+			if (i != rows.Length - 1)
 			{
-				string[] array2 = array[i].Split(new char[]
+				string[] columns = rows[i].Split(new char[]
 				{
 					'\t'
 				});
-				int num = 0;
-				int key = int.Parse(array2[num++]);
-				ActivityRotor.m_King1Ratio[key] = float.Parse(array2[num++], CultureInfo.InvariantCulture);
-				ActivityRotor.m_King2Ratio[key] = float.Parse(array2[num++], CultureInfo.InvariantCulture);
-				ActivityRotor.m_RaffleOneGem[key] = int.Parse(array2[num++]);
+				int column = 0;
+				int key = int.Parse(columns[column++]);
+				ActivityRotor.m_King1Ratio[key] = float.Parse(columns[column++], CultureInfo.InvariantCulture);
+				ActivityRotor.m_King2Ratio[key] = float.Parse(columns[column++], CultureInfo.InvariantCulture);
+				ActivityRotor.m_RaffleOneGem[key] = int.Parse(columns[column++]);
 				// The column holds a per-spin price and is multiplied into the ten-spin total,
 				// e.g. 50 becomes 500. The server path in OnActivityRotorMyInfo stores
 				// raffleTenGem as given, without this multiplication.
-				ActivityRotor.m_RaffleTenGem[key] = int.Parse(array2[num++]) * 10;
+				ActivityRotor.m_RaffleTenGem[key] = int.Parse(columns[column++]) * 10;
 			}
 		}
 	}
@@ -316,9 +316,9 @@ public class ActivityRotor : Activity
 		{
 			return;
 		}
-		S2C_ActivityRotorAwardPool s2C_ActivityRotorAwardPool = o as S2C_ActivityRotorAwardPool;
-		ActivityRotor.m_Instance.m_AwardPool = s2C_ActivityRotorAwardPool.awardPool;
-		ActivityRotor.m_Instance.awardPool.text = s2C_ActivityRotorAwardPool.awardPool.ToString();
+		S2C_ActivityRotorAwardPool poolInfo = o as S2C_ActivityRotorAwardPool;
+		ActivityRotor.m_Instance.m_AwardPool = poolInfo.awardPool;
+		ActivityRotor.m_Instance.awardPool.text = poolInfo.awardPool.ToString();
 	}
 
 	public static void OnActivityRotorMyInfo(object o)
@@ -327,72 +327,72 @@ public class ActivityRotor : Activity
 		{
 			return;
 		}
-		S2C_ActivityRotorMyInfo s2C_ActivityRotorMyInfo = o as S2C_ActivityRotorMyInfo;
+		S2C_ActivityRotorMyInfo info = o as S2C_ActivityRotorMyInfo;
 		// Level -1 means the server sends the whole table inline. It replaces any locally parsed
 		// entries under -1 in every table.
-		if (s2C_ActivityRotorMyInfo.myLevel == -1)
+		if (info.myLevel == -1)
 		{
-			if (ActivityRotor.m_Rewards.ContainsKey(s2C_ActivityRotorMyInfo.myLevel))
+			if (ActivityRotor.m_Rewards.ContainsKey(info.myLevel))
 			{
-				ActivityRotor.m_Rewards.Remove(s2C_ActivityRotorMyInfo.myLevel);
+				ActivityRotor.m_Rewards.Remove(info.myLevel);
 			}
-			if (ActivityRotor.m_ShowEffect.ContainsKey(s2C_ActivityRotorMyInfo.myLevel))
+			if (ActivityRotor.m_ShowEffect.ContainsKey(info.myLevel))
 			{
-				ActivityRotor.m_ShowEffect.Remove(s2C_ActivityRotorMyInfo.myLevel);
+				ActivityRotor.m_ShowEffect.Remove(info.myLevel);
 			}
-			if (ActivityRotor.m_ShowBarrage.ContainsKey(s2C_ActivityRotorMyInfo.myLevel))
+			if (ActivityRotor.m_ShowBarrage.ContainsKey(info.myLevel))
 			{
-				ActivityRotor.m_ShowBarrage.Remove(s2C_ActivityRotorMyInfo.myLevel);
+				ActivityRotor.m_ShowBarrage.Remove(info.myLevel);
 			}
-			if (ActivityRotor.m_EndRewards.ContainsKey(s2C_ActivityRotorMyInfo.myLevel))
+			if (ActivityRotor.m_EndRewards.ContainsKey(info.myLevel))
 			{
-				ActivityRotor.m_EndRewards.Remove(s2C_ActivityRotorMyInfo.myLevel);
+				ActivityRotor.m_EndRewards.Remove(info.myLevel);
 			}
-			if (ActivityRotor.m_King1Ratio.ContainsKey(s2C_ActivityRotorMyInfo.myLevel))
+			if (ActivityRotor.m_King1Ratio.ContainsKey(info.myLevel))
 			{
-				ActivityRotor.m_King1Ratio.Remove(s2C_ActivityRotorMyInfo.myLevel);
+				ActivityRotor.m_King1Ratio.Remove(info.myLevel);
 			}
-			if (ActivityRotor.m_King2Ratio.ContainsKey(s2C_ActivityRotorMyInfo.myLevel))
+			if (ActivityRotor.m_King2Ratio.ContainsKey(info.myLevel))
 			{
-				ActivityRotor.m_King2Ratio.Remove(s2C_ActivityRotorMyInfo.myLevel);
+				ActivityRotor.m_King2Ratio.Remove(info.myLevel);
 			}
-			if (ActivityRotor.m_RaffleOneGem.ContainsKey(s2C_ActivityRotorMyInfo.myLevel))
+			if (ActivityRotor.m_RaffleOneGem.ContainsKey(info.myLevel))
 			{
-				ActivityRotor.m_RaffleOneGem.Remove(s2C_ActivityRotorMyInfo.myLevel);
+				ActivityRotor.m_RaffleOneGem.Remove(info.myLevel);
 			}
-			if (ActivityRotor.m_RaffleTenGem.ContainsKey(s2C_ActivityRotorMyInfo.myLevel))
+			if (ActivityRotor.m_RaffleTenGem.ContainsKey(info.myLevel))
 			{
-				ActivityRotor.m_RaffleTenGem.Remove(s2C_ActivityRotorMyInfo.myLevel);
+				ActivityRotor.m_RaffleTenGem.Remove(info.myLevel);
 			}
-			ActivityRotor.m_Rewards.Add(s2C_ActivityRotorMyInfo.myLevel, s2C_ActivityRotorMyInfo.reward);
-			ActivityRotor.m_ShowEffect.Add(s2C_ActivityRotorMyInfo.myLevel, s2C_ActivityRotorMyInfo.showEffect);
-			ActivityRotor.m_ShowBarrage.Add(s2C_ActivityRotorMyInfo.myLevel, s2C_ActivityRotorMyInfo.showBarrage);
-			int count = s2C_ActivityRotorMyInfo.endRewardRank.Count;
-			Dictionary<int, RewardData.Reward[]> dictionary = new Dictionary<int, RewardData.Reward[]>();
+			ActivityRotor.m_Rewards.Add(info.myLevel, info.reward);
+			ActivityRotor.m_ShowEffect.Add(info.myLevel, info.showEffect);
+			ActivityRotor.m_ShowBarrage.Add(info.myLevel, info.showBarrage);
+			int count = info.endRewardRank.Count;
+			Dictionary<int, RewardData.Reward[]> levelRewards = new Dictionary<int, RewardData.Reward[]>();
 			for (int i = 0; i < count; i++)
 			{
-				ActivityRotor.AddEndRewards(dictionary, s2C_ActivityRotorMyInfo.endRewardRank[i], s2C_ActivityRotorMyInfo.endReward[i]);
+				ActivityRotor.AddEndRewards(levelRewards, info.endRewardRank[i], info.endReward[i]);
 			}
-			ActivityRotor.m_EndRewards.Add(s2C_ActivityRotorMyInfo.myLevel, dictionary);
-			ActivityRotor.m_King1Ratio.Add(s2C_ActivityRotorMyInfo.myLevel, s2C_ActivityRotorMyInfo.king1Ratio);
-			ActivityRotor.m_King2Ratio.Add(s2C_ActivityRotorMyInfo.myLevel, s2C_ActivityRotorMyInfo.king2Ratio);
-			ActivityRotor.m_RaffleOneGem.Add(s2C_ActivityRotorMyInfo.myLevel, s2C_ActivityRotorMyInfo.raffleOneGem);
-			ActivityRotor.m_RaffleTenGem.Add(s2C_ActivityRotorMyInfo.myLevel, s2C_ActivityRotorMyInfo.raffleTenGem);
+			ActivityRotor.m_EndRewards.Add(info.myLevel, levelRewards);
+			ActivityRotor.m_King1Ratio.Add(info.myLevel, info.king1Ratio);
+			ActivityRotor.m_King2Ratio.Add(info.myLevel, info.king2Ratio);
+			ActivityRotor.m_RaffleOneGem.Add(info.myLevel, info.raffleOneGem);
+			ActivityRotor.m_RaffleTenGem.Add(info.myLevel, info.raffleTenGem);
 		}
 		// The wheel is rebuilt whenever the level is -1, because its data may have changed, or
 		// whenever the level differs from the cached one.
-		if (s2C_ActivityRotorMyInfo.myLevel == -1 || ActivityRotor.m_Level != s2C_ActivityRotorMyInfo.myLevel)
+		if (info.myLevel == -1 || ActivityRotor.m_Level != info.myLevel)
 		{
-			ActivityRotor.m_Level = s2C_ActivityRotorMyInfo.myLevel;
-			Transform[] array = ActivityRotor.m_Instance.rewardRoots;
-			for (int j = 0; j < array.Length; j++)
+			ActivityRotor.m_Level = info.myLevel;
+			Transform[] roots = ActivityRotor.m_Instance.rewardRoots;
+			for (int j = 0; j < roots.Length; j++)
 			{
-				Transform transform = array[j];
+				Transform root = roots[j];
 				// Destroy is deferred to the end of the frame, so the children are not yet removed
 				// while this loop iterates over them.
-				foreach (Transform transform2 in transform)
+				foreach (Transform child in root)
 				{
-					UnityEngine.Object.Destroy(transform2.gameObject);
+					UnityEngine.Object.Destroy(child.gameObject);
 				}
 			}
 			ActivityRotor.m_Instance.m_Effects.Clear();
@@ -401,39 +401,39 @@ public class ActivityRotor : Activity
 			ActivityRotor.m_Instance.turntableAim.trans = new Transform[16];
 			for (int k = 0; k < 16; k++)
 			{
-				RewardData component = NGUITools.AddChild(ActivityRotor.m_Instance.rewardRoots[k].gameObject, ActivityRotor.m_Instance.itemPrefab).GetComponent<RewardData>();
+				RewardData slot = NGUITools.AddChild(ActivityRotor.m_Instance.rewardRoots[k].gameObject, ActivityRotor.m_Instance.itemPrefab).GetComponent<RewardData>();
 				if (ActivityRotor.m_ShowEffect[ActivityRotor.m_Level][k])
 				{
-					GameObject gameObject = NGUITools.AddChild(ActivityRotor.m_Instance.rewardRoots[k].gameObject, ActivityRotor.m_Instance.effectPrefab);
-					gameObject.SetActive(true);
-					ActivityRotor.m_Instance.m_Effects.Add(gameObject);
+					GameObject effect = NGUITools.AddChild(ActivityRotor.m_Instance.rewardRoots[k].gameObject, ActivityRotor.m_Instance.effectPrefab);
+					effect.SetActive(true);
+					ActivityRotor.m_Instance.m_Effects.Add(effect);
 				}
 				// "A" and "B" slots show a ratio of the prize pool instead of an item; {0:P0}
 				// renders 0.05 as "5 %" in invariant culture.
 				if (ActivityRotor.m_Rewards[ActivityRotor.m_Level][k].Equals("A"))
 				{
-					component.SetCurrencyData(CurrencyType.CT_Gem);
-					component.Num.text = "X" + string.Format("{0:P0}", ActivityRotor.m_King1Ratio[ActivityRotor.m_Level]);
+					slot.SetCurrencyData(CurrencyType.CT_Gem);
+					slot.Num.text = "X" + string.Format("{0:P0}", ActivityRotor.m_King1Ratio[ActivityRotor.m_Level]);
 				}
 				else if (ActivityRotor.m_Rewards[ActivityRotor.m_Level][k].Equals("B"))
 				{
-					component.SetCurrencyData(CurrencyType.CT_Gem);
-					component.Num.text = "X" + string.Format("{0:P0}", ActivityRotor.m_King2Ratio[ActivityRotor.m_Level]);
+					slot.SetCurrencyData(CurrencyType.CT_Gem);
+					slot.Num.text = "X" + string.Format("{0:P0}", ActivityRotor.m_King2Ratio[ActivityRotor.m_Level]);
 				}
 				else
 				{
 					// Any other entry is "typeId,id,num".
-					string[] array2 = ActivityRotor.m_Rewards[ActivityRotor.m_Level][k].Split(new char[]
+					string[] parts = ActivityRotor.m_Rewards[ActivityRotor.m_Level][k].Split(new char[]
 					{
 						','
 					});
 					RewardData.Reward data = default(RewardData.Reward);
-					data.typeId = int.Parse(array2[0]);
-					data.id = int.Parse(array2[1]);
-					data.num = int.Parse(array2[2]);
-					component.SetData(data);
+					data.typeId = int.Parse(parts[0]);
+					data.id = int.Parse(parts[1]);
+					data.num = int.Parse(parts[2]);
+					slot.SetData(data);
 				}
-				ActivityRotor.m_Instance.turntableAim.trans[k] = component.transform.Find("Mask");
+				ActivityRotor.m_Instance.turntableAim.trans[k] = slot.transform.Find("Mask");
 			}
 			if (AccountTaskValue.GetInstance().GetTaskValue(7, 0) != 0)
 			{
@@ -456,54 +456,54 @@ public class ActivityRotor : Activity
 		}
 		// A negative rank means unranked. It is replaced with int.MaxValue so that every threshold
 		// in the loop below counts as better than the player.
-		if (s2C_ActivityRotorMyInfo.myRank < 0)
+		if (info.myRank < 0)
 		{
-			s2C_ActivityRotorMyInfo.myRank = int.MaxValue;
+			info.myRank = int.MaxValue;
 			ActivityRotor.m_Instance.myRank.text = "---";
 		}
 		else
 		{
-			ActivityRotor.m_Instance.myRank.text = (s2C_ActivityRotorMyInfo.myRank + 1).ToString();
+			ActivityRotor.m_Instance.myRank.text = (info.myRank + 1).ToString();
 		}
-		ActivityRotor.m_Instance.myScore.text = s2C_ActivityRotorMyInfo.myScore.ToString();
-		int num = 0;
-		// num counts the thresholds strictly below the 0-based rank. With keys 0,2,9 and rank 5,
-		// num is 2, so the tier key is 9 and the next goal is shown as 3 (key 2 + 1).
+		ActivityRotor.m_Instance.myScore.text = info.myScore.ToString();
+		int tier = 0;
+		// tier counts the thresholds strictly below the 0-based rank. With keys 0,2,9 and rank 5,
+		// tier is 2, so the tier key is 9 and the next goal is shown as 3 (key 2 + 1).
 		foreach (int current in ActivityRotor.m_EndRewards[ActivityRotor.m_Level].Keys)
 		{
-			if (current >= s2C_ActivityRotorMyInfo.myRank)
+			if (current >= info.myRank)
 			{
 				break;
 			}
-			num++;
+			tier++;
 		}
 		foreach (Transform trans in ActivityRotor.m_Instance.myEndRewardRoots)
 		{
 			MyTools.ClearItems(trans);
 		}
 		ActivityRotor.m_Instance.next.SetActive(true);
-		int key = ActivityRotor.K(num);
+		int key = ActivityRotor.K(tier);
 		Dictionary<int, RewardData.Reward[]>.KeyCollection keys = ActivityRotor.m_EndRewards[ActivityRotor.m_Level].Keys;
-		if (num < keys.Count)
+		if (tier < keys.Count)
 		{
 			// myEndRewardRoots has 3 roots, so a tier with more than 3 rewards would index past
 			// the end. Earlier children are cleared above before these are added.
 			for (int i = 0; i < ActivityRotor.m_EndRewards[ActivityRotor.m_Level][key].Length; i++)
 			{
-				RewardData component2 = NGUITools.AddChild(ActivityRotor.m_Instance.myEndRewardRoots[i].gameObject, ActivityRotor.m_Instance.endRewardPrefab).GetComponent<RewardData>();
-				component2.SetData(ActivityRotor.m_EndRewards[ActivityRotor.m_Level][key][i]);
-				component2.gameObject.SetActive(true);
+				RewardData endReward = NGUITools.AddChild(ActivityRotor.m_Instance.myEndRewardRoots[i].gameObject, ActivityRotor.m_Instance.endRewardPrefab).GetComponent<RewardData>();
+				endReward.SetData(ActivityRotor.m_EndRewards[ActivityRotor.m_Level][key][i]);
+				endReward.gameObject.SetActive(true);
 			}
-			if (num > 0)
+			if (tier > 0)
 			{
 				// Ranks are 0-based on the server, so the displayed next rank is the previous
 				// threshold + 1.
-				int num2 = ActivityRotor.K(num - 1) + 1;
-				ActivityRotor.m_Instance.nextRank.text = num2.ToString();
+				int goal = ActivityRotor.K(tier - 1) + 1;
+				ActivityRotor.m_Instance.nextRank.text = goal.ToString();
 			}
 			else
 			{
-				// num is 0 in the top tier, so there is no better tier to point to.
+				// tier is 0 in the top tier, so there is no better tier to point to.
 				ActivityRotor.m_Instance.next.SetActive(false);
 			}
 		}
@@ -512,8 +512,8 @@ public class ActivityRotor : Activity
 			keys = ActivityRotor.m_EndRewards[ActivityRotor.m_Level].Keys;
 			// The player is below every threshold, so the target shown is the lowest tier's
 			// boundary.
-			int num3 = ActivityRotor.K(keys.Count - 1) + 1;
-			ActivityRotor.m_Instance.nextRank.text = num3.ToString();
+			int goal = ActivityRotor.K(keys.Count - 1) + 1;
+			ActivityRotor.m_Instance.nextRank.text = goal.ToString();
 		}
 	}
 
@@ -547,8 +547,8 @@ public class ActivityRotor : Activity
 		base.Awake();
 		ActivityData activityData = ActivityManager.Instance.GetActivityData(ActivityType.RotorGame);
 		this.m_Core = base.transform.Find("Core").gameObject;
-		UIButton uIButton = base.transform.FindComponent<UIButton>("BG/OpenCore");
-		EventDelegate.Set(uIButton.onClick, new EventDelegate.Callback(this.OnOpenCore));
+		UIButton openCore = base.transform.FindComponent<UIButton>("BG/OpenCore");
+		EventDelegate.Set(openCore.onClick, new EventDelegate.Callback(this.OnOpenCore));
 		EventDelegate.Set(this.close.onClick, new EventDelegate.Callback(this.OnCloseCore));
 		EventDelegate.Set(this.one.onClick, new EventDelegate.Callback(this.OnRaffleOne));
 		EventDelegate.Set(this.ten.onClick, new EventDelegate.Callback(this.OnRaffleTen));
@@ -690,22 +690,22 @@ public class ActivityRotor : Activity
 
 	private void ShowOtherEndAward(int rank)
 	{
-		int num = ActivityRotor.GetAwardKey(rank);
-		for (int i = 0; i < ActivityRotor.m_EndRewards[ActivityRotor.m_Level][num].Length; i++)
+		int key = ActivityRotor.GetAwardKey(rank);
+		for (int i = 0; i < ActivityRotor.m_EndRewards[ActivityRotor.m_Level][key].Length; i++)
 		{
-			RewardData component = NGUITools.AddChild(this.otherEndRewardRoots[i].gameObject, this.endRewardPrefab).GetComponent<RewardData>();
-			component.SetData(ActivityRotor.m_EndRewards[ActivityRotor.m_Level][num][i]);
-			component.gameObject.SetActive(true);
+			RewardData endReward = NGUITools.AddChild(this.otherEndRewardRoots[i].gameObject, this.endRewardPrefab).GetComponent<RewardData>();
+			endReward.SetData(ActivityRotor.m_EndRewards[ActivityRotor.m_Level][key][i]);
+			endReward.gameObject.SetActive(true);
 		}
 		this.otherEndAward.gameObject.SetActive(true);
 	}
 
 	private void CloseOtherEndAward()
 	{
-		Transform[] array = this.otherEndRewardRoots;
-		for (int i = 0; i < array.Length; i++)
+		Transform[] roots = this.otherEndRewardRoots;
+		for (int i = 0; i < roots.Length; i++)
 		{
-			Transform trans = array[i];
+			Transform trans = roots[i];
 			MyTools.ClearItems(trans);
 		}
 		this.otherEndAward.gameObject.SetActive(false);
@@ -735,15 +735,15 @@ public class ActivityRotor : Activity
 	private static int K(int i)
 	{
 		int result = int.MaxValue;
-		int num = 0;
+		int index = 0;
 		foreach (int current in ActivityRotor.m_EndRewards[ActivityRotor.m_Level].Keys)
 		{
-			if (num == i)
+			if (index == i)
 			{
 				result = current;
 				break;
 			}
-			num++;
+			index++;
 		}
 		return result;
 	}
@@ -769,8 +769,8 @@ public class ActivityRotor : Activity
 	{
 		GameObject go = fillObjs.Find(delegate(GameObject o)
 		{
-			ActivityRotorRankCell component = o.GetComponent<ActivityRotorRankCell>();
-			return component.rankTxt.text.Equals(ActivityRotor.m_Instance.myRank.text);
+			ActivityRotorRankCell cell = o.GetComponent<ActivityRotorRankCell>();
+			return cell.rankTxt.text.Equals(ActivityRotor.m_Instance.myRank.text);
 		});
 		if (go)
 		{
@@ -785,8 +785,8 @@ public class ActivityRotor : Activity
 		}
 		if (this.m_RaffleTen != null)
 		{
-			S2C_ActivityRotorRaffleOne s2C_ActivityRotorRaffleOne = this.m_RaffleTen.awards[this.m_CurrRaffleTimes];
-			this.ShowReward(s2C_ActivityRotorRaffleOne.award);
+			S2C_ActivityRotorRaffleOne raffle = this.m_RaffleTen.awards[this.m_CurrRaffleTimes];
+			this.ShowReward(raffle.award);
 		}
 	}
 
@@ -828,34 +828,34 @@ public class ActivityRotor : Activity
 
 	private void ShowReward(int i)
 	{
-		List<string> list = null;
+		List<string> barrageMsgs = null;
 		// A barrage is consumed only for slots flagged for it, in arrival order.
 		if (ActivityRotor.m_Barrages.Count != 0 && ActivityRotor.m_ShowBarrage[ActivityRotor.m_Level][i])
 		{
 			ActivityRotor.ShowBarrage(ActivityRotor.m_Barrages[0]);
-			list = ActivityRotor.m_Barrages[0].msgs;
+			barrageMsgs = ActivityRotor.m_Barrages[0].msgs;
 			ActivityRotor.m_Barrages.RemoveAt(0);
 		}
 		if (ActivityRotor.m_Rewards[ActivityRotor.m_Level][i].Equals("A"))
 		{
 			// Pool rewards need a barrage, since its first message holds the gem amount. Without a
-			// queued barrage, list is null here.
-			RewardPopManager.Instance.AddPopReward(2, 2, int.Parse(list[0]));
+			// queued barrage, barrageMsgs is null here.
+			RewardPopManager.Instance.AddPopReward(2, 2, int.Parse(barrageMsgs[0]));
 		}
 		else if (ActivityRotor.m_Rewards[ActivityRotor.m_Level][i].Equals("B"))
 		{
-			RewardPopManager.Instance.AddPopReward(2, 2, int.Parse(list[0]));
+			RewardPopManager.Instance.AddPopReward(2, 2, int.Parse(barrageMsgs[0]));
 		}
 		else
 		{
-			string[] array = ActivityRotor.m_Rewards[ActivityRotor.m_Level][i].Split(new char[]
+			string[] parts = ActivityRotor.m_Rewards[ActivityRotor.m_Level][i].Split(new char[]
 			{
 				','
 			});
-			int type = int.Parse(array[0]);
-			int id = int.Parse(array[1]);
-			int num = int.Parse(array[2]);
-			RewardPopManager.Instance.AddPopReward(type, id, num);
+			int type = int.Parse(parts[0]);
+			int id = int.Parse(parts[1]);
+			int count = int.Parse(parts[2]);
+			RewardPopManager.Instance.AddPopReward(type, id, count);
 		}
 		RewardPopManager.Instance.ShowPopReward();
 	}
@@ -868,23 +868,23 @@ public class ActivityRotor : Activity
 	private void OnRaffleOne()
 	{
 		this.ResetData();
-		int num = ActivityRotor.m_RaffleOneGem[ActivityRotor.m_Level];
+		int price = ActivityRotor.m_RaffleOneGem[ActivityRotor.m_Level];
 		// The first spin is free, so only the ownership check against 0 is skipped.
 		if (AccountTaskValue.GetInstance().GetTaskValue(7, 0) == 0)
 		{
-			num = 0;
+			price = 0;
 		}
-		if (Account.instance.getCurrency(CurrencyType.CT_Gem) < num)
+		if (Account.instance.getCurrency(CurrencyType.CT_Gem) < price)
 		{
 			OneParamCallback<string> gotoCB = new OneParamCallback<string>(MsgBox.Null);
 			OneParamCallback<string> yesCB = (string p) => (UIManager.Instance.ShowPanel(ePanelType.ShopPanel, 0f) as ShopPanel).ShowSub(Goods.SubShopType.Gem, 1);
 			MsgBox.Show(Language.Lang(1570925, new object[0]), gotoCB, yesCB);
 			return;
 		}
-		C2S_ActivityRotorRaffleOne c2S_ActivityRotorRaffleOne = new C2S_ActivityRotorRaffleOne();
+		C2S_ActivityRotorRaffleOne request = new C2S_ActivityRotorRaffleOne();
 		// The client's last known pool value is sent with the request.
-		c2S_ActivityRotorRaffleOne.awardPool = this.m_AwardPool;
-		CydaVik.UnityNetWork.instance.SendRPC<C2S_ActivityRotorRaffleOne>(c2S_ActivityRotorRaffleOne);
+		request.awardPool = this.m_AwardPool;
+		CydaVik.UnityNetWork.instance.SendRPC<C2S_ActivityRotorRaffleOne>(request);
 		this.forbid.SetActive(true);
 		this.turntableAim.Turn();
 		// This is a fallback stop in case no reply arrives. The reply handlers cancel it.
@@ -894,8 +894,8 @@ public class ActivityRotor : Activity
 	private void OnRaffleTen()
 	{
 		this.ResetData();
-		int num = ActivityRotor.m_RaffleTenGem[ActivityRotor.m_Level];
-		if (Account.instance.getCurrency(CurrencyType.CT_Gem) < num)
+		int price = ActivityRotor.m_RaffleTenGem[ActivityRotor.m_Level];
+		if (Account.instance.getCurrency(CurrencyType.CT_Gem) < price)
 		{
 			OneParamCallback<string> gotoCB = new OneParamCallback<string>(MsgBox.Null);
 			OneParamCallback<string> yesCB = (string p) => (UIManager.Instance.ShowPanel(ePanelType.ShopPanel, 0f) as ShopPanel).ShowSub(Goods.SubShopType.Gem, 1);
@@ -905,9 +905,9 @@ public class ActivityRotor : Activity
 		// The ten-spin request is delayed 1 s so the wheel spins visibly before results arrive.
 		UnityEngineExtension.StartWaitForSeconds(this, 1f, delegate
 		{
-			C2S_ActivityRotorRaffleTen c2S_ActivityRotorRaffleTen = new C2S_ActivityRotorRaffleTen();
-			c2S_ActivityRotorRaffleTen.awardPool = this.m_AwardPool;
-			CydaVik.UnityNetWork.instance.SendRPC<C2S_ActivityRotorRaffleTen>(c2S_ActivityRotorRaffleTen);
+			C2S_ActivityRotorRaffleTen request = new C2S_ActivityRotorRaffleTen();
+			request.awardPool = this.m_AwardPool;
+			CydaVik.UnityNetWork.instance.SendRPC<C2S_ActivityRotorRaffleTen>(request);
 		});
 		this.forbid.SetActive(true);
 		this.turntableAim.Turn();
@@ -965,26 +965,25 @@ public class ActivityRotor : Activity
 		}
 		// raw is ';'-separated entries of "typeId,id,num"; a trailing ';' would produce an empty
 		// entry that fails to parse.
-		string[] array = raw.Split(new char[]
+		string[] entries = raw.Split(new char[]
 		{
 			';'
 		});
-		RewardData.Reward[] array2 = new RewardData.Reward[array.Length];
-		int num = 0;
-		string[] array3 = array;
-		for (int i = 0; i < array3.Length; i++)
+		RewardData.Reward[] rewards = new RewardData.Reward[entries.Length];
+		int count = 0;
+		for (int i = 0; i < entries.Length; i++)
 		{
-			string text = array3[i];
-			string[] array4 = text.Split(new char[]
+			string entry = entries[i];
+			string[] parts = entry.Split(new char[]
 			{
 				','
 			});
 			RewardData.Reward reward = default(RewardData.Reward);
-			reward.typeId = int.Parse(array4[0]);
-			reward.id = int.Parse(array4[1]);
-			reward.num = int.Parse(array4[2]);
-			array2[num++] = reward;
+			reward.typeId = int.Parse(parts[0]);
+			reward.id = int.Parse(parts[1]);
+			reward.num = int.Parse(parts[2]);
+			rewards[count++] = reward;
 		}
-		endRewards.Add(rank, array2);
+		endRewards.Add(rank, rewards);
 	}
 }
