@@ -126,13 +126,13 @@ public class PetCombinePanel : ViewPanel
 			return;
 		}
 		// Stays -1 only if neither branch finds a quality, which closes the panel below.
-		int num = -1;
+		int roleQuality = -1;
 		if (role.mRoleTye == ERoleType.ERT_MainRole)
 		{
 			PlayerData playerData = PlayerDataManager.Instance.GetPlayerData((int)role.getRoleBaseValue(AttrType.AT_Quality), role.mLevel, role.mJob);
 			// May be null when no combined form exists; the result view is then left as it was.
 			PlayerData mainRoleCombinedInfo = RoleCombineManager.Instance.GetMainRoleCombinedInfo((int)this.curRole.getRoleBaseValue(AttrType.AT_Quality), this.curRole.mLevel, this.curRole.mJob);
-			num = playerData.quality;
+			roleQuality = playerData.quality;
 			this.quality = (eQuality)playerData.quality;
 			this.uipciOrg.SetRoleInfo(role, playerData, true);
 			if (mainRoleCombinedInfo != null)
@@ -149,17 +149,17 @@ public class PetCombinePanel : ViewPanel
 				this.OnClick_ClosePanel();
 				return;
 			}
-			num = (int)colleagueById.Quality;
+			roleQuality = (int)colleagueById.Quality;
 			this.quality = colleagueById.Quality;
 			this.uipciOrg.SetRoleInfo(colleagueById, true, role);
 			this.uipciResult.SetRoleInfo(directionalColleagueByPetId, true, role);
 		}
-		if (num == -1)
+		if (roleQuality == -1)
 		{
 			this.OnClick_ClosePanel();
 			return;
 		}
-		this.needMoney = RoleCombineManager.Instance.GetMoneyByQuality((eQuality)num);
+		this.needMoney = RoleCombineManager.Instance.GetMoneyByQuality((eQuality)roleQuality);
 		this.txtNeedGold.text = this.needMoney.ToString();
 		this.InitMeteralCells();
 		// Also rebuilds the slot display from listRole and refreshes the combine button.
@@ -189,14 +189,14 @@ public class PetCombinePanel : ViewPanel
 			this.petCount = this.pci.PetMeteralNum;
 		}
 		MyTools.ClearItems(this.tsfPet);
-		float num = 0f;
-		float num2 = 0f;
+		float span = 0f;
+		float offset = 0f;
 		// When no directional item is needed the item slot is left out and the companion slots
 		// take the wider span of -625 instead of -405.
 		if (!this.hasMeteral())
 		{
 			this.iconPlus.SetActive(false);
-			num = -625f;
+			span = -625f;
 		}
 		else
 		{
@@ -205,49 +205,49 @@ public class PetCombinePanel : ViewPanel
 			{
 				this.iconPlus.SetActive(true);
 			}
-			GameObject gameObject = UIItemPetCombMet.New();
-			gameObject.transform.parent = this.tsfPet;
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localScale = Vector3.one;
-			UIItemPetCombMet component = gameObject.GetComponent<UIItemPetCombMet>();
+			GameObject itemSlot = UIItemPetCombMet.New();
+			itemSlot.transform.parent = this.tsfPet;
+			itemSlot.transform.localPosition = Vector3.zero;
+			itemSlot.transform.localScale = Vector3.one;
+			UIItemPetCombMet itemCell = itemSlot.GetComponent<UIItemPetCombMet>();
 			if (this.curRole.mRoleTye == ERoleType.ERT_MainRole)
 			{
 				this.needdirectCount = this.rci.DirectionalMeteralCount;
 				this.curdirectCount = BagManager.Instance.GetItemCountByTemplateId(RoleCombineManager.DirectionalMeteralId);
-				component.Init(RoleCombineManager.DirectionalMeteralId, this.curdirectCount, this.needdirectCount, true, new ItemPetCombMetHandler(this.OnClick_MeteralItem));
+				itemCell.Init(RoleCombineManager.DirectionalMeteralId, this.curdirectCount, this.needdirectCount, true, new ItemPetCombMetHandler(this.OnClick_MeteralItem));
 			}
 			else
 			{
 				this.needdirectCount = this.pci.DirectionalMeteralCount;
 				this.curdirectCount = BagManager.Instance.GetItemCountByTemplateId(RoleCombineManager.DirectionalMeteralId);
-				component.Init(RoleCombineManager.DirectionalMeteralId, this.curdirectCount, this.needdirectCount, true, new ItemPetCombMetHandler(this.OnClick_MeteralItem));
+				itemCell.Init(RoleCombineManager.DirectionalMeteralId, this.curdirectCount, this.needdirectCount, true, new ItemPetCombMetHandler(this.OnClick_MeteralItem));
 			}
-			this.metItem = component;
-			num = -405f;
-			num2 = -220f;
+			this.metItem = itemCell;
+			span = -405f;
+			offset = -220f;
 			// Object names here and below are looked up by the tutorial guide; renaming them
 			// breaks guide steps.
-			gameObject.name = "Guide_Comb_ItemMaterial";
+			itemSlot.name = "Guide_Comb_ItemMaterial";
 		}
 		// Centres the spare-companion slots in the space left by the item slot. Step per slot is
-		// num/petCount - 33. Example: with the item slot, num = -405 and petCount = 3 give a step
-		// of -168, so num3 = (-405 + 336) / 2 = -34.5 and slots sit at -254.5, -422.5, -590.5
+		// span/petCount - 33. Example: with the item slot, span = -405 and petCount = 3 give a step
+		// of -168, so start = (-405 + 336) / 2 = -34.5 and slots sit at -254.5, -422.5, -590.5
 		// after the -220 offset. When petCount is 0 the loop does not run, so the division by zero
 		// result is never used for a slot.
-		float num3 = (num - (float)(this.petCount - 1) * (num / (float)this.petCount - 33f)) / 2f;
+		float start = (span - (float)(this.petCount - 1) * (span / (float)this.petCount - 33f)) / 2f;
 		// Slots are built from the last index down, so listMetPet holds them in reverse screen
 		// order; OnClick_CloseMeteralBox fills listMetPet[0] first.
 		for (int i = this.petCount - 1; i >= 0; i--)
 		{
-			GameObject gameObject2 = UIItemPetCombMet.New();
-			gameObject2.transform.parent = this.tsfPet;
-			gameObject2.transform.localPosition = new Vector3((float)i * (num / (float)this.petCount - 33f) + num2 + num3, 0f, 0f);
-			gameObject2.transform.localScale = Vector3.one;
-			UIItemPetCombMet component2 = gameObject2.GetComponent<UIItemPetCombMet>();
-			component2.Init(new ItemPetCombMetHandler(this.OnClick_MeteralPet), null, string.Empty);
-			component2.labelTip.text = Language.Lang(1570822, new object[0]);
-			this.listMetPet.Add(component2);
-			gameObject2.name = string.Concat(new object[]
+			GameObject petSlot = UIItemPetCombMet.New();
+			petSlot.transform.parent = this.tsfPet;
+			petSlot.transform.localPosition = new Vector3((float)i * (span / (float)this.petCount - 33f) + offset + start, 0f, 0f);
+			petSlot.transform.localScale = Vector3.one;
+			UIItemPetCombMet petCell = petSlot.GetComponent<UIItemPetCombMet>();
+			petCell.Init(new ItemPetCombMetHandler(this.OnClick_MeteralPet), null, string.Empty);
+			petCell.labelTip.text = Language.Lang(1570822, new object[0]);
+			this.listMetPet.Add(petCell);
+			petSlot.name = string.Concat(new object[]
 			{
 				"Guide_Comb_PetMaterial",
 				i
@@ -304,29 +304,29 @@ public class PetCombinePanel : ViewPanel
 		this.goPetMeteral.SetActive(true);
 		MyTools.ClearItems(this.tsfGrid);
 		this.SetMetRolesData();
-		int num = 0;
+		int count = 0;
 		foreach (Role current in this.listMetRoles)
 		{
-			GameObject gameObject = UIItemPetCombMet.New();
-			gameObject.name = "Guide_Comb_ChoosePetMaterial_" + current.mRoleID;
-			gameObject.transform.parent = this.tsfGrid;
-			gameObject.transform.localPosition = new Vector3((float)(num % 2) * 176f, (float)(num / 2) * -176f, 0f);
-			gameObject.transform.localScale = Vector3.one;
-			UIItemPetCombMet component = gameObject.GetComponent<UIItemPetCombMet>();
-			component.Init(current, false, current.mInFormation, new ItemPetCombMetHandler(this.MeteralPetClicked));
+			GameObject cell = UIItemPetCombMet.New();
+			cell.name = "Guide_Comb_ChoosePetMaterial_" + current.mRoleID;
+			cell.transform.parent = this.tsfGrid;
+			cell.transform.localPosition = new Vector3((float)(count % 2) * 176f, (float)(count / 2) * -176f, 0f);
+			cell.transform.localScale = Vector3.one;
+			UIItemPetCombMet item = cell.GetComponent<UIItemPetCombMet>();
+			item.Init(current, false, current.mInFormation, new ItemPetCombMetHandler(this.MeteralPetClicked));
 			// Matching is by mIndex, so a companion picked earlier stays ticked when the box is
 			// rebuilt.
 			foreach (Role current2 in this.listRole)
 			{
 				if (current2.mIndex == current.mIndex)
 				{
-					component.IsChecked = true;
+					item.IsChecked = true;
 				}
 			}
-			num++;
+			count++;
 		}
 		this.txtNoMeteral.text = string.Empty;
-		if (num == 0)
+		if (count == 0)
 		{
 			this.txtNoMeteral.text = Language.Lang(1000000944, new object[0]);
 		}
@@ -347,8 +347,8 @@ public class PetCombinePanel : ViewPanel
 		{
 			return;
 		}
-		List<Role> list = new List<Role>();
-		List<Role> list2 = new List<Role>();
+		List<Role> spare = new List<Role>();
+		List<Role> inFormation = new List<Role>();
 		int mReinforcementPetDisplayPos = Account.instance.mPlayer.mReinforcementPetDisplayPos;
 		foreach (Role current in Account.instance.mPlayer.mRolesByIdx.Values)
 		{
@@ -373,19 +373,19 @@ public class PetCombinePanel : ViewPanel
 				}
 				if (current.mInFormation)
 				{
-					list2.Add(current);
+					inFormation.Add(current);
 				}
 				else
 				{
-					list.Add(current);
+					spare.Add(current);
 				}
 			}
 		}
 		// Companions not in formation are listed first, each group ordered by level ascending.
-		this.Sort(list);
-		this.Sort(list2);
-		this.listMetRoles.AddRange(list);
-		this.listMetRoles.AddRange(list2);
+		this.Sort(spare);
+		this.Sort(inFormation);
+		this.listMetRoles.AddRange(spare);
+		this.listMetRoles.AddRange(inFormation);
 	}
 
 	/// <summary>
@@ -503,32 +503,32 @@ public class PetCombinePanel : ViewPanel
 			});
 			return;
 		}
-		bool flag = false;
-		bool flag2 = false;
-		// A main role's own gear is not counted; only a companion target is, and flag2 then picks
-		// the prompt that mentions the target.
-		int num = this.curRole.GetEquipCount();
-		if (this.curRole.mRoleTye != ERoleType.ERT_MainRole && num > 0)
+		bool hasEquip = false;
+		bool targetHasEquip = false;
+		// A main role's own gear is not counted; only a companion target is, and targetHasEquip
+		// then picks the prompt that mentions the target.
+		int equipCount = this.curRole.GetEquipCount();
+		if (this.curRole.mRoleTye != ERoleType.ERT_MainRole && equipCount > 0)
 		{
-			flag = true;
-			flag2 = true;
+			hasEquip = true;
+			targetHasEquip = true;
 		}
 		foreach (Role current in this.listRole)
 		{
-			num = current.GetEquipCount();
-			if (num > 0)
+			equipCount = current.GetEquipCount();
+			if (equipCount > 0)
 			{
-				flag = true;
+				hasEquip = true;
 				break;
 			}
 		}
-		if (flag)
+		if (hasEquip)
 		{
 			// Within 3 seconds of a strip request the prompt is not shown again, giving the
 			// unequips time to finish before another try.
 			if (Time.time - this.timeRemoveEquip > 3f)
 			{
-				if (flag2)
+				if (targetHasEquip)
 				{
 					MsgBox.Show(1570754, new OneParamCallback<string>(this.Delegate_OneKeyTakeOffAll), Language.Lang(1570755, new object[0]), new object[0]);
 				}
@@ -570,17 +570,17 @@ public class PetCombinePanel : ViewPanel
 		// The main role keeps its gear and only loses star stones; a companion target whose
 		// unequip fails stops the whole strip.
 		this.itemCount = 0;
-		int num = 0;
-		if (this.curRole.mRoleTye != ERoleType.ERT_MainRole && !this.curRole.OneKeyTakeOffEquip(ref num))
+		int takenOff = 0;
+		if (this.curRole.mRoleTye != ERoleType.ERT_MainRole && !this.curRole.OneKeyTakeOffEquip(ref takenOff))
 		{
 			return;
 		}
 		this.curRole.OneKeyTakeOffStarStone();
-		this.itemCount += num;
+		this.itemCount += takenOff;
 		// The first failing companion stops the rest of the list from being stripped.
 		foreach (Role current in this.listRole)
 		{
-			if (!current.OneKeyTakeOffEquip(ref num))
+			if (!current.OneKeyTakeOffEquip(ref takenOff))
 			{
 				break;
 			}
@@ -588,7 +588,7 @@ public class PetCombinePanel : ViewPanel
 			{
 				break;
 			}
-			this.itemCount += num;
+			this.itemCount += takenOff;
 		}
 		MsgPopPanel.PopMsg(Language.Lang(1571046, new object[0]), 1f, true);
 		// Starts the 3-second window checked in OnClick_Combine.
@@ -597,70 +597,70 @@ public class PetCombinePanel : ViewPanel
 
 	private void Delegate_Confirm(string result)
 	{
-		string text = string.Empty;
+		string message = string.Empty;
 		if (this.curRole.mRoleTye == ERoleType.ERT_MainRole)
 		{
-			text = Language.Lang(1570780, new object[0]);
+			message = Language.Lang(1570780, new object[0]);
 		}
 		else if (this.metItem != null && this.metItem._ib.m_Id == RoleCombineManager.DirectionalMeteralId)
 		{
 			Colleague colleagueById = ColleagueManager.Instance.GetColleagueById(this.curRole.mRoleID);
 			// The next quality up, used to colour the names in the prompt.
-			eQuality eQuality = colleagueById.Quality + 1;
+			eQuality nextQuality = colleagueById.Quality + 1;
 			if (this.metItem.CurCount >= this.metItem.NeedCount)
 			{
 				Colleague directionalColleagueByPetId = RoleCombineManager.Instance.GetDirectionalColleagueByPetId(this.pci.Id);
-				text = string.Format(Language.Lang(1571045, new object[]
+				message = string.Format(Language.Lang(1571045, new object[]
 				{
 					null,
-					Role.GetColourfulNameByQuality(eQuality.ToString(), eQuality),
-					Role.GetColourfulNameByQuality(Language.Lang(directionalColleagueByPetId.Name, new object[0]), eQuality)
+					Role.GetColourfulNameByQuality(nextQuality.ToString(), nextQuality),
+					Role.GetColourfulNameByQuality(Language.Lang(directionalColleagueByPetId.Name, new object[0]), nextQuality)
 				}), new object[0]);
 			}
 		}
 		else
 		{
-			text = Language.Lang(1570757, new object[0]);
+			message = Language.Lang(1570757, new object[0]);
 		}
-		MsgBox.Show(text, new OneParamCallback<string>(MsgBox.Null), new OneParamCallback<string>(this.Delegate_ConfirmCombine));
+		MsgBox.Show(message, new OneParamCallback<string>(MsgBox.Null), new OneParamCallback<string>(this.Delegate_ConfirmCombine));
 	}
 
 	private void Delegate_ConfirmCombine(string result)
 	{
 		if (this.curRole.mRoleTye == ERoleType.ERT_MainRole)
 		{
-			C2S_CompoundPlayer c2S_CompoundPlayer = new C2S_CompoundPlayer();
+			C2S_CompoundPlayer request = new C2S_CompoundPlayer();
 			foreach (Role current in this.listRole)
 			{
-				c2S_CompoundPlayer.meterialPet.Add(current.mGUID);
+				request.meterialPet.Add(current.mGUID);
 			}
 			// The item id goes into the request only when the merge needs the directional item.
 			if (this.hasMeteral())
 			{
-				c2S_CompoundPlayer.memterialId = RoleCombineManager.DirectionalMeteralId;
+				request.memterialId = RoleCombineManager.DirectionalMeteralId;
 			}
-			UnityNetWork.instance.SendRPC<C2S_CompoundPlayer>(c2S_CompoundPlayer);
+			UnityNetWork.instance.SendRPC<C2S_CompoundPlayer>(request);
 		}
 		else
 		{
-			C2S_CompoundPet c2S_CompoundPet = new C2S_CompoundPet();
-			c2S_CompoundPet.sourceGuid = this.curRole.mGUID;
+			C2S_CompoundPet request = new C2S_CompoundPet();
+			request.sourceGuid = this.curRole.mGUID;
 			foreach (Role current2 in this.listRole)
 			{
-				c2S_CompoundPet.meterialPet.Add(current2.mGUID);
+				request.meterialPet.Add(current2.mGUID);
 			}
 			if (this.hasMeteral())
 			{
-				c2S_CompoundPet.memterialId = RoleCombineManager.DirectionalMeteralId;
+				request.memterialId = RoleCombineManager.DirectionalMeteralId;
 			}
-			UnityNetWork.instance.SendRPC<C2S_CompoundPet>(c2S_CompoundPet);
+			UnityNetWork.instance.SendRPC<C2S_CompoundPet>(request);
 		}
 		MusicManager.Instance.PlaySE("SDE_UI_Item_Enhance_Success", 0f, false, 0f);
 	}
 
-	private void SetCombineSuccessEffect(bool flag)
+	private void SetCombineSuccessEffect(bool show)
 	{
-		if (flag)
+		if (show)
 		{
 			// The effect is toggled off then on so its animation restarts on each success.
 			this.CombineSuccess.transform.localPosition = Vector3.zero;
