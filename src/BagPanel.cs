@@ -225,8 +225,8 @@ public class BagPanel : ViewPanel
 
 	private void GotoRecharge(string result)
 	{
-		ShopPanel obj = UIManager.Instance.ShowPanel(ePanelType.ShopPanel) as ShopPanel;
-		obj.ShowSub(Goods.SubShopType.Gem, 1);
+		ShopPanel shopPanel = UIManager.Instance.ShowPanel(ePanelType.ShopPanel) as ShopPanel;
+		shopPanel.ShowSub(Goods.SubShopType.Gem, 1);
 	}
 
 	public void ConfirmBuyUnlockCell(string result)
@@ -298,10 +298,10 @@ public class BagPanel : ViewPanel
 			{
 				manualSeleted = true;
 				BeChooseItemIds.Remove(ib.m_GlobalId);
-				Transform transform = uiItem.transform.FindChild("choosePic");
-				if (transform != null)
+				Transform choosePic = uiItem.transform.FindChild("choosePic");
+				if (choosePic != null)
 				{
-					transform.gameObject.SetActive(false);
+					choosePic.gameObject.SetActive(false);
 				}
 				if (strengthenPanel != null)
 				{
@@ -351,10 +351,10 @@ public class BagPanel : ViewPanel
 			else
 			{
 				BeChooseItemIds.Remove(ib.m_GlobalId);
-				Transform transform2 = uiItem.transform.FindChild("choosePic");
-				if (transform2 != null)
+				Transform choosePic = uiItem.transform.FindChild("choosePic");
+				if (choosePic != null)
 				{
-					transform2.gameObject.SetActive(false);
+					choosePic.gameObject.SetActive(false);
 				}
 				if (combineStarStonePanel != null)
 				{
@@ -371,19 +371,19 @@ public class BagPanel : ViewPanel
 
 	public void SetBiaoJiActive(GameObject uiItem, bool active)
 	{
-		Transform transform = uiItem.transform.FindChild("choosePic");
+		Transform choosePic = uiItem.transform.FindChild("choosePic");
 		// The choice mark is created on first use and reused after, so repeated calls add no extra
 		// sprites.
-		if (transform == null)
+		if (choosePic == null)
 		{
-			UISprite uISprite = NGUITools.AddSprite(uiItem, BottomCommonAtlas, "UI_common_biaoji");
-			uISprite.name = "choosePic";
-			uISprite.transform.localPosition = Vector3.zero;
-			uISprite.transform.localScale = Vector3.one;
-			uISprite.MakePixelPerfect();
-			transform = uISprite.transform;
+			UISprite sprite = NGUITools.AddSprite(uiItem, BottomCommonAtlas, "UI_common_biaoji");
+			sprite.name = "choosePic";
+			sprite.transform.localPosition = Vector3.zero;
+			sprite.transform.localScale = Vector3.one;
+			sprite.MakePixelPerfect();
+			choosePic = sprite.transform;
 		}
-		transform.gameObject.SetActive(active);
+		choosePic.gameObject.SetActive(active);
 	}
 
 	/// <summary>
@@ -433,8 +433,8 @@ public class BagPanel : ViewPanel
 					LoadItems(false, globalId);
 					return;
 				}
-				ItemBase item2 = BagManager.Instance.GetItem(globalId);
-				if (item2.m_ItemType == eItemType.Equip || item2.m_ItemType == eItemType.Medicine_Battle)
+				ItemBase itemData = BagManager.Instance.GetItem(globalId);
+				if (itemData.m_ItemType == eItemType.Equip || itemData.m_ItemType == eItemType.Medicine_Battle)
 				{
 					if (equipInfo)
 					{
@@ -502,27 +502,27 @@ public class BagPanel : ViewPanel
 	{
 		ClearItems();
 		SetPage(pages.ToString(), currentPage.ToString());
-		List<int> list = BagManager.Instance.SortItemList;
+		List<int> itemIds = BagManager.Instance.SortItemList;
 		if (nextStoreType == eNextStorage.Strengthen)
 		{
-			list = BagManager.Instance.SortStrengthItemList;
+			itemIds = BagManager.Instance.SortStrengthItemList;
 			// The locked target is removed from the list the BagManager returns, so it never shows
 			// as its own material.
-			list.Remove(lockStrengthenId);
+			itemIds.Remove(lockStrengthenId);
 		}
 		else if (nextStoreType == eNextStorage.CombineStarStone)
 		{
-			list = BagManager.Instance.GetSortStarStoneList(lockStarStoneType);
-			list.Remove(lockStrengthenId);
+			itemIds = BagManager.Instance.GetSortStarStoneList(lockStarStoneType);
+			itemIds.Remove(lockStrengthenId);
 		}
 		for (int i = 0; i != 16; i++)
 		{
 			ItemBase itemBase = null;
 			// Global index of slot i is i + (currentPage - 1) * 16; on page 2, slot 3 shows list
 			// entry 19. Slots past CellCount show a lock button instead of an empty cell.
-			if (i + (currentPage - 1) * 16 < list.Count)
+			if (i + (currentPage - 1) * 16 < itemIds.Count)
 			{
-				itemBase = BagManager.Instance.GetItem(list[i + (currentPage - 1) * 16]);
+				itemBase = BagManager.Instance.GetItem(itemIds[i + (currentPage - 1) * 16]);
 			}
 			itemsobjs[i] = itemBase;
 			if (itemBase == null)
@@ -531,16 +531,16 @@ public class BagPanel : ViewPanel
 				{
 					if (itemsUnlockGo[i] == null)
 					{
-						GameObject itemAssets = GetItemAssets(eUIItemType.Lock);
-						itemAssets.name = "item_lock";
-						itemAssets.transform.parent = backpackerBar.transform;
+						GameObject lockSlot = GetItemAssets(eUIItemType.Lock);
+						lockSlot.name = "item_lock";
+						lockSlot.transform.parent = backpackerBar.transform;
 						// Slots form a 4 by 4 grid with 130 wide and 129 high steps; slot 5 sits
 						// at (131, -129) for a lock, one unit right of the item position.
-						itemAssets.transform.localPosition = new Vector3(i % 4 * 130 + 1, i / 4 * -129, 0f);
-						itemAssets.transform.localScale = Vector3.one;
-						UIButton component = itemAssets.GetComponent<UIButton>();
-						EventDelegate.Add(component.onClick, OnClick_Unlock);
-						itemsUnlockGo[i] = itemAssets;
+						lockSlot.transform.localPosition = new Vector3(i % 4 * 130 + 1, i / 4 * -129, 0f);
+						lockSlot.transform.localScale = Vector3.one;
+						UIButton unlockButton = lockSlot.GetComponent<UIButton>();
+						EventDelegate.Add(unlockButton.onClick, OnClick_Unlock);
+						itemsUnlockGo[i] = lockSlot;
 					}
 					itemsUnlockGo[i].SetActive(true);
 					if (itemsGo[i] != null)
@@ -564,25 +564,24 @@ public class BagPanel : ViewPanel
 			{
 				if (itemsGo[i] == null)
 				{
-					GameObject itemAssets2 = GetItemAssets(eUIItemType.Item);
+					GameObject itemSlot = GetItemAssets(eUIItemType.Item);
 					if (nextStoreType == eNextStorage.Equip)
 					{
-						itemAssets2.name = "Guide_Hero_Item_Sprite_0" + i;
+						itemSlot.name = "Guide_Hero_Item_Sprite_0" + i;
 					}
 					else if (nextStoreType == eNextStorage.CharacterEquip)
 					{
-						itemAssets2.name = "Guide_Partner_Item_Sprite_0" + i;
+						itemSlot.name = "Guide_Partner_Item_Sprite_0" + i;
 					}
 					else if (nextStoreType == eNextStorage.Strengthen || nextStoreType == eNextStorage.CombineStarStone)
 					{
-						itemAssets2.name = "Guide_Strength_Item_Sprite_0" + i;
+						itemSlot.name = "Guide_Strength_Item_Sprite_0" + i;
 					}
 					else
 					{
-						itemAssets2.name = "item";
+						itemSlot.name = "item";
 					}
-					UIItem component2 = itemAssets2.GetComponent<UIItem>();
-					itemsGo[i] = itemAssets2;
+					itemsGo[i] = itemSlot;
 				}
 				itemsGo[i].transform.parent = backpackerBar.transform;
 				itemsGo[i].transform.localPosition = new Vector3(i % 4 * 130, i / 4 * -129, 0f);
@@ -592,61 +591,61 @@ public class BagPanel : ViewPanel
 					itemsUnlockGo[i].SetActive(false);
 				}
 				itemsGo[i].SetActive(true);
-				UIItem component3 = itemsGo[i].GetComponent<UIItem>();
-				component3.m_globalId = itemBase.m_GlobalId;
+				UIItem slotItem = itemsGo[i].GetComponent<UIItem>();
+				slotItem.m_globalId = itemBase.m_GlobalId;
 				itemsGo[i].GetComponent<UIButtonScale>().enabled = true;
-				component3.mask.gameObject.SetActive(false);
-				component3.disabled = false;
-				component3.Init(itemBase, curRole, false);
+				slotItem.mask.gameObject.SetActive(false);
+				slotItem.disabled = false;
+				slotItem.Init(itemBase, curRole, false);
 				if (Account.instance.isNewItem(itemBase.m_GlobalId))
 				{
-					component3.NewFlagIcon = true;
+					slotItem.NewFlagIcon = true;
 				}
 				else
 				{
-					component3.NewFlagIcon = false;
+					slotItem.NewFlagIcon = false;
 				}
-				component3.handler = ItemClicked;
-				component3.dropHandler = ItemDropped;
-				component3.positionType = ePositionType.Bag;
+				slotItem.handler = ItemClicked;
+				slotItem.dropHandler = ItemDropped;
+				slotItem.positionType = ePositionType.Bag;
 				itemsGo[i].GetComponent<UIDragObject>().enabled = true;
-				component3.btnItem.onDrag = component3.Drag_Handler;
+				slotItem.btnItem.onDrag = slotItem.Drag_Handler;
 				if (nextStoreType == eNextStorage.Equip)
 				{
-					component3.sidePositionType = ePositionType.Equip;
+					slotItem.sidePositionType = ePositionType.Equip;
 				}
 				else if (nextStoreType == eNextStorage.StoreHouse)
 				{
-					component3.sidePositionType = ePositionType.Storage;
+					slotItem.sidePositionType = ePositionType.Storage;
 				}
 				else if (nextStoreType == eNextStorage.Strengthen || nextStoreType == eNextStorage.CombineStarStone)
 				{
-					component3.sidePositionType = ePositionType.Strengthen;
+					slotItem.sidePositionType = ePositionType.Strengthen;
 					itemsGo[i].GetComponent<UIDragObject>().enabled = false;
-					component3.btnItem.onDrag = null;
+					slotItem.btnItem.onDrag = null;
 					SetBiaoJiActive(itemsGo[i], BeChooseItemIds.Contains(itemBase.m_GlobalId));
 				}
 				else if (nextStoreType == eNextStorage.CharacterEquip)
 				{
-					component3.sidePositionType = ePositionType.CharacterEquip;
+					slotItem.sidePositionType = ePositionType.CharacterEquip;
 					// For a role not owned by this account and not the main role, items cannot be
 					// dragged onto it.
 					if (curRole != null && curRole.mOwnerGuid != Account.instance.mAccountGUID && curRole.mRoleTye != ERoleType.ERT_MainRole)
 					{
 						itemsGo[i].GetComponent<UIDragObject>().enabled = false;
-						component3.btnItem.onDrag = null;
+						slotItem.btnItem.onDrag = null;
 					}
 				}
 				// Lock and drag state follow the item now in the slot and are applied after the
 				// handlers are set.
-				if (lockStrengthenId == component3.m_globalId || lockMeterialId == component3.m_globalId)
+				if (lockStrengthenId == slotItem.m_globalId || lockMeterialId == slotItem.m_globalId)
 				{
 					itemsGo[i].GetComponent<UIDragObject>().enabled = false;
 					itemsGo[i].GetComponent<UIButtonScale>().enabled = false;
-					component3.mask.gameObject.SetActive(true);
-					component3.disabled = true;
-					component3.handler = null;
-					component3.dropHandler = null;
+					slotItem.mask.gameObject.SetActive(true);
+					slotItem.disabled = true;
+					slotItem.handler = null;
+					slotItem.dropHandler = null;
 				}
 				if (bAnim || animItemId == itemBase.m_GlobalId)
 				{
@@ -661,12 +660,12 @@ public class BagPanel : ViewPanel
 				// off and on restarts it.
 				if (GuidManager.Instance.IsGuid && (GuidManager.Instance.GuideID == 4 || GuidManager.Instance.GuideID == 6) && base.GetComponent<RolesInfoPanel>() != null)
 				{
-					GameObject gameObject = Object.Instantiate(base.GetComponent<RolesInfoPanel>().IconEffect) as GameObject;
-					gameObject.transform.parent = itemsGo[i].transform;
-					gameObject.transform.localPosition = Vector3.zero;
-					gameObject.transform.localScale = Vector3.one;
-					gameObject.SetActive(false);
-					gameObject.SetActive(true);
+					GameObject effect = Object.Instantiate(base.GetComponent<RolesInfoPanel>().IconEffect) as GameObject;
+					effect.transform.parent = itemsGo[i].transform;
+					effect.transform.localPosition = Vector3.zero;
+					effect.transform.localScale = Vector3.one;
+					effect.SetActive(false);
+					effect.SetActive(true);
 				}
 			}
 		}
@@ -706,12 +705,12 @@ public class BagPanel : ViewPanel
 		{
 			return 1000001038;
 		}
-		int num = 0;
-		int num2 = 0;
-		int num3 = 0;
-		// Counts over the sixteen visible slots only. num2 is filled slots, num3 is eligible
-		// slots, and num is eligible slots not yet chosen; all eligible already chosen marks the
-		// page as auto-selected.
+		int unchosen = 0;
+		int filled = 0;
+		int eligible = 0;
+		// Counts over the sixteen visible slots only: filled slots, eligible slots, and eligible
+		// slots not yet chosen (unchosen); all eligible already chosen marks the page as
+		// auto-selected.
 		for (int i = 0; BeChooseItemIds.Count <= 16 && i < 16; i++)
 		{
 			if (BeChooseItemIds.Count >= 16)
@@ -722,7 +721,7 @@ public class BagPanel : ViewPanel
 			{
 				continue;
 			}
-			num2++;
+			filled++;
 			// Material is eligible only if it is not of higher quality than the target, is below
 			// Purple, and is not of higher level than the target; the same test is repeated in
 			// AutoChooes.
@@ -732,21 +731,21 @@ public class BagPanel : ViewPanel
 			}
 			if (!BeChooseItemIds.Contains(itemsobjs[i].m_GlobalId))
 			{
-				num++;
+				unchosen++;
 			}
-			num3++;
+			eligible++;
 		}
-		if (num2 == 0)
+		if (filled == 0)
 		{
 			return 1000001212;
 		}
-		if (num3 == 0)
+		if (eligible == 0)
 		{
 			return 1000001039;
 		}
 		// Every eligible item is already chosen, so the next AutoChooes call treats the page as
 		// selected and clears the selection instead.
-		if (num == 0)
+		if (unchosen == 0)
 		{
 			manualSeleted = false;
 			strengthenAutoSelected = true;
@@ -772,7 +771,7 @@ public class BagPanel : ViewPanel
 		{
 			strengthenAutoSelected = false;
 		}
-		int num = GetCantAutoChooseReasonLangId();
+		int reasonLangId = GetCantAutoChooseReasonLangId();
 		if (!manualSeleted && strengthenAutoSelected)
 		{
 			strengthenAutoSelected = false;
@@ -780,21 +779,20 @@ public class BagPanel : ViewPanel
 			// BeChooseItemIds is shared across pages.
 			pageSelected.Clear();
 			BeChooseItemIds.Clear();
-			GameObject[] array = itemsGo;
-			foreach (GameObject gameObject in array)
+			foreach (GameObject itemGo in itemsGo)
 			{
-				if ((bool)gameObject)
+				if ((bool)itemGo)
 				{
-					SetBiaoJiActive(gameObject, false);
+					SetBiaoJiActive(itemGo, false);
 				}
 			}
 			strengthenPanel.GetPreData();
 			strengthenAutoSelected = false;
 		}
-		else if (num != 0)
+		else if (reasonLangId != 0)
 		{
 			pageSelected[currentPage] = false;
-			MsgPopPanel.PopMsg(Language.Lang(num));
+			MsgPopPanel.PopMsg(Language.Lang(reasonLangId));
 		}
 		else
 		{
@@ -824,20 +822,20 @@ public class BagPanel : ViewPanel
 
 	public static GameObject GetItemAssets(eUIItemType type)
 	{
-		string text = string.Empty;
+		string assetName = string.Empty;
 		switch (type)
 		{
 		case eUIItemType.Lock:
-			text = "ItemLock";
+			assetName = "ItemLock";
 			break;
 		case eUIItemType.Item:
-			text = "Item";
+			assetName = "Item";
 			break;
 		case eUIItemType.Itemshow:
-			text = "Itemshow";
+			assetName = "Itemshow";
 			break;
 		}
-		return UIManager.Instance.LoadSync(ePanelAttribution.GameUI, "NewUI/GameUI/ElementsForUI/", text);
+		return UIManager.Instance.LoadSync(ePanelAttribution.GameUI, "NewUI/GameUI/ElementsForUI/", assetName);
 	}
 
 	public void SetSkillIconNew()
