@@ -151,9 +151,9 @@ public class BtnGoods : MonoBehaviour
         {
             boxCollider.enabled = true;
         }
-        foreach (Transform transform in this.bgRoot.transform)
+        foreach (Transform child in this.bgRoot.transform)
         {
-            transform.gameObject.SetActive(false);
+            child.gameObject.SetActive(false);
         }
         // Exactly one background child stays active: the one whose name equals goods.color. A
         // missing child makes Find return null and this throws.
@@ -212,30 +212,25 @@ public class BtnGoods : MonoBehaviour
             {
                 // A zero task value at this rate index means the first top-up bonus is still
                 // unclaimed.
-                bool flag2 = AccountTaskValue.GetInstance().GetTaskValue(6, firstRecharge.rateIndex) == 0;
-                this.firstRechargePic.SetActive(flag2 && (firstRecharge.firstRechargeNum > 0));
+                bool bonusUnclaimed = AccountTaskValue.GetInstance().GetTaskValue(6, firstRecharge.rateIndex) == 0;
+                this.firstRechargePic.SetActive(bonusUnclaimed && (firstRecharge.firstRechargeNum > 0));
                 this.describe.color = Color.white;
-                UILabel describe = this.describe;
                 // The description turns white and the base text is wrapped in a black colour tag,
                 // so the base text stays black while the appended bonus lines keep their own
                 // colours.
-                describe.text = "[000000]" + describe.text + "[-]";
-                if (flag2)
+                this.describe.text = "[000000]" + this.describe.text + "[-]";
+                if (bonusUnclaimed)
                 {
                     if (firstRecharge.firstRechargeNum > 0)
                     {
-                        UILabel label2 = this.describe;
-                        label2.text = label2.text + "[FFEB13]\n+" + firstRecharge.firstRechargeNum + "(" + Language.Lang(1570614, new object[0]) + ")[-]";
-                        UILabel label3 = this.describe;
-                        label3.text = label3.text + "\n[FF0000]" + Language.Lang(1570684, new object[0]) + firstRecharge.firstRechageTotalNum + Language.Lang(1570157, new object[0]) + "[-]";
+                        this.describe.text += "[FFEB13]\n+" + firstRecharge.firstRechargeNum + "(" + Language.Lang(1570614, new object[0]) + ")[-]";
+                        this.describe.text += "\n[FF0000]" + Language.Lang(1570684, new object[0]) + firstRecharge.firstRechageTotalNum + Language.Lang(1570157, new object[0]) + "[-]";
                     }
                 }
                 else if (firstRecharge.normalRechargeNum > 0)
                 {
-                    UILabel label = this.describe;
-                    label.text = label.text + "[FFEB13]\n+" + firstRecharge.normalRechargeNum + "(" + Language.Lang(1570616, new object[0]) + ")[-]";
-                    UILabel label4 = this.describe;
-                    label4.text = label4.text + "\n[FF0000]" + Language.Lang(1570684, new object[0]) + firstRecharge.normalRechageTotalNum + Language.Lang(1570157, new object[0]) + "[-]";
+                    this.describe.text += "[FFEB13]\n+" + firstRecharge.normalRechargeNum + "(" + Language.Lang(1570616, new object[0]) + ")[-]";
+                    this.describe.text += "\n[FF0000]" + Language.Lang(1570684, new object[0]) + firstRecharge.normalRechageTotalNum + Language.Lang(1570157, new object[0]) + "[-]";
                 }
             }
             // Sold-out text replaces the price; otherwise a remaining/limit suffix is appended,
@@ -246,23 +241,21 @@ public class BtnGoods : MonoBehaviour
             }
             else if (goods.LimitNum > 0)
             {
-                bool flag = false;
+                bool found = false;
                 for (int j = 0; j != Account.instance.mShopGoodsInfo.Count; j++)
                 {
-                    ShopGoodsInfo info2 = Account.instance.mShopGoodsInfo[j];
-                    if (info2.mShopId == goods.id)
+                    ShopGoodsInfo info = Account.instance.mShopGoodsInfo[j];
+                    if (info.mShopId == goods.id)
                     {
-                        UILabel currencyNum = this.currencyNum;
-                        currencyNum.text = currencyNum.text + "[FFEB13] (" + (goods.LimitNum - info2.mShopBuyCount) + "/" + goods.LimitNum + ")[-]";
-                        flag = true;
+                        this.currencyNum.text += "[FFEB13] (" + (goods.LimitNum - info.mShopBuyCount) + "/" + goods.LimitNum + ")[-]";
+                        found = true;
                         break;
                     }
                 }
                 // With no shop record nothing was bought yet, so the full count is shown.
-                if (!flag)
+                if (!found)
                 {
-                    UILabel label6 = this.currencyNum;
-                    label6.text = label6.text + "[FFEB13] (" + goods.LimitNum + "/" + goods.LimitNum + ")[-]";
+                    this.currencyNum.text += "[FFEB13] (" + goods.LimitNum + "/" + goods.LimitNum + ")[-]";
                 }
             }
         }
@@ -285,10 +278,8 @@ public class BtnGoods : MonoBehaviour
             }
             else if (itemData.m_TimeLimitHours > 0)
             {
-                int num3 = itemData.m_TimeLimitHours / 0x18;
-                UILabel name = this.name;
-                string text = name.text;
-                name.text = text + "\n[00FFFF](" + num3 + Language.Lang(1570785, new object[0]) + ")[-]";
+                int days = itemData.m_TimeLimitHours / 0x18;
+                this.name.text += "\n[00FFFF](" + days + Language.Lang(1570785, new object[0]) + ")[-]";
             }
             // If the clothing is already owned in storage, the bag or equipped on the main role,
             // the button is disabled and greyed.
@@ -298,8 +289,8 @@ public class BtnGoods : MonoBehaviour
                 // Disabling the collider blocks clicks; the start of this method turns it back on,
                 // so a rebind re-enables it.
                 base.GetComponent<BoxCollider>().enabled = false;
-                UISprite componentInChildren = base.transform.Find("color").gameObject.GetComponentInChildren<UISprite>();
-                componentInChildren.color = new Color32(0x9a, 0x9a, 0x9a, 0xff);
+                UISprite colorSprite = base.transform.Find("color").gameObject.GetComponentInChildren<UISprite>();
+                colorSprite.color = new Color32(0x9a, 0x9a, 0x9a, 0xff);
             }
         }
         // Each icon type enables one renderer and hides the others; the T1–T3 frame layers are
@@ -327,11 +318,11 @@ public class BtnGoods : MonoBehaviour
                 this.textureIcon.enabled = true;
                 // Loaded synchronously on bind, so a long list binds slower.
                 this.textureIcon.mainTexture = ResourceManager.Instance.LoadSync("Texture/" + goods.icon) as Texture;
-                ItemBase base3 = ItemFactory.Instance.GetItemData(goods.itemId);
-                if ((base3 != null) && (base3.m_ItemType == eItemType.PartnerFragment))
+                ItemBase itemData = ItemFactory.Instance.GetItemData(goods.itemId);
+                if ((itemData != null) && (itemData.m_ItemType == eItemType.PartnerFragment))
                 {
-                    this.textureIconT1.mainTexture = ResourceManager.Instance.LoadSync("Texture/Common/UI_common_kuangg" + ((int) base3.m_Quality)) as Texture;
-                    this.textureIconT2.mainTexture = ResourceManager.Instance.LoadSync("Texture/Common/UI_common_kuang" + ((int) base3.m_Quality)) as Texture;
+                    this.textureIconT1.mainTexture = ResourceManager.Instance.LoadSync("Texture/Common/UI_common_kuangg" + ((int) itemData.m_Quality)) as Texture;
+                    this.textureIconT2.mainTexture = ResourceManager.Instance.LoadSync("Texture/Common/UI_common_kuang" + ((int) itemData.m_Quality)) as Texture;
                     this.textureIconT3.mainTexture = ResourceManager.Instance.LoadSync("Texture/Common/UI_Common_Fragment") as Texture;
                 }
                 break;
