@@ -27,24 +27,24 @@ public class PartnerUpgradeBag : ViewPanel
 
 	public void FlashPagesNum()
 	{
-		int num = 0;
+		int itemCount = 0;
 		using (List<int>.Enumerator enumerator = this.ExpMedicineList.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
 				int globId = enumerator.Current;
-				num += BagManager.Instance.GetItem(globId).m_OverlayNumber;
+				itemCount += BagManager.Instance.GetItem(globId).m_OverlayNumber;
 			}
 		}
 		// Page count is a ceiling division with a floor of one page: 0 to 15 items give 1 page, 16
 		// gives 1, 17 gives 2, 33 gives 3.
-		if (num / 16 == 0)
+		if (itemCount / 16 == 0)
 		{
 			this.pages = 1;
 		}
 		else
 		{
-			this.pages = ((num % 16 != 0) ? (num / 16 + 1) : (num / 16));
+			this.pages = ((itemCount % 16 != 0) ? (itemCount / 16 + 1) : (itemCount / 16));
 		}
 		// Clamps the current page after items are used up, so a load never starts beyond the last
 		// page.
@@ -86,15 +86,15 @@ public class PartnerUpgradeBag : ViewPanel
 
 	public void OnClick_SelectAll()
 	{
-		UIItem component;
+		UIItem uiItem;
 		this.pup.StopOverUpgradeAnim();
 		if (!this.beSelectAllPageNum.Contains(this.currentPage))
 		{
 			this.beSelectAllPageNum.Add(this.currentPage);
 			for (int i = 0; i < this.uiItemList.Count; i++)
 			{
-				component = this.uiItemList[i].GetComponent<UIItem>();
-				if (!this.BeChooseItemDict.ContainsKey(component.beChooseItemKey))
+				uiItem = this.uiItemList[i].GetComponent<UIItem>();
+				if (!this.BeChooseItemDict.ContainsKey(uiItem.beChooseItemKey))
 				{
 					// Stops adding once the preview reports the maximum level; items before the
 					// break stay selected even though the page is marked as all-selected.
@@ -104,11 +104,11 @@ public class PartnerUpgradeBag : ViewPanel
 						break;
 					}
 					this.pup.ProcessLine.GetComponent<TweenProcess>().stopPlay();
-					BeChooseItemInfo beChooseItemInfo = new BeChooseItemInfo(component.ib.m_GlobalId, component.ib.m_Id, component.m_page, component.m_position);
+					BeChooseItemInfo beChooseItemInfo = new BeChooseItemInfo(uiItem.ib.m_GlobalId, uiItem.ib.m_Id, uiItem.m_page, uiItem.m_position);
 					// The selection key is page number and slot index as text joined by an
 					// underscore, taken from beChooseItemKey set in LoadItems, so selections
 					// survive paging and are restored when a page is rebuilt.
-					this.BeChooseItemDict.Add(component.beChooseItemKey, beChooseItemInfo);
+					this.BeChooseItemDict.Add(uiItem.beChooseItemKey, beChooseItemInfo);
 					UISprite uisprite = NGUITools.AddSprite(this.uiItemList[i], this.BottomCommonAtlas, "UI_common_biaoji");
 					uisprite.name = "choosePic";
 					uisprite.transform.localPosition = Vector3.zero;
@@ -125,11 +125,11 @@ public class PartnerUpgradeBag : ViewPanel
 			this.beSelectAllPageNum.Remove(this.currentPage);
 			for (int j = 0; j < this.uiItemList.Count; j++)
 			{
-				component = this.uiItemList[j].GetComponent<UIItem>();
-				if (this.BeChooseItemDict.ContainsKey(component.beChooseItemKey))
+				uiItem = this.uiItemList[j].GetComponent<UIItem>();
+				if (this.BeChooseItemDict.ContainsKey(uiItem.beChooseItemKey))
 				{
-					this.BeChooseItemDict.Remove(component.beChooseItemKey);
-					UnityEngine.Object.Destroy(component.transform.FindChild("choosePic").gameObject);
+					this.BeChooseItemDict.Remove(uiItem.beChooseItemKey);
+					UnityEngine.Object.Destroy(uiItem.transform.FindChild("choosePic").gameObject);
 				}
 				this.pup.FlashPreUpgradeData();
 			}
@@ -224,8 +224,8 @@ public class PartnerUpgradeBag : ViewPanel
 		// DestroyImmediate is needed so the count shrinks now.
 		for (int i = 0; i != childCount; i++)
 		{
-			GameObject gameObject = this.backpackerBar.transform.GetChild(0).gameObject;
-			UnityEngine.Object.DestroyImmediate(gameObject);
+			GameObject child = this.backpackerBar.transform.GetChild(0).gameObject;
+			UnityEngine.Object.DestroyImmediate(child);
 		}
 	}
 
@@ -240,47 +240,47 @@ public class PartnerUpgradeBag : ViewPanel
 		this.FlashPagesNum();
 		// Each stack is expanded into one entry per overlay count, so a stack of 3 fills three
 		// slots and pages count single items, not stacks.
-		List<int> list = new List<int>();
-		foreach (int num in this.ExpMedicineList)
+		List<int> expandedIds = new List<int>();
+		foreach (int globalId in this.ExpMedicineList)
 		{
-			ItemBase item = BagManager.Instance.GetItem(num);
+			ItemBase item = BagManager.Instance.GetItem(globalId);
 			for (int i = 0; i < item.m_OverlayNumber; i++)
 			{
-				list.Add(num);
+				expandedIds.Add(globalId);
 			}
 		}
-		GameObject gameObject = null;
+		GameObject slot = null;
 		for (int j = 0; j != 16; j++)
 		{
 			// Only slots that have an item on this page are built, so the last page can have fewer
 			// than 16.
-			if (j + (this.currentPage - 1) * 16 < list.Count)
+			if (j + (this.currentPage - 1) * 16 < expandedIds.Count)
 			{
-				gameObject = this.GetItemAssets(eUIItemType.Item);
-				gameObject.name = "Guide_RoleUpgrade_Item_" + j;
-				gameObject.transform.parent = this.backpackerBar.transform;
+				slot = this.GetItemAssets(eUIItemType.Item);
+				slot.name = "Guide_RoleUpgrade_Item_" + j;
+				slot.transform.parent = this.backpackerBar.transform;
 				// Lays out a 4-column grid, 130 units across and 129 down; slot 5 sits at (130,
 				// -129).
-				gameObject.transform.localPosition = new Vector3((float)(j % 4 * 130), (float)(j / 4 * -129), 0f);
-				gameObject.transform.localScale = Vector3.one;
-				ItemBase item2 = BagManager.Instance.GetItem(list[j + (this.currentPage - 1) * 16]);
+				slot.transform.localPosition = new Vector3((float)(j % 4 * 130), (float)(j / 4 * -129), 0f);
+				slot.transform.localScale = Vector3.one;
+				ItemBase itemData = BagManager.Instance.GetItem(expandedIds[j + (this.currentPage - 1) * 16]);
 
-				UIItem component = gameObject.GetComponent<UIItem>();
-				component.textCount.gameObject.SetActive(false);
-				component.m_globalId = item2.m_GlobalId;
-				component.handler = new ItemClickedHandler(this.ItemClicked);
-				component.dropHandler = new ItemDropHandler(this.ItemDropped);
-				component.Init(item2, this.curRole, false);
-				component.positionType = ePositionType.Strengthen;
-				component.sidePositionType = ePositionType.Strengthen;
-				component.beChooseItemKey = this.currentPage.ToString() + "_" + j;
-				component.m_page = this.currentPage;
-				component.m_position = j;
-				gameObject.GetComponent<UIDragObject>().enabled = false;
-				component.btnItem.onDrag = null;
-				if (bAnim || animItemId == item2.m_GlobalId)
+				UIItem uiItem = slot.GetComponent<UIItem>();
+				uiItem.textCount.gameObject.SetActive(false);
+				uiItem.m_globalId = itemData.m_GlobalId;
+				uiItem.handler = new ItemClickedHandler(this.ItemClicked);
+				uiItem.dropHandler = new ItemDropHandler(this.ItemDropped);
+				uiItem.Init(itemData, this.curRole, false);
+				uiItem.positionType = ePositionType.Strengthen;
+				uiItem.sidePositionType = ePositionType.Strengthen;
+				uiItem.beChooseItemKey = this.currentPage.ToString() + "_" + j;
+				uiItem.m_page = this.currentPage;
+				uiItem.m_position = j;
+				slot.GetComponent<UIDragObject>().enabled = false;
+				uiItem.btnItem.onDrag = null;
+				if (bAnim || animItemId == itemData.m_GlobalId)
 				{
-					TweenScale tweenScale = gameObject.AddComponent<TweenScale>();
+					TweenScale tweenScale = slot.AddComponent<TweenScale>();
 					tweenScale.from = new Vector3(1.2f, 1.2f, 1.2f);
 					tweenScale.to = new Vector3(1f, 1f, 1f);
 					tweenScale.style = UITweener.Style.Once;
@@ -289,24 +289,24 @@ public class PartnerUpgradeBag : ViewPanel
 					// item waits a fixed 0.09 s.
 					tweenScale.delay = ((!bAnim) ? 0.09f : (0.03f * (float)j));
 				}
-				if (this.BeChooseItemDict.ContainsKey(component.beChooseItemKey))
+				if (this.BeChooseItemDict.ContainsKey(uiItem.beChooseItemKey))
 				{
-					UISprite uisprite = NGUITools.AddSprite(gameObject, this.BottomCommonAtlas, "UI_common_biaoji");
+					UISprite uisprite = NGUITools.AddSprite(slot, this.BottomCommonAtlas, "UI_common_biaoji");
 					uisprite.name = "choosePic";
 					uisprite.transform.localPosition = Vector3.zero;
 					uisprite.transform.localScale = Vector3.one;
 					uisprite.MakePixelPerfect();
 				}
-				this.uiItemList.Add(gameObject);
+				this.uiItemList.Add(slot);
 				if (GuidManager.Instance.IsGuid && GuidManager.Instance.GuideID == 10 && this.pup != null)
 				{
-					GameObject gameObject2 = UnityEngine.Object.Instantiate(this.pup.HeadIconEffect) as GameObject;
-					gameObject2.transform.parent = gameObject.transform;
-					gameObject2.transform.localPosition = Vector3.zero;
-					gameObject2.transform.localScale = Vector3.one;
+					GameObject effect = UnityEngine.Object.Instantiate(this.pup.HeadIconEffect) as GameObject;
+					effect.transform.parent = slot.transform;
+					effect.transform.localPosition = Vector3.zero;
+					effect.transform.localScale = Vector3.one;
 					// Toggling inactive then active restarts the effect on the new item.
-					gameObject2.SetActive(false);
-					gameObject2.SetActive(true);
+					effect.SetActive(false);
+					effect.SetActive(true);
 				}
 			}
 		}
@@ -314,20 +314,20 @@ public class PartnerUpgradeBag : ViewPanel
 
 	private GameObject GetItemAssets(eUIItemType type)
 	{
-		string text = string.Empty;
+		string assetName = string.Empty;
 		if (type == eUIItemType.Lock)
 		{
-			text = "ItemLock";
+			assetName = "ItemLock";
 		}
 		else if (type == eUIItemType.Item)
 		{
-			text = "Item";
+			assetName = "Item";
 		}
 		else if (type == eUIItemType.Itemshow)
 		{
-			text = "Itemshow";
+			assetName = "Itemshow";
 		}
-		return UIManager.Instance.LoadSync(ePanelAttribution.GameUI, "NewUI/GameUI/ElementsForUI/", text);
+		return UIManager.Instance.LoadSync(ePanelAttribution.GameUI, "NewUI/GameUI/ElementsForUI/", assetName);
 	}
 
 	public UILabel page;
