@@ -160,14 +160,13 @@ public class MainPanel : ViewPanel
 	/// </summary>
 	public static void ParseMainUiConf(string text)
 	{
-		string[] array = text.Split('\n');
-		bool flag = true;
-		for (int i = 1; i < array.Length; i++)
+		string[] rows = text.Split('\n');
+		for (int i = 1; i < rows.Length; i++)
 		{
-			int num = 0;
-			string text2 = array[i];
-			string[] array2 = text2.Split('\t');
-			m_AppendPrefab.Add(array2[num++]);
+			int column = 0;
+			string row = rows[i];
+			string[] columns = row.Split('\t');
+			m_AppendPrefab.Add(columns[column++]);
 		}
 	}
 
@@ -178,11 +177,11 @@ public class MainPanel : ViewPanel
 	[ContextMenu("MyReset")]
 	private void MyReset()
 	{
-		Transform transform = base.transform.Find("BackgroundPanel/TierBackground/Tier6/Icon/Guide_Home_Btn_Other");
-		appendRoot = new GameObject[transform.childCount];
-		for (int i = 0; i < transform.childCount; i++)
+		Transform otherRoot = base.transform.Find("BackgroundPanel/TierBackground/Tier6/Icon/Guide_Home_Btn_Other");
+		appendRoot = new GameObject[otherRoot.childCount];
+		for (int i = 0; i < otherRoot.childCount; i++)
 		{
-			appendRoot[i] = transform.GetChild(i).gameObject;
+			appendRoot[i] = otherRoot.GetChild(i).gameObject;
 		}
 		accountRoot = base.transform.Find("AccountRoot");
 	}
@@ -412,14 +411,14 @@ public class MainPanel : ViewPanel
 		}
 	}
 
-	private void setMainPanelVisible(bool flag)
+	private void setMainPanelVisible(bool visible)
 	{
 		if (SceneController.instance.scene != null && SceneController.instance.scene.map != null)
 		{
-			SceneController.instance.scene.map.gameObject.SetActive(flag);
+			SceneController.instance.scene.map.gameObject.SetActive(visible);
 		}
-		UIManager.Instance.SetPanelActive(ePanelType.MainPanel, flag);
-		UIManager.Instance.SetPanelActive(ePanelType.SignupPanel, flag);
+		UIManager.Instance.SetPanelActive(ePanelType.MainPanel, visible);
+		UIManager.Instance.SetPanelActive(ePanelType.SignupPanel, visible);
 	}
 
 	private void backMainPanel()
@@ -444,21 +443,19 @@ public class MainPanel : ViewPanel
 		// Bar width is the background width minus 6 pixels scaled by current/max experience. For
 		// example a 206-wide background at 50/100 gives 100. A max of -1 gives a negative width,
 		// which hides the bar, and the label then shows the max-level text.
-		int num = (int)((float)(expBg.width - 6) * (float)mainRole.mCurExperience / (float)mainRole.mMaxExperience);
-		if (num > expBg.width)
+		int width = (int)((float)(expBg.width - 6) * (float)mainRole.mCurExperience / (float)mainRole.mMaxExperience);
+		if (width > expBg.width)
 		{
-			num = expBg.width;
+			width = expBg.width;
 		}
-		exp.width = num;
+		exp.width = width;
 		// The bar is only ever hidden here, never shown again, so it stays hidden once empty until
 		// re-enabled elsewhere.
-		if (num <= 0)
+		if (width <= 0)
 		{
 			exp.gameObject.SetActive(false);
 		}
-		string text = string.Empty;
-		text = ((mainRole.mMaxExperience != -1) ? (mainRole.mCurExperience + "/" + mainRole.mMaxExperience) : Language.Lang(1570457));
-		txtExp.text = text;
+		txtExp.text = ((mainRole.mMaxExperience != -1) ? (mainRole.mCurExperience + "/" + mainRole.mMaxExperience) : Language.Lang(1570457));
 	}
 
 	/// <summary>
@@ -467,7 +464,7 @@ public class MainPanel : ViewPanel
 	/// </summary>
 	public void CheckShopFree()
 	{
-		bool flag = false;
+		bool showMark = false;
 		// Walks every sub-shop from PartnerAndEquip up to End, so new sub-shop types must sit
 		// before End.
 		for (Goods.SubShopType subShopType = Goods.SubShopType.PartnerAndEquip; subShopType != Goods.SubShopType.End; subShopType++)
@@ -483,16 +480,16 @@ public class MainPanel : ViewPanel
 				rpc.ShopGoodsInfo shopGoodsInfo = null;
 				for (int j = 0; j != Account.instance.mShopGoodsInfo.Count; j++)
 				{
-					rpc.ShopGoodsInfo shopGoodsInfo2 = Account.instance.mShopGoodsInfo[j];
-					if (shopGoodsInfo2.mShopId == goods.id)
+					rpc.ShopGoodsInfo info = Account.instance.mShopGoodsInfo[j];
+					if (info.mShopId == goods.id)
 					{
-						shopGoodsInfo = shopGoodsInfo2;
+						shopGoodsInfo = info;
 						break;
 					}
 				}
 				if (shopGoodsInfo == null)
 				{
-					flag = true;
+					showMark = true;
 					break;
 				}
 				// When the free count resets, a used-up count blocks the free draw regardless of
@@ -504,7 +501,7 @@ public class MainPanel : ViewPanel
 				// Free again when last use plus cooldown is at or before server time in seconds.
 				if (shopGoodsInfo.mShopFreeLastTime + goods.freeColdTime <= GlobalManager.Instance.GetTimeSecond())
 				{
-					flag = true;
+					showMark = true;
 					break;
 				}
 			}
@@ -512,9 +509,9 @@ public class MainPanel : ViewPanel
 		List<int> newOnSaleGoods = Account.instance.getNewOnSaleGoods();
 		if (newOnSaleGoods.Count > 0)
 		{
-			flag = true;
+			showMark = true;
 		}
-		shopFreePic.SetActive(flag);
+		shopFreePic.SetActive(showMark);
 	}
 
 	public void SetSocietyNewIcon()
@@ -668,27 +665,27 @@ public class MainPanel : ViewPanel
 
 	public void OnClick_Society()
 	{
-		GameObject go = SceneManager.instance.scene.map.gameObject;
+		GameObject map = SceneManager.instance.scene.map.gameObject;
 		if (Account.instance.mSocietyGuid == 0L)
 		{
-			SocietySelectPanel.OpenPanel(ePanelType.MainPanel, go);
+			SocietySelectPanel.OpenPanel(ePanelType.MainPanel, map);
 			return;
 		}
-		SocietyPanel.OpenPanel(ePanelType.MainPanel, go, null);
+		SocietyPanel.OpenPanel(ePanelType.MainPanel, map, null);
 	}
 
 	public void OnClick_ActivityList()
 	{
-		GameObject go = SceneManager.instance.scene.map.gameObject;
-		ActivityListPanel.OpenPanel(ePanelType.MainPanel, go);
+		GameObject map = SceneManager.instance.scene.map.gameObject;
+		ActivityListPanel.OpenPanel(ePanelType.MainPanel, map);
 	}
 
 	public void OnClick_StarStoneAdventure()
 	{
 		if (Account.instance.mPlayer.getMainRole().mLevel >= GlobalConfig.Instance.StarStoneLevel)
 		{
-			GameObject go = SceneManager.instance.scene.map.gameObject;
-			StarStoneAdventurePanel.OpenPanel(ePanelType.MainPanel, go);
+			GameObject map = SceneManager.instance.scene.map.gameObject;
+			StarStoneAdventurePanel.OpenPanel(ePanelType.MainPanel, map);
 		}
 		else
 		{
@@ -700,8 +697,8 @@ public class MainPanel : ViewPanel
 	{
 		if (Account.instance.mPlayer.getMainRole().mLevel >= GlobalConfig.Instance.StarZhenLevel)
 		{
-			GameObject go = SceneManager.instance.scene.map.gameObject;
-			StarZhenPanel.OpenPanel(ePanelType.MainPanel, go);
+			GameObject map = SceneManager.instance.scene.map.gameObject;
+			StarZhenPanel.OpenPanel(ePanelType.MainPanel, map);
 		}
 		else
 		{
@@ -774,8 +771,8 @@ public class MainPanel : ViewPanel
 			MsgBox.Show(Language.Lang(1570103, Language.Lang(TaskCache.instance.GetTaskData(GlobalSetting.Instance.FuncOpen_Arena).nameId)), MsgBox.Null);
 			return;
 		}
-		GameObject go = SceneManager.instance.scene.map.gameObject;
-		ArenaPanel.OpenPanel(ePanelType.MainPanel, go);
+		GameObject map = SceneManager.instance.scene.map.gameObject;
+		ArenaPanel.OpenPanel(ePanelType.MainPanel, map);
 	}
 
 	public void OnClick_Start()
@@ -1135,18 +1132,18 @@ public class MainPanel : ViewPanel
 		// Places the description box left of and above the clicked buff icon: an offset of -335
 		// across and 20 up.
 		buffDescribe.transform.localPosition = go.transform.localPosition + new Vector3(-60f, 20f, 0f) + new Vector3(-275f, 0f, 0f);
-		int num = -1;
+		int index = -1;
 		for (int i = 0; i < buffGoList.Count; i++)
 		{
 			if (buffGoList[i] == go)
 			{
-				num = i;
+				index = i;
 				break;
 			}
 		}
-		if (num != -1)
+		if (index != -1)
 		{
-			Util.getChildren(buffDescribe.gameObject, "Text").GetComponent<UILabel>().text = Language.Lang(BuffManager.Instance.GetBuffConf(buffIdList[num]).describeId, buffAdditionList[num] + "%");
+			Util.getChildren(buffDescribe.gameObject, "Text").GetComponent<UILabel>().text = Language.Lang(BuffManager.Instance.GetBuffConf(buffIdList[index]).describeId, buffAdditionList[index] + "%");
 		}
 	}
 
@@ -1171,17 +1168,17 @@ public class MainPanel : ViewPanel
 		buffGoList.Clear();
 		for (int i = 0; i < idList.Count; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(buffCell) as GameObject;
-			gameObject.gameObject.SetActive(true);
-			gameObject.transform.parent = buffMsg.transform;
-			gameObject.transform.localScale = Vector3.one;
-			gameObject.transform.localPosition = new Vector3(-140 * i, 0f, 0f);
-			gameObject.GetComponent<UISprite>().spriteName = BuffManager.Instance.GetBuffConf(idList[i]).iconName;
-			Util.getChildren(gameObject, "Addition").GetComponent<UILabel>().text = "+" + additionList[i] + "%";
-			UIEventListener uIEventListener = gameObject.gameObject.AddComponent<UIEventListener>();
-			uIEventListener.onClick = clickActivityBuff;
-			uIEventListener.onHover = hoverActivityBuff;
-			buffGoList.Add(gameObject);
+			GameObject cell = UnityEngine.Object.Instantiate(buffCell) as GameObject;
+			cell.gameObject.SetActive(true);
+			cell.transform.parent = buffMsg.transform;
+			cell.transform.localScale = Vector3.one;
+			cell.transform.localPosition = new Vector3(-140 * i, 0f, 0f);
+			cell.GetComponent<UISprite>().spriteName = BuffManager.Instance.GetBuffConf(idList[i]).iconName;
+			Util.getChildren(cell, "Addition").GetComponent<UILabel>().text = "+" + additionList[i] + "%";
+			UIEventListener listener = cell.gameObject.AddComponent<UIEventListener>();
+			listener.onClick = clickActivityBuff;
+			listener.onHover = hoverActivityBuff;
+			buffGoList.Add(cell);
 		}
 	}
 
