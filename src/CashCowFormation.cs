@@ -119,6 +119,7 @@ public class CashCowFormation : MonoBehaviour
     {
         var parent = grid.gameObject;
         var actor = NGUITools.AddChild(parent, actorCell);
+        actor.SetActive(true);
         var cell = actor.GetComponent<FormationCell>();
         cell.Init(role);
         cell.selectFlag.SetActive(select);
@@ -132,7 +133,6 @@ public class CashCowFormation : MonoBehaviour
         if (!cells.TryGetValue(role.mGUID, out cell))
         {
             AddFormationCell(role, select);
-            cells[role.mGUID].gameObject.SetActive(true);
             grid.Reposition();
             return;
         }

@@ -121,6 +121,7 @@ public class SnowmanFormation : MonoBehaviour
 	{
 		var gridObj = grid.gameObject;
 		var cellObj = NGUITools.AddChild(gridObj, actorCell);
+		cellObj.SetActive(true);
 		var cell = cellObj.GetComponent<FormationCell>();
 		cell.Init(role);
 		cell.selectFlag.SetActive(select);
@@ -137,7 +138,6 @@ public class SnowmanFormation : MonoBehaviour
 		if (!cells.TryGetValue(role.mGUID, out cell))
 		{
 			AddFormationCell(role, select);
-			cells[role.mGUID].gameObject.SetActive(true);
 			grid.Reposition();
 			return;
 		}
