@@ -93,14 +93,7 @@ public class SelectServerPanel : ViewPanel
             Parse(www.text);
             if (serverList.Count <= 0)
             {
-                UIManager.Instance.ClosePanel(ePanelType.SelectServerPanel);
-                MsgBox.Show(1570977, (string param) =>
-                {
-                    if (panelState == ServerListPanelState.InitServerItem)
-                    {
-                        Global.initState = InitState.Init_SelectServer;
-                    }
-                });
+                ShowNoServer();
             }
             if (!File.Exists(localUrl))
             {
@@ -125,28 +118,30 @@ public class SelectServerPanel : ViewPanel
                 Parse(Util.ReadText(localUrl));
                 if (serverList.Count <= 0)
                 {
-                    UIManager.Instance.ClosePanel(ePanelType.SelectServerPanel);
-                    MsgBox.Show(1570977, (string param) =>
-                    {
-                        if (panelState == ServerListPanelState.InitServerItem)
-                        {
-                            Global.initState = InitState.Init_SelectServer;
-                        }
-                    });
+                    ShowNoServer();
                 }
             } 
             else
             {
-                UIManager.Instance.ClosePanel(ePanelType.SelectServerPanel);
-                MsgBox.Show(1570977, (string param) =>
-                {
-                    if (panelState == ServerListPanelState.InitServerItem)
-                    {
-                        Global.initState = InitState.Init_SelectServer;
-                    }
-                });
+                ShowNoServer();
             }
         }
+    }
+
+    /// <summary>
+    /// No server could be read: the panel closes with a message, and during initial setup init goes back to
+    /// server selection.
+    /// </summary>
+    private void ShowNoServer()
+    {
+        UIManager.Instance.ClosePanel(ePanelType.SelectServerPanel);
+        MsgBox.Show(1570977, (string param) =>
+        {
+            if (panelState == ServerListPanelState.InitServerItem)
+            {
+                Global.initState = InitState.Init_SelectServer;
+            }
+        });
     }
 
     private void Parse(string param)
