@@ -146,12 +146,8 @@ namespace Game.Tests
 			Until(() => GuidManager.Instance.CheckStep(guide, step));
 		}
 
-		/// <summary>
-		/// Logs out of whatever is open (the settings' log-out) and logs in with the account name as the switch-account
-		/// field sets it; a new name is a new account, whose new role (named name and a number) enters the main screen.
-		/// creating, when given, acts on the create screen before the role is named.
-		/// </summary>
-		public static void Enter(string account, Action creating = null)
+		/// <summary>The login screen with a server chosen: the list's first where none is chosen yet.</summary>
+		public static void ToServer()
 		{
 			ToLogin();
 			if (Global.curServerItem == null)
@@ -160,6 +156,16 @@ namespace Game.Tests
 				Until(() => GameObject.Find("SelectServerPanel(Clone)/ServerButtons0(Clone)") != null);
 				Click("SelectServerPanel(Clone)/ServerButtons0(Clone)");
 			}
+		}
+
+		/// <summary>
+		/// Logs out of whatever is open (the settings' log-out) and logs in with the account name as the switch-account
+		/// field sets it; a new name is a new account, whose new role (named name and a number) enters the main screen.
+		/// creating, when given, acts on the create screen before the role is named.
+		/// </summary>
+		public static void Enter(string account, Action creating = null)
+		{
+			ToServer();
 			ConfigManager.Instance.Username = account + "_" + Environment.ProcessId + "_" + ++roles;
 			Click("LoginInternalPanel(Clone)/m_login_game");
 			Until(RolesReady);

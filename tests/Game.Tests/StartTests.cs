@@ -139,13 +139,7 @@ namespace Game.Tests
 		[Fact]
 		public void AServerNameThatDoesNotResolveOffersToConnectAgainAndTheRightNameThenLogsIn()
 		{
-			ToLogin();
-			if (Global.curServerItem == null)
-			{
-				Click("LoginInternalPanel(Clone)/ServerLabel");
-				Until(() => GameObject.Find("SelectServerPanel(Clone)/ServerButtons0(Clone)") != null);
-				Click("SelectServerPanel(Clone)/ServerButtons0(Clone)");
-			}
+			ToServer();
 			ServerItem server = Global.curServerItem;
 			// a server list line whose host name does not resolve
 			Global.curServerItem = new ServerItem(string.Join("\t", "1", server.Id.ToString(), server.Name, "no-such-server.invalid", server.Port.ToString(), server.WebAPIUrl, "1", "0", "0", "[]"));
