@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps browser login details in PlayerPrefs, with strings URL-escaped.
+/// Keeps browser login details in PlayerPrefs, with strings URL-escaped; the password stays in memory only.
 /// </summary>
 public class ConfigManager
 {
@@ -137,7 +137,7 @@ public class ConfigManager
 		if (nUseAccountType != 0)
 			return;
 		PlayerPrefs.SetString ( ConfigKey_Username, WWW.EscapeURL(Username));
-		PlayerPrefs.SetString ( ConfigKey_Password, WWW.EscapeURL(Password));
+		PlayerPrefs.DeleteKey ( ConfigKey_Password );
 		// Stores the current server's id, not the ServerID property.
 		PlayerPrefs.SetInt ( ConfigKey_ServerID, Global.curServerItem.Id);
 		PlayerPrefs.SetString ( ConfigKey_OrderSerial, WWW.EscapeURL(OrderSerial));

@@ -132,10 +132,13 @@ namespace Game.Tests
 
 			Click("LoginInternalPanel(Clone)/m_normal_switch_account");
 			Type("LoginInternalPanel(Clone)/newAccount", first + "_other");
+			Type("LoginInternalPanel(Clone)/newPassword", "pw1");
 			Click("LoginInternalPanel(Clone)/SwitchAccountPanel/OkBtn");
 			Click("LoginInternalPanel(Clone)/m_login_game");
 			Until(RolesReady);
 			Assert.Empty(Account.instance.mAllMainRolesInfo);
+			Assert.Equal("pw1", ConfigManager.Instance.Password);	// the password is kept in memory, not in PlayerPrefs
+			Assert.Equal("", PlayerPrefs.GetString("ConfigKey_Password"));
 
 			// an empty name: LoginWithOutSDK makes up a new test account
 			InitGame.instance.ReturnLoginPanel();
