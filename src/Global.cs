@@ -62,13 +62,14 @@ public class Global
     public static string resServerUrl;
 
 	/// <summary>
-	/// Drops the dots and parses what remains, so "1.2.3" gives 123; "1.10.0" gives 1100, which
-	/// outranks "1.9.9" (199). Throws if version is null or has non-digit parts.
+	/// Pads each part to three digits and parses them joined, so "1.2.3" gives 1002003; "1.10.0" gives
+	/// 1010000, which outranks "1.9.9" (1009009) and stays below "2.0.0" (2000000). Throws if version
+	/// is null or has non-digit parts.
 	/// </summary>
 	public static int iVersion
 	{
         get {
-            return int.Parse(version.Replace(".", string.Empty));
+            return int.Parse(string.Concat(Array.ConvertAll(version.Split('.'), part => part.PadLeft(3, '0'))));
         }
     }
 

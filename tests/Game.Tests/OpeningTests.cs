@@ -119,6 +119,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AVersionsNumberRanksItAboveTheVersionsBeforeIt()
+		{
+			string version = Global.version;
+			try
+			{
+				Global.version = "1.10.0";
+				int ten = Global.iVersion;
+				Global.version = "1.9.9";
+				Assert.True(Global.iVersion < ten);
+				Global.version = "2.0.0";
+				Assert.True(Global.iVersion > ten);
+			}
+			finally
+			{
+				Global.version = version;
+			}
+		}
+
+		[Fact]
 		public void ADownloadWhoseChecksumDoesNotMatchFailsAfterItsTries()
 		{
 			Scene();
