@@ -78,13 +78,13 @@ public class MyCompress
 
     private void upZip()
     {
-        if (!Directory.Exists(dir))
-        {
-            Directory.CreateDirectory(dir);
-        }
-
         try
         {
+            if (!Directory.Exists(dir))
+            {
+                Directory.CreateDirectory(dir);
+            }
+
             using (ZipInputStream inStream = new ZipInputStream(File.OpenRead(zipName)))
             {
                 ZipEntry theEntry;

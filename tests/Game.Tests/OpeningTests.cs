@@ -157,6 +157,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheResourceFileHelpersReportWhatTheyCannotDo()
+		{
+			Scene();
+			string root = Global.mPath_Asset + "helpers/";
+			try
+			{
+				Directory.CreateDirectory(root);
+				File.WriteAllText(root + "file", "");
+				MyCompress unzip = MyCompress.UpZip(root + "res.zip", root + "file/res/");	// its folder cannot be made under a file
+				Until(() => unzip.state == MyCompress.State.Failed);
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
+		}
+
+		[Fact]
 		public void TheSettingsListTheServersNoticesForThisServerAndTheRunningActivitiesByPriority()
 		{
 			NewRole("notice");
