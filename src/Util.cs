@@ -1196,9 +1196,8 @@ public class Util
                 Directory.CreateDirectory(fileDir);
             }
 
-            // OpenWrite does not truncate, so writing fewer bytes than an existing file holds
-            // leaves its old tail in place.
-            FileStream fs = File.OpenWrite(name);
+            // Create truncates an existing file, so no old tail is left past the new bytes.
+            FileStream fs = File.Create(name);
             fs.Write(bytes, 0, bytes.Length);
             fs.Close();
         }

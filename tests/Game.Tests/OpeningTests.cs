@@ -157,7 +157,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheResourceFileHelpersReportWhatTheyCannotDo()
+		public void TheResourceFileHelpersReportWhatTheyCannotDoAndLeaveNoOldBytes()
 		{
 			Scene();
 			string root = Global.mPath_Asset + "helpers/";
@@ -167,6 +167,10 @@ namespace Game.Tests
 				File.WriteAllText(root + "file", "");
 				MyCompress unzip = MyCompress.UpZip(root + "res.zip", root + "file/res/");	// its folder cannot be made under a file
 				Until(() => unzip.state == MyCompress.State.Failed);
+
+				Util.ExportFile(root + "file", new byte[] { 1, 2, 3 });
+				Util.ExportFile(root + "file", new byte[] { 4 });
+				Assert.Equal(new byte[] { 4 }, File.ReadAllBytes(root + "file"));
 			}
 			finally
 			{
