@@ -1424,9 +1424,12 @@ public class Util
             for (int i = 0; i < sourceFiles.Length; ++i)
             {
                 string subFile = sourceFiles[i].Substring(srcPath.Length);
-                // MoveFile failures are not checked here. Directory.Delete then removes the source
-                // tree recursively, including any file that failed to move.
-                MoveFile(sourceFiles[i], destPath + subFile);
+                // A file that fails to move stops the move before Directory.Delete, so the source
+                // tree keeps it.
+                if (!MoveFile(sourceFiles[i], destPath + subFile))
+                {
+                    return false;
+                }
             }
 
             Directory.Delete(srcPath, true);

@@ -157,7 +157,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheResourceFileHelpersReportWhatTheyCannotDoAndLeaveNoOldBytes()
+		public void TheResourceFileHelpersReportWhatTheyCannotDoLeaveNoOldBytesAndLoseNoFile()
 		{
 			Scene();
 			string root = Global.mPath_Asset + "helpers/";
@@ -171,6 +171,11 @@ namespace Game.Tests
 				Util.ExportFile(root + "file", new byte[] { 1, 2, 3 });
 				Util.ExportFile(root + "file", new byte[] { 4 });
 				Assert.Equal(new byte[] { 4 }, File.ReadAllBytes(root + "file"));
+
+				Util.ExportFile(root + "from/file", new byte[] { 5 });
+				Directory.CreateDirectory(root + "to/file");	// a folder where the file would go
+				Assert.False(Util.MoveDir(root + "from", root + "to"));
+				Assert.Equal(new byte[] { 5 }, File.ReadAllBytes(root + "from/file"));
 			}
 			finally
 			{
