@@ -838,13 +838,13 @@ public class ActivityRotor : Activity
 		}
 		if (ActivityRotor.m_Rewards[ActivityRotor.m_Level][i].Equals("A"))
 		{
-			// Pool rewards need a barrage, since its first message holds the gem amount. Without a
-			// queued barrage, barrageMsgs is null here.
-			RewardPopManager.Instance.AddPopReward(2, 2, int.Parse(barrageMsgs[0]));
+			// Pool rewards take the gem amount from the barrage's first message; without a queued
+			// barrage, the slot's share of the pool is shown.
+			RewardPopManager.Instance.AddPopReward(2, 2, barrageMsgs != null ? int.Parse(barrageMsgs[0]) : (int)(this.m_AwardPool * ActivityRotor.m_King1Ratio[ActivityRotor.m_Level]));
 		}
 		else if (ActivityRotor.m_Rewards[ActivityRotor.m_Level][i].Equals("B"))
 		{
-			RewardPopManager.Instance.AddPopReward(2, 2, int.Parse(barrageMsgs[0]));
+			RewardPopManager.Instance.AddPopReward(2, 2, barrageMsgs != null ? int.Parse(barrageMsgs[0]) : (int)(this.m_AwardPool * ActivityRotor.m_King2Ratio[ActivityRotor.m_Level]));
 		}
 		else
 		{

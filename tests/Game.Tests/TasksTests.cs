@@ -296,6 +296,26 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void ARotorPoolSlotWonWithoutABarrageShowsItsShareOfThePool()
+		{
+			ActivityRotor rotor = Page("pool", 8, "ActivityRotor").GetComponent<ActivityRotor>();
+			Until(() => rotor.awardPool.text != "");
+			// every slot a pool slot ("A", its king1Ratio 0.05 of the pool), none flagged for a barrage
+			string table = GlobalConfigTable.Instance.loadConfig("Config/activity/activityRotorAward1");
+			ActivityRotor.ParseAwardConfig(System.Text.RegularExpressions.Regex.Replace(table, @"^(\d+\t\d+\t\d+\t)[^\t]+\t[^\t]+", "${1}A\t0", System.Text.RegularExpressions.RegexOptions.Multiline));
+			try
+			{
+				UICamera.Click(rotor.one.gameObject);
+				Until(() => Open(ePanelType.RewardPopPanel));
+				Assert.Equal((int)(int.Parse(rotor.awardPool.text) * 0.05f), Find("RewardpopPanel(Clone)/itemGrid").GetComponentInChildren<RewardData>().mNum);
+			}
+			finally
+			{
+				ActivityRotor.ParseAwardConfig(table);
+			}
+		}
+
 		static string ContentPath(string name) { return "ActivityListPanel(Clone)/Content/ContentList/" + name; }
 
 		/// <summary>The activity list's index-th page (from 0), open on a new role's main screen.</summary>
