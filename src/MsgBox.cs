@@ -601,6 +601,7 @@ public class NewresultPanel : ViewPanel
     private MType mType;
     private int mId;
     private rpc.GetAwardResult mtype;
+    private NoParamCallback mCallback;
 
     public enum MType
     {
@@ -623,12 +624,13 @@ public class NewresultPanel : ViewPanel
     }
 
     /// <summary>
-    /// The callback parameter is accepted but never called here.
+    /// The callback, if any, is called when the panel closes.
     /// </summary>
     public static void OpenPanel(rpc.GetAwardResult type, int id, Dictionary<int,int> itemArray, MType mtype, NoParamCallback callback = null)
     {
         NewresultPanel newResult = UIManager.Instance.ShowPanel(ePanelType.NewresultPanel) as NewresultPanel;
         newResult.mType = mtype;
+        newResult.mCallback = callback;
         newResult.Init(type, id, itemArray);
     }
 
@@ -716,6 +718,14 @@ public class NewresultPanel : ViewPanel
             case rpc.GetAwardResult.GAR_CantGet:
                 UIManager.Instance.ClosePanel(ePanelType.NewresultPanel);
                 break;
+        }
+    }
+
+    public override void Close()
+    {
+        if (mCallback != null)
+        {
+            mCallback();
         }
     }
 

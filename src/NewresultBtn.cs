@@ -101,7 +101,7 @@ public class NewresultBtn : MonoBehaviour
         {
             case GetAwardResult.GAR_Ok:
             case GetAwardResult.GAR_CantGet:
-                NewresultPanel.OpenPanel(curType, id, itemArray,mtype,null);
+                NewresultPanel.OpenPanel(curType, id, itemArray,mtype,callback);
                 break;
             case GetAwardResult.GAR_Geted:
                 MsgManager.Instance.ShowPopMsg(1000001027);

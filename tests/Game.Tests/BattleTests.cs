@@ -180,6 +180,19 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1570263), MsgBoxText());
 		}
 
+		[Fact]
+		public void TheAwardPanelOpenedForAChapterOrADungeonCallsItsCallerBackWhenClosed()
+		{
+			NewRole("award");
+			int closed = 0;
+			NewresultPanel.OpenPanel(rpc.GetAwardResult.GAR_CantGet, LevelManager.Instance.GetChapterById(111001), () => closed++);
+			Click("NewresultPanel(Clone)/btnClose");
+			Until(() => !Open(ePanelType.NewresultPanel));
+			NewresultPanel.OpenPanel(rpc.GetAwardResult.GAR_Geted, LevelManager.Instance.GetDungeonById(10101), () => closed++);
+			Click("NewresultPanel(Clone)/btnClose");
+			Assert.Equal(2, closed);
+		}
+
 		/// <summary>A press on a card, held a moment, its move by (dx, dy) and the release, as the host's drag.</summary>
 		internal static void Drag(string card, float dx, float dy)
 		{
