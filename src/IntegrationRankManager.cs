@@ -121,13 +121,13 @@ public class IntegrationRankManager{
 		// An arena reply that comes with no request pending is ignored.
 		if(isLoading) {
 			ArenaGameRankPanel panel = UIManager.Instance.GetPanel(ePanelType.ArenaGameRankPanel) as ArenaGameRankPanel;
-			// The loading layer from OpenArenaGameRankPanel is hidden on this branch only, when
-			// the panel had to be created.
+			// The loading layer from OpenArenaGameRankPanel is hidden whether or not the panel
+			// had to be created.
 			if(panel == null) 
 			{
 					panel = UIManager.Instance.ShowPanel(ePanelType.ArenaGameRankPanel) as ArenaGameRankPanel;
-					ShieldingPanel.ShowLoadingLayer(false);
 			}
+			ShieldingPanel.ShowLoadingLayer(false);
 			if(inteRankPanel!=null){
 				AdjustPanel(panel);
 				curpanel=panel;

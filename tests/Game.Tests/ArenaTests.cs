@@ -37,6 +37,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheArenaRanksAskedForAgainWhileOpenHideTheLoadingLayerOnTheReply()
+		{
+			NewRole("again");
+			OpenArena();
+			Click("ArenaPanel(Clone)/RankBtn");
+			Until(() => Open(ePanelType.ArenaGameRankPanel) && !Open(ePanelType.ShieldingPanel));
+			Click("ArenaPanel(Clone)/RankBtn");
+			Assert.True(Open(ePanelType.ShieldingPanel));
+			Until(() => !Open(ePanelType.ShieldingPanel));
+		}
+
+		[Fact]
 		public void AChairmansSocietyShowsBesideItsNameInTheArenaRanks()
 		{
 			NewRole("chair");
