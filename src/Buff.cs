@@ -19,8 +19,8 @@ public class Buff
 	}
 
 	/// <summary>
-	/// The lists are rebuilt, but they hold the same BuffEffect and BuffFactor objects as the
-	/// source, so those objects are shared with the config.
+	/// The lists are rebuilt: each BuffEffect is copied, so every actor's buff tracks its own spawned
+	/// effects; the BuffFactor objects are the config's own.
 	/// </summary>
 	public Buff Copy (Buff buff)
 	{
@@ -29,7 +29,7 @@ public class Buff
 		this.describeId = buff.describeId;
 		this.m_BuffEffectArr.Clear ();
 		for (int i = 0; i != buff.m_BuffEffectArr.Count; i++) {
-			this.m_BuffEffectArr.Add (buff.m_BuffEffectArr [i]);
+			this.m_BuffEffectArr.Add (new BuffEffect ().Copy (buff.m_BuffEffectArr [i]));
 		}
 		this.m_BuffFactorArr.Clear ();
 		for (int i = 0; i != buff.m_BuffFactorArr.Count; i++) {

@@ -298,6 +298,27 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ABuffOnTwoActorsClosesOnlyTheEffectsOfTheActorThatLosesIt()
+		{
+			var row = new string[26];
+			for (int i = 0; i < row.Length; i++) row[i] = "-1";
+			row[0] = "77"; row[15] = ""; row[24] = "e1";
+			BuffManager.Instance.ParseBuffEffect("id\teffectId\tuseType\tuseInterval\tseId\tseValue\tfadeoutTime\ne1\tfx\t1\t0\t0\t0\t0\n");
+			BuffManager.Instance.ParseBuff("id\n" + string.Join("\t", row) + "\n");
+			BuffManager.Instance.AddBuff(9001, 77, false);
+			BuffManager.Instance.AddBuff(9002, 77, false);
+			var loop = new GameObject("loop");
+			BuffManager.Instance.GetBuff(9001, 77).m_BuffEffectArr[0].effectGoArr.Add(loop);
+
+			BuffManager.Instance.ClearBuff(9002);
+			Engine.Frame(0.1f);
+			Assert.True(loop != null);
+			BuffManager.Instance.ClearBuff(9001);
+			Engine.Frame(0.1f);
+			Assert.True(loop == null);
+		}
+
+		[Fact]
 		public void AutoFightTurnsOverOncePastGuideOnesThirdStepAndAtVipOne()
 		{
 			NewRole("auto");
