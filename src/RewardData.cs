@@ -171,7 +171,7 @@ public class RewardData : MonoBehaviour
             config = MonsterManager.Instance.getMonsterConfigById(id);
             if (config != null)
             {
-                item.initPetIcon(str, colleague.Quality);
+                item.initPetIcon(str, config.quality);
             }
         }
         this.rewardInfo.typeId = 3;

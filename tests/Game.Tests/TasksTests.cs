@@ -253,6 +253,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void APartnerRewardOfAMonsterWithNoPartnerRowShowsTheMonstersQuality()
+		{
+			Scene();
+			var reward = new GameObject("reward").AddComponent<RewardData>();
+			reward.Num = reward.gameObject.AddComponent<UILabel>();
+			// monster 1112 (quality B) has no row in pet/pet
+			reward.SetData((int)rpc.MailItemType.MIT_Pet, 1112, 1);
+			Assert.Equal(UIItem.GetBgAsset(eQuality.B), reward.GetComponentInChildren<UIItem>().textName.text);
+			UnityEngine.Object.Destroy(reward.gameObject);
+		}
+
+		[Fact]
 		public void TheRotorsFirstSpinIsFreeThenCostsGemsItsRewardArrivesAndItsSpinsRankTheRole()
 		{
 			Role("rotor");
