@@ -69,10 +69,9 @@ public class ItemBase
         m_BoneTextureName2 = itembase.m_BoneTextureName2;
 
         // The property setter is used instead of the field so the copy starts its own expiry
-        // timer. It runs before m_TimeLimitHours is copied, so it sees this object's previous hour
-        // value.
-        OnTimeLimit = itembase.OnTimeLimit;
+        // timer. It runs after m_TimeLimitHours is copied, so it sees the source's hour limit.
         m_TimeLimitHours = itembase.m_TimeLimitHours;
+        OnTimeLimit = itembase.OnTimeLimit;
         TipsId = itembase.TipsId;
         return this;
     }

@@ -209,6 +209,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ACopyOfATimeLimitedItemIsQueuedOnceItIsDue()
+		{
+			Scene();
+			// a table item: its due is set before its hours, so it runs no timer of its own
+			var limited = new ItemBase { OnTimeLimit = GlobalManager.Instance.GetTimeSecond(), m_TimeLimitHours = 1 };
+			ItemBase copy = new ItemBase().Copy(limited);
+			for (int i = 0; i < 80 && !InitGame.instance.timeLimitItemList.Contains(copy); i++)
+				System.Threading.Thread.Sleep(100);
+			Assert.True(InitGame.instance.timeLimitItemList.Remove(copy));
+		}
+
+		[Fact]
 		public void StrengtheningFeedsChosenEquipsByTheStrengthenTablesAndTooLittleGoldIsRefused()
 		{
 			NewRole("strengthen");
