@@ -77,8 +77,8 @@ public class ItemBase
     }
 
     /// <summary>
-    /// Stops the ticker once the item is collected. While the timer is running, its Elapsed handler
-    /// holds a reference back to this item.
+    /// Stops the ticker once the item is collected. The timer's Elapsed handler holds this item only
+    /// weakly, so a running timer does not keep a discarded item alive.
     /// </summary>
     ~ItemBase()
     {
@@ -110,7 +110,8 @@ public class ItemBase
                 timeLimitTicker = new System.Timers.Timer();
                 // Checks every 5 seconds, so expiry is noticed up to about 5 seconds late.
                 timeLimitTicker.Interval = 5000;
-                timeLimitTicker.Elapsed += new ElapsedEventHandler(TimeLimitTick);
+                System.WeakReference owner = new System.WeakReference(this);
+                timeLimitTicker.Elapsed += (sender, e) => (owner.Target as ItemBase)?.TimeLimitTick(sender, e);
                 timeLimitTicker.Start();
             }
         }

@@ -209,7 +209,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ACopyOfATimeLimitedItemIsQueuedOnceItIsDue()
+		public void ACopyOfATimeLimitedItemIsQueuedOnceItIsDueAndOneDroppedBeforeIsCollected()
 		{
 			Scene();
 			// a table item: its due is set before its hours, so it runs no timer of its own
@@ -218,6 +218,20 @@ namespace Game.Tests
 			for (int i = 0; i < 80 && !InitGame.instance.timeLimitItemList.Contains(copy); i++)
 				System.Threading.Thread.Sleep(100);
 			Assert.True(InitGame.instance.timeLimitItemList.Remove(copy));
+
+			// one dropped before its due is collected, its timer with it
+			System.WeakReference dropped = Dropped();
+			System.GC.Collect();
+			System.GC.WaitForPendingFinalizers();
+			Assert.False(dropped.IsAlive);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static System.WeakReference Dropped()
+		{
+			var item = new ItemBase { m_TimeLimitHours = 1 };
+			item.OnTimeLimit = GlobalManager.Instance.GetTimeSecond() + 3600;
+			return new System.WeakReference(item);
 		}
 
 		[Fact]
