@@ -435,12 +435,12 @@ public class DetailsPanel : ViewPanel
 
 	public void OnClick_Prev()
 	{
-        slide(new Vector2(-20, 0));
+        slide(new Vector2(20, 0));
 	}
 
 	public void OnClick_Next()
 	{
-        slide(new Vector2(20, 0));
+        slide(new Vector2(-20, 0));
 	}
 
     /// <summary>

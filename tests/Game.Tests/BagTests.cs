@@ -176,6 +176,22 @@ namespace Game.Tests
 		}
 	
 		[Fact]
+		public void TheDetailsPrevAndNextButtonsTurnToThePreviousAndTheNextItem()
+		{
+			NewRole("turn");
+			Gm("item 10101 1");
+			Gm("item 30101 1");
+			Gm("item 50101 1");
+			ShowDetails(RoleBag(3).backpackerBar, 30101);
+			DetailsPanel details = Panel<DetailsPanel>(ePanelType.DetailsPanel);
+			int shown = details.itemDetails[1].ib.m_GlobalId, prev = BagManager.Instance.GetSideItem(shown, true).m_GlobalId;
+			Click("DetailsPanel(Clone)/Prev");
+			Until(() => details.itemDetails[1]?.ib.m_GlobalId == prev && details.itemDetails[0] == null);
+			Click("DetailsPanel(Clone)/Next");
+			Until(() => details.itemDetails[1]?.ib.m_GlobalId == shown && details.itemDetails[0] == null);
+		}
+
+		[Fact]
 		public void ATimeLimitedFashionShowsItsTimeLeftAndOncePastItsDueShowsExpiredAndLeavesTheRolesLook()
 		{
 			NewRole("fashion");
