@@ -59,7 +59,8 @@ public class UISpriteMove : MonoBehaviour
             pos.y = from.y;
         }
         
-        // On the axes that move, from and to are then set to the current position.
+        // On the axis that does not drift, from and to are then set to the current position; the
+        // drifting axes keep their bounds.
         if(from.x != to.x && from.y == to.y)
         {
             from.y = pos.y;
@@ -69,13 +70,6 @@ public class UISpriteMove : MonoBehaviour
         {
             from.x = pos.x;
             to.x = pos.x;
-        }
-        else if(from.x != to.x && from.y != to.y)
-        {
-            from.x = pos.x;
-            from.y = pos.y;
-            to.x = pos.x;
-            to.y = pos.y;
         }
         
         transform.localPosition = pos;

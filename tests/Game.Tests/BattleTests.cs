@@ -193,6 +193,21 @@ namespace Game.Tests
 			Assert.Equal(2, closed);
 		}
 
+		/// <summary>A map sprite drifting on both axes, moved by the map's drag, drifts on from where the drag left it.</summary>
+		[Fact]
+		public void ASpriteDriftingOnBothAxesKeepsDriftingAfterTheMapsDrag()
+		{
+			UISpriteMove sprite = new GameObject("cloud").AddComponent<UISpriteMove>();
+			sprite.canAutoMove = true;
+			sprite.to = new Vector2(100f, 50f);
+			sprite.step = sprite.speed = Vector2.one;
+			sprite.UpdateMovingSprite(new Vector2(10f, 5f));
+			Engine.Frame(0.1f);
+			Engine.Frame(0.1f);
+			Assert.Equal(new Vector3(12f, 7f, 0f), sprite.transform.localPosition);
+			Object.DestroyImmediate(sprite.gameObject);
+		}
+
 		/// <summary>A press on a card, held a moment, its move by (dx, dy) and the release, as the host's drag.</summary>
 		internal static void Drag(string card, float dx, float dy)
 		{
