@@ -545,9 +545,6 @@ public class FriendDetailsPanel : ViewPanel
 
 	private void Display()
 	{
-		// rowsPhoto is forced to 1 here, so whatever Init or the Test methods set is overwritten
-		// and only the one-row layouts (Bg1 and Bg3) are ever reached.
-		this.rowsPhoto = 1;
 		if (this.rowsPhoto <= 1 && !this.isOpen)
 		{
 			this.bgHeaders.transform.localPosition = new Vector3(0f, 212f, 0f);

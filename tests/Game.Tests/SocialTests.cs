@@ -363,6 +363,16 @@ namespace Game.Tests
 			Assert.Equal(Language.Lang(1000001011) + "LV1", Text("FriendDetailsPanel(Clone)/txtLevel"));
 			Click("FriendDetailsPanel(Clone)/goClose");
 			Until(() => !Open(ePanelType.FriendDetailsPanel));
+			// five photos in the player's profile take two rows of thumbnails: the two-row layout and its background
+			UIItemFriendship row = Row(friends, jon.Name);
+			row.SetUserInfo(new JSONObject("{\"name\":\"jon\",\"sex\":\"1\",\"distance\":\"1\",\"smallPhotoURLs\":[\"file:///1\",\"file:///2\",\"file:///3\",\"file:///4\",\"file:///5\"]}"));
+			UICamera.Click(row.iconAvatar.gameObject);
+			Until(() => Open(ePanelType.FriendDetailsPanel));
+			FriendDetailsPanel details = Panel<FriendDetailsPanel>(ePanelType.FriendDetailsPanel);
+			Assert.True(details.listHeaders[4].activeSelf && details.bgs[1].gameObject.activeSelf);
+			Assert.Equal(296, details.bgHeaders.height);
+			Click("FriendDetailsPanel(Clone)/goClose");
+			Until(() => !Open(ePanelType.FriendDetailsPanel));
 			Click("FriendshipPanel(Clone)/CloseBtn");
 			Until(() => Open(ePanelType.MainPanel));
 
