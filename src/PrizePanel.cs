@@ -303,7 +303,7 @@ public class PrizePanel : ViewPanel
 	}
 	
 	/// <summary>
-	/// After a group member changes, the group's row moves on to the next sub id when that member
+	/// After a group member is claimed, the group's row moves on to the next sub id when that member
 	/// is an event prize, and its button is rebound to claim that id. Otherwise the row is
 	/// refreshed with the changed achievement.
 	/// </summary>
@@ -316,7 +316,7 @@ public class PrizePanel : ViewPanel
 			var achievement1	= AchievementCache.instance.GroupDatas[tempAchieve1.m_AchieveGroup][1];//找到组第一个成就
 			tempID		= achievement1.m_AchieveID;
 			var subid	= tempAchieve1.m_AchieveGroupSubId + 1;
-			if(AchievementCache.instance.GroupDatas[tempAchieve1.m_AchieveGroup].ContainsKey(subid))
+			if(achievement.rewardstate == rpc.RewardState.Rs_Got && AchievementCache.instance.GroupDatas[tempAchieve1.m_AchieveGroup].ContainsKey(subid))
 			{
 				var tempAchieve2 = AchievementCache.instance.GroupDatas[tempAchieve1.m_AchieveGroup][subid];
 				if(localPrizeDict.ContainsKey(tempAchieve2.m_AchieveID))

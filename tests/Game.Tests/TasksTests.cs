@@ -119,6 +119,39 @@ namespace Game.Tests
 			Assert.Equal(0, Account.instance.mMoney);
 		}
 
+		/// <summary>The two level prizes made one group of the achievement cache, a chain as the table's group column gives it.</summary>
+		[Fact]
+		public void AGroupedPrizeReachedStaysOnItsRowAndIsClaimedThereThenTheRowMovesOn()
+		{
+			Role("chain");
+			Gm("level 3");
+			AchieveData first = AchievementCache.instance.Datas[10619], second = AchievementCache.instance.Datas[10719];
+			AchievementCache.instance.GroupDatas[99] = new System.Collections.Generic.Dictionary<int, AchieveData> { { 1, first }, { 2, second } };
+			first.m_AchieveGroup = second.m_AchieveGroup = 99;
+			first.m_AchieveGroupSubId = 1;
+			second.m_AchieveGroupSubId = 2;
+			const string row = "PrizePanel(Clone)/PrizeGrid/prizeCell/";
+			try
+			{
+				Click("MainPanel(Clone)/PrizeBtn");
+				Until(() => Open(ePanelType.PrizePanel));
+				// the server's word that the first is reached, not yet claimed
+				rpc.Achievement reached = new rpc.Achievement { AchieveID = 10619, rewardstate = rpc.RewardState.RS_CanGot };
+				reached.achieveContion.Add(new rpc.AchieveCondition { AchieveValue = 3 });
+				GameClient.instance.OnProtocol_S2C_ModifyOpenServiceActivities(new rpc.S2C_ModifyOpenServiceActivities { achievement = reached });
+				Assert.Equal("3/3", Text(row + "UI_AchieveRate"));
+				Click(row + "getRewardBtn");
+				Until(() => Account.instance.mMoney == 300);
+				Until(() => Text(row + "UI_AchieveRate") == "3/10");
+			}
+			finally
+			{
+				first.m_AchieveGroup = second.m_AchieveGroup = first.m_AchieveGroupSubId = second.m_AchieveGroupSubId = 0;
+				AchievementCache.instance.GroupDatas.Remove(99);
+				Panel<PrizePanel>(ePanelType.PrizePanel)?.OnClickClose();
+			}
+		}
+
 		[Fact]
 		public void TheVipPanelRefusesAGiftAboveTheRolesLevelAndGivesItOnceAPaidRechargeReachesIt()
 		{
