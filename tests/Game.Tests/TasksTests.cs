@@ -328,7 +328,9 @@ namespace Game.Tests
 			Until(() => !Open(ePanelType.MsgBox));
 
 			// a spin the server refuses for too few gems (the client's count above the server's, as when they were spent
-			// elsewhere): the code's message, the wheel stopped and the screen free again, no reward shown
+			// elsewhere): the code's message, the wheel stopped and the screen free again, no reward shown; the server's gems
+			// emptied first, as the free spin may have won some
+			Gm("money gem -1000");
 			Account.instance.mGoldMoney = 1000;
 			foreach (UIButton spin in new[] { rotor.one, rotor.ten })
 			{
